@@ -1,0 +1,19 @@
+using System;
+namespace ContBase
+{
+	[Serializable]
+	public class IllegalContourException : System.Exception
+	{
+
+		/// <summary>
+		/// Message-only constructor for a contour that cannot be built.
+		/// </summary>
+		public IllegalContourException(System.String string_Renamed) : base(string_Renamed)
+        {
+        }
+		public IllegalContourException() :base()
+        {
+        }
+
+    }
+}

@@ -1,0 +1,3345 @@
+using System;
+using System.Windows.Forms;
+using System.Xml;
+using System.IO;
+using System.Collections.Generic;
+using CyteRel.Works.Server;
+using CyteRel.Works.Core;
+using CyteRel.WinApp;
+using CyteRel.Works.Manager.Properties;
+using CyteRel.Works.Core.Measures;
+using drarebex.util;
+
+namespace CyteRel.Works.Manager
+{
+  /// <summary>
+  /// Settings dialog for the router's program output. Values are read from ServerSettings.Default
+  /// when the form is built and written back only in OnOK. The tool library lives in its own XML
+  /// file in the database directory and is also written only on OK.
+  /// </summary>
+  public class NanxingPhiliCAMConfigurationForm : ErrorHandlingForm
+  {
+    /// <summary>
+    /// File name of the tool library, joined to the database directory when read and written.
+    /// </summary>
+    private const string toolFileName= "NanxingTools.xml";
+
+    private double                       _cutBladeWidth;
+    private double                       _additionalDepth;
+    private double                       _addDrillingDepth;
+    private double                       _lifting;
+    private double                       _smallDetailSize;
+    private double                       _outDetailLast;
+    private double                       _inDetailLast;
+    private double                       _outAllowance;
+    private double                       _inAllowance;
+    private bool                         _enlarge;
+    private double                       _sizeEnlarge;
+    /// <summary>
+    /// Tools chosen in the combos; null until a combo selects one. OnOK writes back only the
+    /// non-null ones.
+    /// </summary>
+    private GcodeTool                    _outsideMillingTool;
+    private GcodeTool                    _insideMillingTool;
+    private GcodeTool                    _drillingMillingTool;
+    private GcodeTool                    _SawCutMillingTool;
+    private GcodeTool                    _slotTool;
+    private bool                         _roundContour;
+
+    private System.Windows.Forms.Button btnOK;
+    private System.Windows.Forms.Button btnCancel;
+    private System.Windows.Forms.ToolTip toolTip;
+    private System.Windows.Forms.ErrorProvider errorProvider;
+    private System.ComponentModel.IContainer components;
+    private System.Windows.Forms.TabControl tabControl1;
+    private System.Windows.Forms.TabPage tabPage1;
+    private System.Windows.Forms.TextBox edtLifting;
+    private System.Windows.Forms.TextBox edtLabelTemplate;
+    private System.Windows.Forms.TextBox edtProgramFolder;
+    private System.Windows.Forms.Label label8;
+    private System.Windows.Forms.Label label38;
+    private System.Windows.Forms.GroupBox groupBox15;
+    private System.Windows.Forms.RadioButton rbtBackSide;
+    private System.Windows.Forms.RadioButton rbtFronSide;
+    private System.Windows.Forms.CheckBox chkFileAsFolder;
+    private System.Windows.Forms.GroupBox groupBox12;
+    private System.Windows.Forms.CheckBox chkCodeOnLabel;
+    private System.Windows.Forms.CheckBox chkGenerateLabels;
+    private System.Windows.Forms.CheckBox chkRecessMilling;
+    private System.Windows.Forms.CheckBox chkSawcut;
+    private System.Windows.Forms.CheckBox chkOuterContourMilling;
+    private System.Windows.Forms.CheckBox chkInnerContourMilling;
+    private System.Windows.Forms.CheckBox chkFaceDrilling;
+    private System.Windows.Forms.CheckBox chkCreateFolder;
+    private System.Windows.Forms.GroupBox grpAddToFileName;
+    private System.Windows.Forms.CheckBox chkTaskYear;
+    private System.Windows.Forms.CheckBox chkTaskMonth;
+    private System.Windows.Forms.CheckBox chkTaskDay;
+    private System.Windows.Forms.CheckBox chkMaterialName;
+    private System.Windows.Forms.CheckBox chkTaskName;
+    private System.Windows.Forms.Button btnTemplate;
+    private System.Windows.Forms.Label txtLabel;
+    private System.Windows.Forms.Label txtFolder;
+    private System.Windows.Forms.Button btnBrowse;
+    private System.Windows.Forms.TabPage tabPage3;
+    private System.Windows.Forms.Button btnCopy;
+    private System.Windows.Forms.GroupBox groupBox1;
+    private System.Windows.Forms.CheckBox chkMilling;
+    private System.Windows.Forms.ListView ToolList;
+    private System.Windows.Forms.TextBox edtWorkingFeed;
+    private System.Windows.Forms.Label label30;
+    private System.Windows.Forms.TextBox edtRotationSpeed;
+    private System.Windows.Forms.Label label29;
+    private System.Windows.Forms.TextBox edtDiameter;
+    private System.Windows.Forms.Label label27;
+    private System.Windows.Forms.TextBox edtSpindleNumber;
+    private System.Windows.Forms.Label label26;
+    private System.Windows.Forms.TextBox edtToolName;
+    private System.Windows.Forms.Label label25;
+    private System.Windows.Forms.Button btnEdit;
+    private System.Windows.Forms.Button btnDel;
+    private System.Windows.Forms.Button btnAdd;
+    private System.Windows.Forms.TabPage tabPage4;
+    private System.Windows.Forms.GroupBox groupBox3;
+    private System.Windows.Forms.Label label17;
+    private System.Windows.Forms.TextBox edtZigzagInner;
+    private System.Windows.Forms.Label label19;
+    private System.Windows.Forms.CheckBox chkInsideStepsDeepening;
+    private System.Windows.Forms.GroupBox groupBox14;
+    private System.Windows.Forms.RadioButton rbtInnerDeepeningZigzag;
+    private System.Windows.Forms.RadioButton rbtInnerDeepeningLine;
+    private System.Windows.Forms.GroupBox groupBox8;
+    private System.Windows.Forms.RadioButton rbtCounterclockwiseIn;
+    private System.Windows.Forms.RadioButton rbtClockwiseIn;
+    private System.Windows.Forms.Label label2;
+    private System.Windows.Forms.ComboBox cmbInnerContour;
+    private System.Windows.Forms.GroupBox groupBox2;
+    private System.Windows.Forms.Label label15;
+    private System.Windows.Forms.TextBox edtZigzagOut;
+    private System.Windows.Forms.Label label16;
+    private System.Windows.Forms.CheckBox chkOusideStepsDeepening;
+    private System.Windows.Forms.GroupBox groupBox13;
+    private System.Windows.Forms.RadioButton rbtOutDeepeningZigzag;
+    private System.Windows.Forms.RadioButton rbtOutDeepeningLine;
+    private System.Windows.Forms.GroupBox groupBox11;
+    private System.Windows.Forms.RadioButton rbtOutsideArc;
+    private System.Windows.Forms.RadioButton rbtOutsideLines;
+    private System.Windows.Forms.GroupBox groupBox10;
+    private System.Windows.Forms.RadioButton rbtNoSorting;
+    private System.Windows.Forms.RadioButton rbtSmallFirst;
+    private System.Windows.Forms.GroupBox groupBox9;
+    private System.Windows.Forms.Label label5;
+    private System.Windows.Forms.TextBox edtSmallDetailSize;
+    private System.Windows.Forms.Label label4;
+    private System.Windows.Forms.Label label1;
+    private System.Windows.Forms.GroupBox groupBox4;
+    private System.Windows.Forms.RadioButton rbtCounterclockwiseOut;
+    private System.Windows.Forms.RadioButton rbtClockwiseOut;
+    private System.Windows.Forms.ComboBox cmbOutsideContour;
+    private System.Windows.Forms.TabPage tabPage5;
+    private System.Windows.Forms.GroupBox groupBox6;
+    private System.Windows.Forms.CheckBox chkSteps;
+    private System.Windows.Forms.Label label14;
+    private System.Windows.Forms.TextBox edtDrillingStep;
+    private System.Windows.Forms.Label label13;
+    private System.Windows.Forms.Label label12;
+    private System.Windows.Forms.ComboBox cmbDrillingTool;
+    private System.Windows.Forms.RadioButton rbtDrillingByMill;
+    private System.Windows.Forms.RadioButton rbtDrillingByDrill;
+    private System.Windows.Forms.CheckBox chkThroughFromFront;
+    private System.Windows.Forms.GroupBox groupBox7;
+    private System.Windows.Forms.RadioButton rbtDiameter;
+    private System.Windows.Forms.RadioButton rbtMinimalMovement;
+    private System.Windows.Forms.GroupBox groupBox5;
+    private System.Windows.Forms.Label label11;
+    private System.Windows.Forms.TextBox edtAddDrillingDepth;
+    private System.Windows.Forms.Label label23;
+    private System.Windows.Forms.TabPage tabPage6;
+    private System.Windows.Forms.ComboBox cmbSawcut;
+    private System.Windows.Forms.Label label34;
+    private System.Windows.Forms.ComboBox cmbSlot;
+    private System.Windows.Forms.Label label6;
+    private System.Windows.Forms.Label label9;
+    private System.Windows.Forms.TextBox edtSmallDetailLast;
+    private System.Windows.Forms.Label lblLastStep;
+    private System.Windows.Forms.Label label10;
+    private System.Windows.Forms.NumericUpDown smallUD;
+    private System.Windows.Forms.Label label18;
+    private System.Windows.Forms.NumericUpDown outUD;
+    private System.Windows.Forms.Label label20;
+    private System.Windows.Forms.NumericUpDown innerUD;
+    private System.Windows.Forms.Label label21;
+    private System.Windows.Forms.Label label22;
+    private System.Windows.Forms.TextBox edtMinScrap;
+    private System.Windows.Forms.CheckBox chkRectScrap;
+    private System.Windows.Forms.CheckBox chkPickUpTool;
+    private System.Windows.Forms.Label label3;
+    private System.Windows.Forms.TextBox edtAdditionalDepth;
+    private System.Windows.Forms.Label label7;
+    private System.Windows.Forms.Label label37;
+    private System.Windows.Forms.TextBox edtOutAllowance;
+    private System.Windows.Forms.Label label36;
+    private System.Windows.Forms.Label label24;
+    private System.Windows.Forms.TextBox edtOutLast;
+    private System.Windows.Forms.Label label28;
+    private System.Windows.Forms.RadioButton rbtBySquare;
+    private System.Windows.Forms.RadioButton rbtByPerimeter;
+    private System.Windows.Forms.RadioButton rbtBySize;
+    private System.Windows.Forms.Label label31;
+    private System.Windows.Forms.TextBox edtInLast;
+    private System.Windows.Forms.Label label32;
+    private System.Windows.Forms.Label label39;
+    private System.Windows.Forms.TextBox edtInAllowance;
+    private System.Windows.Forms.Label label40;
+    private System.Windows.Forms.Label label33;
+    private System.Windows.Forms.ComboBox cmbTicketRotation;
+    private System.Windows.Forms.Label label41;
+    private System.Windows.Forms.TextBox edtSmallEnlarge;
+    private System.Windows.Forms.Label label42;
+    private System.Windows.Forms.CheckBox chkEnlarge;
+    private System.Windows.Forms.TextBox edtLastSpeed;
+    private System.Windows.Forms.Label label35;
+
+
+    private List<GcodeTool>  _toolList      = new List<GcodeTool>();
+    /// <summary>
+    /// Milling-capable subset of _toolList, in the same order as the items of every tool combo box.
+    /// A combo's SelectedIndex is used directly as an index into this list, so every combo must be
+    /// filled by the same filter over the same _toolList order.
+    /// </summary>
+    private List<GcodeTool>  _millingList   = new List<GcodeTool>();
+    /// <summary>
+    /// Replaced by the database directory in OnInit before the tool file is read.
+    /// </summary>
+    private string           databaseFolder = "C:\\";
+
+    /// <summary>
+    /// The shared default instance: assignments here change it in memory for the whole application,
+    /// and Save persists them.
+    /// </summary>
+    CyteRel.Works.Server.Properties.ServerSettings _settings      = CyteRel.Works.Server.Properties.ServerSettings.Default;
+
+    private double _drillingStep     = 1.0;
+    private double _smallDetailLast  = 1;
+    private double _zigzagOut        = 10;
+    private double _zigzagInner      = 10;
+    private double _scrapSize        = 100;
+    private double _drillinStep      = 3.0;
+    private double _lastStepSpeed    = 1.0;
+    /*----------------------------------------------------*/
+    public  NanxingPhiliCAMConfigurationForm(MeasuredValue cutBladeWidth)
+    {
+      // Blade width in millimetres; OnLeaveDouble uses it as the upper bound for outside tool
+      // diameter plus outside allowance.
+      _cutBladeWidth = cutBladeWidth.ToMillimeter;
+      //
+      // Required for Windows Form Designer support
+      //
+      InitializeComponent();
+      // Must follow InitializeComponent, since OnInit writes to the controls it creates.
+      OnInit();
+    }
+    /*----------------------------------------------------*/
+    private void OnInit()
+    {
+      chkTaskName.Checked           = _settings.PhiliCamAddTaskName;
+      chkMaterialName.Checked       = _settings.PhiliCamAddMaterialName;
+      chkTaskDay.Checked            = _settings.PhiliCamAddTaskDay;
+      chkTaskMonth.Checked          = _settings.PhiliCamAddTaskMonth;
+      chkTaskYear.Checked           = _settings.PhiliCamAddTaskYear;
+
+      edtProgramFolder.Text         = _settings.PhiliCamTaskFolder;
+      edtLabelTemplate.Text         = _settings.PhiliCamLabelTemplate;
+      chkFaceDrilling.Checked       = _settings.PhiliCamFaceDrilling;
+      chkInnerContourMilling.Checked= _settings.PhiliCamInnerContourMilling;
+      chkOuterContourMilling.Checked= _settings.PhiliCamOuterContourMilling;
+      chkSawcut.Checked             = _settings.PhiliCAMSawCut;
+      chkRecessMilling.Checked      = _settings.PhiliCamRecessMilling;
+      // Setting this can raise OnLabels, which forces and locks chkCreateFolder. Setting
+      // chkCreateFolder below can raise OnCreateFolder, which may force chkFileAsFolder before its
+      // own stored value is applied.
+      chkGenerateLabels.Checked     = _settings.PhiliCamGenerateLabels;
+      chkCodeOnLabel.Checked        = _settings.PhiliCamCodeOnLabel;
+
+      rbtClockwiseOut.Checked       = _settings.PhiliCamClockwiseOut;
+      rbtCounterclockwiseOut.Checked= !_settings.PhiliCamClockwiseOut;
+      rbtClockwiseIn.Checked        = _settings.PhiliCamClockwiseIn;
+      rbtCounterclockwiseIn.Checked = !_settings.PhiliCamClockwiseIn;
+
+      rbtFronSide.Checked           = _settings.PhiliCamFrontSide;
+      rbtBackSide.Checked           = !_settings.PhiliCamFrontSide;
+
+      _zigzagOut                  = _settings.NanxingPhiliCAMZigzagOut;
+      edtZigzagOut.Text           = Round.round(_zigzagOut, 1, '.', true);
+      _zigzagInner                = _settings.NanxingPhiliCAMZigzagInner;
+      edtZigzagInner.Text         = Round.round(_zigzagInner, 1, '.', true);
+      _lifting                    = _settings.PhiliCamLifting;
+      edtLifting.Text             = Round.round(_lifting, 1, '.', true);
+      _roundContour               = _settings.PhiliCamRoundContour;
+      rbtOutsideArc.Checked       = _roundContour;
+      rbtOutsideLines.Checked     = !_roundContour;
+
+      bool zigzag = _settings.PhiliCamOutZigzag;
+      rbtOutDeepeningLine.Checked   = !zigzag;
+      rbtOutDeepeningZigzag.Checked = zigzag;
+      zigzag = _settings.PhiliCamInZigzag;
+      rbtInnerDeepeningLine.Checked   = !zigzag;
+      rbtInnerDeepeningZigzag.Checked = zigzag;
+
+      chkCreateFolder.Checked           = _settings.PhiliCamCreateFolder;
+      //
+      rbtMinimalMovement.Checked        = !_settings.PhiliCamDrillingMovementDiameter;
+      rbtDiameter.Checked               = _settings.PhiliCamDrillingMovementDiameter;
+      rbtDrillingByDrill.Checked        = _settings.PhiliCamDrillingByDrill;
+      rbtDrillingByMill.Checked         = !_settings.PhiliCamDrillingByDrill;
+
+      _additionalDepth                = _settings.PhiliCamAdditionalDepth;
+
+      // Detail sorting is stored as 0 to 4, one value per radio button, and this mapping must
+      // match the one in OnOK. Any other stored value leaves all five unchecked, and OnOK then
+      // saves 0.
+      rbtSmallFirst.Checked           = (_settings.PhiliCamSmallFirst == 0);
+      rbtNoSorting.Checked            = (_settings.PhiliCamSmallFirst == 1);
+      rbtBySize.Checked               = (_settings.PhiliCamSmallFirst == 2);
+      rbtByPerimeter.Checked          = (_settings.PhiliCamSmallFirst == 3);
+      rbtBySquare.Checked             = (_settings.PhiliCamSmallFirst == 4);
+      //
+      _smallDetailSize                = _settings.PhiliCamSmallDetailSize;
+      edtSmallDetailSize.Text         = Round.round(_smallDetailSize, 1, '.', true);
+      _smallDetailLast                = _settings.PhiliCamSmallDetailLast;
+      edtSmallDetailLast.Text         = Round.round(_smallDetailLast, 1, '.', true);
+      _outDetailLast                  = _settings.PhiliCamOutlDetailLast;
+      edtOutLast.Text                 = Round.round(_outDetailLast, 1, '.', true);
+      _inDetailLast                   = _settings.PhiliCamInDetailLast;
+      edtInLast.Text                  = Round.round(_inDetailLast, 1, '.', true);
+
+      _outAllowance                   = _settings.PhiliCamOutAllowance;
+      edtOutAllowance.Text            = Round.round(_outAllowance, 2, '.', true);
+      _inAllowance                    = _settings.PhiliCamInAllowance;
+      edtInAllowance.Text             = Round.round(_inAllowance, 2, '.', true);
+      //
+      _addDrillingDepth               = _settings.PhiliCamAddDpth;
+      edtAdditionalDepth.Text         = Round.round(_additionalDepth, 1, '.', true);
+      //
+      edtAddDrillingDepth.Text        = Round.round(_addDrillingDepth, 1, '.', true);
+      edtDrillingStep.Text            = Round.round(_drillingStep, 1, '.', true);
+      chkThroughFromFront.Checked     = _settings.PhiliCamThroughDrillingFromFront;
+      chkSteps.Checked                = _settings.PhiliCamThroughDrillingBySteps;
+      _drillinStep                    = _settings.PhiliCamDrillingStep;
+      edtDrillingStep.Text            = Round.round(_drillinStep, 1, '.', true);
+      //
+      OnStepDrilling(null, EventArgs.Empty);
+      //
+      chkFileAsFolder.Checked         = _settings.PhiliCamFileAsFolder;
+      //
+      ToolList.MultiSelect            = false;
+      ToolList.FullRowSelect          = true;
+      ToolList.Alignment              = ListViewAlignment.SnapToGrid;
+      //
+      databaseFolder                  = SystemConfiguration.GetDatabaseDirectory();
+      //
+      readToolList();
+      updateList();
+      //
+      FillMillingComdo();
+      FillSawcutCombo();
+      FillSlotCombo();
+      //
+      smallUD.Value         = _settings.PhiliCamSmallSteps;
+      outUD.Value           = _settings.PhiliCamOutSteps;
+      innerUD.Value         = _settings.PhiliCamInnerSteps;
+      _scrapSize            = _settings.PhiliCamCutScrapSize;
+      edtMinScrap.Text      = Round.round(_scrapSize, 1, '.', true);
+      chkRectScrap.Checked  = _settings.PhiliCamCutScrap;
+      OnMinScrap(null, EventArgs.Empty);
+      chkPickUpTool.Checked = _settings.PhiliCamPickUpTool;
+      // The combo holds four items, so the stored index must be -1 to 3. -1 leaves nothing
+      // selected; any other value throws ArgumentOutOfRangeException.
+      cmbTicketRotation.SelectedIndex = _settings.PhiliCamTicketRotation;
+      _enlarge                        = _settings.PhiliCamEnlarge;
+      chkEnlarge.Checked              = _enlarge;
+      _sizeEnlarge                    = _settings.PhiliCamSmallEnlarge;
+      edtSmallEnlarge.Text            = Round.round(_sizeEnlarge, 1, '.', true);
+      OnEnlarge(null, EventArgs.Empty);
+      _lastStepSpeed                  = _settings.PhiliCamLastStepSpeed;
+      edtLastSpeed.Text               = Round.round(_lastStepSpeed, 2, '.', true);
+    }
+    /*----------------------------------------------------*/
+    private int findMilling(Guid find)
+    {
+      for (int i= 0; i < _millingList.Count; i++)
+      {
+        if (_millingList[i]._guid.Equals(find))
+        {
+          return i;
+        }
+      }
+      // -1 means the guid is not among the milling tools; assigning it to SelectedIndex clears the
+      // selection.
+      return -1;
+    }
+    /*----------------------------------------------------*/
+    private void FillSawcutCombo()
+    {
+      cmbSawcut.Items.Clear();
+      // _millingList is shared with the contour, drilling and slot combos. Rebuilding it with the
+      // same filter over the same _toolList gives the same order, so their item indices stay
+      // valid.
+      _millingList.Clear();
+
+      for (   int i= 0; i < _toolList.Count; i++)
+      {
+        GcodeTool tool = _toolList[i];
+        if (tool._millingTool)
+        {
+          _millingList.Add(tool);
+          cmbSawcut.Items.Add(tool._toolName);
+        }
+      }
+
+      // The selection is restored from the saved guid, not from a choice made earlier in this
+      // session.
+      string guid = _settings.PhiliCamXsawcut;
+      int index= -1;
+
+      if (!string.IsNullOrEmpty(guid))
+      {
+        // new Guid throws FormatException if the stored text is not a guid.
+        Guid g= new Guid(guid);
+        index= findMilling(g);
+      }
+
+      // Assigning SelectedIndex raises SelectedIndexChanged, which points _SawCutMillingTool at
+      // the matching entry of the rebuilt _millingList.
+      cmbSawcut.SelectedIndex = index;
+    }
+    /*----------------------------------------------------*/
+    private void FillSlotCombo()
+    {
+      cmbSlot.Items.Clear();
+      _millingList.Clear();
+
+      for (   int i= 0; i < _toolList.Count; i++)
+      {
+        GcodeTool tool = _toolList[i];
+        if (tool._millingTool)
+        {
+          _millingList.Add(tool);
+          cmbSlot.Items.Add(tool._toolName);
+        }
+      }
+
+      string guid = _settings.PhiliCamSlot;
+      int index= -1;
+
+      if (!string.IsNullOrEmpty(guid))
+      {
+        Guid g= new Guid(guid);
+        index= findMilling(g);
+      }
+
+      cmbSlot.SelectedIndex = index;
+    }
+    /*----------------------------------------------------*/
+    private void FillMillingComdo()
+    {
+      _millingList.Clear();
+      cmbOutsideContour.Items.Clear();
+      cmbInnerContour.Items.Clear();
+      cmbDrillingTool.Items.Clear();
+
+      for (int i= 0; i < _toolList.Count; i++)
+      {
+        GcodeTool tool= _toolList[i];
+        // This filter must stay identical to the one in FillSawcutCombo and FillSlotCombo, or the
+        // three rebuilds of _millingList disagree and combo indices pick the wrong tool.
+        if (tool._millingTool)
+        {
+          _millingList.Add(tool);
+
+          cmbOutsideContour.Items.Add(tool._toolName);
+          cmbInnerContour.Items.Add(tool._toolName);
+          cmbDrillingTool.Items.Add(tool._toolName);
+        }
+      }
+
+      string guid = _settings.PhiliCamOutsideMilling;
+      int index= -1;
+
+      if (!string.IsNullOrEmpty(guid))
+      {
+        Guid g= new Guid(guid);
+        index= findMilling(g);
+      }
+
+      cmbOutsideContour.SelectedIndex = index;
+
+      index= -1;
+      guid = _settings.PhiliCamInsideMilling;
+
+      if (!string.IsNullOrEmpty(guid))
+      {
+        Guid g= new Guid(guid);
+        index= findMilling(g);
+      }
+
+      cmbInnerContour.SelectedIndex = index;
+
+      index= -1;
+      guid = _settings.PhiliCamDrillingMilling;
+
+      if (!string.IsNullOrEmpty(guid))
+      {
+        Guid g= new Guid(guid);
+        index= findMilling(g);
+      }
+
+      cmbDrillingTool.SelectedIndex = index;
+    }
+    /*----------------------------------------------------*/
+    public string ProgramFolder
+    {
+      get
+      {
+        return edtProgramFolder.Text;
+      }
+
+      set
+      {
+        edtProgramFolder.Text = value;
+      }
+    }
+    /*----------------------------------------------------*/
+    private void BrowseFolder(object sender, EventArgs e)
+    {
+      FolderBrowserDialog dlg = new FolderBrowserDialog();
+      dlg.ShowNewFolderButton = true;
+      // The dialog starts at the current folder, and the folder changes only when OK is pressed.
+      dlg.SelectedPath=  ProgramFolder;
+      if (dlg.ShowDialog()== DialogResult.OK)
+      {
+        ProgramFolder= dlg.SelectedPath;
+      }
+    }
+    /*----------------------------------------------------*/
+    void Skip(XmlReader reader)
+    {
+      // Consumes nodes while they are deeper than the element the reader started on.
+      int depth= reader.Depth;
+
+      while (reader.Read() && reader.Depth>depth)
+      {
+      }
+    }
+    /*----------------------------------------------------*/
+    private double ReadElementAsDouble(XmlReader reader)
+    {
+      return Parser.ParseDouble(reader.ReadElementContentAsString());
+    }
+    /*----------------------------------------------------*/
+    private void readToolList()
+    {
+      //
+      // find file
+      //
+      string name = databaseFolder + "\\" + toolFileName;
+
+      // No file means an empty library: the combos get no items and every tool selection stays -1.
+      if (!System.IO.File.Exists(name))
+      {
+        return;
+      }
+
+      System.IO.FileInfo info = new System.IO.FileInfo(name);
+      //
+      // read tools:
+      //
+      using (Stream stream= info.OpenRead())
+      {
+        XmlReaderSettings settings = new  XmlReaderSettings();
+        // Disposing the reader also closes the stream; the outer using disposing it again is
+        // harmless.
+        settings.CloseInput = true;
+
+        using (XmlReader reader = XmlReader.Create(stream,settings))
+        {
+          // Positions on the root element, whatever its name, and only its descendants are walked.
+          reader.MoveToContent();
+          int depth= reader.Depth;
+          //
+          while (reader.Read() && reader.Depth>depth)
+          {
+            if (reader.NodeType == XmlNodeType.Element)
+            {
+              if (reader.Name == "Tool")
+              {
+                GcodeTool tool = new GcodeTool();
+                int toolDepth= reader.Depth;
+                //
+                while (reader.Read() && reader.Depth>toolDepth)
+                {
+                  if (reader.NodeType == XmlNodeType.Element)
+                  {
+                    if (reader.Name == "Name")
+                    {
+                      // The name is unescaped by the counterpart of StringToXML.stringToXML used
+                      // in saveToolList; change both together.
+                      tool._toolName=StringToXML.ReadElementStringContent(reader);
+                    }
+                    else if (reader.Name == "SpindleNumber")
+                    {
+                      // ReadElementContentAsInt and ReadElementContentAsBoolean throw on text that
+                      // is not a valid integer or xs:boolean. Nothing here catches that either.
+                      tool._spindleNumber= reader.ReadElementContentAsInt();
+                    }
+                    else if (reader.Name == "Diameter")
+                    {
+                      tool._diameter= ReadElementAsDouble(reader);
+                    }
+                    else if (reader.Name == "Step")
+                    {
+                      tool._step= ReadElementAsDouble(reader);
+                    }
+                    else if (reader.Name == "RotationSpeed")
+                    {
+                      tool._rotationSpeed= ReadElementAsDouble(reader);
+                    }
+                    else if (reader.Name == "WorkingFeed")
+                    {
+                      tool._workingFeed= ReadElementAsDouble(reader);
+                    }
+                    else if (reader.Name == "MillingTool")
+                    {
+                      tool._millingTool= reader.ReadElementContentAsBoolean();
+                    }
+                    else if (reader.Name == "Guid")
+                    {
+                      string guid= StringToXML.ReadElementStringContent(reader);
+                      // new Guid throws FormatException on a missing or malformed value; nothing
+                      // here catches it, so it propagates out of the constructor.
+                      Guid g= new Guid(guid);
+
+                      // Every tool needs a distinct guid, because edits, combo reselection and the
+                      // saved settings all match on it. An empty guid is replaced by a fresh one,
+                      // which is written back on the next save.
+                      if (g!=Guid.Empty)
+                      {
+                        tool._guid =g;
+                      }
+                      else
+                      {
+                        //
+                        // Regenerate New Guid
+                        //
+                        g= Guid.NewGuid();
+                        tool._guid =g;
+                      }
+                    }
+                    else
+                    {
+                      Skip(reader);   // Skip Unknown tags
+                    }
+                  }
+                }
+
+                // A Tool is added even when some child elements are missing; unset fields keep
+                // GcodeTool's defaults.
+                _toolList.Add(tool);
+              }
+              else
+              {
+                Skip(reader);   // Skip Unknown tags
+              }
+            }
+          }
+        }
+      }
+    }
+    /*----------------------------------------------------*/
+    private void saveToolList()
+    {
+      // With no tools, the file on disk is left untouched rather than rewritten empty.
+      if (_toolList.Count == 0)
+      {
+        return;
+      }
+
+      // File.Create creates or truncates the file and throws on failure.
+      System.IO.FileStream fs = System.IO.File.Create(databaseFolder + "\\" + toolFileName);
+      if (fs != null)
+      {
+        using (fs)
+        {
+          XmlWriterSettings  settings   = new XmlWriterSettings();
+          settings.Indent               = true;
+          settings.IndentChars          = " ";
+          
+          using (XmlWriter writer = XmlWriter.Create(fs, settings))
+          {
+
+            // true writes standalone="yes" in the declaration.
+            writer.WriteStartDocument(true);
+            // readToolList does not check the root element's name.
+            writer.WriteStartElement("NanxingTools");
+
+            for (int i= 0; i < _toolList.Count; i++)
+            {
+              GcodeTool tool = _toolList[i];
+
+              writer.WriteStartElement("Tool");
+              string toolName= StringToXML.stringToXML(tool._toolName);
+              ElementsXML.WriteStringElement(writer, "Name", toolName);
+              ElementsXML.WriteIntElement(   writer, "SpindleNumber",tool._spindleNumber);
+              ElementsXML.WriteDoubleElement(writer, "Diameter",tool._diameter);
+              ElementsXML.WriteDoubleElement(writer, "Step",tool._step);
+              ElementsXML.WriteDoubleElement(writer, "RotationSpeed",tool._rotationSpeed);
+              ElementsXML.WriteDoubleElement(writer, "WorkingFeed",tool._workingFeed);
+              ElementsXML.WriteBoolElement(  writer, "MillingTool",tool._millingTool);
+              // Guid.ToString gives the hyphenated form that new Guid parses in readToolList.
+              string guid = tool._guid.ToString();
+              ElementsXML.WriteStringElement(writer, "Guid",guid);
+              writer.WriteEndElement();
+            }
+
+            writer.WriteEndElement();
+            writer.WriteEndDocument();
+            writer.Flush();
+            writer.Close();
+          }
+        }
+      }
+    }
+    /*----------------------------------------------------*/
+    private void OnOK(object sender, System.EventArgs e)
+    {
+      //
+      _settings.PhiliCamTaskFolder       = edtProgramFolder.Text.Trim();
+      // Trimmed only here; ProgramFolder and the text box keep any spaces.
+      _settings.PhiliCamLabelTemplate    = edtLabelTemplate.Text.Trim();
+      //
+      _settings.PhiliCamAddTaskName      = chkTaskName.Checked;
+      _settings.PhiliCamAddMaterialName  = chkMaterialName.Checked;
+      _settings.PhiliCamAddTaskDay       = chkTaskDay.Checked;
+      _settings.PhiliCamAddTaskMonth     = chkTaskMonth.Checked;
+      _settings.PhiliCamAddTaskYear      = chkTaskYear.Checked;
+      //
+      _settings.PhiliCamFaceDrilling     = chkFaceDrilling.Checked;
+      _settings.PhiliCamInnerContourMilling  = chkInnerContourMilling.Checked;
+      _settings.PhiliCamOuterContourMilling  = chkOuterContourMilling.Checked;
+
+      _settings.PhiliCAMSawCut     = chkSawcut.Checked;
+      _settings.PhiliCamGenerateLabels   = chkGenerateLabels.Checked;
+      _settings.PhiliCamCodeOnLabel      = chkCodeOnLabel.Checked;
+      _settings.PhiliCamRecessMilling    = chkRecessMilling.Checked;
+      //
+      _settings.PhiliCamAddDpth          = _addDrillingDepth;
+      _settings.PhiliCamDrillingStep     = _drillinStep;
+
+      _settings.PhiliCamCreateFolder     = chkCreateFolder.Checked;
+
+      _settings.PhiliCamClockwiseOut     = rbtClockwiseOut.Checked;
+      _settings.PhiliCamClockwiseIn      = rbtClockwiseIn.Checked;
+
+      _settings.PhiliCamAdditionalDepth  = _additionalDepth;
+      _settings.PhiliCamSmallDetailSize  = _smallDetailSize;
+      _settings.PhiliCamSmallDetailLast  = _smallDetailLast;
+      // Mirrors the 0 to 4 mapping in OnInit. rbtSmallFirst, or no radio checked at all, gives 0.
+      int sortDetails= 0;
+      if (rbtNoSorting.Checked)       sortDetails= 1;
+      else if (rbtBySize.Checked)     sortDetails= 2;
+      else if (rbtByPerimeter.Checked)sortDetails= 3;
+      else if (rbtBySquare.Checked)   sortDetails= 4;
+
+      _settings.PhiliCamSmallFirst       = sortDetails;
+      _settings.NanxingPhiliCAMZigzagOut = _zigzagOut;
+      _settings.NanxingPhiliCAMZigzagInner = _zigzagInner;
+
+      _settings.PhiliCamLifting          = _lifting;
+      _settings.PhiliCamDrillingMovementDiameter = rbtDiameter.Checked;
+      _settings.PhiliCamDrillingByDrill          = rbtDrillingByDrill.Checked;
+
+      _settings.PhiliCamFileAsFolder     = chkFileAsFolder.Checked;
+
+      _settings.PhiliCamFrontSide        = rbtFronSide.Checked;
+      _settings.PhiliCamRoundContour     = _roundContour;
+
+      _settings.PhiliCamThroughDrillingFromFront = chkThroughFromFront.Checked;
+      _settings.PhiliCamThroughDrillingBySteps   = chkSteps.Checked;
+      _settings.PhiliCamOutZigzag                = rbtOutDeepeningZigzag.Checked;
+      _settings.PhiliCamInZigzag                 = rbtInnerDeepeningZigzag.Checked;
+
+      // A null field means no tool was selected at load or since, and the stored guid is kept
+      // unchanged.
+      if (_outsideMillingTool!= null)
+      {
+        _settings.PhiliCamOutsideMilling= _outsideMillingTool._guid.ToString();
+      }
+
+      if (_insideMillingTool!= null)
+      {
+        _settings.PhiliCamInsideMilling=_insideMillingTool._guid.ToString();
+      }
+
+      if (_drillingMillingTool!= null)
+      {
+        _settings.PhiliCamDrillingMilling=_drillingMillingTool._guid.ToString();
+      }
+      
+      if (_SawCutMillingTool!= null)
+      {
+        _settings.PhiliCamXsawcut = _SawCutMillingTool._guid.ToString();
+      }
+
+      if (_slotTool!= null)
+      {
+        _settings.PhiliCamSlot = _slotTool._guid.ToString();
+      }
+
+      _settings.PhiliCamSmallSteps      = (int)smallUD.Value;
+      _settings.PhiliCamOutSteps        = (int)outUD.Value;
+      _settings.PhiliCamInnerSteps      = (int)innerUD.Value;
+      _settings.PhiliCamCutScrapSize    = _scrapSize;
+      _settings.PhiliCamCutScrap        = chkRectScrap.Checked;
+      _settings.PhiliCamPickUpTool      = chkPickUpTool.Checked;
+      _settings.PhiliCamTicketRotation  = cmbTicketRotation.SelectedIndex;
+      _settings.PhiliCamEnlarge         = _enlarge;
+      _settings.PhiliCamSmallEnlarge    = _sizeEnlarge;
+      _settings.PhiliCamLastStepSpeed   = _lastStepSpeed;
+      // Settings are saved before the tool file is written. If writing the file throws, the
+      // settings are already persisted.
+      _settings.Save();
+      //
+      saveToolList();
+    }
+    /*----------------------------------------------------*/
+    private void BrowseTemplate(object sender, EventArgs e)
+    {
+      CyteRel.WinApp.Label.Label label = new CyteRel.WinApp.Label.Label();
+
+      // A null or empty return means no file was chosen, and nothing changes.
+      string fileName = label.OpenXml(_settings.NanxingLabelTemplate, true);
+
+      if (string.IsNullOrEmpty(fileName))
+      {
+        return;
+      }
+
+      // Saved at once, so the template choice persists even if this dialog is then cancelled.
+      _settings.PhiliCamLabelTemplate = fileName;
+      _settings.Save();
+      edtLabelTemplate.Text           = _settings.PhiliCamLabelTemplate;
+    }
+    /*----------------------------------------------------*/
+    public static int ToolCompare(GcodeTool x, GcodeTool y)
+    {
+      // string.Compare is culture-sensitive and orders a null name before any text.
+      return string.Compare(x._toolName, y._toolName);
+    }
+    /*----------------------------------------------------*/
+    private void updateList()
+    {
+      // Sorting reorders _toolList in place. Each list item's Tag holds the tool itself, so
+      // selection handlers never rely on item positions.
+      _toolList.Sort(ToolCompare);
+
+      ToolList.BeginUpdate();
+      ToolList.Items.Clear();
+
+      for (int i= 0; i < _toolList.Count; i++)
+      {
+        GcodeTool tool= _toolList[i];
+        ListViewItem newItem = ToolList.Items.Add(tool._toolName);
+        newItem.Tag = tool;
+      }
+
+      ToolList.EndUpdate();
+    }
+    /*----------------------------------------------------*/
+    private void OnAddTool(object sender, System.EventArgs e)
+    {
+      SyntecToolForm dlg = new SyntecToolForm(null);
+
+      if (dlg.ShowDialog() == DialogResult.OK)
+      {
+        GcodeTool tool= new GcodeTool(dlg.Tool);
+        _toolList.Add(tool);
+        updateList();
+        // All three fill methods run after any library change, so the combos list the current
+        // milling tools and re-resolve their selections from the saved guids.
+        FillMillingComdo();
+        FillSawcutCombo();
+        FillSlotCombo();
+      }
+    }
+    /*----------------------------------------------------*/
+    private void OnIndexChanged(object sender, System.EventArgs e)
+    {
+      ListView.SelectedListViewItemCollection selectedItems = ToolList.SelectedItems;
+      ListViewItem newItem = null;
+
+      if (selectedItems.Count > 0)
+      {
+        newItem = selectedItems[0];
+      }
+
+      // With no selection, the read-only detail fields are cleared.
+      if (newItem == null || newItem.Tag == null)
+      {
+        edtToolName.Text        = string.Empty;
+        edtSpindleNumber.Text   = string.Empty;
+        edtDiameter.Text        = string.Empty;
+        edtRotationSpeed.Text   = string.Empty;
+        edtWorkingFeed.Text     = string.Empty;
+        return;
+      }
+
+      GcodeTool tool= newItem.Tag as GcodeTool;
+
+      if (tool != null)
+      {
+        edtToolName.Text      =     tool._toolName;
+        edtSpindleNumber.Text =     tool._spindleNumber.ToString()   ?? "";
+        edtDiameter.Text      = Round.round(tool._diameter, 1, '.', true);
+        edtRotationSpeed.Text = Round.round(tool._rotationSpeed, 1, '.', true);
+        edtWorkingFeed.Text   = Round.round(tool._workingFeed, 1, '.', true);
+        chkMilling.Checked    = tool._millingTool;
+      }
+    }
+    /*----------------------------------------------------*/
+    private void OnEditTool(object sender, System.EventArgs e)
+    {
+      ListView.SelectedListViewItemCollection selectedItems = ToolList.SelectedItems;
+      ListViewItem newItem = null;
+
+      if (selectedItems.Count > 0)
+      {
+        newItem = selectedItems[0];
+      }
+
+      if (newItem == null || newItem.Tag == null)
+      {
+        return;
+      }
+
+      GcodeTool tool= newItem.Tag as GcodeTool;
+
+      if (tool != null)
+      {
+        SyntecToolForm dlg = new SyntecToolForm(tool);
+
+        if (dlg.ShowDialog() == DialogResult.OK)
+        {
+          int index= -1;
+
+          // The entry is located by guid, not by reference. If the guid is not found, the library
+          // is left unchanged.
+          for (int i= 0; i < _toolList.Count; i++)
+          {
+            if (_toolList[i]._guid.Equals(tool._guid))
+            {
+              index= i;
+              break;
+            }
+          }
+
+          if (index >= 0)
+          {
+            tool= new GcodeTool(dlg.Tool);
+            _toolList[index]= tool;
+            updateList();
+            // Refilling reselects from the saved guids, which repoints the tool fields at entries
+            // of the rebuilt list.
+            FillMillingComdo();
+            FillSawcutCombo();
+            FillSlotCombo();
+          }
+        }
+      }
+    }
+    /*----------------------------------------------------*/
+    private void OnDelTool(object sender, System.EventArgs e)
+    {
+      ListView.SelectedListViewItemCollection selectedItems = ToolList.SelectedItems;
+      ListViewItem newItem = null;
+
+      if (selectedItems.Count > 0)
+      {
+        newItem = selectedItems[0];
+      }
+
+      if (newItem == null || newItem.Tag == null)
+      {
+        return;
+      }
+
+      GcodeTool tool= newItem.Tag as GcodeTool;
+
+      if (tool != null)
+      {
+        // Removed by reference, the same object held in the item's Tag.
+        _toolList.Remove(tool);
+        updateList();
+        FillMillingComdo();
+        FillSawcutCombo();
+        FillSlotCombo();
+      }
+    }
+    /*----------------------------------------------------*/
+    private void OnCopyTool(object sender, System.EventArgs e)
+    {
+      ListView.SelectedListViewItemCollection selectedItems = ToolList.SelectedItems;
+      ListViewItem newItem = null;
+
+      if (selectedItems.Count > 0)
+      {
+        newItem = selectedItems[0];
+      }
+
+      if (newItem == null || newItem.Tag == null)
+      {
+        return;
+      }
+
+      GcodeTool tool= newItem.Tag as GcodeTool;
+
+      if (tool != null)
+      {
+        GcodeTool newTool= new GcodeTool(tool);
+        // The copy gets a new guid so edits, combos and settings can tell it apart from its
+        // source.
+        newTool._guid= Guid.NewGuid();
+        _toolList.Add(newTool);
+        updateList();
+      }
+    }
+    /*----------------------------------------------------*/
+    private void  OutsideMillingToolChanged(object sender, System.EventArgs e)
+    {
+      int index= cmbOutsideContour.SelectedIndex;
+
+      // Only an index inside _millingList is taken. A -1 from a cleared or unmatched combo leaves
+      // the current tool in place.
+      if (index>=0 && index < _millingList.Count)
+      {
+        _outsideMillingTool= _millingList[index];
+      }
+    }
+    /*----------------------------------------------------*/
+    private void  InsideMillingToolChanged(object sender, System.EventArgs e)
+    {
+      int index= cmbInnerContour.SelectedIndex;
+      
+      if (index>=0 && index < _millingList.Count)
+      {
+        _insideMillingTool= _millingList[index];
+      }
+    }
+    /*----------------------------------------------------*/
+    private void DrillingMillingToolChanged(object sender, System.EventArgs e)
+    {
+      int index= cmbDrillingTool.SelectedIndex;
+
+      if (index>=0 && index < _millingList.Count)
+      {
+        _drillingMillingTool= _millingList[index];
+      }
+    }
+    /*----------------------------------------------------*/
+    private void  SawcutToolChanged(object sender, System.EventArgs e)
+    {
+      int index= cmbSawcut.SelectedIndex;
+      
+      if (index>=0 && index < _millingList.Count)
+      {
+        _SawCutMillingTool= _millingList[index];
+      }
+    }
+    /*----------------------------------------------------*/
+    private void  SlotToolChanged(object sender, System.EventArgs e)
+    {
+      int index= cmbSlot.SelectedIndex;
+      
+      if (index>=0 && index < _millingList.Count)
+      {
+        _slotTool= _millingList[index];
+      }
+    }
+    /*----------------------------------------------------*/
+    private void OnLeaveDouble(object sender, EventArgs e)
+    {
+      TextBox textBox= sender as TextBox;
+      if (textBox == null) return;
+
+      // NaN and negative results are reported through the error provider. On any error the backing
+      // field keeps its previous value and the text stays as typed.
+      double value = Parser.ParseDouble(textBox.Text);
+      string error = string.Empty;
+        
+      if (double.IsNaN(value))
+      {
+        error = "NaN";
+      }
+      else  if (value < 0)
+      {
+        error = Strings.NegativValue;
+      }
+      else 
+      {
+        // The extra depths and both allowances are capped at 1.0.
+        if (sender == edtAdditionalDepth)
+        {
+          if (value>1.0)
+          {
+            error= Strings.Exceed_1;
+          }
+          else
+          {
+            _additionalDepth = value;
+          }
+        }
+        else if (sender == edtAddDrillingDepth)
+        {
+          if (value>1.0)
+          {
+            error= Strings.Exceed_1;
+          }
+          else
+          {
+            _addDrillingDepth = value;
+          }
+        }
+        else if (sender == edtLifting)
+        {
+          _lifting = value;
+        }
+        else if (sender == edtSmallDetailSize)
+        {
+          _smallDetailSize = value;
+        }
+        else if (sender == edtSmallDetailLast)
+        {
+          _smallDetailLast = value;
+        }
+        else if (sender == edtOutLast)
+        {
+          _outDetailLast = value;
+        }
+        else if (sender == edtInLast)
+        {
+          _inDetailLast = value;
+        }
+        else if (sender == edtDrillingStep)
+        {
+          _drillinStep = value;
+        }
+        else if (sender == edtZigzagOut)
+        {
+          _zigzagOut = value;
+        }
+        else if (sender == edtZigzagInner)
+        {
+          _zigzagInner = value;
+        }
+        else if (sender == edtMinScrap)
+        {
+          _scrapSize = value;
+        }
+        else if (sender == edtOutAllowance)
+        {
+          if (value > 1.0)
+          {
+            error = Strings.Exceed_1;
+          }
+          else if (_outsideMillingTool != null)
+          {
+            // The outside tool diameter plus the allowance must stay strictly below the blade
+            // width. Example: blade 6.0 mm, tool 5.0 mm. An allowance of 0.8 gives 5.8 and is
+            // accepted; 1.0 gives 6.0 and is rejected.
+            if (_outsideMillingTool._diameter + value < _cutBladeWidth)
+            {
+              _outAllowance = value;
+            }
+            else
+            {
+              error = Strings.CuttingWidthExceeded;
+            }
+          }
+        }
+        else if (sender == edtInAllowance)
+        {
+          if (value > 1.0)
+          {
+            error = Strings.Exceed_1;
+          }
+          else
+          {
+            _inAllowance = value;
+          }
+        }
+        else if (sender == edtSmallEnlarge)
+        {
+          _sizeEnlarge = value;
+        }
+
+        // Only a valid value is reformatted: the two depth fields show two decimals, the rest one.
+        if (string.IsNullOrEmpty(error))
+        {
+          if (sender == edtAdditionalDepth || sender == edtAddDrillingDepth)
+          {
+            textBox.Text = Round.round(value, 2, '.', true);
+          }
+          else
+          {
+            textBox.Text = Round.round(value, 1, '.', true);
+          }
+        }
+      }
+
+      // An empty error string clears any earlier error mark on the box.
+      errorProvider.SetError(textBox, error);
+    }
+    /*----------------------------------------------------*/
+    private void OnDrillingMode(object sender, EventArgs e)
+    {
+      bool byDrill= rbtDrillingByDrill.Checked;
+
+      // Drilling by drill disables the mill-only options. label13, label14 and edtDrillingStep are
+      // also set by OnStepDrilling, and label14 by OnOutDeeping; whichever handler ran last
+      // decides their state.
+      cmbDrillingTool.Enabled   = !byDrill;
+      edtDrillingStep.Enabled   = !byDrill;
+      chkPickUpTool.Enabled     = !byDrill;
+      chkSteps.Enabled          = !byDrill;
+      label13.Enabled           = !byDrill;
+      label14.Enabled           = !byDrill;
+    }
+    /*----------------------------------------------------*/
+    private void OnRoundContour(object sender, EventArgs e)
+    {
+      // Both radio buttons raise this handler; reading rbtOutsideLines gives the same result
+      // whichever one fired.
+      _roundContour = !rbtOutsideLines.Checked;
+    }
+    /*----------------------------------------------------*/
+    private void OnCreateFolder(object sender, EventArgs e)
+    {
+      // Without a task folder, file-as-folder is forced on and locked. Rechecking restores the
+      // stored setting, not what was on screen before.
+      if (!chkCreateFolder.Checked)
+      {
+        chkFileAsFolder.Checked = true;
+        chkFileAsFolder.Enabled = false;
+      }
+      else
+      {
+        chkFileAsFolder.Enabled = true;
+        chkFileAsFolder.Checked = _settings.PhiliCamFileAsFolder;
+      }
+    }
+    /*----------------------------------------------------*/
+    private void OnLabels(object sender, EventArgs e)
+    {
+      // Generating labels forces a task folder. Setting chkCreateFolder here raises OnCreateFolder
+      // in turn, which may change chkFileAsFolder.
+      if (chkGenerateLabels.Checked)
+      {
+        chkCreateFolder.Checked = true;
+        chkCreateFolder.Enabled = false;
+      }
+      else
+      {
+        chkCreateFolder.Enabled = true;
+        chkCreateFolder.Checked = _settings.PhiliCamCreateFolder;
+      }
+    }
+    /*----------------------------------------------------*/
+    private void OnOutDeeping(object sender, EventArgs e)
+    {
+      bool line                       = rbtOutDeepeningLine.Checked;
+      chkOusideStepsDeepening.Enabled = line;
+      label12.Enabled                 = !line;
+      edtZigzagOut.Enabled            = !line;
+      label14.Enabled                 = !line;
+    }
+    /*----------------------------------------------------*/
+    private void OnInnerDeeping(object sender, EventArgs e)
+    {
+      bool line                       = rbtInnerDeepeningLine.Checked;
+      chkInsideStepsDeepening.Enabled = line;
+      label16.Enabled                 = !line;
+      edtZigzagInner.Enabled          = !line;
+      label15.Enabled                 = !line;
+    }
+    /*----------------------------------------------------*/
+    private void OnSmallSteps(object sender, EventArgs e)
+    {
+      int steps = (int)smallUD.Value;
+
+      // With a single step there is no separate last step, so its fields are disabled. label19 is
+      // also toggled by OnMinScrap.
+      if (steps == 1)
+      {
+        lblLastStep.Enabled           = false;
+        edtSmallDetailLast.Enabled    = false;
+        label19.Enabled               = false;
+      }
+      else
+      {
+        lblLastStep.Enabled           = true;
+        edtSmallDetailLast.Enabled    = true;
+        label19.Enabled               = true;
+      }
+    }
+    /*----------------------------------------------------*/
+    private void OnMinScrap(object sender, EventArgs e)
+    {
+      bool enabled                    = chkRectScrap.Checked;
+      label19.Enabled                 = enabled;
+      edtMinScrap.Enabled             = enabled;
+      label17.Enabled                 = enabled;
+    }
+    /*----------------------------------------------------*/
+    private void OnStepDrilling(object sender, EventArgs e)
+    {
+      bool enabled                    = chkSteps.Checked;
+      label14.Enabled                 = enabled;
+      edtDrillingStep.Enabled         = enabled;
+      label13.Enabled                 = enabled;
+    }
+    /*----------------------------------------------------*/
+    private void OnEnlarge(object sender, EventArgs e)
+    {
+      bool enabled                    = chkEnlarge.Checked;
+      _enlarge                        = enabled;
+      edtSmallEnlarge.Enabled         = enabled;
+      label42.Enabled                 = enabled;
+      label41.Enabled                 = enabled;
+    }
+    /*----------------------------------------------------*/
+    void OnLastStepSpeed(object sender, EventArgs e)
+    {
+      TextBox textBox= sender as TextBox;
+
+      if (textBox == null)
+      {
+        return;
+      }
+
+      double value = Parser.ParseDouble(textBox.Text);
+      string error = string.Empty;
+
+      if (double.IsNaN(value))
+      {
+        error = "NaN";
+      }
+      else if (value < 0)
+      {
+        error = Strings.NegativValue;
+      }
+      else
+      {
+        // Accepted range is 0 to 1.0 inclusive, and the value is stored only when valid.
+        if (value > 1.0)
+        {
+          error = Strings.Exceed_1;
+        }
+        else
+        {
+          _lastStepSpeed = value;
+        }
+
+        if (string.IsNullOrEmpty(error))
+        {
+          textBox.Text = Round.round(value, 2, '.', true);
+        }
+      }
+
+      errorProvider.SetError(textBox, error);
+    }
+    /*----------------------------------------------------*/
+    void OnLastStepSpeedEnable()
+    {
+      // Last-step speed applies only when small-detail or outside passes use more than one step;
+      // innerUD is not considered.
+      bool enabled                    = (((int)smallUD.Value) > 1 || ((int)outUD.Value) > 1);
+      edtLastSpeed.Enabled            = enabled;
+      label42.Enabled                 = enabled;
+    }
+    #region Windows Form Designer generated code
+    /// <summary>
+    /// Clean up any resources being used.
+    /// </summary>
+    protected override void Dispose(bool disposing)
+    {
+      if (disposing)
+      {
+        if (components != null)
+        {
+          components.Dispose();
+        }
+      }
+      base.Dispose(disposing);
+    }
+    /*----------------------------------------------------*/
+    /// <summary>
+    /// Required method for Designer support - do not modify
+    /// the contents of this method with the code editor.
+    /// </summary>
+    private void InitializeComponent()
+    {
+      this.components = new System.ComponentModel.Container();
+      System.ComponentModel.ComponentResourceManager resources = new System.ComponentModel.ComponentResourceManager(typeof(NanxingPhiliCAMConfigurationForm));
+      this.btnOK = new System.Windows.Forms.Button();
+      this.btnCancel = new System.Windows.Forms.Button();
+      this.toolTip = new System.Windows.Forms.ToolTip(this.components);
+      this.rbtClockwiseOut = new System.Windows.Forms.RadioButton();
+      this.rbtCounterclockwiseOut = new System.Windows.Forms.RadioButton();
+      this.rbtOutsideLines = new System.Windows.Forms.RadioButton();
+      this.rbtOutsideArc = new System.Windows.Forms.RadioButton();
+      this.rbtOutDeepeningLine = new System.Windows.Forms.RadioButton();
+      this.rbtOutDeepeningZigzag = new System.Windows.Forms.RadioButton();
+      this.rbtClockwiseIn = new System.Windows.Forms.RadioButton();
+      this.rbtCounterclockwiseIn = new System.Windows.Forms.RadioButton();
+      this.rbtInnerDeepeningLine = new System.Windows.Forms.RadioButton();
+      this.rbtInnerDeepeningZigzag = new System.Windows.Forms.RadioButton();
+      this.btnAdd = new System.Windows.Forms.Button();
+      this.btnDel = new System.Windows.Forms.Button();
+      this.btnEdit = new System.Windows.Forms.Button();
+      this.btnCopy = new System.Windows.Forms.Button();
+      this.edtOutAllowance = new System.Windows.Forms.TextBox();
+      this.edtInAllowance = new System.Windows.Forms.TextBox();
+      this.tabPage6 = new System.Windows.Forms.TabPage();
+      this.cmbSlot = new System.Windows.Forms.ComboBox();
+      this.label6 = new System.Windows.Forms.Label();
+      this.cmbSawcut = new System.Windows.Forms.ComboBox();
+      this.label34 = new System.Windows.Forms.Label();
+      this.tabPage5 = new System.Windows.Forms.TabPage();
+      this.groupBox6 = new System.Windows.Forms.GroupBox();
+      this.chkPickUpTool = new System.Windows.Forms.CheckBox();
+      this.chkSteps = new System.Windows.Forms.CheckBox();
+      this.label14 = new System.Windows.Forms.Label();
+      this.edtDrillingStep = new System.Windows.Forms.TextBox();
+      this.label13 = new System.Windows.Forms.Label();
+      this.label12 = new System.Windows.Forms.Label();
+      this.cmbDrillingTool = new System.Windows.Forms.ComboBox();
+      this.rbtDrillingByMill = new System.Windows.Forms.RadioButton();
+      this.rbtDrillingByDrill = new System.Windows.Forms.RadioButton();
+      this.chkThroughFromFront = new System.Windows.Forms.CheckBox();
+      this.groupBox7 = new System.Windows.Forms.GroupBox();
+      this.rbtDiameter = new System.Windows.Forms.RadioButton();
+      this.rbtMinimalMovement = new System.Windows.Forms.RadioButton();
+      this.groupBox5 = new System.Windows.Forms.GroupBox();
+      this.label11 = new System.Windows.Forms.Label();
+      this.edtAddDrillingDepth = new System.Windows.Forms.TextBox();
+      this.label23 = new System.Windows.Forms.Label();
+      this.tabPage4 = new System.Windows.Forms.TabPage();
+      this.edtLastSpeed = new System.Windows.Forms.TextBox();
+      this.label35 = new System.Windows.Forms.Label();
+      this.label3 = new System.Windows.Forms.Label();
+      this.edtAdditionalDepth = new System.Windows.Forms.TextBox();
+      this.label7 = new System.Windows.Forms.Label();
+      this.groupBox3 = new System.Windows.Forms.GroupBox();
+      this.label39 = new System.Windows.Forms.Label();
+      this.label40 = new System.Windows.Forms.Label();
+      this.label31 = new System.Windows.Forms.Label();
+      this.edtInLast = new System.Windows.Forms.TextBox();
+      this.label32 = new System.Windows.Forms.Label();
+      this.label20 = new System.Windows.Forms.Label();
+      this.innerUD = new System.Windows.Forms.NumericUpDown();
+      this.label17 = new System.Windows.Forms.Label();
+      this.edtZigzagInner = new System.Windows.Forms.TextBox();
+      this.label19 = new System.Windows.Forms.Label();
+      this.chkInsideStepsDeepening = new System.Windows.Forms.CheckBox();
+      this.groupBox14 = new System.Windows.Forms.GroupBox();
+      this.groupBox8 = new System.Windows.Forms.GroupBox();
+      this.label2 = new System.Windows.Forms.Label();
+      this.cmbInnerContour = new System.Windows.Forms.ComboBox();
+      this.groupBox2 = new System.Windows.Forms.GroupBox();
+      this.label37 = new System.Windows.Forms.Label();
+      this.label36 = new System.Windows.Forms.Label();
+      this.label24 = new System.Windows.Forms.Label();
+      this.edtOutLast = new System.Windows.Forms.TextBox();
+      this.label28 = new System.Windows.Forms.Label();
+      this.label18 = new System.Windows.Forms.Label();
+      this.outUD = new System.Windows.Forms.NumericUpDown();
+      this.label15 = new System.Windows.Forms.Label();
+      this.edtZigzagOut = new System.Windows.Forms.TextBox();
+      this.label16 = new System.Windows.Forms.Label();
+      this.chkOusideStepsDeepening = new System.Windows.Forms.CheckBox();
+      this.groupBox13 = new System.Windows.Forms.GroupBox();
+      this.groupBox11 = new System.Windows.Forms.GroupBox();
+      this.groupBox10 = new System.Windows.Forms.GroupBox();
+      this.rbtBySquare = new System.Windows.Forms.RadioButton();
+      this.rbtByPerimeter = new System.Windows.Forms.RadioButton();
+      this.rbtBySize = new System.Windows.Forms.RadioButton();
+      this.rbtNoSorting = new System.Windows.Forms.RadioButton();
+      this.rbtSmallFirst = new System.Windows.Forms.RadioButton();
+      this.groupBox9 = new System.Windows.Forms.GroupBox();
+      this.label41 = new System.Windows.Forms.Label();
+      this.edtSmallEnlarge = new System.Windows.Forms.TextBox();
+      this.label42 = new System.Windows.Forms.Label();
+      this.chkEnlarge = new System.Windows.Forms.CheckBox();
+      this.label9 = new System.Windows.Forms.Label();
+      this.edtSmallDetailLast = new System.Windows.Forms.TextBox();
+      this.lblLastStep = new System.Windows.Forms.Label();
+      this.label10 = new System.Windows.Forms.Label();
+      this.smallUD = new System.Windows.Forms.NumericUpDown();
+      this.label5 = new System.Windows.Forms.Label();
+      this.edtSmallDetailSize = new System.Windows.Forms.TextBox();
+      this.label4 = new System.Windows.Forms.Label();
+      this.label1 = new System.Windows.Forms.Label();
+      this.groupBox4 = new System.Windows.Forms.GroupBox();
+      this.cmbOutsideContour = new System.Windows.Forms.ComboBox();
+      this.tabPage3 = new System.Windows.Forms.TabPage();
+      this.groupBox1 = new System.Windows.Forms.GroupBox();
+      this.chkMilling = new System.Windows.Forms.CheckBox();
+      this.ToolList = new System.Windows.Forms.ListView();
+      this.edtWorkingFeed = new System.Windows.Forms.TextBox();
+      this.label30 = new System.Windows.Forms.Label();
+      this.edtRotationSpeed = new System.Windows.Forms.TextBox();
+      this.label29 = new System.Windows.Forms.Label();
+      this.edtDiameter = new System.Windows.Forms.TextBox();
+      this.label27 = new System.Windows.Forms.Label();
+      this.edtSpindleNumber = new System.Windows.Forms.TextBox();
+      this.label26 = new System.Windows.Forms.Label();
+      this.edtToolName = new System.Windows.Forms.TextBox();
+      this.label25 = new System.Windows.Forms.Label();
+      this.tabPage1 = new System.Windows.Forms.TabPage();
+      this.label33 = new System.Windows.Forms.Label();
+      this.cmbTicketRotation = new System.Windows.Forms.ComboBox();
+      this.label21 = new System.Windows.Forms.Label();
+      this.label22 = new System.Windows.Forms.Label();
+      this.edtMinScrap = new System.Windows.Forms.TextBox();
+      this.chkRectScrap = new System.Windows.Forms.CheckBox();
+      this.edtLifting = new System.Windows.Forms.TextBox();
+      this.edtLabelTemplate = new System.Windows.Forms.TextBox();
+      this.edtProgramFolder = new System.Windows.Forms.TextBox();
+      this.label8 = new System.Windows.Forms.Label();
+      this.label38 = new System.Windows.Forms.Label();
+      this.groupBox15 = new System.Windows.Forms.GroupBox();
+      this.rbtBackSide = new System.Windows.Forms.RadioButton();
+      this.rbtFronSide = new System.Windows.Forms.RadioButton();
+      this.chkFileAsFolder = new System.Windows.Forms.CheckBox();
+      this.groupBox12 = new System.Windows.Forms.GroupBox();
+      this.chkCodeOnLabel = new System.Windows.Forms.CheckBox();
+      this.chkGenerateLabels = new System.Windows.Forms.CheckBox();
+      this.chkRecessMilling = new System.Windows.Forms.CheckBox();
+      this.chkSawcut = new System.Windows.Forms.CheckBox();
+      this.chkOuterContourMilling = new System.Windows.Forms.CheckBox();
+      this.chkInnerContourMilling = new System.Windows.Forms.CheckBox();
+      this.chkFaceDrilling = new System.Windows.Forms.CheckBox();
+      this.chkCreateFolder = new System.Windows.Forms.CheckBox();
+      this.grpAddToFileName = new System.Windows.Forms.GroupBox();
+      this.chkTaskYear = new System.Windows.Forms.CheckBox();
+      this.chkTaskMonth = new System.Windows.Forms.CheckBox();
+      this.chkTaskDay = new System.Windows.Forms.CheckBox();
+      this.chkMaterialName = new System.Windows.Forms.CheckBox();
+      this.chkTaskName = new System.Windows.Forms.CheckBox();
+      this.btnTemplate = new System.Windows.Forms.Button();
+      this.txtLabel = new System.Windows.Forms.Label();
+      this.txtFolder = new System.Windows.Forms.Label();
+      this.btnBrowse = new System.Windows.Forms.Button();
+      this.tabControl1 = new System.Windows.Forms.TabControl();
+      this.errorProvider = new System.Windows.Forms.ErrorProvider(this.components);
+      this.tabPage6.SuspendLayout();
+      this.tabPage5.SuspendLayout();
+      this.groupBox6.SuspendLayout();
+      this.groupBox7.SuspendLayout();
+      this.groupBox5.SuspendLayout();
+      this.tabPage4.SuspendLayout();
+      this.groupBox3.SuspendLayout();
+      ((System.ComponentModel.ISupportInitialize)(this.innerUD)).BeginInit();
+      this.groupBox14.SuspendLayout();
+      this.groupBox8.SuspendLayout();
+      this.groupBox2.SuspendLayout();
+      ((System.ComponentModel.ISupportInitialize)(this.outUD)).BeginInit();
+      this.groupBox13.SuspendLayout();
+      this.groupBox11.SuspendLayout();
+      this.groupBox10.SuspendLayout();
+      this.groupBox9.SuspendLayout();
+      ((System.ComponentModel.ISupportInitialize)(this.smallUD)).BeginInit();
+      this.groupBox4.SuspendLayout();
+      this.tabPage3.SuspendLayout();
+      this.groupBox1.SuspendLayout();
+      this.tabPage1.SuspendLayout();
+      this.groupBox15.SuspendLayout();
+      this.groupBox12.SuspendLayout();
+      this.grpAddToFileName.SuspendLayout();
+      this.tabControl1.SuspendLayout();
+      ((System.ComponentModel.ISupportInitialize)(this.errorProvider)).BeginInit();
+      this.SuspendLayout();
+      // 
+      // btnOK
+      // 
+      resources.ApplyResources(this.btnOK, "btnOK");
+      this.btnOK.DialogResult = System.Windows.Forms.DialogResult.OK;
+      this.errorProvider.SetError(this.btnOK, resources.GetString("btnOK.Error"));
+      this.errorProvider.SetIconAlignment(this.btnOK, ((System.Windows.Forms.ErrorIconAlignment)(resources.GetObject("btnOK.IconAlignment"))));
+      this.errorProvider.SetIconPadding(this.btnOK, ((int)(resources.GetObject("btnOK.IconPadding"))));
+      this.btnOK.Name = "btnOK";
+      this.toolTip.SetToolTip(this.btnOK, resources.GetString("btnOK.ToolTip"));
+      this.btnOK.UseVisualStyleBackColor = true;
+      this.btnOK.Click += new System.EventHandler(this.OnOK);
+      // 
+      // btnCancel
+      // 
+      resources.ApplyResources(this.btnCancel, "btnCancel");
+      this.btnCancel.DialogResult = System.Windows.Forms.DialogResult.Cancel;
+      this.errorProvider.SetError(this.btnCancel, resources.GetString("btnCancel.Error"));
+      this.errorProvider.SetIconAlignment(this.btnCancel, ((System.Windows.Forms.ErrorIconAlignment)(resources.GetObject("btnCancel.IconAlignment"))));
+      this.errorProvider.SetIconPadding(this.btnCancel, ((int)(resources.GetObject("btnCancel.IconPadding"))));
+      this.btnCancel.Name = "btnCancel";
+      this.toolTip.SetToolTip(this.btnCancel, resources.GetString("btnCancel.ToolTip"));
+      this.btnCancel.UseVisualStyleBackColor = true;
+      // 
+      // rbtClockwiseOut
+      // 
+      resources.ApplyResources(this.rbtClockwiseOut, "rbtClockwiseOut");
+      this.errorProvider.SetError(this.rbtClockwiseOut, resources.GetString("rbtClockwiseOut.Error"));
+      this.errorProvider.SetIconAlignment(this.rbtClockwiseOut, ((System.Windows.Forms.ErrorIconAlignment)(resources.GetObject("rbtClockwiseOut.IconAlignment"))));
+      this.errorProvider.SetIconPadding(this.rbtClockwiseOut, ((int)(resources.GetObject("rbtClockwiseOut.IconPadding"))));
+      this.rbtClockwiseOut.Image = global::CyteRel.Works.Manager.Properties.Resources.Clockwise;
+      this.rbtClockwiseOut.Name = "rbtClockwiseOut";
+      this.rbtClockwiseOut.TabStop = true;
+      this.toolTip.SetToolTip(this.rbtClockwiseOut, resources.GetString("rbtClockwiseOut.ToolTip"));
+      this.rbtClockwiseOut.UseVisualStyleBackColor = true;
+      // 
+      // rbtCounterclockwiseOut
+      // 
+      resources.ApplyResources(this.rbtCounterclockwiseOut, "rbtCounterclockwiseOut");
+      this.errorProvider.SetError(this.rbtCounterclockwiseOut, resources.GetString("rbtCounterclockwiseOut.Error"));
+      this.errorProvider.SetIconAlignment(this.rbtCounterclockwiseOut, ((System.Windows.Forms.ErrorIconAlignment)(resources.GetObject("rbtCounterclockwiseOut.IconAlignment"))));
+      this.errorProvider.SetIconPadding(this.rbtCounterclockwiseOut, ((int)(resources.GetObject("rbtCounterclockwiseOut.IconPadding"))));
+      this.rbtCounterclockwiseOut.Image = global::CyteRel.Works.Manager.Properties.Resources.Counterclockwise;
+      this.rbtCounterclockwiseOut.Name = "rbtCounterclockwiseOut";
+      this.rbtCounterclockwiseOut.TabStop = true;
+      this.toolTip.SetToolTip(this.rbtCounterclockwiseOut, resources.GetString("rbtCounterclockwiseOut.ToolTip"));
+      this.rbtCounterclockwiseOut.UseVisualStyleBackColor = true;
+      // 
+      // rbtOutsideLines
+      // 
+      resources.ApplyResources(this.rbtOutsideLines, "rbtOutsideLines");
+      this.errorProvider.SetError(this.rbtOutsideLines, resources.GetString("rbtOutsideLines.Error"));
+      this.errorProvider.SetIconAlignment(this.rbtOutsideLines, ((System.Windows.Forms.ErrorIconAlignment)(resources.GetObject("rbtOutsideLines.IconAlignment"))));
+      this.errorProvider.SetIconPadding(this.rbtOutsideLines, ((int)(resources.GetObject("rbtOutsideLines.IconPadding"))));
+      this.rbtOutsideLines.Image = global::CyteRel.Works.Manager.Properties.Resources.LinePath;
+      this.rbtOutsideLines.Name = "rbtOutsideLines";
+      this.rbtOutsideLines.TabStop = true;
+      this.toolTip.SetToolTip(this.rbtOutsideLines, resources.GetString("rbtOutsideLines.ToolTip"));
+      this.rbtOutsideLines.UseVisualStyleBackColor = true;
+      this.rbtOutsideLines.CheckedChanged += new System.EventHandler(this.OnRoundContour);
+      // 
+      // rbtOutsideArc
+      // 
+      resources.ApplyResources(this.rbtOutsideArc, "rbtOutsideArc");
+      this.errorProvider.SetError(this.rbtOutsideArc, resources.GetString("rbtOutsideArc.Error"));
+      this.errorProvider.SetIconAlignment(this.rbtOutsideArc, ((System.Windows.Forms.ErrorIconAlignment)(resources.GetObject("rbtOutsideArc.IconAlignment"))));
+      this.errorProvider.SetIconPadding(this.rbtOutsideArc, ((int)(resources.GetObject("rbtOutsideArc.IconPadding"))));
+      this.rbtOutsideArc.Image = global::CyteRel.Works.Manager.Properties.Resources.ArcPath;
+      this.rbtOutsideArc.Name = "rbtOutsideArc";
+      this.rbtOutsideArc.TabStop = true;
+      this.toolTip.SetToolTip(this.rbtOutsideArc, resources.GetString("rbtOutsideArc.ToolTip"));
+      this.rbtOutsideArc.UseVisualStyleBackColor = true;
+      this.rbtOutsideArc.CheckedChanged += new System.EventHandler(this.OnRoundContour);
+      // 
+      // rbtOutDeepeningLine
+      // 
+      resources.ApplyResources(this.rbtOutDeepeningLine, "rbtOutDeepeningLine");
+      this.errorProvider.SetError(this.rbtOutDeepeningLine, resources.GetString("rbtOutDeepeningLine.Error"));
+      this.errorProvider.SetIconAlignment(this.rbtOutDeepeningLine, ((System.Windows.Forms.ErrorIconAlignment)(resources.GetObject("rbtOutDeepeningLine.IconAlignment"))));
+      this.errorProvider.SetIconPadding(this.rbtOutDeepeningLine, ((int)(resources.GetObject("rbtOutDeepeningLine.IconPadding"))));
+      this.rbtOutDeepeningLine.Image = global::CyteRel.Works.Manager.Properties.Resources.DeepeningLine;
+      this.rbtOutDeepeningLine.Name = "rbtOutDeepeningLine";
+      this.rbtOutDeepeningLine.TabStop = true;
+      this.toolTip.SetToolTip(this.rbtOutDeepeningLine, resources.GetString("rbtOutDeepeningLine.ToolTip"));
+      this.rbtOutDeepeningLine.UseVisualStyleBackColor = true;
+      this.rbtOutDeepeningLine.CheckedChanged += new System.EventHandler(this.OnOutDeeping);
+      // 
+      // rbtOutDeepeningZigzag
+      // 
+      resources.ApplyResources(this.rbtOutDeepeningZigzag, "rbtOutDeepeningZigzag");
+      this.errorProvider.SetError(this.rbtOutDeepeningZigzag, resources.GetString("rbtOutDeepeningZigzag.Error"));
+      this.errorProvider.SetIconAlignment(this.rbtOutDeepeningZigzag, ((System.Windows.Forms.ErrorIconAlignment)(resources.GetObject("rbtOutDeepeningZigzag.IconAlignment"))));
+      this.errorProvider.SetIconPadding(this.rbtOutDeepeningZigzag, ((int)(resources.GetObject("rbtOutDeepeningZigzag.IconPadding"))));
+      this.rbtOutDeepeningZigzag.Image = global::CyteRel.Works.Manager.Properties.Resources.DeepeningZigzag;
+      this.rbtOutDeepeningZigzag.Name = "rbtOutDeepeningZigzag";
+      this.rbtOutDeepeningZigzag.TabStop = true;
+      this.toolTip.SetToolTip(this.rbtOutDeepeningZigzag, resources.GetString("rbtOutDeepeningZigzag.ToolTip"));
+      this.rbtOutDeepeningZigzag.UseVisualStyleBackColor = true;
+      this.rbtOutDeepeningZigzag.CheckedChanged += new System.EventHandler(this.OnOutDeeping);
+      // 
+      // rbtClockwiseIn
+      // 
+      resources.ApplyResources(this.rbtClockwiseIn, "rbtClockwiseIn");
+      this.errorProvider.SetError(this.rbtClockwiseIn, resources.GetString("rbtClockwiseIn.Error"));
+      this.errorProvider.SetIconAlignment(this.rbtClockwiseIn, ((System.Windows.Forms.ErrorIconAlignment)(resources.GetObject("rbtClockwiseIn.IconAlignment"))));
+      this.errorProvider.SetIconPadding(this.rbtClockwiseIn, ((int)(resources.GetObject("rbtClockwiseIn.IconPadding"))));
+      this.rbtClockwiseIn.Image = global::CyteRel.Works.Manager.Properties.Resources.Clockwise;
+      this.rbtClockwiseIn.Name = "rbtClockwiseIn";
+      this.rbtClockwiseIn.TabStop = true;
+      this.toolTip.SetToolTip(this.rbtClockwiseIn, resources.GetString("rbtClockwiseIn.ToolTip"));
+      this.rbtClockwiseIn.UseVisualStyleBackColor = true;
+      // 
+      // rbtCounterclockwiseIn
+      // 
+      resources.ApplyResources(this.rbtCounterclockwiseIn, "rbtCounterclockwiseIn");
+      this.errorProvider.SetError(this.rbtCounterclockwiseIn, resources.GetString("rbtCounterclockwiseIn.Error"));
+      this.errorProvider.SetIconAlignment(this.rbtCounterclockwiseIn, ((System.Windows.Forms.ErrorIconAlignment)(resources.GetObject("rbtCounterclockwiseIn.IconAlignment"))));
+      this.errorProvider.SetIconPadding(this.rbtCounterclockwiseIn, ((int)(resources.GetObject("rbtCounterclockwiseIn.IconPadding"))));
+      this.rbtCounterclockwiseIn.Image = global::CyteRel.Works.Manager.Properties.Resources.Counterclockwise;
+      this.rbtCounterclockwiseIn.Name = "rbtCounterclockwiseIn";
+      this.rbtCounterclockwiseIn.TabStop = true;
+      this.toolTip.SetToolTip(this.rbtCounterclockwiseIn, resources.GetString("rbtCounterclockwiseIn.ToolTip"));
+      this.rbtCounterclockwiseIn.UseVisualStyleBackColor = true;
+      // 
+      // rbtInnerDeepeningLine
+      // 
+      resources.ApplyResources(this.rbtInnerDeepeningLine, "rbtInnerDeepeningLine");
+      this.errorProvider.SetError(this.rbtInnerDeepeningLine, resources.GetString("rbtInnerDeepeningLine.Error"));
+      this.errorProvider.SetIconAlignment(this.rbtInnerDeepeningLine, ((System.Windows.Forms.ErrorIconAlignment)(resources.GetObject("rbtInnerDeepeningLine.IconAlignment"))));
+      this.errorProvider.SetIconPadding(this.rbtInnerDeepeningLine, ((int)(resources.GetObject("rbtInnerDeepeningLine.IconPadding"))));
+      this.rbtInnerDeepeningLine.Image = global::CyteRel.Works.Manager.Properties.Resources.DeepeningLine;
+      this.rbtInnerDeepeningLine.Name = "rbtInnerDeepeningLine";
+      this.rbtInnerDeepeningLine.TabStop = true;
+      this.toolTip.SetToolTip(this.rbtInnerDeepeningLine, resources.GetString("rbtInnerDeepeningLine.ToolTip"));
+      this.rbtInnerDeepeningLine.UseVisualStyleBackColor = true;
+      this.rbtInnerDeepeningLine.CheckedChanged += new System.EventHandler(this.OnInnerDeeping);
+      // 
+      // rbtInnerDeepeningZigzag
+      // 
+      resources.ApplyResources(this.rbtInnerDeepeningZigzag, "rbtInnerDeepeningZigzag");
+      this.errorProvider.SetError(this.rbtInnerDeepeningZigzag, resources.GetString("rbtInnerDeepeningZigzag.Error"));
+      this.errorProvider.SetIconAlignment(this.rbtInnerDeepeningZigzag, ((System.Windows.Forms.ErrorIconAlignment)(resources.GetObject("rbtInnerDeepeningZigzag.IconAlignment"))));
+      this.errorProvider.SetIconPadding(this.rbtInnerDeepeningZigzag, ((int)(resources.GetObject("rbtInnerDeepeningZigzag.IconPadding"))));
+      this.rbtInnerDeepeningZigzag.Image = global::CyteRel.Works.Manager.Properties.Resources.DeepeningZigzag;
+      this.rbtInnerDeepeningZigzag.Name = "rbtInnerDeepeningZigzag";
+      this.rbtInnerDeepeningZigzag.TabStop = true;
+      this.toolTip.SetToolTip(this.rbtInnerDeepeningZigzag, resources.GetString("rbtInnerDeepeningZigzag.ToolTip"));
+      this.rbtInnerDeepeningZigzag.UseVisualStyleBackColor = true;
+      this.rbtInnerDeepeningZigzag.CheckedChanged += new System.EventHandler(this.OnInnerDeeping);
+      // 
+      // btnAdd
+      // 
+      resources.ApplyResources(this.btnAdd, "btnAdd");
+      this.errorProvider.SetError(this.btnAdd, resources.GetString("btnAdd.Error"));
+      this.errorProvider.SetIconAlignment(this.btnAdd, ((System.Windows.Forms.ErrorIconAlignment)(resources.GetObject("btnAdd.IconAlignment"))));
+      this.errorProvider.SetIconPadding(this.btnAdd, ((int)(resources.GetObject("btnAdd.IconPadding"))));
+      this.btnAdd.Name = "btnAdd";
+      this.toolTip.SetToolTip(this.btnAdd, resources.GetString("btnAdd.ToolTip"));
+      this.btnAdd.UseVisualStyleBackColor = true;
+      this.btnAdd.Click += new System.EventHandler(this.OnAddTool);
+      // 
+      // btnDel
+      // 
+      resources.ApplyResources(this.btnDel, "btnDel");
+      this.errorProvider.SetError(this.btnDel, resources.GetString("btnDel.Error"));
+      this.errorProvider.SetIconAlignment(this.btnDel, ((System.Windows.Forms.ErrorIconAlignment)(resources.GetObject("btnDel.IconAlignment"))));
+      this.errorProvider.SetIconPadding(this.btnDel, ((int)(resources.GetObject("btnDel.IconPadding"))));
+      this.btnDel.Name = "btnDel";
+      this.toolTip.SetToolTip(this.btnDel, resources.GetString("btnDel.ToolTip"));
+      this.btnDel.UseVisualStyleBackColor = true;
+      this.btnDel.Click += new System.EventHandler(this.OnDelTool);
+      // 
+      // btnEdit
+      // 
+      resources.ApplyResources(this.btnEdit, "btnEdit");
+      this.errorProvider.SetError(this.btnEdit, resources.GetString("btnEdit.Error"));
+      this.errorProvider.SetIconAlignment(this.btnEdit, ((System.Windows.Forms.ErrorIconAlignment)(resources.GetObject("btnEdit.IconAlignment"))));
+      this.errorProvider.SetIconPadding(this.btnEdit, ((int)(resources.GetObject("btnEdit.IconPadding"))));
+      this.btnEdit.Name = "btnEdit";
+      this.toolTip.SetToolTip(this.btnEdit, resources.GetString("btnEdit.ToolTip"));
+      this.btnEdit.UseVisualStyleBackColor = true;
+      this.btnEdit.Click += new System.EventHandler(this.OnEditTool);
+      // 
+      // btnCopy
+      // 
+      resources.ApplyResources(this.btnCopy, "btnCopy");
+      this.errorProvider.SetError(this.btnCopy, resources.GetString("btnCopy.Error"));
+      this.errorProvider.SetIconAlignment(this.btnCopy, ((System.Windows.Forms.ErrorIconAlignment)(resources.GetObject("btnCopy.IconAlignment"))));
+      this.errorProvider.SetIconPadding(this.btnCopy, ((int)(resources.GetObject("btnCopy.IconPadding"))));
+      this.btnCopy.Name = "btnCopy";
+      this.toolTip.SetToolTip(this.btnCopy, resources.GetString("btnCopy.ToolTip"));
+      this.btnCopy.UseVisualStyleBackColor = true;
+      this.btnCopy.Click += new System.EventHandler(this.OnCopyTool);
+      // 
+      // edtOutAllowance
+      // 
+      resources.ApplyResources(this.edtOutAllowance, "edtOutAllowance");
+      this.errorProvider.SetError(this.edtOutAllowance, resources.GetString("edtOutAllowance.Error"));
+      this.errorProvider.SetIconAlignment(this.edtOutAllowance, ((System.Windows.Forms.ErrorIconAlignment)(resources.GetObject("edtOutAllowance.IconAlignment"))));
+      this.errorProvider.SetIconPadding(this.edtOutAllowance, ((int)(resources.GetObject("edtOutAllowance.IconPadding"))));
+      this.edtOutAllowance.Name = "edtOutAllowance";
+      this.toolTip.SetToolTip(this.edtOutAllowance, resources.GetString("edtOutAllowance.ToolTip"));
+      this.edtOutAllowance.Leave += new System.EventHandler(this.OnLeaveDouble);
+      // 
+      // edtInAllowance
+      // 
+      resources.ApplyResources(this.edtInAllowance, "edtInAllowance");
+      this.errorProvider.SetError(this.edtInAllowance, resources.GetString("edtInAllowance.Error"));
+      this.errorProvider.SetIconAlignment(this.edtInAllowance, ((System.Windows.Forms.ErrorIconAlignment)(resources.GetObject("edtInAllowance.IconAlignment"))));
+      this.errorProvider.SetIconPadding(this.edtInAllowance, ((int)(resources.GetObject("edtInAllowance.IconPadding"))));
+      this.edtInAllowance.Name = "edtInAllowance";
+      this.toolTip.SetToolTip(this.edtInAllowance, resources.GetString("edtInAllowance.ToolTip"));
+      this.edtInAllowance.Leave += new System.EventHandler(this.OnLeaveDouble);
+      // 
+      // tabPage6
+      // 
+      resources.ApplyResources(this.tabPage6, "tabPage6");
+      this.tabPage6.Controls.Add(this.cmbSlot);
+      this.tabPage6.Controls.Add(this.label6);
+      this.tabPage6.Controls.Add(this.cmbSawcut);
+      this.tabPage6.Controls.Add(this.label34);
+      this.errorProvider.SetError(this.tabPage6, resources.GetString("tabPage6.Error"));
+      this.errorProvider.SetIconAlignment(this.tabPage6, ((System.Windows.Forms.ErrorIconAlignment)(resources.GetObject("tabPage6.IconAlignment"))));
+      this.errorProvider.SetIconPadding(this.tabPage6, ((int)(resources.GetObject("tabPage6.IconPadding"))));
+      this.tabPage6.Name = "tabPage6";
+      this.toolTip.SetToolTip(this.tabPage6, resources.GetString("tabPage6.ToolTip"));
+      this.tabPage6.UseVisualStyleBackColor = true;
+      // 
+      // cmbSlot
+      // 
+      resources.ApplyResources(this.cmbSlot, "cmbSlot");
+      this.errorProvider.SetError(this.cmbSlot, resources.GetString("cmbSlot.Error"));
+      this.cmbSlot.FormattingEnabled = true;
+      this.errorProvider.SetIconAlignment(this.cmbSlot, ((System.Windows.Forms.ErrorIconAlignment)(resources.GetObject("cmbSlot.IconAlignment"))));
+      this.errorProvider.SetIconPadding(this.cmbSlot, ((int)(resources.GetObject("cmbSlot.IconPadding"))));
+      this.cmbSlot.Name = "cmbSlot";
+      this.toolTip.SetToolTip(this.cmbSlot, resources.GetString("cmbSlot.ToolTip"));
+      this.cmbSlot.SelectedIndexChanged += new System.EventHandler(this.SlotToolChanged);
+      // 
+      // label6
+      // 
+      resources.ApplyResources(this.label6, "label6");
+      this.errorProvider.SetError(this.label6, resources.GetString("label6.Error"));
+      this.errorProvider.SetIconAlignment(this.label6, ((System.Windows.Forms.ErrorIconAlignment)(resources.GetObject("label6.IconAlignment"))));
+      this.errorProvider.SetIconPadding(this.label6, ((int)(resources.GetObject("label6.IconPadding"))));
+      this.label6.Name = "label6";
+      this.toolTip.SetToolTip(this.label6, resources.GetString("label6.ToolTip"));
+      // 
+      // cmbSawcut
+      // 
+      resources.ApplyResources(this.cmbSawcut, "cmbSawcut");
+      this.errorProvider.SetError(this.cmbSawcut, resources.GetString("cmbSawcut.Error"));
+      this.cmbSawcut.FormattingEnabled = true;
+      this.errorProvider.SetIconAlignment(this.cmbSawcut, ((System.Windows.Forms.ErrorIconAlignment)(resources.GetObject("cmbSawcut.IconAlignment"))));
+      this.errorProvider.SetIconPadding(this.cmbSawcut, ((int)(resources.GetObject("cmbSawcut.IconPadding"))));
+      this.cmbSawcut.Name = "cmbSawcut";
+      this.toolTip.SetToolTip(this.cmbSawcut, resources.GetString("cmbSawcut.ToolTip"));
+      this.cmbSawcut.SelectedIndexChanged += new System.EventHandler(this.SawcutToolChanged);
+      // 
+      // label34
+      // 
+      resources.ApplyResources(this.label34, "label34");
+      this.errorProvider.SetError(this.label34, resources.GetString("label34.Error"));
+      this.errorProvider.SetIconAlignment(this.label34, ((System.Windows.Forms.ErrorIconAlignment)(resources.GetObject("label34.IconAlignment"))));
+      this.errorProvider.SetIconPadding(this.label34, ((int)(resources.GetObject("label34.IconPadding"))));
+      this.label34.Name = "label34";
+      this.toolTip.SetToolTip(this.label34, resources.GetString("label34.ToolTip"));
+      // 
+      // tabPage5
+      // 
+      resources.ApplyResources(this.tabPage5, "tabPage5");
+      this.tabPage5.Controls.Add(this.groupBox6);
+      this.tabPage5.Controls.Add(this.chkThroughFromFront);
+      this.tabPage5.Controls.Add(this.groupBox7);
+      this.tabPage5.Controls.Add(this.groupBox5);
+      this.errorProvider.SetError(this.tabPage5, resources.GetString("tabPage5.Error"));
+      this.errorProvider.SetIconAlignment(this.tabPage5, ((System.Windows.Forms.ErrorIconAlignment)(resources.GetObject("tabPage5.IconAlignment"))));
+      this.errorProvider.SetIconPadding(this.tabPage5, ((int)(resources.GetObject("tabPage5.IconPadding"))));
+      this.tabPage5.Name = "tabPage5";
+      this.toolTip.SetToolTip(this.tabPage5, resources.GetString("tabPage5.ToolTip"));
+      this.tabPage5.UseVisualStyleBackColor = true;
+      // 
+      // groupBox6
+      // 
+      resources.ApplyResources(this.groupBox6, "groupBox6");
+      this.groupBox6.Controls.Add(this.chkPickUpTool);
+      this.groupBox6.Controls.Add(this.chkSteps);
+      this.groupBox6.Controls.Add(this.label14);
+      this.groupBox6.Controls.Add(this.edtDrillingStep);
+      this.groupBox6.Controls.Add(this.label13);
+      this.groupBox6.Controls.Add(this.label12);
+      this.groupBox6.Controls.Add(this.cmbDrillingTool);
+      this.groupBox6.Controls.Add(this.rbtDrillingByMill);
+      this.groupBox6.Controls.Add(this.rbtDrillingByDrill);
+      this.errorProvider.SetError(this.groupBox6, resources.GetString("groupBox6.Error"));
+      this.errorProvider.SetIconAlignment(this.groupBox6, ((System.Windows.Forms.ErrorIconAlignment)(resources.GetObject("groupBox6.IconAlignment"))));
+      this.errorProvider.SetIconPadding(this.groupBox6, ((int)(resources.GetObject("groupBox6.IconPadding"))));
+      this.groupBox6.Name = "groupBox6";
+      this.groupBox6.TabStop = false;
+      this.toolTip.SetToolTip(this.groupBox6, resources.GetString("groupBox6.ToolTip"));
+      // 
+      // chkPickUpTool
+      // 
+      resources.ApplyResources(this.chkPickUpTool, "chkPickUpTool");
+      this.errorProvider.SetError(this.chkPickUpTool, resources.GetString("chkPickUpTool.Error"));
+      this.errorProvider.SetIconAlignment(this.chkPickUpTool, ((System.Windows.Forms.ErrorIconAlignment)(resources.GetObject("chkPickUpTool.IconAlignment"))));
+      this.errorProvider.SetIconPadding(this.chkPickUpTool, ((int)(resources.GetObject("chkPickUpTool.IconPadding"))));
+      this.chkPickUpTool.Name = "chkPickUpTool";
+      this.toolTip.SetToolTip(this.chkPickUpTool, resources.GetString("chkPickUpTool.ToolTip"));
+      this.chkPickUpTool.UseVisualStyleBackColor = true;
+      // 
+      // chkSteps
+      // 
+      resources.ApplyResources(this.chkSteps, "chkSteps");
+      this.errorProvider.SetError(this.chkSteps, resources.GetString("chkSteps.Error"));
+      this.errorProvider.SetIconAlignment(this.chkSteps, ((System.Windows.Forms.ErrorIconAlignment)(resources.GetObject("chkSteps.IconAlignment"))));
+      this.errorProvider.SetIconPadding(this.chkSteps, ((int)(resources.GetObject("chkSteps.IconPadding"))));
+      this.chkSteps.Name = "chkSteps";
+      this.toolTip.SetToolTip(this.chkSteps, resources.GetString("chkSteps.ToolTip"));
+      this.chkSteps.UseVisualStyleBackColor = true;
+      this.chkSteps.CheckedChanged += new System.EventHandler(this.OnStepDrilling);
+      // 
+      // label14
+      // 
+      resources.ApplyResources(this.label14, "label14");
+      this.errorProvider.SetError(this.label14, resources.GetString("label14.Error"));
+      this.errorProvider.SetIconAlignment(this.label14, ((System.Windows.Forms.ErrorIconAlignment)(resources.GetObject("label14.IconAlignment"))));
+      this.errorProvider.SetIconPadding(this.label14, ((int)(resources.GetObject("label14.IconPadding"))));
+      this.label14.Name = "label14";
+      this.toolTip.SetToolTip(this.label14, resources.GetString("label14.ToolTip"));
+      // 
+      // edtDrillingStep
+      // 
+      resources.ApplyResources(this.edtDrillingStep, "edtDrillingStep");
+      this.errorProvider.SetError(this.edtDrillingStep, resources.GetString("edtDrillingStep.Error"));
+      this.errorProvider.SetIconAlignment(this.edtDrillingStep, ((System.Windows.Forms.ErrorIconAlignment)(resources.GetObject("edtDrillingStep.IconAlignment"))));
+      this.errorProvider.SetIconPadding(this.edtDrillingStep, ((int)(resources.GetObject("edtDrillingStep.IconPadding"))));
+      this.edtDrillingStep.Name = "edtDrillingStep";
+      this.toolTip.SetToolTip(this.edtDrillingStep, resources.GetString("edtDrillingStep.ToolTip"));
+      this.edtDrillingStep.Leave += new System.EventHandler(this.OnLeaveDouble);
+      // 
+      // label13
+      // 
+      resources.ApplyResources(this.label13, "label13");
+      this.errorProvider.SetError(this.label13, resources.GetString("label13.Error"));
+      this.errorProvider.SetIconAlignment(this.label13, ((System.Windows.Forms.ErrorIconAlignment)(resources.GetObject("label13.IconAlignment"))));
+      this.errorProvider.SetIconPadding(this.label13, ((int)(resources.GetObject("label13.IconPadding"))));
+      this.label13.Name = "label13";
+      this.toolTip.SetToolTip(this.label13, resources.GetString("label13.ToolTip"));
+      // 
+      // label12
+      // 
+      resources.ApplyResources(this.label12, "label12");
+      this.errorProvider.SetError(this.label12, resources.GetString("label12.Error"));
+      this.errorProvider.SetIconAlignment(this.label12, ((System.Windows.Forms.ErrorIconAlignment)(resources.GetObject("label12.IconAlignment"))));
+      this.errorProvider.SetIconPadding(this.label12, ((int)(resources.GetObject("label12.IconPadding"))));
+      this.label12.Name = "label12";
+      this.toolTip.SetToolTip(this.label12, resources.GetString("label12.ToolTip"));
+      // 
+      // cmbDrillingTool
+      // 
+      resources.ApplyResources(this.cmbDrillingTool, "cmbDrillingTool");
+      this.errorProvider.SetError(this.cmbDrillingTool, resources.GetString("cmbDrillingTool.Error"));
+      this.cmbDrillingTool.FormattingEnabled = true;
+      this.errorProvider.SetIconAlignment(this.cmbDrillingTool, ((System.Windows.Forms.ErrorIconAlignment)(resources.GetObject("cmbDrillingTool.IconAlignment"))));
+      this.errorProvider.SetIconPadding(this.cmbDrillingTool, ((int)(resources.GetObject("cmbDrillingTool.IconPadding"))));
+      this.cmbDrillingTool.Name = "cmbDrillingTool";
+      this.toolTip.SetToolTip(this.cmbDrillingTool, resources.GetString("cmbDrillingTool.ToolTip"));
+      this.cmbDrillingTool.SelectedIndexChanged += new System.EventHandler(this.DrillingMillingToolChanged);
+      // 
+      // rbtDrillingByMill
+      // 
+      resources.ApplyResources(this.rbtDrillingByMill, "rbtDrillingByMill");
+      this.errorProvider.SetError(this.rbtDrillingByMill, resources.GetString("rbtDrillingByMill.Error"));
+      this.errorProvider.SetIconAlignment(this.rbtDrillingByMill, ((System.Windows.Forms.ErrorIconAlignment)(resources.GetObject("rbtDrillingByMill.IconAlignment"))));
+      this.errorProvider.SetIconPadding(this.rbtDrillingByMill, ((int)(resources.GetObject("rbtDrillingByMill.IconPadding"))));
+      this.rbtDrillingByMill.Name = "rbtDrillingByMill";
+      this.rbtDrillingByMill.TabStop = true;
+      this.toolTip.SetToolTip(this.rbtDrillingByMill, resources.GetString("rbtDrillingByMill.ToolTip"));
+      this.rbtDrillingByMill.UseVisualStyleBackColor = true;
+      this.rbtDrillingByMill.CheckedChanged += new System.EventHandler(this.OnDrillingMode);
+      // 
+      // rbtDrillingByDrill
+      // 
+      resources.ApplyResources(this.rbtDrillingByDrill, "rbtDrillingByDrill");
+      this.errorProvider.SetError(this.rbtDrillingByDrill, resources.GetString("rbtDrillingByDrill.Error"));
+      this.errorProvider.SetIconAlignment(this.rbtDrillingByDrill, ((System.Windows.Forms.ErrorIconAlignment)(resources.GetObject("rbtDrillingByDrill.IconAlignment"))));
+      this.errorProvider.SetIconPadding(this.rbtDrillingByDrill, ((int)(resources.GetObject("rbtDrillingByDrill.IconPadding"))));
+      this.rbtDrillingByDrill.Name = "rbtDrillingByDrill";
+      this.rbtDrillingByDrill.TabStop = true;
+      this.toolTip.SetToolTip(this.rbtDrillingByDrill, resources.GetString("rbtDrillingByDrill.ToolTip"));
+      this.rbtDrillingByDrill.UseVisualStyleBackColor = true;
+      this.rbtDrillingByDrill.CheckedChanged += new System.EventHandler(this.OnDrillingMode);
+      // 
+      // chkThroughFromFront
+      // 
+      resources.ApplyResources(this.chkThroughFromFront, "chkThroughFromFront");
+      this.errorProvider.SetError(this.chkThroughFromFront, resources.GetString("chkThroughFromFront.Error"));
+      this.errorProvider.SetIconAlignment(this.chkThroughFromFront, ((System.Windows.Forms.ErrorIconAlignment)(resources.GetObject("chkThroughFromFront.IconAlignment"))));
+      this.errorProvider.SetIconPadding(this.chkThroughFromFront, ((int)(resources.GetObject("chkThroughFromFront.IconPadding"))));
+      this.chkThroughFromFront.Name = "chkThroughFromFront";
+      this.toolTip.SetToolTip(this.chkThroughFromFront, resources.GetString("chkThroughFromFront.ToolTip"));
+      this.chkThroughFromFront.UseVisualStyleBackColor = true;
+      // 
+      // groupBox7
+      // 
+      resources.ApplyResources(this.groupBox7, "groupBox7");
+      this.groupBox7.Controls.Add(this.rbtDiameter);
+      this.groupBox7.Controls.Add(this.rbtMinimalMovement);
+      this.errorProvider.SetError(this.groupBox7, resources.GetString("groupBox7.Error"));
+      this.errorProvider.SetIconAlignment(this.groupBox7, ((System.Windows.Forms.ErrorIconAlignment)(resources.GetObject("groupBox7.IconAlignment"))));
+      this.errorProvider.SetIconPadding(this.groupBox7, ((int)(resources.GetObject("groupBox7.IconPadding"))));
+      this.groupBox7.Name = "groupBox7";
+      this.groupBox7.TabStop = false;
+      this.toolTip.SetToolTip(this.groupBox7, resources.GetString("groupBox7.ToolTip"));
+      // 
+      // rbtDiameter
+      // 
+      resources.ApplyResources(this.rbtDiameter, "rbtDiameter");
+      this.errorProvider.SetError(this.rbtDiameter, resources.GetString("rbtDiameter.Error"));
+      this.errorProvider.SetIconAlignment(this.rbtDiameter, ((System.Windows.Forms.ErrorIconAlignment)(resources.GetObject("rbtDiameter.IconAlignment"))));
+      this.errorProvider.SetIconPadding(this.rbtDiameter, ((int)(resources.GetObject("rbtDiameter.IconPadding"))));
+      this.rbtDiameter.Name = "rbtDiameter";
+      this.rbtDiameter.TabStop = true;
+      this.toolTip.SetToolTip(this.rbtDiameter, resources.GetString("rbtDiameter.ToolTip"));
+      this.rbtDiameter.UseVisualStyleBackColor = true;
+      // 
+      // rbtMinimalMovement
+      // 
+      resources.ApplyResources(this.rbtMinimalMovement, "rbtMinimalMovement");
+      this.errorProvider.SetError(this.rbtMinimalMovement, resources.GetString("rbtMinimalMovement.Error"));
+      this.errorProvider.SetIconAlignment(this.rbtMinimalMovement, ((System.Windows.Forms.ErrorIconAlignment)(resources.GetObject("rbtMinimalMovement.IconAlignment"))));
+      this.errorProvider.SetIconPadding(this.rbtMinimalMovement, ((int)(resources.GetObject("rbtMinimalMovement.IconPadding"))));
+      this.rbtMinimalMovement.Name = "rbtMinimalMovement";
+      this.rbtMinimalMovement.TabStop = true;
+      this.toolTip.SetToolTip(this.rbtMinimalMovement, resources.GetString("rbtMinimalMovement.ToolTip"));
+      this.rbtMinimalMovement.UseVisualStyleBackColor = true;
+      // 
+      // groupBox5
+      // 
+      resources.ApplyResources(this.groupBox5, "groupBox5");
+      this.groupBox5.Controls.Add(this.label11);
+      this.groupBox5.Controls.Add(this.edtAddDrillingDepth);
+      this.groupBox5.Controls.Add(this.label23);
+      this.errorProvider.SetError(this.groupBox5, resources.GetString("groupBox5.Error"));
+      this.errorProvider.SetIconAlignment(this.groupBox5, ((System.Windows.Forms.ErrorIconAlignment)(resources.GetObject("groupBox5.IconAlignment"))));
+      this.errorProvider.SetIconPadding(this.groupBox5, ((int)(resources.GetObject("groupBox5.IconPadding"))));
+      this.groupBox5.Name = "groupBox5";
+      this.groupBox5.TabStop = false;
+      this.toolTip.SetToolTip(this.groupBox5, resources.GetString("groupBox5.ToolTip"));
+      // 
+      // label11
+      // 
+      resources.ApplyResources(this.label11, "label11");
+      this.errorProvider.SetError(this.label11, resources.GetString("label11.Error"));
+      this.errorProvider.SetIconAlignment(this.label11, ((System.Windows.Forms.ErrorIconAlignment)(resources.GetObject("label11.IconAlignment"))));
+      this.errorProvider.SetIconPadding(this.label11, ((int)(resources.GetObject("label11.IconPadding"))));
+      this.label11.Name = "label11";
+      this.toolTip.SetToolTip(this.label11, resources.GetString("label11.ToolTip"));
+      // 
+      // edtAddDrillingDepth
+      // 
+      resources.ApplyResources(this.edtAddDrillingDepth, "edtAddDrillingDepth");
+      this.errorProvider.SetError(this.edtAddDrillingDepth, resources.GetString("edtAddDrillingDepth.Error"));
+      this.errorProvider.SetIconAlignment(this.edtAddDrillingDepth, ((System.Windows.Forms.ErrorIconAlignment)(resources.GetObject("edtAddDrillingDepth.IconAlignment"))));
+      this.errorProvider.SetIconPadding(this.edtAddDrillingDepth, ((int)(resources.GetObject("edtAddDrillingDepth.IconPadding"))));
+      this.edtAddDrillingDepth.Name = "edtAddDrillingDepth";
+      this.toolTip.SetToolTip(this.edtAddDrillingDepth, resources.GetString("edtAddDrillingDepth.ToolTip"));
+      this.edtAddDrillingDepth.Leave += new System.EventHandler(this.OnLeaveDouble);
+      // 
+      // label23
+      // 
+      resources.ApplyResources(this.label23, "label23");
+      this.errorProvider.SetError(this.label23, resources.GetString("label23.Error"));
+      this.errorProvider.SetIconAlignment(this.label23, ((System.Windows.Forms.ErrorIconAlignment)(resources.GetObject("label23.IconAlignment"))));
+      this.errorProvider.SetIconPadding(this.label23, ((int)(resources.GetObject("label23.IconPadding"))));
+      this.label23.Name = "label23";
+      this.toolTip.SetToolTip(this.label23, resources.GetString("label23.ToolTip"));
+      // 
+      // tabPage4
+      // 
+      resources.ApplyResources(this.tabPage4, "tabPage4");
+      this.tabPage4.Controls.Add(this.edtLastSpeed);
+      this.tabPage4.Controls.Add(this.label35);
+      this.tabPage4.Controls.Add(this.label3);
+      this.tabPage4.Controls.Add(this.edtAdditionalDepth);
+      this.tabPage4.Controls.Add(this.label7);
+      this.tabPage4.Controls.Add(this.groupBox3);
+      this.tabPage4.Controls.Add(this.groupBox2);
+      this.errorProvider.SetError(this.tabPage4, resources.GetString("tabPage4.Error"));
+      this.errorProvider.SetIconAlignment(this.tabPage4, ((System.Windows.Forms.ErrorIconAlignment)(resources.GetObject("tabPage4.IconAlignment"))));
+      this.errorProvider.SetIconPadding(this.tabPage4, ((int)(resources.GetObject("tabPage4.IconPadding"))));
+      this.tabPage4.Name = "tabPage4";
+      this.toolTip.SetToolTip(this.tabPage4, resources.GetString("tabPage4.ToolTip"));
+      this.tabPage4.UseVisualStyleBackColor = true;
+      // 
+      // edtLastSpeed
+      // 
+      resources.ApplyResources(this.edtLastSpeed, "edtLastSpeed");
+      this.errorProvider.SetError(this.edtLastSpeed, resources.GetString("edtLastSpeed.Error"));
+      this.errorProvider.SetIconAlignment(this.edtLastSpeed, ((System.Windows.Forms.ErrorIconAlignment)(resources.GetObject("edtLastSpeed.IconAlignment"))));
+      this.errorProvider.SetIconPadding(this.edtLastSpeed, ((int)(resources.GetObject("edtLastSpeed.IconPadding"))));
+      this.edtLastSpeed.Name = "edtLastSpeed";
+      this.toolTip.SetToolTip(this.edtLastSpeed, resources.GetString("edtLastSpeed.ToolTip"));
+      this.edtLastSpeed.Leave += new System.EventHandler(this.OnLastStepSpeed);
+      // 
+      // label35
+      // 
+      resources.ApplyResources(this.label35, "label35");
+      this.errorProvider.SetError(this.label35, resources.GetString("label35.Error"));
+      this.errorProvider.SetIconAlignment(this.label35, ((System.Windows.Forms.ErrorIconAlignment)(resources.GetObject("label35.IconAlignment"))));
+      this.errorProvider.SetIconPadding(this.label35, ((int)(resources.GetObject("label35.IconPadding"))));
+      this.label35.Name = "label35";
+      this.toolTip.SetToolTip(this.label35, resources.GetString("label35.ToolTip"));
+      // 
+      // label3
+      // 
+      resources.ApplyResources(this.label3, "label3");
+      this.errorProvider.SetError(this.label3, resources.GetString("label3.Error"));
+      this.errorProvider.SetIconAlignment(this.label3, ((System.Windows.Forms.ErrorIconAlignment)(resources.GetObject("label3.IconAlignment"))));
+      this.errorProvider.SetIconPadding(this.label3, ((int)(resources.GetObject("label3.IconPadding"))));
+      this.label3.Name = "label3";
+      this.toolTip.SetToolTip(this.label3, resources.GetString("label3.ToolTip"));
+      // 
+      // edtAdditionalDepth
+      // 
+      resources.ApplyResources(this.edtAdditionalDepth, "edtAdditionalDepth");
+      this.errorProvider.SetError(this.edtAdditionalDepth, resources.GetString("edtAdditionalDepth.Error"));
+      this.errorProvider.SetIconAlignment(this.edtAdditionalDepth, ((System.Windows.Forms.ErrorIconAlignment)(resources.GetObject("edtAdditionalDepth.IconAlignment"))));
+      this.errorProvider.SetIconPadding(this.edtAdditionalDepth, ((int)(resources.GetObject("edtAdditionalDepth.IconPadding"))));
+      this.edtAdditionalDepth.Name = "edtAdditionalDepth";
+      this.toolTip.SetToolTip(this.edtAdditionalDepth, resources.GetString("edtAdditionalDepth.ToolTip"));
+      this.edtAdditionalDepth.Leave += new System.EventHandler(this.OnLeaveDouble);
+      // 
+      // label7
+      // 
+      resources.ApplyResources(this.label7, "label7");
+      this.errorProvider.SetError(this.label7, resources.GetString("label7.Error"));
+      this.errorProvider.SetIconAlignment(this.label7, ((System.Windows.Forms.ErrorIconAlignment)(resources.GetObject("label7.IconAlignment"))));
+      this.errorProvider.SetIconPadding(this.label7, ((int)(resources.GetObject("label7.IconPadding"))));
+      this.label7.Name = "label7";
+      this.toolTip.SetToolTip(this.label7, resources.GetString("label7.ToolTip"));
+      // 
+      // groupBox3
+      // 
+      resources.ApplyResources(this.groupBox3, "groupBox3");
+      this.groupBox3.Controls.Add(this.label39);
+      this.groupBox3.Controls.Add(this.edtInAllowance);
+      this.groupBox3.Controls.Add(this.label40);
+      this.groupBox3.Controls.Add(this.label31);
+      this.groupBox3.Controls.Add(this.edtInLast);
+      this.groupBox3.Controls.Add(this.label32);
+      this.groupBox3.Controls.Add(this.label20);
+      this.groupBox3.Controls.Add(this.innerUD);
+      this.groupBox3.Controls.Add(this.label17);
+      this.groupBox3.Controls.Add(this.edtZigzagInner);
+      this.groupBox3.Controls.Add(this.label19);
+      this.groupBox3.Controls.Add(this.chkInsideStepsDeepening);
+      this.groupBox3.Controls.Add(this.groupBox14);
+      this.groupBox3.Controls.Add(this.groupBox8);
+      this.groupBox3.Controls.Add(this.label2);
+      this.groupBox3.Controls.Add(this.cmbInnerContour);
+      this.errorProvider.SetError(this.groupBox3, resources.GetString("groupBox3.Error"));
+      this.errorProvider.SetIconAlignment(this.groupBox3, ((System.Windows.Forms.ErrorIconAlignment)(resources.GetObject("groupBox3.IconAlignment"))));
+      this.errorProvider.SetIconPadding(this.groupBox3, ((int)(resources.GetObject("groupBox3.IconPadding"))));
+      this.groupBox3.Name = "groupBox3";
+      this.groupBox3.TabStop = false;
+      this.toolTip.SetToolTip(this.groupBox3, resources.GetString("groupBox3.ToolTip"));
+      // 
+      // label39
+      // 
+      resources.ApplyResources(this.label39, "label39");
+      this.errorProvider.SetError(this.label39, resources.GetString("label39.Error"));
+      this.errorProvider.SetIconAlignment(this.label39, ((System.Windows.Forms.ErrorIconAlignment)(resources.GetObject("label39.IconAlignment"))));
+      this.errorProvider.SetIconPadding(this.label39, ((int)(resources.GetObject("label39.IconPadding"))));
+      this.label39.Name = "label39";
+      this.toolTip.SetToolTip(this.label39, resources.GetString("label39.ToolTip"));
+      // 
+      // label40
+      // 
+      resources.ApplyResources(this.label40, "label40");
+      this.errorProvider.SetError(this.label40, resources.GetString("label40.Error"));
+      this.errorProvider.SetIconAlignment(this.label40, ((System.Windows.Forms.ErrorIconAlignment)(resources.GetObject("label40.IconAlignment"))));
+      this.errorProvider.SetIconPadding(this.label40, ((int)(resources.GetObject("label40.IconPadding"))));
+      this.label40.Name = "label40";
+      this.toolTip.SetToolTip(this.label40, resources.GetString("label40.ToolTip"));
+      // 
+      // label31
+      // 
+      resources.ApplyResources(this.label31, "label31");
+      this.errorProvider.SetError(this.label31, resources.GetString("label31.Error"));
+      this.errorProvider.SetIconAlignment(this.label31, ((System.Windows.Forms.ErrorIconAlignment)(resources.GetObject("label31.IconAlignment"))));
+      this.errorProvider.SetIconPadding(this.label31, ((int)(resources.GetObject("label31.IconPadding"))));
+      this.label31.Name = "label31";
+      this.toolTip.SetToolTip(this.label31, resources.GetString("label31.ToolTip"));
+      // 
+      // edtInLast
+      // 
+      resources.ApplyResources(this.edtInLast, "edtInLast");
+      this.errorProvider.SetError(this.edtInLast, resources.GetString("edtInLast.Error"));
+      this.errorProvider.SetIconAlignment(this.edtInLast, ((System.Windows.Forms.ErrorIconAlignment)(resources.GetObject("edtInLast.IconAlignment"))));
+      this.errorProvider.SetIconPadding(this.edtInLast, ((int)(resources.GetObject("edtInLast.IconPadding"))));
+      this.edtInLast.Name = "edtInLast";
+      this.toolTip.SetToolTip(this.edtInLast, resources.GetString("edtInLast.ToolTip"));
+      this.edtInLast.Leave += new System.EventHandler(this.OnLeaveDouble);
+      // 
+      // label32
+      // 
+      resources.ApplyResources(this.label32, "label32");
+      this.errorProvider.SetError(this.label32, resources.GetString("label32.Error"));
+      this.errorProvider.SetIconAlignment(this.label32, ((System.Windows.Forms.ErrorIconAlignment)(resources.GetObject("label32.IconAlignment"))));
+      this.errorProvider.SetIconPadding(this.label32, ((int)(resources.GetObject("label32.IconPadding"))));
+      this.label32.Name = "label32";
+      this.toolTip.SetToolTip(this.label32, resources.GetString("label32.ToolTip"));
+      // 
+      // label20
+      // 
+      resources.ApplyResources(this.label20, "label20");
+      this.errorProvider.SetError(this.label20, resources.GetString("label20.Error"));
+      this.errorProvider.SetIconAlignment(this.label20, ((System.Windows.Forms.ErrorIconAlignment)(resources.GetObject("label20.IconAlignment"))));
+      this.errorProvider.SetIconPadding(this.label20, ((int)(resources.GetObject("label20.IconPadding"))));
+      this.label20.Name = "label20";
+      this.toolTip.SetToolTip(this.label20, resources.GetString("label20.ToolTip"));
+      // 
+      // innerUD
+      // 
+      resources.ApplyResources(this.innerUD, "innerUD");
+      this.errorProvider.SetError(this.innerUD, resources.GetString("innerUD.Error"));
+      this.errorProvider.SetIconAlignment(this.innerUD, ((System.Windows.Forms.ErrorIconAlignment)(resources.GetObject("innerUD.IconAlignment"))));
+      this.errorProvider.SetIconPadding(this.innerUD, ((int)(resources.GetObject("innerUD.IconPadding"))));
+      this.innerUD.Maximum = new decimal(new int[] {
+            10,
+            0,
+            0,
+            0});
+      this.innerUD.Minimum = new decimal(new int[] {
+            1,
+            0,
+            0,
+            0});
+      this.innerUD.Name = "innerUD";
+      this.toolTip.SetToolTip(this.innerUD, resources.GetString("innerUD.ToolTip"));
+      this.innerUD.Value = new decimal(new int[] {
+            1,
+            0,
+            0,
+            0});
+      // 
+      // label17
+      // 
+      resources.ApplyResources(this.label17, "label17");
+      this.errorProvider.SetError(this.label17, resources.GetString("label17.Error"));
+      this.errorProvider.SetIconAlignment(this.label17, ((System.Windows.Forms.ErrorIconAlignment)(resources.GetObject("label17.IconAlignment"))));
+      this.errorProvider.SetIconPadding(this.label17, ((int)(resources.GetObject("label17.IconPadding"))));
+      this.label17.Name = "label17";
+      this.toolTip.SetToolTip(this.label17, resources.GetString("label17.ToolTip"));
+      // 
+      // edtZigzagInner
+      // 
+      resources.ApplyResources(this.edtZigzagInner, "edtZigzagInner");
+      this.errorProvider.SetError(this.edtZigzagInner, resources.GetString("edtZigzagInner.Error"));
+      this.errorProvider.SetIconAlignment(this.edtZigzagInner, ((System.Windows.Forms.ErrorIconAlignment)(resources.GetObject("edtZigzagInner.IconAlignment"))));
+      this.errorProvider.SetIconPadding(this.edtZigzagInner, ((int)(resources.GetObject("edtZigzagInner.IconPadding"))));
+      this.edtZigzagInner.Name = "edtZigzagInner";
+      this.toolTip.SetToolTip(this.edtZigzagInner, resources.GetString("edtZigzagInner.ToolTip"));
+      this.edtZigzagInner.Leave += new System.EventHandler(this.OnLeaveDouble);
+      // 
+      // label19
+      // 
+      resources.ApplyResources(this.label19, "label19");
+      this.errorProvider.SetError(this.label19, resources.GetString("label19.Error"));
+      this.errorProvider.SetIconAlignment(this.label19, ((System.Windows.Forms.ErrorIconAlignment)(resources.GetObject("label19.IconAlignment"))));
+      this.errorProvider.SetIconPadding(this.label19, ((int)(resources.GetObject("label19.IconPadding"))));
+      this.label19.Name = "label19";
+      this.toolTip.SetToolTip(this.label19, resources.GetString("label19.ToolTip"));
+      // 
+      // chkInsideStepsDeepening
+      // 
+      resources.ApplyResources(this.chkInsideStepsDeepening, "chkInsideStepsDeepening");
+      this.errorProvider.SetError(this.chkInsideStepsDeepening, resources.GetString("chkInsideStepsDeepening.Error"));
+      this.errorProvider.SetIconAlignment(this.chkInsideStepsDeepening, ((System.Windows.Forms.ErrorIconAlignment)(resources.GetObject("chkInsideStepsDeepening.IconAlignment"))));
+      this.errorProvider.SetIconPadding(this.chkInsideStepsDeepening, ((int)(resources.GetObject("chkInsideStepsDeepening.IconPadding"))));
+      this.chkInsideStepsDeepening.Name = "chkInsideStepsDeepening";
+      this.toolTip.SetToolTip(this.chkInsideStepsDeepening, resources.GetString("chkInsideStepsDeepening.ToolTip"));
+      this.chkInsideStepsDeepening.UseVisualStyleBackColor = true;
+      // 
+      // groupBox14
+      // 
+      resources.ApplyResources(this.groupBox14, "groupBox14");
+      this.groupBox14.Controls.Add(this.rbtInnerDeepeningZigzag);
+      this.groupBox14.Controls.Add(this.rbtInnerDeepeningLine);
+      this.errorProvider.SetError(this.groupBox14, resources.GetString("groupBox14.Error"));
+      this.errorProvider.SetIconAlignment(this.groupBox14, ((System.Windows.Forms.ErrorIconAlignment)(resources.GetObject("groupBox14.IconAlignment"))));
+      this.errorProvider.SetIconPadding(this.groupBox14, ((int)(resources.GetObject("groupBox14.IconPadding"))));
+      this.groupBox14.Name = "groupBox14";
+      this.groupBox14.TabStop = false;
+      this.toolTip.SetToolTip(this.groupBox14, resources.GetString("groupBox14.ToolTip"));
+      // 
+      // groupBox8
+      // 
+      resources.ApplyResources(this.groupBox8, "groupBox8");
+      this.groupBox8.Controls.Add(this.rbtCounterclockwiseIn);
+      this.groupBox8.Controls.Add(this.rbtClockwiseIn);
+      this.errorProvider.SetError(this.groupBox8, resources.GetString("groupBox8.Error"));
+      this.errorProvider.SetIconAlignment(this.groupBox8, ((System.Windows.Forms.ErrorIconAlignment)(resources.GetObject("groupBox8.IconAlignment"))));
+      this.errorProvider.SetIconPadding(this.groupBox8, ((int)(resources.GetObject("groupBox8.IconPadding"))));
+      this.groupBox8.Name = "groupBox8";
+      this.groupBox8.TabStop = false;
+      this.toolTip.SetToolTip(this.groupBox8, resources.GetString("groupBox8.ToolTip"));
+      // 
+      // label2
+      // 
+      resources.ApplyResources(this.label2, "label2");
+      this.errorProvider.SetError(this.label2, resources.GetString("label2.Error"));
+      this.errorProvider.SetIconAlignment(this.label2, ((System.Windows.Forms.ErrorIconAlignment)(resources.GetObject("label2.IconAlignment"))));
+      this.errorProvider.SetIconPadding(this.label2, ((int)(resources.GetObject("label2.IconPadding"))));
+      this.label2.Name = "label2";
+      this.toolTip.SetToolTip(this.label2, resources.GetString("label2.ToolTip"));
+      // 
+      // cmbInnerContour
+      // 
+      resources.ApplyResources(this.cmbInnerContour, "cmbInnerContour");
+      this.errorProvider.SetError(this.cmbInnerContour, resources.GetString("cmbInnerContour.Error"));
+      this.cmbInnerContour.FormattingEnabled = true;
+      this.errorProvider.SetIconAlignment(this.cmbInnerContour, ((System.Windows.Forms.ErrorIconAlignment)(resources.GetObject("cmbInnerContour.IconAlignment"))));
+      this.errorProvider.SetIconPadding(this.cmbInnerContour, ((int)(resources.GetObject("cmbInnerContour.IconPadding"))));
+      this.cmbInnerContour.Name = "cmbInnerContour";
+      this.toolTip.SetToolTip(this.cmbInnerContour, resources.GetString("cmbInnerContour.ToolTip"));
+      this.cmbInnerContour.SelectedIndexChanged += new System.EventHandler(this.InsideMillingToolChanged);
+      // 
+      // groupBox2
+      // 
+      resources.ApplyResources(this.groupBox2, "groupBox2");
+      this.groupBox2.Controls.Add(this.label37);
+      this.groupBox2.Controls.Add(this.edtOutAllowance);
+      this.groupBox2.Controls.Add(this.label36);
+      this.groupBox2.Controls.Add(this.label24);
+      this.groupBox2.Controls.Add(this.edtOutLast);
+      this.groupBox2.Controls.Add(this.label28);
+      this.groupBox2.Controls.Add(this.label18);
+      this.groupBox2.Controls.Add(this.outUD);
+      this.groupBox2.Controls.Add(this.label15);
+      this.groupBox2.Controls.Add(this.edtZigzagOut);
+      this.groupBox2.Controls.Add(this.label16);
+      this.groupBox2.Controls.Add(this.chkOusideStepsDeepening);
+      this.groupBox2.Controls.Add(this.groupBox13);
+      this.groupBox2.Controls.Add(this.groupBox11);
+      this.groupBox2.Controls.Add(this.groupBox10);
+      this.groupBox2.Controls.Add(this.groupBox9);
+      this.groupBox2.Controls.Add(this.label1);
+      this.groupBox2.Controls.Add(this.groupBox4);
+      this.groupBox2.Controls.Add(this.cmbOutsideContour);
+      this.errorProvider.SetError(this.groupBox2, resources.GetString("groupBox2.Error"));
+      this.errorProvider.SetIconAlignment(this.groupBox2, ((System.Windows.Forms.ErrorIconAlignment)(resources.GetObject("groupBox2.IconAlignment"))));
+      this.errorProvider.SetIconPadding(this.groupBox2, ((int)(resources.GetObject("groupBox2.IconPadding"))));
+      this.groupBox2.Name = "groupBox2";
+      this.groupBox2.TabStop = false;
+      this.toolTip.SetToolTip(this.groupBox2, resources.GetString("groupBox2.ToolTip"));
+      // 
+      // label37
+      // 
+      resources.ApplyResources(this.label37, "label37");
+      this.errorProvider.SetError(this.label37, resources.GetString("label37.Error"));
+      this.errorProvider.SetIconAlignment(this.label37, ((System.Windows.Forms.ErrorIconAlignment)(resources.GetObject("label37.IconAlignment"))));
+      this.errorProvider.SetIconPadding(this.label37, ((int)(resources.GetObject("label37.IconPadding"))));
+      this.label37.Name = "label37";
+      this.toolTip.SetToolTip(this.label37, resources.GetString("label37.ToolTip"));
+      // 
+      // label36
+      // 
+      resources.ApplyResources(this.label36, "label36");
+      this.errorProvider.SetError(this.label36, resources.GetString("label36.Error"));
+      this.errorProvider.SetIconAlignment(this.label36, ((System.Windows.Forms.ErrorIconAlignment)(resources.GetObject("label36.IconAlignment"))));
+      this.errorProvider.SetIconPadding(this.label36, ((int)(resources.GetObject("label36.IconPadding"))));
+      this.label36.Name = "label36";
+      this.toolTip.SetToolTip(this.label36, resources.GetString("label36.ToolTip"));
+      // 
+      // label24
+      // 
+      resources.ApplyResources(this.label24, "label24");
+      this.errorProvider.SetError(this.label24, resources.GetString("label24.Error"));
+      this.errorProvider.SetIconAlignment(this.label24, ((System.Windows.Forms.ErrorIconAlignment)(resources.GetObject("label24.IconAlignment"))));
+      this.errorProvider.SetIconPadding(this.label24, ((int)(resources.GetObject("label24.IconPadding"))));
+      this.label24.Name = "label24";
+      this.toolTip.SetToolTip(this.label24, resources.GetString("label24.ToolTip"));
+      // 
+      // edtOutLast
+      // 
+      resources.ApplyResources(this.edtOutLast, "edtOutLast");
+      this.errorProvider.SetError(this.edtOutLast, resources.GetString("edtOutLast.Error"));
+      this.errorProvider.SetIconAlignment(this.edtOutLast, ((System.Windows.Forms.ErrorIconAlignment)(resources.GetObject("edtOutLast.IconAlignment"))));
+      this.errorProvider.SetIconPadding(this.edtOutLast, ((int)(resources.GetObject("edtOutLast.IconPadding"))));
+      this.edtOutLast.Name = "edtOutLast";
+      this.toolTip.SetToolTip(this.edtOutLast, resources.GetString("edtOutLast.ToolTip"));
+      this.edtOutLast.Leave += new System.EventHandler(this.OnLeaveDouble);
+      // 
+      // label28
+      // 
+      resources.ApplyResources(this.label28, "label28");
+      this.errorProvider.SetError(this.label28, resources.GetString("label28.Error"));
+      this.errorProvider.SetIconAlignment(this.label28, ((System.Windows.Forms.ErrorIconAlignment)(resources.GetObject("label28.IconAlignment"))));
+      this.errorProvider.SetIconPadding(this.label28, ((int)(resources.GetObject("label28.IconPadding"))));
+      this.label28.Name = "label28";
+      this.toolTip.SetToolTip(this.label28, resources.GetString("label28.ToolTip"));
+      // 
+      // label18
+      // 
+      resources.ApplyResources(this.label18, "label18");
+      this.errorProvider.SetError(this.label18, resources.GetString("label18.Error"));
+      this.errorProvider.SetIconAlignment(this.label18, ((System.Windows.Forms.ErrorIconAlignment)(resources.GetObject("label18.IconAlignment"))));
+      this.errorProvider.SetIconPadding(this.label18, ((int)(resources.GetObject("label18.IconPadding"))));
+      this.label18.Name = "label18";
+      this.toolTip.SetToolTip(this.label18, resources.GetString("label18.ToolTip"));
+      // 
+      // outUD
+      // 
+      resources.ApplyResources(this.outUD, "outUD");
+      this.errorProvider.SetError(this.outUD, resources.GetString("outUD.Error"));
+      this.errorProvider.SetIconAlignment(this.outUD, ((System.Windows.Forms.ErrorIconAlignment)(resources.GetObject("outUD.IconAlignment"))));
+      this.errorProvider.SetIconPadding(this.outUD, ((int)(resources.GetObject("outUD.IconPadding"))));
+      this.outUD.Maximum = new decimal(new int[] {
+            10,
+            0,
+            0,
+            0});
+      this.outUD.Minimum = new decimal(new int[] {
+            1,
+            0,
+            0,
+            0});
+      this.outUD.Name = "outUD";
+      this.toolTip.SetToolTip(this.outUD, resources.GetString("outUD.ToolTip"));
+      this.outUD.Value = new decimal(new int[] {
+            1,
+            0,
+            0,
+            0});
+      // 
+      // label15
+      // 
+      resources.ApplyResources(this.label15, "label15");
+      this.errorProvider.SetError(this.label15, resources.GetString("label15.Error"));
+      this.errorProvider.SetIconAlignment(this.label15, ((System.Windows.Forms.ErrorIconAlignment)(resources.GetObject("label15.IconAlignment"))));
+      this.errorProvider.SetIconPadding(this.label15, ((int)(resources.GetObject("label15.IconPadding"))));
+      this.label15.Name = "label15";
+      this.toolTip.SetToolTip(this.label15, resources.GetString("label15.ToolTip"));
+      // 
+      // edtZigzagOut
+      // 
+      resources.ApplyResources(this.edtZigzagOut, "edtZigzagOut");
+      this.errorProvider.SetError(this.edtZigzagOut, resources.GetString("edtZigzagOut.Error"));
+      this.errorProvider.SetIconAlignment(this.edtZigzagOut, ((System.Windows.Forms.ErrorIconAlignment)(resources.GetObject("edtZigzagOut.IconAlignment"))));
+      this.errorProvider.SetIconPadding(this.edtZigzagOut, ((int)(resources.GetObject("edtZigzagOut.IconPadding"))));
+      this.edtZigzagOut.Name = "edtZigzagOut";
+      this.toolTip.SetToolTip(this.edtZigzagOut, resources.GetString("edtZigzagOut.ToolTip"));
+      this.edtZigzagOut.Leave += new System.EventHandler(this.OnLeaveDouble);
+      // 
+      // label16
+      // 
+      resources.ApplyResources(this.label16, "label16");
+      this.errorProvider.SetError(this.label16, resources.GetString("label16.Error"));
+      this.errorProvider.SetIconAlignment(this.label16, ((System.Windows.Forms.ErrorIconAlignment)(resources.GetObject("label16.IconAlignment"))));
+      this.errorProvider.SetIconPadding(this.label16, ((int)(resources.GetObject("label16.IconPadding"))));
+      this.label16.Name = "label16";
+      this.toolTip.SetToolTip(this.label16, resources.GetString("label16.ToolTip"));
+      // 
+      // chkOusideStepsDeepening
+      // 
+      resources.ApplyResources(this.chkOusideStepsDeepening, "chkOusideStepsDeepening");
+      this.errorProvider.SetError(this.chkOusideStepsDeepening, resources.GetString("chkOusideStepsDeepening.Error"));
+      this.errorProvider.SetIconAlignment(this.chkOusideStepsDeepening, ((System.Windows.Forms.ErrorIconAlignment)(resources.GetObject("chkOusideStepsDeepening.IconAlignment"))));
+      this.errorProvider.SetIconPadding(this.chkOusideStepsDeepening, ((int)(resources.GetObject("chkOusideStepsDeepening.IconPadding"))));
+      this.chkOusideStepsDeepening.Name = "chkOusideStepsDeepening";
+      this.toolTip.SetToolTip(this.chkOusideStepsDeepening, resources.GetString("chkOusideStepsDeepening.ToolTip"));
+      this.chkOusideStepsDeepening.UseVisualStyleBackColor = true;
+      // 
+      // groupBox13
+      // 
+      resources.ApplyResources(this.groupBox13, "groupBox13");
+      this.groupBox13.Controls.Add(this.rbtOutDeepeningZigzag);
+      this.groupBox13.Controls.Add(this.rbtOutDeepeningLine);
+      this.errorProvider.SetError(this.groupBox13, resources.GetString("groupBox13.Error"));
+      this.errorProvider.SetIconAlignment(this.groupBox13, ((System.Windows.Forms.ErrorIconAlignment)(resources.GetObject("groupBox13.IconAlignment"))));
+      this.errorProvider.SetIconPadding(this.groupBox13, ((int)(resources.GetObject("groupBox13.IconPadding"))));
+      this.groupBox13.Name = "groupBox13";
+      this.groupBox13.TabStop = false;
+      this.toolTip.SetToolTip(this.groupBox13, resources.GetString("groupBox13.ToolTip"));
+      // 
+      // groupBox11
+      // 
+      resources.ApplyResources(this.groupBox11, "groupBox11");
+      this.groupBox11.Controls.Add(this.rbtOutsideArc);
+      this.groupBox11.Controls.Add(this.rbtOutsideLines);
+      this.errorProvider.SetError(this.groupBox11, resources.GetString("groupBox11.Error"));
+      this.errorProvider.SetIconAlignment(this.groupBox11, ((System.Windows.Forms.ErrorIconAlignment)(resources.GetObject("groupBox11.IconAlignment"))));
+      this.errorProvider.SetIconPadding(this.groupBox11, ((int)(resources.GetObject("groupBox11.IconPadding"))));
+      this.groupBox11.Name = "groupBox11";
+      this.groupBox11.TabStop = false;
+      this.toolTip.SetToolTip(this.groupBox11, resources.GetString("groupBox11.ToolTip"));
+      // 
+      // groupBox10
+      // 
+      resources.ApplyResources(this.groupBox10, "groupBox10");
+      this.groupBox10.Controls.Add(this.rbtBySquare);
+      this.groupBox10.Controls.Add(this.rbtByPerimeter);
+      this.groupBox10.Controls.Add(this.rbtBySize);
+      this.groupBox10.Controls.Add(this.rbtNoSorting);
+      this.groupBox10.Controls.Add(this.rbtSmallFirst);
+      this.errorProvider.SetError(this.groupBox10, resources.GetString("groupBox10.Error"));
+      this.errorProvider.SetIconAlignment(this.groupBox10, ((System.Windows.Forms.ErrorIconAlignment)(resources.GetObject("groupBox10.IconAlignment"))));
+      this.errorProvider.SetIconPadding(this.groupBox10, ((int)(resources.GetObject("groupBox10.IconPadding"))));
+      this.groupBox10.Name = "groupBox10";
+      this.groupBox10.TabStop = false;
+      this.toolTip.SetToolTip(this.groupBox10, resources.GetString("groupBox10.ToolTip"));
+      // 
+      // rbtBySquare
+      // 
+      resources.ApplyResources(this.rbtBySquare, "rbtBySquare");
+      this.errorProvider.SetError(this.rbtBySquare, resources.GetString("rbtBySquare.Error"));
+      this.errorProvider.SetIconAlignment(this.rbtBySquare, ((System.Windows.Forms.ErrorIconAlignment)(resources.GetObject("rbtBySquare.IconAlignment"))));
+      this.errorProvider.SetIconPadding(this.rbtBySquare, ((int)(resources.GetObject("rbtBySquare.IconPadding"))));
+      this.rbtBySquare.Name = "rbtBySquare";
+      this.rbtBySquare.TabStop = true;
+      this.toolTip.SetToolTip(this.rbtBySquare, resources.GetString("rbtBySquare.ToolTip"));
+      this.rbtBySquare.UseVisualStyleBackColor = true;
+      // 
+      // rbtByPerimeter
+      // 
+      resources.ApplyResources(this.rbtByPerimeter, "rbtByPerimeter");
+      this.errorProvider.SetError(this.rbtByPerimeter, resources.GetString("rbtByPerimeter.Error"));
+      this.errorProvider.SetIconAlignment(this.rbtByPerimeter, ((System.Windows.Forms.ErrorIconAlignment)(resources.GetObject("rbtByPerimeter.IconAlignment"))));
+      this.errorProvider.SetIconPadding(this.rbtByPerimeter, ((int)(resources.GetObject("rbtByPerimeter.IconPadding"))));
+      this.rbtByPerimeter.Name = "rbtByPerimeter";
+      this.rbtByPerimeter.TabStop = true;
+      this.toolTip.SetToolTip(this.rbtByPerimeter, resources.GetString("rbtByPerimeter.ToolTip"));
+      this.rbtByPerimeter.UseVisualStyleBackColor = true;
+      // 
+      // rbtBySize
+      // 
+      resources.ApplyResources(this.rbtBySize, "rbtBySize");
+      this.errorProvider.SetError(this.rbtBySize, resources.GetString("rbtBySize.Error"));
+      this.errorProvider.SetIconAlignment(this.rbtBySize, ((System.Windows.Forms.ErrorIconAlignment)(resources.GetObject("rbtBySize.IconAlignment"))));
+      this.errorProvider.SetIconPadding(this.rbtBySize, ((int)(resources.GetObject("rbtBySize.IconPadding"))));
+      this.rbtBySize.Name = "rbtBySize";
+      this.rbtBySize.TabStop = true;
+      this.toolTip.SetToolTip(this.rbtBySize, resources.GetString("rbtBySize.ToolTip"));
+      this.rbtBySize.UseVisualStyleBackColor = true;
+      // 
+      // rbtNoSorting
+      // 
+      resources.ApplyResources(this.rbtNoSorting, "rbtNoSorting");
+      this.errorProvider.SetError(this.rbtNoSorting, resources.GetString("rbtNoSorting.Error"));
+      this.errorProvider.SetIconAlignment(this.rbtNoSorting, ((System.Windows.Forms.ErrorIconAlignment)(resources.GetObject("rbtNoSorting.IconAlignment"))));
+      this.errorProvider.SetIconPadding(this.rbtNoSorting, ((int)(resources.GetObject("rbtNoSorting.IconPadding"))));
+      this.rbtNoSorting.Name = "rbtNoSorting";
+      this.rbtNoSorting.TabStop = true;
+      this.toolTip.SetToolTip(this.rbtNoSorting, resources.GetString("rbtNoSorting.ToolTip"));
+      this.rbtNoSorting.UseVisualStyleBackColor = true;
+      // 
+      // rbtSmallFirst
+      // 
+      resources.ApplyResources(this.rbtSmallFirst, "rbtSmallFirst");
+      this.errorProvider.SetError(this.rbtSmallFirst, resources.GetString("rbtSmallFirst.Error"));
+      this.errorProvider.SetIconAlignment(this.rbtSmallFirst, ((System.Windows.Forms.ErrorIconAlignment)(resources.GetObject("rbtSmallFirst.IconAlignment"))));
+      this.errorProvider.SetIconPadding(this.rbtSmallFirst, ((int)(resources.GetObject("rbtSmallFirst.IconPadding"))));
+      this.rbtSmallFirst.Name = "rbtSmallFirst";
+      this.rbtSmallFirst.TabStop = true;
+      this.toolTip.SetToolTip(this.rbtSmallFirst, resources.GetString("rbtSmallFirst.ToolTip"));
+      this.rbtSmallFirst.UseVisualStyleBackColor = true;
+      // 
+      // groupBox9
+      // 
+      resources.ApplyResources(this.groupBox9, "groupBox9");
+      this.groupBox9.Controls.Add(this.label41);
+      this.groupBox9.Controls.Add(this.edtSmallEnlarge);
+      this.groupBox9.Controls.Add(this.label42);
+      this.groupBox9.Controls.Add(this.chkEnlarge);
+      this.groupBox9.Controls.Add(this.label9);
+      this.groupBox9.Controls.Add(this.edtSmallDetailLast);
+      this.groupBox9.Controls.Add(this.lblLastStep);
+      this.groupBox9.Controls.Add(this.label10);
+      this.groupBox9.Controls.Add(this.smallUD);
+      this.groupBox9.Controls.Add(this.label5);
+      this.groupBox9.Controls.Add(this.edtSmallDetailSize);
+      this.groupBox9.Controls.Add(this.label4);
+      this.errorProvider.SetError(this.groupBox9, resources.GetString("groupBox9.Error"));
+      this.errorProvider.SetIconAlignment(this.groupBox9, ((System.Windows.Forms.ErrorIconAlignment)(resources.GetObject("groupBox9.IconAlignment"))));
+      this.errorProvider.SetIconPadding(this.groupBox9, ((int)(resources.GetObject("groupBox9.IconPadding"))));
+      this.groupBox9.Name = "groupBox9";
+      this.groupBox9.TabStop = false;
+      this.toolTip.SetToolTip(this.groupBox9, resources.GetString("groupBox9.ToolTip"));
+      // 
+      // label41
+      // 
+      resources.ApplyResources(this.label41, "label41");
+      this.errorProvider.SetError(this.label41, resources.GetString("label41.Error"));
+      this.errorProvider.SetIconAlignment(this.label41, ((System.Windows.Forms.ErrorIconAlignment)(resources.GetObject("label41.IconAlignment"))));
+      this.errorProvider.SetIconPadding(this.label41, ((int)(resources.GetObject("label41.IconPadding"))));
+      this.label41.Name = "label41";
+      this.toolTip.SetToolTip(this.label41, resources.GetString("label41.ToolTip"));
+      // 
+      // edtSmallEnlarge
+      // 
+      resources.ApplyResources(this.edtSmallEnlarge, "edtSmallEnlarge");
+      this.errorProvider.SetError(this.edtSmallEnlarge, resources.GetString("edtSmallEnlarge.Error"));
+      this.errorProvider.SetIconAlignment(this.edtSmallEnlarge, ((System.Windows.Forms.ErrorIconAlignment)(resources.GetObject("edtSmallEnlarge.IconAlignment"))));
+      this.errorProvider.SetIconPadding(this.edtSmallEnlarge, ((int)(resources.GetObject("edtSmallEnlarge.IconPadding"))));
+      this.edtSmallEnlarge.Name = "edtSmallEnlarge";
+      this.toolTip.SetToolTip(this.edtSmallEnlarge, resources.GetString("edtSmallEnlarge.ToolTip"));
+      this.edtSmallEnlarge.Leave += new System.EventHandler(this.OnLeaveDouble);
+      // 
+      // label42
+      // 
+      resources.ApplyResources(this.label42, "label42");
+      this.errorProvider.SetError(this.label42, resources.GetString("label42.Error"));
+      this.errorProvider.SetIconAlignment(this.label42, ((System.Windows.Forms.ErrorIconAlignment)(resources.GetObject("label42.IconAlignment"))));
+      this.errorProvider.SetIconPadding(this.label42, ((int)(resources.GetObject("label42.IconPadding"))));
+      this.label42.Name = "label42";
+      this.toolTip.SetToolTip(this.label42, resources.GetString("label42.ToolTip"));
+      // 
+      // chkEnlarge
+      // 
+      resources.ApplyResources(this.chkEnlarge, "chkEnlarge");
+      this.errorProvider.SetError(this.chkEnlarge, resources.GetString("chkEnlarge.Error"));
+      this.errorProvider.SetIconAlignment(this.chkEnlarge, ((System.Windows.Forms.ErrorIconAlignment)(resources.GetObject("chkEnlarge.IconAlignment"))));
+      this.errorProvider.SetIconPadding(this.chkEnlarge, ((int)(resources.GetObject("chkEnlarge.IconPadding"))));
+      this.chkEnlarge.Name = "chkEnlarge";
+      this.toolTip.SetToolTip(this.chkEnlarge, resources.GetString("chkEnlarge.ToolTip"));
+      this.chkEnlarge.UseVisualStyleBackColor = true;
+      this.chkEnlarge.CheckedChanged += new System.EventHandler(this.OnEnlarge);
+      // 
+      // label9
+      // 
+      resources.ApplyResources(this.label9, "label9");
+      this.errorProvider.SetError(this.label9, resources.GetString("label9.Error"));
+      this.errorProvider.SetIconAlignment(this.label9, ((System.Windows.Forms.ErrorIconAlignment)(resources.GetObject("label9.IconAlignment"))));
+      this.errorProvider.SetIconPadding(this.label9, ((int)(resources.GetObject("label9.IconPadding"))));
+      this.label9.Name = "label9";
+      this.toolTip.SetToolTip(this.label9, resources.GetString("label9.ToolTip"));
+      // 
+      // edtSmallDetailLast
+      // 
+      resources.ApplyResources(this.edtSmallDetailLast, "edtSmallDetailLast");
+      this.errorProvider.SetError(this.edtSmallDetailLast, resources.GetString("edtSmallDetailLast.Error"));
+      this.errorProvider.SetIconAlignment(this.edtSmallDetailLast, ((System.Windows.Forms.ErrorIconAlignment)(resources.GetObject("edtSmallDetailLast.IconAlignment"))));
+      this.errorProvider.SetIconPadding(this.edtSmallDetailLast, ((int)(resources.GetObject("edtSmallDetailLast.IconPadding"))));
+      this.edtSmallDetailLast.Name = "edtSmallDetailLast";
+      this.toolTip.SetToolTip(this.edtSmallDetailLast, resources.GetString("edtSmallDetailLast.ToolTip"));
+      this.edtSmallDetailLast.Leave += new System.EventHandler(this.OnLeaveDouble);
+      // 
+      // lblLastStep
+      // 
+      resources.ApplyResources(this.lblLastStep, "lblLastStep");
+      this.errorProvider.SetError(this.lblLastStep, resources.GetString("lblLastStep.Error"));
+      this.errorProvider.SetIconAlignment(this.lblLastStep, ((System.Windows.Forms.ErrorIconAlignment)(resources.GetObject("lblLastStep.IconAlignment"))));
+      this.errorProvider.SetIconPadding(this.lblLastStep, ((int)(resources.GetObject("lblLastStep.IconPadding"))));
+      this.lblLastStep.Name = "lblLastStep";
+      this.toolTip.SetToolTip(this.lblLastStep, resources.GetString("lblLastStep.ToolTip"));
+      // 
+      // label10
+      // 
+      resources.ApplyResources(this.label10, "label10");
+      this.errorProvider.SetError(this.label10, resources.GetString("label10.Error"));
+      this.errorProvider.SetIconAlignment(this.label10, ((System.Windows.Forms.ErrorIconAlignment)(resources.GetObject("label10.IconAlignment"))));
+      this.errorProvider.SetIconPadding(this.label10, ((int)(resources.GetObject("label10.IconPadding"))));
+      this.label10.Name = "label10";
+      this.toolTip.SetToolTip(this.label10, resources.GetString("label10.ToolTip"));
+      // 
+      // smallUD
+      // 
+      resources.ApplyResources(this.smallUD, "smallUD");
+      this.errorProvider.SetError(this.smallUD, resources.GetString("smallUD.Error"));
+      this.errorProvider.SetIconAlignment(this.smallUD, ((System.Windows.Forms.ErrorIconAlignment)(resources.GetObject("smallUD.IconAlignment"))));
+      this.errorProvider.SetIconPadding(this.smallUD, ((int)(resources.GetObject("smallUD.IconPadding"))));
+      this.smallUD.Maximum = new decimal(new int[] {
+            10,
+            0,
+            0,
+            0});
+      this.smallUD.Minimum = new decimal(new int[] {
+            1,
+            0,
+            0,
+            0});
+      this.smallUD.Name = "smallUD";
+      this.toolTip.SetToolTip(this.smallUD, resources.GetString("smallUD.ToolTip"));
+      this.smallUD.Value = new decimal(new int[] {
+            1,
+            0,
+            0,
+            0});
+      this.smallUD.ValueChanged += new System.EventHandler(this.OnSmallSteps);
+      // 
+      // label5
+      // 
+      resources.ApplyResources(this.label5, "label5");
+      this.errorProvider.SetError(this.label5, resources.GetString("label5.Error"));
+      this.errorProvider.SetIconAlignment(this.label5, ((System.Windows.Forms.ErrorIconAlignment)(resources.GetObject("label5.IconAlignment"))));
+      this.errorProvider.SetIconPadding(this.label5, ((int)(resources.GetObject("label5.IconPadding"))));
+      this.label5.Name = "label5";
+      this.toolTip.SetToolTip(this.label5, resources.GetString("label5.ToolTip"));
+      // 
+      // edtSmallDetailSize
+      // 
+      resources.ApplyResources(this.edtSmallDetailSize, "edtSmallDetailSize");
+      this.errorProvider.SetError(this.edtSmallDetailSize, resources.GetString("edtSmallDetailSize.Error"));
+      this.errorProvider.SetIconAlignment(this.edtSmallDetailSize, ((System.Windows.Forms.ErrorIconAlignment)(resources.GetObject("edtSmallDetailSize.IconAlignment"))));
+      this.errorProvider.SetIconPadding(this.edtSmallDetailSize, ((int)(resources.GetObject("edtSmallDetailSize.IconPadding"))));
+      this.edtSmallDetailSize.Name = "edtSmallDetailSize";
+      this.toolTip.SetToolTip(this.edtSmallDetailSize, resources.GetString("edtSmallDetailSize.ToolTip"));
+      this.edtSmallDetailSize.Leave += new System.EventHandler(this.OnLeaveDouble);
+      // 
+      // label4
+      // 
+      resources.ApplyResources(this.label4, "label4");
+      this.errorProvider.SetError(this.label4, resources.GetString("label4.Error"));
+      this.errorProvider.SetIconAlignment(this.label4, ((System.Windows.Forms.ErrorIconAlignment)(resources.GetObject("label4.IconAlignment"))));
+      this.errorProvider.SetIconPadding(this.label4, ((int)(resources.GetObject("label4.IconPadding"))));
+      this.label4.Name = "label4";
+      this.toolTip.SetToolTip(this.label4, resources.GetString("label4.ToolTip"));
+      // 
+      // label1
+      // 
+      resources.ApplyResources(this.label1, "label1");
+      this.errorProvider.SetError(this.label1, resources.GetString("label1.Error"));
+      this.errorProvider.SetIconAlignment(this.label1, ((System.Windows.Forms.ErrorIconAlignment)(resources.GetObject("label1.IconAlignment"))));
+      this.errorProvider.SetIconPadding(this.label1, ((int)(resources.GetObject("label1.IconPadding"))));
+      this.label1.Name = "label1";
+      this.toolTip.SetToolTip(this.label1, resources.GetString("label1.ToolTip"));
+      // 
+      // groupBox4
+      // 
+      resources.ApplyResources(this.groupBox4, "groupBox4");
+      this.groupBox4.Controls.Add(this.rbtCounterclockwiseOut);
+      this.groupBox4.Controls.Add(this.rbtClockwiseOut);
+      this.errorProvider.SetError(this.groupBox4, resources.GetString("groupBox4.Error"));
+      this.errorProvider.SetIconAlignment(this.groupBox4, ((System.Windows.Forms.ErrorIconAlignment)(resources.GetObject("groupBox4.IconAlignment"))));
+      this.errorProvider.SetIconPadding(this.groupBox4, ((int)(resources.GetObject("groupBox4.IconPadding"))));
+      this.groupBox4.Name = "groupBox4";
+      this.groupBox4.TabStop = false;
+      this.toolTip.SetToolTip(this.groupBox4, resources.GetString("groupBox4.ToolTip"));
+      // 
+      // cmbOutsideContour
+      // 
+      resources.ApplyResources(this.cmbOutsideContour, "cmbOutsideContour");
+      this.errorProvider.SetError(this.cmbOutsideContour, resources.GetString("cmbOutsideContour.Error"));
+      this.cmbOutsideContour.FormattingEnabled = true;
+      this.errorProvider.SetIconAlignment(this.cmbOutsideContour, ((System.Windows.Forms.ErrorIconAlignment)(resources.GetObject("cmbOutsideContour.IconAlignment"))));
+      this.errorProvider.SetIconPadding(this.cmbOutsideContour, ((int)(resources.GetObject("cmbOutsideContour.IconPadding"))));
+      this.cmbOutsideContour.Name = "cmbOutsideContour";
+      this.toolTip.SetToolTip(this.cmbOutsideContour, resources.GetString("cmbOutsideContour.ToolTip"));
+      this.cmbOutsideContour.SelectedIndexChanged += new System.EventHandler(this.OutsideMillingToolChanged);
+      // 
+      // tabPage3
+      // 
+      resources.ApplyResources(this.tabPage3, "tabPage3");
+      this.tabPage3.Controls.Add(this.btnCopy);
+      this.tabPage3.Controls.Add(this.groupBox1);
+      this.tabPage3.Controls.Add(this.btnEdit);
+      this.tabPage3.Controls.Add(this.btnDel);
+      this.tabPage3.Controls.Add(this.btnAdd);
+      this.errorProvider.SetError(this.tabPage3, resources.GetString("tabPage3.Error"));
+      this.errorProvider.SetIconAlignment(this.tabPage3, ((System.Windows.Forms.ErrorIconAlignment)(resources.GetObject("tabPage3.IconAlignment"))));
+      this.errorProvider.SetIconPadding(this.tabPage3, ((int)(resources.GetObject("tabPage3.IconPadding"))));
+      this.tabPage3.Name = "tabPage3";
+      this.toolTip.SetToolTip(this.tabPage3, resources.GetString("tabPage3.ToolTip"));
+      this.tabPage3.UseVisualStyleBackColor = true;
+      // 
+      // groupBox1
+      // 
+      resources.ApplyResources(this.groupBox1, "groupBox1");
+      this.groupBox1.Controls.Add(this.chkMilling);
+      this.groupBox1.Controls.Add(this.ToolList);
+      this.groupBox1.Controls.Add(this.edtWorkingFeed);
+      this.groupBox1.Controls.Add(this.label30);
+      this.groupBox1.Controls.Add(this.edtRotationSpeed);
+      this.groupBox1.Controls.Add(this.label29);
+      this.groupBox1.Controls.Add(this.edtDiameter);
+      this.groupBox1.Controls.Add(this.label27);
+      this.groupBox1.Controls.Add(this.edtSpindleNumber);
+      this.groupBox1.Controls.Add(this.label26);
+      this.groupBox1.Controls.Add(this.edtToolName);
+      this.groupBox1.Controls.Add(this.label25);
+      this.errorProvider.SetError(this.groupBox1, resources.GetString("groupBox1.Error"));
+      this.errorProvider.SetIconAlignment(this.groupBox1, ((System.Windows.Forms.ErrorIconAlignment)(resources.GetObject("groupBox1.IconAlignment"))));
+      this.errorProvider.SetIconPadding(this.groupBox1, ((int)(resources.GetObject("groupBox1.IconPadding"))));
+      this.groupBox1.Name = "groupBox1";
+      this.groupBox1.TabStop = false;
+      this.toolTip.SetToolTip(this.groupBox1, resources.GetString("groupBox1.ToolTip"));
+      // 
+      // chkMilling
+      // 
+      resources.ApplyResources(this.chkMilling, "chkMilling");
+      this.errorProvider.SetError(this.chkMilling, resources.GetString("chkMilling.Error"));
+      this.errorProvider.SetIconAlignment(this.chkMilling, ((System.Windows.Forms.ErrorIconAlignment)(resources.GetObject("chkMilling.IconAlignment"))));
+      this.errorProvider.SetIconPadding(this.chkMilling, ((int)(resources.GetObject("chkMilling.IconPadding"))));
+      this.chkMilling.Name = "chkMilling";
+      this.toolTip.SetToolTip(this.chkMilling, resources.GetString("chkMilling.ToolTip"));
+      this.chkMilling.UseVisualStyleBackColor = true;
+      // 
+      // ToolList
+      // 
+      resources.ApplyResources(this.ToolList, "ToolList");
+      this.errorProvider.SetError(this.ToolList, resources.GetString("ToolList.Error"));
+      this.ToolList.HideSelection = false;
+      this.errorProvider.SetIconAlignment(this.ToolList, ((System.Windows.Forms.ErrorIconAlignment)(resources.GetObject("ToolList.IconAlignment"))));
+      this.errorProvider.SetIconPadding(this.ToolList, ((int)(resources.GetObject("ToolList.IconPadding"))));
+      this.ToolList.Name = "ToolList";
+      this.toolTip.SetToolTip(this.ToolList, resources.GetString("ToolList.ToolTip"));
+      this.ToolList.UseCompatibleStateImageBehavior = false;
+      this.ToolList.View = System.Windows.Forms.View.List;
+      this.ToolList.SelectedIndexChanged += new System.EventHandler(this.OnIndexChanged);
+      // 
+      // edtWorkingFeed
+      // 
+      resources.ApplyResources(this.edtWorkingFeed, "edtWorkingFeed");
+      this.errorProvider.SetError(this.edtWorkingFeed, resources.GetString("edtWorkingFeed.Error"));
+      this.errorProvider.SetIconAlignment(this.edtWorkingFeed, ((System.Windows.Forms.ErrorIconAlignment)(resources.GetObject("edtWorkingFeed.IconAlignment"))));
+      this.errorProvider.SetIconPadding(this.edtWorkingFeed, ((int)(resources.GetObject("edtWorkingFeed.IconPadding"))));
+      this.edtWorkingFeed.Name = "edtWorkingFeed";
+      this.edtWorkingFeed.ReadOnly = true;
+      this.toolTip.SetToolTip(this.edtWorkingFeed, resources.GetString("edtWorkingFeed.ToolTip"));
+      // 
+      // label30
+      // 
+      resources.ApplyResources(this.label30, "label30");
+      this.errorProvider.SetError(this.label30, resources.GetString("label30.Error"));
+      this.errorProvider.SetIconAlignment(this.label30, ((System.Windows.Forms.ErrorIconAlignment)(resources.GetObject("label30.IconAlignment"))));
+      this.errorProvider.SetIconPadding(this.label30, ((int)(resources.GetObject("label30.IconPadding"))));
+      this.label30.Name = "label30";
+      this.toolTip.SetToolTip(this.label30, resources.GetString("label30.ToolTip"));
+      // 
+      // edtRotationSpeed
+      // 
+      resources.ApplyResources(this.edtRotationSpeed, "edtRotationSpeed");
+      this.errorProvider.SetError(this.edtRotationSpeed, resources.GetString("edtRotationSpeed.Error"));
+      this.errorProvider.SetIconAlignment(this.edtRotationSpeed, ((System.Windows.Forms.ErrorIconAlignment)(resources.GetObject("edtRotationSpeed.IconAlignment"))));
+      this.errorProvider.SetIconPadding(this.edtRotationSpeed, ((int)(resources.GetObject("edtRotationSpeed.IconPadding"))));
+      this.edtRotationSpeed.Name = "edtRotationSpeed";
+      this.edtRotationSpeed.ReadOnly = true;
+      this.toolTip.SetToolTip(this.edtRotationSpeed, resources.GetString("edtRotationSpeed.ToolTip"));
+      // 
+      // label29
+      // 
+      resources.ApplyResources(this.label29, "label29");
+      this.errorProvider.SetError(this.label29, resources.GetString("label29.Error"));
+      this.errorProvider.SetIconAlignment(this.label29, ((System.Windows.Forms.ErrorIconAlignment)(resources.GetObject("label29.IconAlignment"))));
+      this.errorProvider.SetIconPadding(this.label29, ((int)(resources.GetObject("label29.IconPadding"))));
+      this.label29.Name = "label29";
+      this.toolTip.SetToolTip(this.label29, resources.GetString("label29.ToolTip"));
+      // 
+      // edtDiameter
+      // 
+      resources.ApplyResources(this.edtDiameter, "edtDiameter");
+      this.errorProvider.SetError(this.edtDiameter, resources.GetString("edtDiameter.Error"));
+      this.errorProvider.SetIconAlignment(this.edtDiameter, ((System.Windows.Forms.ErrorIconAlignment)(resources.GetObject("edtDiameter.IconAlignment"))));
+      this.errorProvider.SetIconPadding(this.edtDiameter, ((int)(resources.GetObject("edtDiameter.IconPadding"))));
+      this.edtDiameter.Name = "edtDiameter";
+      this.edtDiameter.ReadOnly = true;
+      this.toolTip.SetToolTip(this.edtDiameter, resources.GetString("edtDiameter.ToolTip"));
+      // 
+      // label27
+      // 
+      resources.ApplyResources(this.label27, "label27");
+      this.errorProvider.SetError(this.label27, resources.GetString("label27.Error"));
+      this.errorProvider.SetIconAlignment(this.label27, ((System.Windows.Forms.ErrorIconAlignment)(resources.GetObject("label27.IconAlignment"))));
+      this.errorProvider.SetIconPadding(this.label27, ((int)(resources.GetObject("label27.IconPadding"))));
+      this.label27.Name = "label27";
+      this.toolTip.SetToolTip(this.label27, resources.GetString("label27.ToolTip"));
+      // 
+      // edtSpindleNumber
+      // 
+      resources.ApplyResources(this.edtSpindleNumber, "edtSpindleNumber");
+      this.errorProvider.SetError(this.edtSpindleNumber, resources.GetString("edtSpindleNumber.Error"));
+      this.errorProvider.SetIconAlignment(this.edtSpindleNumber, ((System.Windows.Forms.ErrorIconAlignment)(resources.GetObject("edtSpindleNumber.IconAlignment"))));
+      this.errorProvider.SetIconPadding(this.edtSpindleNumber, ((int)(resources.GetObject("edtSpindleNumber.IconPadding"))));
+      this.edtSpindleNumber.Name = "edtSpindleNumber";
+      this.edtSpindleNumber.ReadOnly = true;
+      this.toolTip.SetToolTip(this.edtSpindleNumber, resources.GetString("edtSpindleNumber.ToolTip"));
+      // 
+      // label26
+      // 
+      resources.ApplyResources(this.label26, "label26");
+      this.errorProvider.SetError(this.label26, resources.GetString("label26.Error"));
+      this.errorProvider.SetIconAlignment(this.label26, ((System.Windows.Forms.ErrorIconAlignment)(resources.GetObject("label26.IconAlignment"))));
+      this.errorProvider.SetIconPadding(this.label26, ((int)(resources.GetObject("label26.IconPadding"))));
+      this.label26.Name = "label26";
+      this.toolTip.SetToolTip(this.label26, resources.GetString("label26.ToolTip"));
+      // 
+      // edtToolName
+      // 
+      resources.ApplyResources(this.edtToolName, "edtToolName");
+      this.errorProvider.SetError(this.edtToolName, resources.GetString("edtToolName.Error"));
+      this.errorProvider.SetIconAlignment(this.edtToolName, ((System.Windows.Forms.ErrorIconAlignment)(resources.GetObject("edtToolName.IconAlignment"))));
+      this.errorProvider.SetIconPadding(this.edtToolName, ((int)(resources.GetObject("edtToolName.IconPadding"))));
+      this.edtToolName.Name = "edtToolName";
+      this.edtToolName.ReadOnly = true;
+      this.toolTip.SetToolTip(this.edtToolName, resources.GetString("edtToolName.ToolTip"));
+      // 
+      // label25
+      // 
+      resources.ApplyResources(this.label25, "label25");
+      this.errorProvider.SetError(this.label25, resources.GetString("label25.Error"));
+      this.errorProvider.SetIconAlignment(this.label25, ((System.Windows.Forms.ErrorIconAlignment)(resources.GetObject("label25.IconAlignment"))));
+      this.errorProvider.SetIconPadding(this.label25, ((int)(resources.GetObject("label25.IconPadding"))));
+      this.label25.Name = "label25";
+      this.toolTip.SetToolTip(this.label25, resources.GetString("label25.ToolTip"));
+      // 
+      // tabPage1
+      // 
+      resources.ApplyResources(this.tabPage1, "tabPage1");
+      this.tabPage1.Controls.Add(this.label33);
+      this.tabPage1.Controls.Add(this.cmbTicketRotation);
+      this.tabPage1.Controls.Add(this.label21);
+      this.tabPage1.Controls.Add(this.label22);
+      this.tabPage1.Controls.Add(this.edtMinScrap);
+      this.tabPage1.Controls.Add(this.chkRectScrap);
+      this.tabPage1.Controls.Add(this.edtLifting);
+      this.tabPage1.Controls.Add(this.edtLabelTemplate);
+      this.tabPage1.Controls.Add(this.edtProgramFolder);
+      this.tabPage1.Controls.Add(this.label8);
+      this.tabPage1.Controls.Add(this.label38);
+      this.tabPage1.Controls.Add(this.groupBox15);
+      this.tabPage1.Controls.Add(this.chkFileAsFolder);
+      this.tabPage1.Controls.Add(this.groupBox12);
+      this.tabPage1.Controls.Add(this.chkCreateFolder);
+      this.tabPage1.Controls.Add(this.grpAddToFileName);
+      this.tabPage1.Controls.Add(this.btnTemplate);
+      this.tabPage1.Controls.Add(this.txtLabel);
+      this.tabPage1.Controls.Add(this.txtFolder);
+      this.tabPage1.Controls.Add(this.btnBrowse);
+      this.errorProvider.SetError(this.tabPage1, resources.GetString("tabPage1.Error"));
+      this.errorProvider.SetIconAlignment(this.tabPage1, ((System.Windows.Forms.ErrorIconAlignment)(resources.GetObject("tabPage1.IconAlignment"))));
+      this.errorProvider.SetIconPadding(this.tabPage1, ((int)(resources.GetObject("tabPage1.IconPadding"))));
+      this.tabPage1.Name = "tabPage1";
+      this.toolTip.SetToolTip(this.tabPage1, resources.GetString("tabPage1.ToolTip"));
+      this.tabPage1.UseVisualStyleBackColor = true;
+      // 
+      // label33
+      // 
+      resources.ApplyResources(this.label33, "label33");
+      this.errorProvider.SetError(this.label33, resources.GetString("label33.Error"));
+      this.errorProvider.SetIconAlignment(this.label33, ((System.Windows.Forms.ErrorIconAlignment)(resources.GetObject("label33.IconAlignment"))));
+      this.errorProvider.SetIconPadding(this.label33, ((int)(resources.GetObject("label33.IconPadding"))));
+      this.label33.Name = "label33";
+      this.toolTip.SetToolTip(this.label33, resources.GetString("label33.ToolTip"));
+      // 
+      // cmbTicketRotation
+      // 
+      resources.ApplyResources(this.cmbTicketRotation, "cmbTicketRotation");
+      this.errorProvider.SetError(this.cmbTicketRotation, resources.GetString("cmbTicketRotation.Error"));
+      this.cmbTicketRotation.FormattingEnabled = true;
+      this.errorProvider.SetIconAlignment(this.cmbTicketRotation, ((System.Windows.Forms.ErrorIconAlignment)(resources.GetObject("cmbTicketRotation.IconAlignment"))));
+      this.errorProvider.SetIconPadding(this.cmbTicketRotation, ((int)(resources.GetObject("cmbTicketRotation.IconPadding"))));
+      this.cmbTicketRotation.Items.AddRange(new object[] {
+            resources.GetString("cmbTicketRotation.Items"),
+            resources.GetString("cmbTicketRotation.Items1"),
+            resources.GetString("cmbTicketRotation.Items2"),
+            resources.GetString("cmbTicketRotation.Items3")});
+      this.cmbTicketRotation.Name = "cmbTicketRotation";
+      this.toolTip.SetToolTip(this.cmbTicketRotation, resources.GetString("cmbTicketRotation.ToolTip"));
+      // 
+      // label21
+      // 
+      resources.ApplyResources(this.label21, "label21");
+      this.errorProvider.SetError(this.label21, resources.GetString("label21.Error"));
+      this.errorProvider.SetIconAlignment(this.label21, ((System.Windows.Forms.ErrorIconAlignment)(resources.GetObject("label21.IconAlignment"))));
+      this.errorProvider.SetIconPadding(this.label21, ((int)(resources.GetObject("label21.IconPadding"))));
+      this.label21.Name = "label21";
+      this.toolTip.SetToolTip(this.label21, resources.GetString("label21.ToolTip"));
+      // 
+      // label22
+      // 
+      resources.ApplyResources(this.label22, "label22");
+      this.errorProvider.SetError(this.label22, resources.GetString("label22.Error"));
+      this.errorProvider.SetIconAlignment(this.label22, ((System.Windows.Forms.ErrorIconAlignment)(resources.GetObject("label22.IconAlignment"))));
+      this.errorProvider.SetIconPadding(this.label22, ((int)(resources.GetObject("label22.IconPadding"))));
+      this.label22.Name = "label22";
+      this.toolTip.SetToolTip(this.label22, resources.GetString("label22.ToolTip"));
+      // 
+      // edtMinScrap
+      // 
+      resources.ApplyResources(this.edtMinScrap, "edtMinScrap");
+      this.errorProvider.SetError(this.edtMinScrap, resources.GetString("edtMinScrap.Error"));
+      this.errorProvider.SetIconAlignment(this.edtMinScrap, ((System.Windows.Forms.ErrorIconAlignment)(resources.GetObject("edtMinScrap.IconAlignment"))));
+      this.errorProvider.SetIconPadding(this.edtMinScrap, ((int)(resources.GetObject("edtMinScrap.IconPadding"))));
+      this.edtMinScrap.Name = "edtMinScrap";
+      this.toolTip.SetToolTip(this.edtMinScrap, resources.GetString("edtMinScrap.ToolTip"));
+      this.edtMinScrap.Leave += new System.EventHandler(this.OnLeaveDouble);
+      // 
+      // chkRectScrap
+      // 
+      resources.ApplyResources(this.chkRectScrap, "chkRectScrap");
+      this.errorProvider.SetError(this.chkRectScrap, resources.GetString("chkRectScrap.Error"));
+      this.errorProvider.SetIconAlignment(this.chkRectScrap, ((System.Windows.Forms.ErrorIconAlignment)(resources.GetObject("chkRectScrap.IconAlignment"))));
+      this.errorProvider.SetIconPadding(this.chkRectScrap, ((int)(resources.GetObject("chkRectScrap.IconPadding"))));
+      this.chkRectScrap.Name = "chkRectScrap";
+      this.toolTip.SetToolTip(this.chkRectScrap, resources.GetString("chkRectScrap.ToolTip"));
+      this.chkRectScrap.UseVisualStyleBackColor = true;
+      this.chkRectScrap.CheckedChanged += new System.EventHandler(this.OnMinScrap);
+      // 
+      // edtLifting
+      // 
+      resources.ApplyResources(this.edtLifting, "edtLifting");
+      this.errorProvider.SetError(this.edtLifting, resources.GetString("edtLifting.Error"));
+      this.errorProvider.SetIconAlignment(this.edtLifting, ((System.Windows.Forms.ErrorIconAlignment)(resources.GetObject("edtLifting.IconAlignment"))));
+      this.errorProvider.SetIconPadding(this.edtLifting, ((int)(resources.GetObject("edtLifting.IconPadding"))));
+      this.edtLifting.Name = "edtLifting";
+      this.toolTip.SetToolTip(this.edtLifting, resources.GetString("edtLifting.ToolTip"));
+      this.edtLifting.Leave += new System.EventHandler(this.OnLeaveDouble);
+      // 
+      // edtLabelTemplate
+      // 
+      resources.ApplyResources(this.edtLabelTemplate, "edtLabelTemplate");
+      this.errorProvider.SetError(this.edtLabelTemplate, resources.GetString("edtLabelTemplate.Error"));
+      this.errorProvider.SetIconAlignment(this.edtLabelTemplate, ((System.Windows.Forms.ErrorIconAlignment)(resources.GetObject("edtLabelTemplate.IconAlignment"))));
+      this.errorProvider.SetIconPadding(this.edtLabelTemplate, ((int)(resources.GetObject("edtLabelTemplate.IconPadding"))));
+      this.edtLabelTemplate.Name = "edtLabelTemplate";
+      this.toolTip.SetToolTip(this.edtLabelTemplate, resources.GetString("edtLabelTemplate.ToolTip"));
+      // 
+      // edtProgramFolder
+      // 
+      resources.ApplyResources(this.edtProgramFolder, "edtProgramFolder");
+      this.errorProvider.SetError(this.edtProgramFolder, resources.GetString("edtProgramFolder.Error"));
+      this.errorProvider.SetIconAlignment(this.edtProgramFolder, ((System.Windows.Forms.ErrorIconAlignment)(resources.GetObject("edtProgramFolder.IconAlignment"))));
+      this.errorProvider.SetIconPadding(this.edtProgramFolder, ((int)(resources.GetObject("edtProgramFolder.IconPadding"))));
+      this.edtProgramFolder.Name = "edtProgramFolder";
+      this.toolTip.SetToolTip(this.edtProgramFolder, resources.GetString("edtProgramFolder.ToolTip"));
+      // 
+      // label8
+      // 
+      resources.ApplyResources(this.label8, "label8");
+      this.errorProvider.SetError(this.label8, resources.GetString("label8.Error"));
+      this.errorProvider.SetIconAlignment(this.label8, ((System.Windows.Forms.ErrorIconAlignment)(resources.GetObject("label8.IconAlignment"))));
+      this.errorProvider.SetIconPadding(this.label8, ((int)(resources.GetObject("label8.IconPadding"))));
+      this.label8.Name = "label8";
+      this.toolTip.SetToolTip(this.label8, resources.GetString("label8.ToolTip"));
+      // 
+      // label38
+      // 
+      resources.ApplyResources(this.label38, "label38");
+      this.errorProvider.SetError(this.label38, resources.GetString("label38.Error"));
+      this.errorProvider.SetIconAlignment(this.label38, ((System.Windows.Forms.ErrorIconAlignment)(resources.GetObject("label38.IconAlignment"))));
+      this.errorProvider.SetIconPadding(this.label38, ((int)(resources.GetObject("label38.IconPadding"))));
+      this.label38.Name = "label38";
+      this.toolTip.SetToolTip(this.label38, resources.GetString("label38.ToolTip"));
+      // 
+      // groupBox15
+      // 
+      resources.ApplyResources(this.groupBox15, "groupBox15");
+      this.groupBox15.Controls.Add(this.rbtBackSide);
+      this.groupBox15.Controls.Add(this.rbtFronSide);
+      this.errorProvider.SetError(this.groupBox15, resources.GetString("groupBox15.Error"));
+      this.errorProvider.SetIconAlignment(this.groupBox15, ((System.Windows.Forms.ErrorIconAlignment)(resources.GetObject("groupBox15.IconAlignment"))));
+      this.errorProvider.SetIconPadding(this.groupBox15, ((int)(resources.GetObject("groupBox15.IconPadding"))));
+      this.groupBox15.Name = "groupBox15";
+      this.groupBox15.TabStop = false;
+      this.toolTip.SetToolTip(this.groupBox15, resources.GetString("groupBox15.ToolTip"));
+      // 
+      // rbtBackSide
+      // 
+      resources.ApplyResources(this.rbtBackSide, "rbtBackSide");
+      this.errorProvider.SetError(this.rbtBackSide, resources.GetString("rbtBackSide.Error"));
+      this.errorProvider.SetIconAlignment(this.rbtBackSide, ((System.Windows.Forms.ErrorIconAlignment)(resources.GetObject("rbtBackSide.IconAlignment"))));
+      this.errorProvider.SetIconPadding(this.rbtBackSide, ((int)(resources.GetObject("rbtBackSide.IconPadding"))));
+      this.rbtBackSide.Name = "rbtBackSide";
+      this.rbtBackSide.TabStop = true;
+      this.toolTip.SetToolTip(this.rbtBackSide, resources.GetString("rbtBackSide.ToolTip"));
+      this.rbtBackSide.UseVisualStyleBackColor = true;
+      // 
+      // rbtFronSide
+      // 
+      resources.ApplyResources(this.rbtFronSide, "rbtFronSide");
+      this.errorProvider.SetError(this.rbtFronSide, resources.GetString("rbtFronSide.Error"));
+      this.errorProvider.SetIconAlignment(this.rbtFronSide, ((System.Windows.Forms.ErrorIconAlignment)(resources.GetObject("rbtFronSide.IconAlignment"))));
+      this.errorProvider.SetIconPadding(this.rbtFronSide, ((int)(resources.GetObject("rbtFronSide.IconPadding"))));
+      this.rbtFronSide.Name = "rbtFronSide";
+      this.rbtFronSide.TabStop = true;
+      this.toolTip.SetToolTip(this.rbtFronSide, resources.GetString("rbtFronSide.ToolTip"));
+      this.rbtFronSide.UseVisualStyleBackColor = true;
+      // 
+      // chkFileAsFolder
+      // 
+      resources.ApplyResources(this.chkFileAsFolder, "chkFileAsFolder");
+      this.errorProvider.SetError(this.chkFileAsFolder, resources.GetString("chkFileAsFolder.Error"));
+      this.errorProvider.SetIconAlignment(this.chkFileAsFolder, ((System.Windows.Forms.ErrorIconAlignment)(resources.GetObject("chkFileAsFolder.IconAlignment"))));
+      this.errorProvider.SetIconPadding(this.chkFileAsFolder, ((int)(resources.GetObject("chkFileAsFolder.IconPadding"))));
+      this.chkFileAsFolder.Name = "chkFileAsFolder";
+      this.toolTip.SetToolTip(this.chkFileAsFolder, resources.GetString("chkFileAsFolder.ToolTip"));
+      this.chkFileAsFolder.UseVisualStyleBackColor = true;
+      // 
+      // groupBox12
+      // 
+      resources.ApplyResources(this.groupBox12, "groupBox12");
+      this.groupBox12.Controls.Add(this.chkCodeOnLabel);
+      this.groupBox12.Controls.Add(this.chkGenerateLabels);
+      this.groupBox12.Controls.Add(this.chkRecessMilling);
+      this.groupBox12.Controls.Add(this.chkSawcut);
+      this.groupBox12.Controls.Add(this.chkOuterContourMilling);
+      this.groupBox12.Controls.Add(this.chkInnerContourMilling);
+      this.groupBox12.Controls.Add(this.chkFaceDrilling);
+      this.errorProvider.SetError(this.groupBox12, resources.GetString("groupBox12.Error"));
+      this.errorProvider.SetIconAlignment(this.groupBox12, ((System.Windows.Forms.ErrorIconAlignment)(resources.GetObject("groupBox12.IconAlignment"))));
+      this.errorProvider.SetIconPadding(this.groupBox12, ((int)(resources.GetObject("groupBox12.IconPadding"))));
+      this.groupBox12.Name = "groupBox12";
+      this.groupBox12.TabStop = false;
+      this.toolTip.SetToolTip(this.groupBox12, resources.GetString("groupBox12.ToolTip"));
+      // 
+      // chkCodeOnLabel
+      // 
+      resources.ApplyResources(this.chkCodeOnLabel, "chkCodeOnLabel");
+      this.errorProvider.SetError(this.chkCodeOnLabel, resources.GetString("chkCodeOnLabel.Error"));
+      this.errorProvider.SetIconAlignment(this.chkCodeOnLabel, ((System.Windows.Forms.ErrorIconAlignment)(resources.GetObject("chkCodeOnLabel.IconAlignment"))));
+      this.errorProvider.SetIconPadding(this.chkCodeOnLabel, ((int)(resources.GetObject("chkCodeOnLabel.IconPadding"))));
+      this.chkCodeOnLabel.Name = "chkCodeOnLabel";
+      this.toolTip.SetToolTip(this.chkCodeOnLabel, resources.GetString("chkCodeOnLabel.ToolTip"));
+      this.chkCodeOnLabel.UseVisualStyleBackColor = true;
+      // 
+      // chkGenerateLabels
+      // 
+      resources.ApplyResources(this.chkGenerateLabels, "chkGenerateLabels");
+      this.errorProvider.SetError(this.chkGenerateLabels, resources.GetString("chkGenerateLabels.Error"));
+      this.errorProvider.SetIconAlignment(this.chkGenerateLabels, ((System.Windows.Forms.ErrorIconAlignment)(resources.GetObject("chkGenerateLabels.IconAlignment"))));
+      this.errorProvider.SetIconPadding(this.chkGenerateLabels, ((int)(resources.GetObject("chkGenerateLabels.IconPadding"))));
+      this.chkGenerateLabels.Name = "chkGenerateLabels";
+      this.toolTip.SetToolTip(this.chkGenerateLabels, resources.GetString("chkGenerateLabels.ToolTip"));
+      this.chkGenerateLabels.UseVisualStyleBackColor = true;
+      this.chkGenerateLabels.CheckedChanged += new System.EventHandler(this.OnLabels);
+      // 
+      // chkRecessMilling
+      // 
+      resources.ApplyResources(this.chkRecessMilling, "chkRecessMilling");
+      this.errorProvider.SetError(this.chkRecessMilling, resources.GetString("chkRecessMilling.Error"));
+      this.errorProvider.SetIconAlignment(this.chkRecessMilling, ((System.Windows.Forms.ErrorIconAlignment)(resources.GetObject("chkRecessMilling.IconAlignment"))));
+      this.errorProvider.SetIconPadding(this.chkRecessMilling, ((int)(resources.GetObject("chkRecessMilling.IconPadding"))));
+      this.chkRecessMilling.Name = "chkRecessMilling";
+      this.toolTip.SetToolTip(this.chkRecessMilling, resources.GetString("chkRecessMilling.ToolTip"));
+      this.chkRecessMilling.UseVisualStyleBackColor = true;
+      // 
+      // chkSawcut
+      // 
+      resources.ApplyResources(this.chkSawcut, "chkSawcut");
+      this.errorProvider.SetError(this.chkSawcut, resources.GetString("chkSawcut.Error"));
+      this.errorProvider.SetIconAlignment(this.chkSawcut, ((System.Windows.Forms.ErrorIconAlignment)(resources.GetObject("chkSawcut.IconAlignment"))));
+      this.errorProvider.SetIconPadding(this.chkSawcut, ((int)(resources.GetObject("chkSawcut.IconPadding"))));
+      this.chkSawcut.Name = "chkSawcut";
+      this.toolTip.SetToolTip(this.chkSawcut, resources.GetString("chkSawcut.ToolTip"));
+      this.chkSawcut.UseVisualStyleBackColor = true;
+      // 
+      // chkOuterContourMilling
+      // 
+      resources.ApplyResources(this.chkOuterContourMilling, "chkOuterContourMilling");
+      this.errorProvider.SetError(this.chkOuterContourMilling, resources.GetString("chkOuterContourMilling.Error"));
+      this.errorProvider.SetIconAlignment(this.chkOuterContourMilling, ((System.Windows.Forms.ErrorIconAlignment)(resources.GetObject("chkOuterContourMilling.IconAlignment"))));
+      this.errorProvider.SetIconPadding(this.chkOuterContourMilling, ((int)(resources.GetObject("chkOuterContourMilling.IconPadding"))));
+      this.chkOuterContourMilling.Name = "chkOuterContourMilling";
+      this.toolTip.SetToolTip(this.chkOuterContourMilling, resources.GetString("chkOuterContourMilling.ToolTip"));
+      this.chkOuterContourMilling.UseVisualStyleBackColor = true;
+      // 
+      // chkInnerContourMilling
+      // 
+      resources.ApplyResources(this.chkInnerContourMilling, "chkInnerContourMilling");
+      this.errorProvider.SetError(this.chkInnerContourMilling, resources.GetString("chkInnerContourMilling.Error"));
+      this.errorProvider.SetIconAlignment(this.chkInnerContourMilling, ((System.Windows.Forms.ErrorIconAlignment)(resources.GetObject("chkInnerContourMilling.IconAlignment"))));
+      this.errorProvider.SetIconPadding(this.chkInnerContourMilling, ((int)(resources.GetObject("chkInnerContourMilling.IconPadding"))));
+      this.chkInnerContourMilling.Name = "chkInnerContourMilling";
+      this.toolTip.SetToolTip(this.chkInnerContourMilling, resources.GetString("chkInnerContourMilling.ToolTip"));
+      this.chkInnerContourMilling.UseVisualStyleBackColor = true;
+      // 
+      // chkFaceDrilling
+      // 
+      resources.ApplyResources(this.chkFaceDrilling, "chkFaceDrilling");
+      this.errorProvider.SetError(this.chkFaceDrilling, resources.GetString("chkFaceDrilling.Error"));
+      this.errorProvider.SetIconAlignment(this.chkFaceDrilling, ((System.Windows.Forms.ErrorIconAlignment)(resources.GetObject("chkFaceDrilling.IconAlignment"))));
+      this.errorProvider.SetIconPadding(this.chkFaceDrilling, ((int)(resources.GetObject("chkFaceDrilling.IconPadding"))));
+      this.chkFaceDrilling.Name = "chkFaceDrilling";
+      this.toolTip.SetToolTip(this.chkFaceDrilling, resources.GetString("chkFaceDrilling.ToolTip"));
+      this.chkFaceDrilling.UseVisualStyleBackColor = true;
+      // 
+      // chkCreateFolder
+      // 
+      resources.ApplyResources(this.chkCreateFolder, "chkCreateFolder");
+      this.errorProvider.SetError(this.chkCreateFolder, resources.GetString("chkCreateFolder.Error"));
+      this.errorProvider.SetIconAlignment(this.chkCreateFolder, ((System.Windows.Forms.ErrorIconAlignment)(resources.GetObject("chkCreateFolder.IconAlignment"))));
+      this.errorProvider.SetIconPadding(this.chkCreateFolder, ((int)(resources.GetObject("chkCreateFolder.IconPadding"))));
+      this.chkCreateFolder.Name = "chkCreateFolder";
+      this.toolTip.SetToolTip(this.chkCreateFolder, resources.GetString("chkCreateFolder.ToolTip"));
+      this.chkCreateFolder.UseVisualStyleBackColor = true;
+      this.chkCreateFolder.CheckedChanged += new System.EventHandler(this.OnCreateFolder);
+      // 
+      // grpAddToFileName
+      // 
+      resources.ApplyResources(this.grpAddToFileName, "grpAddToFileName");
+      this.grpAddToFileName.Controls.Add(this.chkTaskYear);
+      this.grpAddToFileName.Controls.Add(this.chkTaskMonth);
+      this.grpAddToFileName.Controls.Add(this.chkTaskDay);
+      this.grpAddToFileName.Controls.Add(this.chkMaterialName);
+      this.grpAddToFileName.Controls.Add(this.chkTaskName);
+      this.errorProvider.SetError(this.grpAddToFileName, resources.GetString("grpAddToFileName.Error"));
+      this.errorProvider.SetIconAlignment(this.grpAddToFileName, ((System.Windows.Forms.ErrorIconAlignment)(resources.GetObject("grpAddToFileName.IconAlignment"))));
+      this.errorProvider.SetIconPadding(this.grpAddToFileName, ((int)(resources.GetObject("grpAddToFileName.IconPadding"))));
+      this.grpAddToFileName.Name = "grpAddToFileName";
+      this.grpAddToFileName.TabStop = false;
+      this.toolTip.SetToolTip(this.grpAddToFileName, resources.GetString("grpAddToFileName.ToolTip"));
+      // 
+      // chkTaskYear
+      // 
+      resources.ApplyResources(this.chkTaskYear, "chkTaskYear");
+      this.errorProvider.SetError(this.chkTaskYear, resources.GetString("chkTaskYear.Error"));
+      this.errorProvider.SetIconAlignment(this.chkTaskYear, ((System.Windows.Forms.ErrorIconAlignment)(resources.GetObject("chkTaskYear.IconAlignment"))));
+      this.errorProvider.SetIconPadding(this.chkTaskYear, ((int)(resources.GetObject("chkTaskYear.IconPadding"))));
+      this.chkTaskYear.Name = "chkTaskYear";
+      this.toolTip.SetToolTip(this.chkTaskYear, resources.GetString("chkTaskYear.ToolTip"));
+      this.chkTaskYear.UseVisualStyleBackColor = true;
+      // 
+      // chkTaskMonth
+      // 
+      resources.ApplyResources(this.chkTaskMonth, "chkTaskMonth");
+      this.errorProvider.SetError(this.chkTaskMonth, resources.GetString("chkTaskMonth.Error"));
+      this.errorProvider.SetIconAlignment(this.chkTaskMonth, ((System.Windows.Forms.ErrorIconAlignment)(resources.GetObject("chkTaskMonth.IconAlignment"))));
+      this.errorProvider.SetIconPadding(this.chkTaskMonth, ((int)(resources.GetObject("chkTaskMonth.IconPadding"))));
+      this.chkTaskMonth.Name = "chkTaskMonth";
+      this.toolTip.SetToolTip(this.chkTaskMonth, resources.GetString("chkTaskMonth.ToolTip"));
+      this.chkTaskMonth.UseVisualStyleBackColor = true;
+      // 
+      // chkTaskDay
+      // 
+      resources.ApplyResources(this.chkTaskDay, "chkTaskDay");
+      this.errorProvider.SetError(this.chkTaskDay, resources.GetString("chkTaskDay.Error"));
+      this.errorProvider.SetIconAlignment(this.chkTaskDay, ((System.Windows.Forms.ErrorIconAlignment)(resources.GetObject("chkTaskDay.IconAlignment"))));
+      this.errorProvider.SetIconPadding(this.chkTaskDay, ((int)(resources.GetObject("chkTaskDay.IconPadding"))));
+      this.chkTaskDay.Name = "chkTaskDay";
+      this.toolTip.SetToolTip(this.chkTaskDay, resources.GetString("chkTaskDay.ToolTip"));
+      this.chkTaskDay.UseVisualStyleBackColor = true;
+      // 
+      // chkMaterialName
+      // 
+      resources.ApplyResources(this.chkMaterialName, "chkMaterialName");
+      this.errorProvider.SetError(this.chkMaterialName, resources.GetString("chkMaterialName.Error"));
+      this.errorProvider.SetIconAlignment(this.chkMaterialName, ((System.Windows.Forms.ErrorIconAlignment)(resources.GetObject("chkMaterialName.IconAlignment"))));
+      this.errorProvider.SetIconPadding(this.chkMaterialName, ((int)(resources.GetObject("chkMaterialName.IconPadding"))));
+      this.chkMaterialName.Name = "chkMaterialName";
+      this.toolTip.SetToolTip(this.chkMaterialName, resources.GetString("chkMaterialName.ToolTip"));
+      this.chkMaterialName.UseVisualStyleBackColor = true;
+      // 
+      // chkTaskName
+      // 
+      resources.ApplyResources(this.chkTaskName, "chkTaskName");
+      this.errorProvider.SetError(this.chkTaskName, resources.GetString("chkTaskName.Error"));
+      this.errorProvider.SetIconAlignment(this.chkTaskName, ((System.Windows.Forms.ErrorIconAlignment)(resources.GetObject("chkTaskName.IconAlignment"))));
+      this.errorProvider.SetIconPadding(this.chkTaskName, ((int)(resources.GetObject("chkTaskName.IconPadding"))));
+      this.chkTaskName.Name = "chkTaskName";
+      this.toolTip.SetToolTip(this.chkTaskName, resources.GetString("chkTaskName.ToolTip"));
+      this.chkTaskName.UseVisualStyleBackColor = true;
+      // 
+      // btnTemplate
+      // 
+      resources.ApplyResources(this.btnTemplate, "btnTemplate");
+      this.errorProvider.SetError(this.btnTemplate, resources.GetString("btnTemplate.Error"));
+      this.errorProvider.SetIconAlignment(this.btnTemplate, ((System.Windows.Forms.ErrorIconAlignment)(resources.GetObject("btnTemplate.IconAlignment"))));
+      this.errorProvider.SetIconPadding(this.btnTemplate, ((int)(resources.GetObject("btnTemplate.IconPadding"))));
+      this.btnTemplate.Name = "btnTemplate";
+      this.toolTip.SetToolTip(this.btnTemplate, resources.GetString("btnTemplate.ToolTip"));
+      this.btnTemplate.UseVisualStyleBackColor = true;
+      this.btnTemplate.Click += new System.EventHandler(this.BrowseTemplate);
+      // 
+      // txtLabel
+      // 
+      resources.ApplyResources(this.txtLabel, "txtLabel");
+      this.errorProvider.SetError(this.txtLabel, resources.GetString("txtLabel.Error"));
+      this.errorProvider.SetIconAlignment(this.txtLabel, ((System.Windows.Forms.ErrorIconAlignment)(resources.GetObject("txtLabel.IconAlignment"))));
+      this.errorProvider.SetIconPadding(this.txtLabel, ((int)(resources.GetObject("txtLabel.IconPadding"))));
+      this.txtLabel.Name = "txtLabel";
+      this.toolTip.SetToolTip(this.txtLabel, resources.GetString("txtLabel.ToolTip"));
+      // 
+      // txtFolder
+      // 
+      resources.ApplyResources(this.txtFolder, "txtFolder");
+      this.errorProvider.SetError(this.txtFolder, resources.GetString("txtFolder.Error"));
+      this.errorProvider.SetIconAlignment(this.txtFolder, ((System.Windows.Forms.ErrorIconAlignment)(resources.GetObject("txtFolder.IconAlignment"))));
+      this.errorProvider.SetIconPadding(this.txtFolder, ((int)(resources.GetObject("txtFolder.IconPadding"))));
+      this.txtFolder.Name = "txtFolder";
+      this.toolTip.SetToolTip(this.txtFolder, resources.GetString("txtFolder.ToolTip"));
+      // 
+      // btnBrowse
+      // 
+      resources.ApplyResources(this.btnBrowse, "btnBrowse");
+      this.errorProvider.SetError(this.btnBrowse, resources.GetString("btnBrowse.Error"));
+      this.errorProvider.SetIconAlignment(this.btnBrowse, ((System.Windows.Forms.ErrorIconAlignment)(resources.GetObject("btnBrowse.IconAlignment"))));
+      this.errorProvider.SetIconPadding(this.btnBrowse, ((int)(resources.GetObject("btnBrowse.IconPadding"))));
+      this.btnBrowse.Name = "btnBrowse";
+      this.toolTip.SetToolTip(this.btnBrowse, resources.GetString("btnBrowse.ToolTip"));
+      this.btnBrowse.UseVisualStyleBackColor = true;
+      this.btnBrowse.Click += new System.EventHandler(this.BrowseFolder);
+      // 
+      // tabControl1
+      // 
+      resources.ApplyResources(this.tabControl1, "tabControl1");
+      this.tabControl1.Controls.Add(this.tabPage1);
+      this.tabControl1.Controls.Add(this.tabPage3);
+      this.tabControl1.Controls.Add(this.tabPage4);
+      this.tabControl1.Controls.Add(this.tabPage5);
+      this.tabControl1.Controls.Add(this.tabPage6);
+      this.errorProvider.SetError(this.tabControl1, resources.GetString("tabControl1.Error"));
+      this.errorProvider.SetIconAlignment(this.tabControl1, ((System.Windows.Forms.ErrorIconAlignment)(resources.GetObject("tabControl1.IconAlignment"))));
+      this.errorProvider.SetIconPadding(this.tabControl1, ((int)(resources.GetObject("tabControl1.IconPadding"))));
+      this.tabControl1.Multiline = true;
+      this.tabControl1.Name = "tabControl1";
+      this.tabControl1.SelectedIndex = 0;
+      this.toolTip.SetToolTip(this.tabControl1, resources.GetString("tabControl1.ToolTip"));
+      // 
+      // errorProvider
+      // 
+      this.errorProvider.ContainerControl = this;
+      resources.ApplyResources(this.errorProvider, "errorProvider");
+      // 
+      // NanxingPhiliCAMConfigurationForm
+      // 
+      this.AcceptButton = this.btnOK;
+      resources.ApplyResources(this, "$this");
+      this.AutoScaleMode = System.Windows.Forms.AutoScaleMode.Font;
+      this.CancelButton = this.btnCancel;
+      this.Controls.Add(this.tabControl1);
+      this.Controls.Add(this.btnOK);
+      this.Controls.Add(this.btnCancel);
+      this.MaximizeBox = false;
+      this.MinimizeBox = false;
+      this.Name = "NanxingPhiliCAMConfigurationForm";
+      this.toolTip.SetToolTip(this, resources.GetString("$this.ToolTip"));
+      this.tabPage6.ResumeLayout(false);
+      this.tabPage6.PerformLayout();
+      this.tabPage5.ResumeLayout(false);
+      this.tabPage5.PerformLayout();
+      this.groupBox6.ResumeLayout(false);
+      this.groupBox6.PerformLayout();
+      this.groupBox7.ResumeLayout(false);
+      this.groupBox7.PerformLayout();
+      this.groupBox5.ResumeLayout(false);
+      this.groupBox5.PerformLayout();
+      this.tabPage4.ResumeLayout(false);
+      this.tabPage4.PerformLayout();
+      this.groupBox3.ResumeLayout(false);
+      this.groupBox3.PerformLayout();
+      ((System.ComponentModel.ISupportInitialize)(this.innerUD)).EndInit();
+      this.groupBox14.ResumeLayout(false);
+      this.groupBox8.ResumeLayout(false);
+      this.groupBox2.ResumeLayout(false);
+      this.groupBox2.PerformLayout();
+      ((System.ComponentModel.ISupportInitialize)(this.outUD)).EndInit();
+      this.groupBox13.ResumeLayout(false);
+      this.groupBox11.ResumeLayout(false);
+      this.groupBox10.ResumeLayout(false);
+      this.groupBox10.PerformLayout();
+      this.groupBox9.ResumeLayout(false);
+      this.groupBox9.PerformLayout();
+      ((System.ComponentModel.ISupportInitialize)(this.smallUD)).EndInit();
+      this.groupBox4.ResumeLayout(false);
+      this.tabPage3.ResumeLayout(false);
+      this.groupBox1.ResumeLayout(false);
+      this.groupBox1.PerformLayout();
+      this.tabPage1.ResumeLayout(false);
+      this.tabPage1.PerformLayout();
+      this.groupBox15.ResumeLayout(false);
+      this.groupBox12.ResumeLayout(false);
+      this.groupBox12.PerformLayout();
+      this.grpAddToFileName.ResumeLayout(false);
+      this.grpAddToFileName.PerformLayout();
+      this.tabControl1.ResumeLayout(false);
+      ((System.ComponentModel.ISupportInitialize)(this.errorProvider)).EndInit();
+      this.ResumeLayout(false);
+
+    }
+    #endregion
+  }
+}
