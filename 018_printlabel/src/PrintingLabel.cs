@@ -56,8 +56,9 @@ namespace printlabel
 							lab = 2;
 						}
 
-						// find the image that belongs to this label
-						while (reader.Read())
+						// find the image that belongs to this label; ReadElementContentAsInt may
+						// already stand on it when no whitespace follows the number
+						while ((reader.NodeType == XmlNodeType.Element && reader.Name == "image") || reader.Read())
 						{
 							if (reader.NodeType == XmlNodeType.Element && reader.Name == "image")
 							{
