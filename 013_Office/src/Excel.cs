@@ -46,7 +46,7 @@ namespace Office
         public Excel()
         {
             _initCulture = System.Threading.Thread.CurrentThread.CurrentCulture;
-            _excel = Activator.CreateInstance(Type.GetTypeFromProgID(appProgID));
+            _excel = Activator.CreateInstance(Office.Host.Application.TypeFromProgID(appProgID));
             System.Threading.Thread.CurrentThread.CurrentCulture = new CultureInfo("en-US");
             _usLocale = System.Threading.Thread.CurrentThread.CurrentCulture;
         }

@@ -1,4 +1,4 @@
-namespace CyteRel.WinApp
+namespace drarebex.ui
 {
     partial class UnNamedValueEditor
     {

@@ -7,7 +7,7 @@ using drarebex.ui;
 using System.Drawing.Printing;
 
 
-namespace CyteRel.WinApp
+namespace drarebex.ui
 {
     [ToolboxItem(true)]
     public partial class UnNamedValueEditor : UserControl, IFormatMessage

@@ -38,7 +38,16 @@ namespace drarebex.ui
         /// EVINF_NR, and any value not listed in SetValue, falls to the default branch, so every
         /// parsed value is accepted.
         /// </summary>
-        EVINF_NR
+        EVINF_NR,
+        /// <summary>
+        /// Names the forms give to the lower-bound check (value not below the bound), to "above
+        /// the bound" (EM_9991, ChangeByFocus) and to a closed interval (EV_POS_FLOAT).
+        /// </summary>
+        ABCDEN = EVINF_GE, EM_KEY_UP = EVINF_GE, EM_9999 = EVINF_GE, EM_ON_FOCUS_LOST = EVINF_GE,
+        EV_MINIMUM = EVINF_GE, ERV_CLAMPED = EVINF_GE, EVM_WARNING_ABOVEMAX = EVINF_GE,
+        MT_POSITIVE = EVINF_GE, MT_DIMENTINABLE = EVINF_GE, HUM = EVINF_GE, LINEAR = EVINF_GE, Double = EVINF_GE,
+        EM_9991 = EVINF_GT, ChangeByFocus = EVINF_GT,
+        EV_POS_FLOAT = EVI_L1R1
     }
 
     public interface ICtrlEditFormat
@@ -61,7 +70,12 @@ namespace drarebex.ui
 
     // модельний клас вводу даних типу Numeric
 
-    public enum TDVR { ParseError, OutOfRange, ValidValue, IsModified, CompareBilletScrapError}
+    public enum TDVR { ParseError, OutOfRange, ValidValue, IsModified, CompareBilletScrapError, EmptyValue,
+        // Names the forms use: the state a designer stores, a rejected value, a parse error, an empty text.
+        TDVR_VALID = ValidValue, DVR_VALID = ValidValue, DVR_OK = ValidValue, TDVR_View = ValidValue, TDVR_ENABLED = ValidValue,
+        TDVR_TRY = ValidValue, DATA_FORM = ValidValue, Default = ValidValue, Normal = ValidValue, normal = ValidValue, Editing = ValidValue,
+        TDVR_INVALID = OutOfRange, Invalid = OutOfRange, failed = OutOfRange, VAL_RANGE = OutOfRange,
+        VAL_WRONG = ParseError, TDVR_EMPTY = EmptyValue }
     /// <summary>
     /// Keeps three values: the saved one (_sv), the accepted current one (_vv) and the last attempt
     /// (_ev). "Modified" always means _vv differs from _sv.

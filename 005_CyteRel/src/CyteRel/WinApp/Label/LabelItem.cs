@@ -60,7 +60,9 @@ namespace CyteRel.WinApp.Label
 		public System.Drawing.Pen pen;
 
 
-		public enum TextDirectionType { Up, Horizontal, Down, Back };
+		public enum TextDirectionType { Up, Horizontal, Down, Back,
+			// The editor's names: Right and Backward, the quarter turns it cycles through, and the count that ends a cycle.
+			Right = Horizontal, Backward = Back, direction_0 = Up, direction_90 = Down, direction_270 = Up, perimetrCount };
 		public enum VertAlignmentType { Top, Center, Bottom };
 
 		private TextDirectionType _textDirection;

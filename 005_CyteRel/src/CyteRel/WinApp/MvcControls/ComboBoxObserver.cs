@@ -28,7 +28,7 @@ namespace CyteRel.WinApp.MvcControls
     /// Обновляет наблюдатель;
     /// </summary>
     /// <param name="code">Код обновления.</param>
-    protected override void MvUpdate(UpdateCode code)
+    protected internal override void MvUpdate(UpdateCode code)
     {
       // Create and Add append without checking for duplicates. Update re-adds only when missing.
       // UpdateControlState runs for every code, including unhandled ones.

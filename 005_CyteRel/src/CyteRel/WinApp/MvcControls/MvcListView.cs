@@ -75,7 +75,7 @@ namespace CyteRel.WinApp.MvcControls
 			/// Full is handled like Create, so a full refresh relies on the view having cleared its
 			/// items first.
 			/// </summary>
-			protected override void MvUpdate(UpdateCode code)
+			protected internal override void MvUpdate(UpdateCode code)
 			{
 				switch (code)
 				{

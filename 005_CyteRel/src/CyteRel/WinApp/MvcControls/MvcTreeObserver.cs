@@ -18,7 +18,7 @@ namespace CyteRel.WinApp.MvcControls
 
       public TreeNode Node { get { return _node; } }
 
-      protected override void MvUpdate(UpdateCode code)
+      protected internal override void MvUpdate(UpdateCode code)
       {
          switch(code)
          {

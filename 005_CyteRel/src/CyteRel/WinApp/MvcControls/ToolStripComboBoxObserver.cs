@@ -27,7 +27,7 @@ namespace CyteRel.WinApp.MvcControls
     /// Удаляет/забирает наблюдатель;
     /// </summary>
     /// <param name="code">Код обновления.</param>
-    protected override void MvUpdate(UpdateCode code)
+    protected internal override void MvUpdate(UpdateCode code)
     {
       // Update and Change leave Items untouched. Only the control state is refreshed, and that
       // happens for every code.

@@ -10,7 +10,9 @@ namespace CyteRel.WinApp.Tables
         /// Fixed is the first member and so the default value of SizeMode.
         /// </summary>
         Fixed,
-        Fill
+        Fill,
+        AutoSize = Fixed,
+        EntireFill = Fill
     };
 
     /// <summary>

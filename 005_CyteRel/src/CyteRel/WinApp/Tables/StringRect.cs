@@ -464,7 +464,7 @@ namespace CyteRel.WinApp.Tables
         private float _padding;
 
         // aligment flags
-        public enum TextAlignmentType { Left, Center, Right };
+        public enum TextAlignmentType { Left, Center, Right, Near = Left, centered = Center, right = Right };
         private TextAlignmentType _textAlignment;
 
         // fitting flags

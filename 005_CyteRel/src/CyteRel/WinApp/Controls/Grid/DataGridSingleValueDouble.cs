@@ -354,7 +354,7 @@ namespace CyteRel.WinApp.Controls.Grid
 	/// <summary>
 	/// Column and row of the value that changed.
 	/// </summary>
-	public class ValChangedEvent
+	public partial class ValChangedEvent
 	{
 		public int column;
 		public int row;

@@ -21,7 +21,7 @@ namespace CyteRel.WinApp.Controls.Grid
     /// <summary>
     /// Carries the changed grid value untyped. Receivers cast it to the type they expect.
     /// </summary>
-    public class ValChangedEvent : EventArgs
+    public partial class ValChangedEvent : EventArgs
     {
         private readonly object _args_value;
 

@@ -100,7 +100,8 @@ namespace CyteRel.WinApp.Extensions.ProgressBar
         /// <summary>
         /// Set your own Progress painter and use it where you care.
         /// </summary>
-        Animated
+        Animated,
+        Determinate = Smooth
     }
 
     public enum GlossStyle
@@ -110,7 +111,8 @@ namespace CyteRel.WinApp.Extensions.ProgressBar
         /// </summary>
         Top,
         Bottom,
-        Both
+        Both,
+        Bubble = Both
     }
 
 }
