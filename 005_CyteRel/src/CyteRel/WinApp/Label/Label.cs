@@ -8,7 +8,6 @@ using System.Xml;
 using System.Drawing.Imaging;
 using CyteRel.Barcodes;
 using CyteRel.PDM;
-using CyteRel.UIComponents;
 using drarebex.ui;
 using CyteRel.WinApp.Properties;
 using CyteRel.Works.Core;
