@@ -6,6 +6,9 @@ using System.Drawing.Drawing2D;
 
 namespace CyteRel.WinApp.Tables
 {
+    // the transform type of System.Drawing, not the geometry namespace Matrix
+    using Matrix = System.Drawing.Drawing2D.Matrix;
+
     /// <summary>
     /// A single piece of text with its own font, brush, border, alignment and positions. It can be
     /// broken into lines and drawn straight or rotated.
