@@ -738,7 +738,7 @@ namespace Office
         public void Dispose()
         {
             System.Threading.Thread.CurrentThread.CurrentCulture = _initCulture;
-            Marshal.ReleaseComObject(_excel);
+            if (Marshal.IsComObject(_excel)) Marshal.ReleaseComObject(_excel);
             _excel = null;
             GC.GetTotalMemory(true);
         }

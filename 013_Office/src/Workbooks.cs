@@ -29,7 +29,7 @@ namespace Office
             _workbooks.GetType().InvokeMember("Close", BindingFlags.InvokeMethod, null, _workbooks, null);
             // The collection is released once it is closed, which lets the application exit after
             // its last reference is gone.
-            Marshal.ReleaseComObject(_workbooks);
+            if (Marshal.IsComObject(_workbooks)) Marshal.ReleaseComObject(_workbooks);
             GC.GetTotalMemory(true);
         }
 
@@ -61,7 +61,7 @@ namespace Office
         public void Close()
         {
             _workbook.GetType().InvokeMember("Close", BindingFlags.InvokeMethod, null, _workbook, null);
-            Marshal.ReleaseComObject(_workbook);
+            if (Marshal.IsComObject(_workbook)) Marshal.ReleaseComObject(_workbook);
             GC.GetTotalMemory(true);
         }
 
