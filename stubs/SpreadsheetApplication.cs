@@ -219,7 +219,9 @@ namespace Office.Host
     }
 
     /// <summary>
-    /// What a sheet and a range share (Office reads Columns of a range through the sheet's type).
+    /// What sheets, ranges and borders share: Office reads some members through one type on an
+    /// object of another (Columns of a range through the sheet's type, LineStyle of borders
+    /// through the range's).
     /// </summary>
     public abstract class CellArea
     {
@@ -228,6 +230,22 @@ namespace Office.Host
         public Range Columns { get { return new Range(Area, 'C'); } }
 
         public Range Rows { get { return new Range(Area, 'R'); } }
+
+        /// <summary>
+        /// Any line style draws thin lines round and between the cells (2 dashed ones); 0 or
+        /// xlNone (-4142) removes them. Office sets it through the range's type on the borders.
+        /// </summary>
+        public object LineStyle
+        {
+            set
+            {
+                int style = Convert.ToInt32(value);
+                XLBorderStyleValues border = style == 0 || style == -4142 ? XLBorderStyleValues.None
+                    : style == 2 ? XLBorderStyleValues.Dashed : XLBorderStyleValues.Thin;
+                Area.Style.Border.OutsideBorder = border;
+                Area.Style.Border.InsideBorder = border;
+            }
+        }
     }
 
     public class Worksheet : CellArea
@@ -479,7 +497,7 @@ namespace Office.Host
         private int LastColumn { get { return _range.RangeAddress.LastAddress.ColumnNumber; } }
     }
 
-    public class Borders
+    public class Borders : CellArea
     {
         private readonly IXLRange _range;
 
@@ -488,21 +506,7 @@ namespace Office.Host
             _range = range;
         }
 
-        /// <summary>
-        /// Any line style draws thin lines round and between the cells; 0 or xlNone (-4142)
-        /// removes them.
-        /// </summary>
-        public object LineStyle
-        {
-            set
-            {
-                int style = Convert.ToInt32(value);
-                XLBorderStyleValues border = style == 0 || style == -4142 ? XLBorderStyleValues.None
-                    : style == 2 ? XLBorderStyleValues.Dashed : XLBorderStyleValues.Thin;
-                _range.Style.Border.OutsideBorder = border;
-                _range.Style.Border.InsideBorder = border;
-            }
-        }
+        internal override IXLRange Area { get { return _range; } }
     }
 
     public class Characters
