@@ -246,7 +246,7 @@ namespace CyteRel.Works.Server.Data
         /// </summary>
         protected override void BeginChanges()
         {
-            if (_state == STATE.Modifying)
+            if (_state == STATE.LOCKED)
                 return;
             // Accepting here gives Rollback a clean baseline: RejectChanges later undoes only what
             // happened after this point.
@@ -254,19 +254,19 @@ namespace CyteRel.Works.Server.Data
             _worksDatabase.AcceptChanges();
             // Only Idle moves to Modifying; any other state keeps its value even though pending
             // changes were accepted above.
-            if (_state == STATE.Idle)
-                _state = STATE.Modifying;
+            if (_state == STATE.WORK)
+                _state = STATE.LOCKED;
         }
 
         protected override void EndChanges()
         {
             // Changes are committed and the state returns to Idle only while no phase is running;
             // during a phase the batch stays open.
-            if (_state == STATE.Modifying && _phase == PHASE.Idle)
+            if (_state == STATE.LOCKED && _phase == PHASE.NONE)
             {
                 _assetDatabase.AcceptChanges();
                 _worksDatabase.AcceptChanges();
-                _state = STATE.Idle;
+                _state = STATE.WORK;
             }
         }
 
@@ -278,19 +278,19 @@ namespace CyteRel.Works.Server.Data
             _worksDatabase.RejectChanges();
             // The state drops back to Idle only when a phase is active; outside a phase a
             // Modifying state is kept after the rows are reverted.
-            if (_state == STATE.Modifying && _phase != PHASE.Idle)
-                _state = STATE.Idle;
+            if (_state == STATE.LOCKED && _phase != PHASE.NONE)
+                _state = STATE.WORK;
         }
 
         protected override void CreateStorageEntity(IUnique entity)
         {
             // All storage callbacks ignore changes while a phase is running, so entities built
             // during loading or other phases are not written back.
-            if (_phase != PHASE.Idle)
+            if (_phase != PHASE.NONE)
                 return;
             // Writes are accepted only in Idle or Modifying; every other state silently drops the
             // change.
-            if (_state != STATE.Idle && _state != STATE.Modifying)
+            if (_state != STATE.WORK && _state != STATE.LOCKED)
                 return;
             // The order of these type checks matters because one entity can implement several
             // interfaces: the first matching branch wins and the rest are never tried.
@@ -374,9 +374,9 @@ namespace CyteRel.Works.Server.Data
 
         protected override void ResetStorageEntity(IUnique entity)
         {
-            if (_phase != PHASE.Idle)
+            if (_phase != PHASE.NONE)
                 return;
-            if (_state != STATE.Idle && _state != STATE.Modifying)
+            if (_state != STATE.WORK && _state != STATE.LOCKED)
                 return;
             // Reset is only defined for offcut sets; every other type is ignored without error.
             if (entity is Manufacturing.ISheetScrap)
@@ -393,9 +393,9 @@ namespace CyteRel.Works.Server.Data
 
         protected override void ModifyStorageEntity(IUnique entity)
         {
-            if (_phase != PHASE.Idle)
+            if (_phase != PHASE.NONE)
                 return;
-            if (_state != STATE.Idle && _state != STATE.Modifying)
+            if (_state != STATE.WORK && _state != STATE.LOCKED)
                 return;
             if (entity is Assets.ISawMachine)
             {
@@ -471,9 +471,9 @@ namespace CyteRel.Works.Server.Data
 
         protected override void RemoveStorageEntity(IUnique entity)
         {
-            if (_phase != PHASE.Idle)
+            if (_phase != PHASE.NONE)
                 return;
-            if (_state != STATE.Idle && _state != STATE.Modifying)
+            if (_state != STATE.WORK && _state != STATE.LOCKED)
                 return;
             // Removal handles both machine kinds through IMachine, because deleting the Machines
             // row is enough to drop the whole machine record here.
