@@ -2,7 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.IO;
 using System.Windows.Forms;
-using CyteRel.WinApp.MvcControls.CatalogueTree;
+using static CyteRel.WinApp.MvcControls.CatalogueTree;
 using CyteRel.Works.Manufacturing;
 using CyteRel.Works.Server;
 using CyteRel.Works.Workflow;
@@ -10,11 +10,7 @@ using CyteRel.Works.Core.Catalogue;
 using CyteRel.Works.Communication;
 using CyteRel.Works.Core;
 using CyteRel.Works.Assets;
-using CyteRel.Works.Core.Policy;
-using CyteRel.UILibrary.Masked;
-using CyteRel.Works.Core.Enums.ServerRequest;
 using LogSystem.WCF.Client;
-using CyteRel.Core.Serializer;
 
 namespace Communicator
 {

@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
-using LogSystem.WCF.Server.WCFOutput;
-using CyteRel.Core.Mini;
+using static LogSystem.WCF.Server.WCFOutput;
 using Common;
 
 namespace LogSystem

@@ -1,7 +1,6 @@
 using System;
-using LogSystem.WCF.Server.WCFOutput;
+using static LogSystem.WCF.Server.WCFOutput;
 using System.Collections.Generic;
-using CyteRel.Core.Mini;
 using Common;
 
 namespace LogSystem

@@ -19,7 +19,7 @@ namespace CyteRel.Works.Server
 
 		public CuttingModule()
 		{
-			using (TextReader reader = new StringReader(Works.Server.Properties.Resources.cutting))
+			using (TextReader reader = new StringReader(global::CyteRel.Works.Server.Properties.Resources.cutting))
 			{
 				_configurationDocument = new XPathDocument(reader);
 			}

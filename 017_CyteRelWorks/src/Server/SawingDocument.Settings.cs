@@ -482,11 +482,11 @@ namespace CyteRel.Works.Server
 
                 // Images are written only when all three label settings are on and a template was
                 // loaded.
-                if (Works.Manufacturing.Properties.Settings.Default.DoLabelImage)
+                if (global::CyteRel.Works.Manufacturing.Properties.Settings.Default.DoLabelImage)
                 {
-                    if (Works.Manufacturing.Properties.Settings.Default.LabelImages)
+                    if (global::CyteRel.Works.Manufacturing.Properties.Settings.Default.LabelImages)
                     {
-                        if (Works.Manufacturing.Properties.Settings.Default.DetailImages)
+                        if (global::CyteRel.Works.Manufacturing.Properties.Settings.Default.DetailImages)
                         {
                             if (detailTemplate != null)
                                 WriteImage(writer, set.Template, detailTemplate, _parent.Operation);
@@ -504,7 +504,7 @@ namespace CyteRel.Works.Server
 
             WinApp.Label.Label label = this.CreateDetailLabel(detail, template, operation);
             // The output resolution comes from the server settings, not from the template.
-            label.outDPI = Works.Server.Properties.ServerSettings.Default.LabelImageDPI;
+            label.outDPI = global::CyteRel.Works.Server.Properties.ServerSettings.Default.LabelImageDPI;
 
 
             Bitmap image = label.DrawLable();
@@ -630,7 +630,7 @@ namespace CyteRel.Works.Server
         private bool _useRegime;
         private bool _useEdges;
         private bool _addValue;
-        private Works.Core.Measures.MeasuredValue _deltaValue;
+        private global::CyteRel.Works.Core.Measures.MeasuredValue _deltaValue;
         
         private AllowanceCalcMode _mode;
 
@@ -732,7 +732,7 @@ namespace CyteRel.Works.Server
             set { _addValue = value; }
         }
 
-        public Works.Core.Measures.MeasuredValue DeltaValue
+        public global::CyteRel.Works.Core.Measures.MeasuredValue DeltaValue
         {
             get { return _deltaValue; }
             set { _deltaValue = value; }

@@ -168,9 +168,9 @@ namespace CyteRel.Works.Server
             }
             catch(ErrorException)
             {
-                string error = string.Format(Works.Server.Properties.Strings.MissedBilletWithID, _billetPtr.ID.ToString());
+                string error = string.Format(global::CyteRel.Works.Server.Properties.Strings.MissedBilletWithID, _billetPtr.ID.ToString());
                 throw new ErrorException(string.Format("{0} {1}", 
-                    Works.Server.Properties.Strings.OperationLoadError, 
+                    global::CyteRel.Works.Server.Properties.Strings.OperationLoadError, 
                     error));
             }
         }

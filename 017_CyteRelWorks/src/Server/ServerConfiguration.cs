@@ -14,7 +14,7 @@ namespace CyteRel.Works.Server
 
 		static ServerConfiguration()
 		{
-			using (TextReader reader = new StringReader(Works.Server.Properties.Resources.schema))
+			using (TextReader reader = new StringReader(global::CyteRel.Works.Server.Properties.Resources.schema))
                 _config = new XPathDocument(reader);
         }
 
@@ -52,7 +52,7 @@ namespace CyteRel.Works.Server
 			{
                 // These names must match the name attributes in the configuration schema.
                 case ("asset-manager"):
-					return new Works.Server.Service.Server();
+					return new global::CyteRel.Works.Server.Service.Server();
                 case ("document-manager"):
 					return PDM.ServerStarter.CreateDocumentsServer();
 				default: break;

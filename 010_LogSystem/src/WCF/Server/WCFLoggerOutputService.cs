@@ -66,6 +66,28 @@ namespace LogSystem.WCF.Server
         }
 
         
+        /// <summary>
+        /// True when the database holds a panel saw; without one the client disables task creation.
+        /// </summary>
+        public bool CheckCuttingMachines()
+        {
+            try
+            {
+                IEnumerable<CyteRel.Works.Core.INamed> machines = Logger.Context.GetNamedItems("Machines");
+                if (machines != null)
+                {
+                    foreach (CyteRel.Works.Core.INamed item in machines)
+                    {
+                        if (item is CyteRel.Works.Assets.ISawMachine)
+                            return true;
+                    }
+                }
+            }
+            catch
+            { }
+            return false;
+        }
+
         public bool GetAssets(Guid user)
         {	
             try
@@ -333,7 +355,7 @@ namespace LogSystem.WCF.Server
 
                 Logger._streams[i].operation = new CyteRel.Works.Server.WorkflowOperation(Logger._streams[i]._task,
                                             opsId0, opService, opsId1);
-                CyteRel.Works.Communication.CmnOperation op = Logger._streams[i].operation.CreateClientOperation(opsId2);
+                CyteRel.Works.Manufacturing.ITechnologicalOperation op = Logger._streams[i].operation.CreateClientOperation(opsId2);
                 CyteRel.Works.Manufacturing.ISawingInfoDoc infoDoc = ((CyteRel.Works.Manufacturing.ISawing)op).InfoDocument;
 
 

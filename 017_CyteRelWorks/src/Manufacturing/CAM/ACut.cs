@@ -1,10 +1,10 @@
 using System.Collections.Generic;
 using System.Text;
 using CyteRel.Works.Core.Measures;
-using Properties = CyteRel.Works.Server.Properties;
 
 namespace CyteRel.Works.Manufacturing.CAM
 {
+    using Properties = CyteRel.Works.Server.Properties;
     /// <summary>
     /// One panel saw instruction, possibly standing for several adjacent cuts at one fence position
     /// that are run as a single repeated cut.

@@ -13,10 +13,10 @@ using CyteRel.Works.Manufacturing;
 
 using CyteRel.Works.Workflow;
 
-using Properties = CyteRel.Works.Server.Properties;
 
 namespace CyteRel.Works.Manufacturing.CAM
 {
+    using Properties = CyteRel.Works.Server.Properties;
   /// <summary>
   /// класс определяет поведение программы генерирующей файлы подачи для DZ-Felder Kappa550
   /// </summary>

@@ -15,10 +15,10 @@ using CyteRel.Works.Plugins;
 using CyteRel.Works.Communication.Stickers;
 using CyteRel.Works.Manufacturing.Manufacturing.Model;
 using CyteRel.Works.Core.Measures;
-using Properties = CyteRel.Works.Server.Properties;
 
 namespace CyteRel.Works.Manufacturing.CAM
 {
+    using Properties = CyteRel.Works.Server.Properties;
     internal partial class TPAProgramGenerator : SawingGenerator
     {
         internal SawingModuleConfiguration _config;
