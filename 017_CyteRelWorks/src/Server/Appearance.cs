@@ -7,7 +7,6 @@ using System.IO;
 using System.Xml.Serialization;
 using System.Xml.Schema;
 
-using CyteRel.Data.KrepTypeId;
 using CyteRel.Render;
 using CyteRel.Works.Assets;
 using CyteRel.Works.Core;

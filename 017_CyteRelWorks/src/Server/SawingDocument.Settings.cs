@@ -16,7 +16,6 @@ namespace CyteRel.Works.Server
     using Assets;
 
     using Properties;
-    using UILibrary;
 
 
     /// <summary>

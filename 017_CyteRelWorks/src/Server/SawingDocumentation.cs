@@ -6,7 +6,6 @@ using System.Xml.Serialization;
 using CyteRel.PDM;
 using CyteRel.Works.Core.Measures;
 using CyteRel.Works.Core;
-using CyteRel.Works.Core.Base;
 using CyteRel.Works.Manufacturing;
 
 namespace CyteRel.Works.Server

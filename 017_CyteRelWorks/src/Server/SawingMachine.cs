@@ -11,7 +11,6 @@ using CyteRel.Works.Core.Measures;
 using CyteRel.Works.Assets;
 using CyteRel.Works.Manufacturing;
 using CyteRel.Works.Manufacturing.CAM;
-using CyteRel.PDM.Server;
 
 namespace CyteRel.Works.Server
 {

@@ -1,7 +1,5 @@
 namespace CyteRel.Works.Server
 {
-    using CyteRel.Data;
-    using CyteRel.Diagnostics;
     using CyteRel.Works.Assets;
 	using CyteRel.Works.Core;
     using CyteRel.Works.Core.Measures;

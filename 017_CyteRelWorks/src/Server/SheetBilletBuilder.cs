@@ -3,7 +3,6 @@ using System;
 using CyteRel.Works.Communication;
 using CyteRel.Works.Core;
 using CyteRel.Works.Core.Measures;
-using CyteRel.Works.Data;
 using CyteRel.Works.Manufacturing;
 
 namespace CyteRel.Works.Server

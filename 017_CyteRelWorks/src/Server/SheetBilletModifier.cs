@@ -3,9 +3,7 @@ using System;
 using CyteRel.Works.Communication;
 using CyteRel.Works.Core;
 using CyteRel.Works.Core.Measures;
-using CyteRel.Works.Data;
 using CyteRel.Works.Manufacturing;
-using CyteRel.Production;
 
 namespace CyteRel.Works.Server
 {

@@ -3,7 +3,6 @@ using CyteRel.Works.Communication;
 using CyteRel.Works.Core;
 using CyteRel.Works.Core.Measures;
 using CyteRel.Works.Manufacturing;
-using CyteRel.Production;
 
 namespace CyteRel.Works.Server
 {

@@ -4,7 +4,6 @@ using System.Xml;
 using System.Xml.Serialization;
 using System.Xml.Schema;
 
-using CyteRel.Data.KrepTypeId;
 using CyteRel.Render;
 using CyteRel.Works.Assets;
 using CyteRel.Works.Core;

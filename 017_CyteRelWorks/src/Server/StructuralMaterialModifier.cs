@@ -2,7 +2,6 @@ namespace CyteRel.Works.Server
 {
     using CyteRel.Works.Assets;
 	using CyteRel.Render;
-	using CyteRel.Works.Rendering;
 	using CyteRel.Works.Manufacturing;
 
     /// <summary>

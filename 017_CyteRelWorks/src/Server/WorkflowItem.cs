@@ -3,13 +3,10 @@ using System.Collections.Generic;
 using System.Xml.Serialization;
 using System.Xml.Schema;
 
-using CyteRel.ProductData;
-using CyteRel.Data.KrepTypeId;
 using CyteRel.Works.Core;
 using CyteRel.Works.Manufacturing;
 using CyteRel.Works.Workflow;
 
-using Ocean = CyteRel.SceneData;
 
 namespace CyteRel.Works.Server
 {

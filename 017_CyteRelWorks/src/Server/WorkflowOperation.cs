@@ -4,9 +4,7 @@ using System.Xml.Serialization;
 using System.Xml.Schema;
 using System.Collections.Generic;
 
-using CyteRel.Data.KrepTypeId;
 using CyteRel.PDM;
-using CyteRel.Works.Adapter;
 using CyteRel.Works.Assets;
 using CyteRel.Works.Manufacturing;
 using CyteRel.Works.Workflow;

@@ -3,7 +3,6 @@ using System.Xml.Serialization;
 using System.Xml.Schema;
 using System.Collections.Generic;
 
-using CyteRel.SceneData;
 using CyteRel.UILibrary;
 using CyteRel.Works.Assets;
 using WC = CyteRel.Works.Core;

@@ -119,12 +119,12 @@ namespace CyteRel.Works.Manufacturing.CAM
 
             // Once the group is on the rip fence, each further cut must start exactly at the
             // current rip fence position.
-            if (ripFence && _ripFence != (double)(c.D0))
+            if (ripFence && (double)_ripFence != (double)(c.D0))
                 return false;
 
             // A cut that is not yet joined only accepts a cut that starts one GAP before its rip
             // fence value.
-            if (!ripFence && _ripFence - GAP != (double)(c.D0))
+            if (!ripFence && (double)(_ripFence - GAP) != (double)(c.D0))
                 return false;
 
             _cuts.Add(c);

@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using System.IO;
 using System.Text;
 using CyteRel.UILibrary;
-using CyteRel.Works.Configuration;
 using CyteRel.Works.Core.Measures;
 using CyteRel.Works.Manufacturing;
 using CyteRel.Works.Server.Properties;

@@ -166,7 +166,7 @@ namespace CyteRel.Works.Manufacturing.CAM
                 CuttingDetail detail = counter.GetDetail(i);
                 WinApp.Label.Label label = new WinApp.Label.Label(template);
                 uint q = counter.GetDetailQuantity(i);
-                label.FillLabel(detail, ticket.Operation, -1, q, 0);
+                label.FillLabel(detail, (CyteRel.WinApp.Label.IOperationLabel)ticket.Operation, -1, q, 0);
                 System.Drawing.Bitmap bm = label.DrawLable();
                 string name = string.Format("{0}\\label{1}.bmp", str, detail.Number);
                 bm.Save(name, System.Drawing.Imaging.ImageFormat.Bmp);
@@ -211,7 +211,7 @@ namespace CyteRel.Works.Manufacturing.CAM
             if (_settings.BaoyuanAddMaterialName)
             {
                 folderName += "_";
-                string mname = CyteRel.drarebex.ui.ShortName.lastName(ticket.Billet.Material.Name);
+                string mname = drarebex.ui.ShortName.lastName(ticket.Billet.Material.Name);
                 string mname2 = PatchString(mname);
                 mname2 = Core.Coriavitsa.TransLiterate(mname2);
                 folderName += mname2;
@@ -1562,6 +1562,42 @@ namespace CyteRel.Works.Manufacturing.CAM
             }
             return true;
         }
+
+        /// <summary>
+        /// One depth pass of the tool around a contour: side -1 outside it, 1 inside it, 0 along
+        /// it to the depth given as thickness (a groove). Through cuts go down to the bottom of
+        /// pass stepZ of steps, ramping down with WriteZigzag; the first pass comes down from
+        /// the lifting height over the start, the last goes back up to it.
+        /// </summary>
+        private void WriteContour(StreamWriter stream, CM.DetailContour contour, DetailBlock.DetailPlacement block, double thickness, int rotated, Server.GcodeTool tool, int side, int stepZ, ref int strNum, int steps, double lastStep)
+        {
+            CM.DetailContour path = CommonGcode.ToolPath(contour, tool._diameter, side);
+            if (path._listContour.Count == 0)
+                return;
+            Func<CM.Point2D, CM.Point2D> place = p => { CM.DetailPreprocessing.TicketTurn(ref p, true, block, _ticket, _ticketRotated, _style); return p; };
+            CM.Point2D start = place(new CM.Point2D(path._listContour[0].StartPoint()));
+            double lift = _settings.BaoyuanLifting;
+            if (lift < _thickness)
+                lift = _thickness * 2;
+            double bottom = side == 0 ? _thickness - thickness : CommonGcode.PassBottom(thickness, _settings.BaoyuanAdditionalDepth, stepZ, steps, lastStep);
+            if (!_tableZero)
+            {
+                lift -= _thickness;
+                bottom -= _thickness;
+            }
+            if (stepZ == 1)
+            {
+                CommonGcode.newString(stream, ref strNum, string.Format("G00 Z{0:F3}", lift));
+                CommonGcode.newString(stream, ref strNum, string.Format("G00 X{0:F3} Y{1:F3}", start.X, start.Y));
+            }
+            if (side != 0)
+                WriteZigzag(stream, path, rotated, Math.Max(tool._diameter * 2, 10), block, thickness, tool, true, ref strNum, stepZ, steps, lastStep);
+            CommonGcode.newString(stream, ref strNum, string.Format("G01 Z{0:F3} F{1:F1}", bottom, tool._workingFeed));
+            CommonGcode.WriteMoves(stream, ref strNum, path, place, true);
+            if (stepZ == steps)
+                CommonGcode.newString(stream, ref strNum, string.Format("G00 Z{0:F3}", lift));
+        }
+
         /// <summary>
         /// Зигзагом создает контур
         /// </summary>

@@ -9,7 +9,6 @@ using System.Windows.Forms;
 using System.Xml;
 
 using CyteRel.Works.Assets;
-using CyteRel.PDM.Server;
 using CyteRel.WinApp.Label;
 using CyteRel.Works.Core;
 using CyteRel.Works.Core.Measures;
@@ -265,7 +264,7 @@ namespace CyteRel.Works.Manufacturing.CAM
 								CyteRel.WinApp.Label.Label label = new CyteRel.WinApp.Label.Label(labelTemplate);
 								Int32 detindex = counter.GetDetailIndex(detail);
 								UInt32 allqua = counter.GetDetailQuantity(detindex);
-								label.FillLabel(detail, ticket.Operation, -1, allqua, block.Rotated);
+								label.FillLabel(detail, (IOperationLabel)ticket.Operation, -1, allqua, block.Rotated);
 
 								var bitmap = label.DrawLable();
 								filename = String.Format("{0}_{1:D3}.bmp", saveFile, dcount);
@@ -580,7 +579,7 @@ namespace CyteRel.Works.Manufacturing.CAM
 											CyteRel.WinApp.Label.Label label = new CyteRel.WinApp.Label.Label(labelTemplate);
 											Int32 detindex = counter.GetDetailIndex(detail);
 											UInt32 allqua = counter.GetDetailQuantity(detindex);
-											label.FillLabel(detail, ticket.Operation, -1, allqua, block.Rotated);
+											label.FillLabel(detail, (IOperationLabel)ticket.Operation, -1, allqua, block.Rotated);
 											Bitmap bm = label.DrawLable();
 																						
 											// The full path is used for saving. The bare name goes
@@ -2239,6 +2238,42 @@ namespace CyteRel.Works.Manufacturing.CAM
 			}
 
 			return true;
+		}
+
+		/// <summary>
+		/// One depth pass of the tool around a contour: side -1 outside it, 1 inside it, 0 along
+		/// it to the depth given as thickness (a groove). Through cuts go down to the bottom of
+		/// pass stepZ of steps, ramping down with WriteZigzag; the first pass comes down from
+		/// the lifting height over the start, the last goes back up to it.
+		/// </summary>
+		private void WriteContour(StreamWriter stream, DetailContour contour, DetailBlock.DetailPlacement block, double thickness, int rotated, GcodeTool tool, int side, int stepZ, int steps, double lastStep)
+		{
+			DetailContour path = CommonGcode.ToolPath(contour, tool._diameter, side);
+			if (path._listContour.Count == 0)
+				return;
+			Func<Point2D, Point2D> place = p => { DetailPreprocessing.TicketTurn(ref p, true, block, _ticket, _ticketRotated, _style); return p; };
+			Point2D start = place(new Point2D(path._listContour[0].StartPoint()));
+			double lift = _settings.BeaverLifting;
+			if (lift < _thickness)
+				lift = _thickness * 2;
+			double bottom = side == 0 ? _thickness - thickness : CommonGcode.PassBottom(thickness, _settings.BeaverAdditionalDepth, stepZ, steps, lastStep);
+			if (!_tableZero)
+			{
+				lift -= _thickness;
+				bottom -= _thickness;
+			}
+			int num = -1;
+			if (stepZ == 1)
+			{
+				CommonGcode.newString(stream, ref num, string.Format("G00 Z{0:F3}", lift));
+				CommonGcode.newString(stream, ref num, string.Format("G00 X{0:F3} Y{1:F3}", start.X, start.Y));
+			}
+			if (side != 0)
+				WriteZigzag(stream, path, rotated, Math.Max(tool._diameter * 2, 10), block, _ticketW, thickness, _settings.BeaverAdditionalDepth, tool, _settings.BeaverFrontSide, stepZ, steps, lastStep, ref start);
+			CommonGcode.newString(stream, ref num, string.Format("G01 Z{0:F3} F{1:F1}", bottom, tool._workingFeed));
+			CommonGcode.WriteMoves(stream, ref num, path, place, false);
+			if (stepZ == steps)
+				CommonGcode.newString(stream, ref num, string.Format("G00 Z{0:F3}", lift));
 		}
 
 		private void WriteZigzag(StreamWriter stream, DetailContour MillingContour, int rotated, double zigzagDist, DetailBlock.DetailPlacement block, double ticketW, double thickness,

@@ -6,10 +6,8 @@ using CyteRel.Works.Manufacturing.Manufacturing.Model;
 using CyteRel.Works.Manufacturing;
 using CyteRel.Works.Manufacturing.CAM;
 using static CyteRel.Works.Manufacturing.DetailBlock;
-using CyteRel.Works.Manufacturing.Check;
 using CyteRel.Works.Server;
 using CyteRel.Works.Core.Measures;
-using CyteRel.Works.Manufacturing.Global;
 
 namespace CyteRel.Works.Manufacturing.CAM
 
@@ -368,6 +366,80 @@ namespace CyteRel.Works.Manufacturing.CAM
                 }
             }
             return allow;
+        }
+
+        /// <summary>
+        /// The path a tool of the given diameter follows around a contour: side -1 outside it, 1
+        /// inside it (offset by the tool radius and closed again), 0 along it. The path starts at
+        /// an item long enough for the ramp the writers' zigzag makes (twice the diameter, at
+        /// least 10 mm).
+        /// </summary>
+        public static DetailContour ToolPath(DetailContour contour, double diameter, int side)
+        {
+            DetailContour path = new DetailContour(contour);
+            if (side != 0)
+            {
+                path = contour.CalcShiftContour(side > 0, diameter / 2);
+                path.ReOrder();
+                path.LockContour(diameter / 2, side < 0);
+            }
+            if (path._listContour.Count > 0)
+                path.FindZigzagItem(Math.Max(diameter * 2, 10));
+            return path;
+        }
+
+        /// <summary>
+        /// The bottom of depth pass stepZ (from 1) of steps through thickness plus additional
+        /// depth, measured from the table: the passes share the depth evenly, or, with lastStep
+        /// set, the last pass takes lastStep and the others the rest.
+        /// </summary>
+        public static double PassBottom(double thickness, double additional, int stepZ, int steps, double lastStep)
+        {
+            double step = (thickness + additional) / steps;
+            if (lastStep > 0 && steps > 1)
+                step = (thickness + additional - lastStep) / (steps - 1);
+            return stepZ < steps ? thickness - stepZ * step : -additional;
+        }
+
+        /// <summary>
+        /// The feed moves along a tool path, each point put onto the sheet by place: G01 to the end
+        /// of each line and along elliptic arcs, G02/G03 with the radius for circular arcs (a full
+        /// circle in two halves, a negative radius beyond a half turn). Clockwise arcs are G02
+        /// when clockwiseG02 is set, G03 otherwise, as in the writer's own zigzag.
+        /// </summary>
+        public static void WriteMoves(StreamWriter stream, ref int num, DetailContour path, Func<Point2D, Point2D> place, bool clockwiseG02)
+        {
+            foreach (ContourItem item in path._listContour)
+            {
+                Arc arc = item as Arc;
+                if (arc == null)
+                {
+                    Point2D end = place(new Point2D(item.EndPoint()));
+                    newString(stream, ref num, string.Format("G01 X{0:F3} Y{1:F3}", end.X, end.Y));
+                }
+                else if (!arc.isCircle())
+                {
+                    for (int i = 1; i < arc._points.Count; i++)
+                    {
+                        Point2D p = place(new Point2D(arc._points[i]));
+                        newString(stream, ref num, string.Format("G01 X{0:F3} Y{1:F3}", p.X, p.Y));
+                    }
+                }
+                else
+                {
+                    string g = arc.ClockWise() == clockwiseG02 ? "G02" : "G03";
+                    double r = Math.Abs(arc.rX);
+                    Point2D end = place(new Point2D(arc.EndPoint()));
+                    if (arc.isComplete())
+                    {
+                        Point2D half = place(new Point2D(findOppozite(arc)));
+                        newString(stream, ref num, string.Format("{0} X{1:F3} Y{2:F3} R{3:F3}", g, half.X, half.Y, r));
+                    }
+                    else if (Math.Abs(arc.sweepAngle) > 180)
+                        r = -r;
+                    newString(stream, ref num, string.Format("{0} X{1:F3} Y{2:F3} R{3:F3}", g, end.X, end.Y, r));
+                }
+            }
         }
     }
 }

@@ -1,6 +1,5 @@
 using CyteRel.Works.Manufacturing.Manufacturing.Model;
 using CyteRel.Works.Manufacturing;
-using CyteRel.Works.Manufacturing.Check;
 using static CyteRel.Works.Manufacturing.DetailBlock;
 namespace CyteRel.Works.Manufacturing.CAM
 {

@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using System.Linq;
 using CyteRel.Works.Manufacturing.Manufacturing.Model;
 using CyteRel.Works.Manufacturing;
-using CyteRel.Works.Manufacturing.Check;
 namespace CyteRel.Works.Manufacturing.CAM
 {
     /// <summary>

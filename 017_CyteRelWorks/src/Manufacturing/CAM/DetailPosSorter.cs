@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using System.Linq;
 using CyteRel.Works.Manufacturing;
 using static CyteRel.Works.Manufacturing.DetailBlock;
-using CyteRel.Works.Manufacturing.Check;
 using CyteRel.Works.Manufacturing.Manufacturing.Model;
 namespace CyteRel.Works.Manufacturing.CAM
 {

@@ -7,7 +7,6 @@ using CyteRel.Works.Core;
 using drarebex.ui;
 using CyteRel.Works.Core.Measures;
 using CyteRel.Works.Manufacturing;
-using CyteRel.Works.Manufacturing.ConfigStructure;
 using CyteRel.Works.Server.Properties;
 using CyteRel.Works.Workflow;
 

@@ -11,9 +11,6 @@ using CyteRel.Works.Manufacturing;
 using CyteRel.Works.Manufacturing.Manufacturing.Model;
 using CyteRel.Works.Server;
 using CyteRel.Works.Server.Properties;
-using CyteRel.Works.Manufacturing.DB;
-using pppi;
-using CyteRel.Core.Mini;
 using CyteRel.WinApp.Label;
 using CyteRel.Works.Core.Measures;
 using Label = CyteRel.WinApp.Label.Label;
@@ -225,7 +222,7 @@ partial class KDT_LNC_ProgramGenerator : SawingGenerator
 			CuttingDetail detail = counter.GetDetail(j);
 			Label label = new Label(template);
 			uint count = counter.GetDetailQuantity(j);
-			label.FillLabel(detail, ticket.Operation, -1, count, 0);
+			label.FillLabel(detail, (IOperationLabel)ticket.Operation, -1, count, 0);
 
 			System.Drawing.Bitmap map = label.DrawLable();
 
@@ -555,7 +552,7 @@ partial class KDT_LNC_ProgramGenerator : SawingGenerator
 								Label label = new Label(template);
 								int index1 = counter.GetDetailIndex(detail);
 								uint count = counter.GetDetailQuantity(index1);
-								label.FillLabel(detail, ticket.Operation, -1, count, block.Rotated);
+								label.FillLabel(detail, (IOperationLabel)ticket.Operation, -1, count, block.Rotated);
 
 								System.Drawing.Bitmap map = label.DrawLable();
 
@@ -1988,6 +1985,41 @@ partial class KDT_LNC_ProgramGenerator : SawingGenerator
 		}
 
 		return true;
+	}
+
+	/// <summary>
+	/// One depth pass of the tool around a contour: side -1 outside it, 1 inside it, 0 along
+	/// it to the depth given as thickness (a groove). Through cuts go down to the bottom of
+	/// pass stepZ of steps, ramping down with WriteZigzag; the first pass comes down from
+	/// the lifting height over the start, the last goes back up to it.
+	/// </summary>
+	private void WriteContour(StreamWriter stream, DetailContour contour, DetailBlock.DetailPlacement block, double thickness, int rotated, GcodeTool tool, int side, int stepZ, ref int strNum, int steps, double lastStep)
+	{
+		DetailContour path = CommonGcode.ToolPath(contour, tool._diameter, side);
+		if (path._listContour.Count == 0)
+			return;
+		Func<Point2D, Point2D> place = p => { Manufacturing.Model.DetailPreprocessing.TicketTurn(ref p, true, block, _ticket, _ticketRotated, _style); return p; };
+		Point2D start = place(new Point2D(path._listContour[0].StartPoint()));
+		double lift = _settings.KdtLncLifting;
+		if (lift < _thickness)
+			lift = _thickness * 2;
+		double bottom = side == 0 ? _thickness - thickness : CommonGcode.PassBottom(thickness, _settings.KdtLncAdditionalDepth, stepZ, steps, lastStep);
+		if (!_tableZero)
+		{
+			lift -= _thickness;
+			bottom -= _thickness;
+		}
+		if (stepZ == 1)
+		{
+			CommonGcode.newString(stream, ref strNum, string.Format("G00 Z{0:F3}", lift));
+			CommonGcode.newString(stream, ref strNum, string.Format("G00 X{0:F3} Y{1:F3}", start.X, start.Y));
+		}
+		if (side != 0)
+			WriteZigzag(stream, path, rotated, Math.Max(tool._diameter * 2, 10), block, tool, true, ref strNum, stepZ, steps, lastStep);
+		CommonGcode.newString(stream, ref strNum, string.Format("G01 Z{0:F3} F{1:F1}", bottom, tool._workingFeed));
+		CommonGcode.WriteMoves(stream, ref strNum, path, place, false);
+		if (stepZ == steps)
+			CommonGcode.newString(stream, ref strNum, string.Format("G00 Z{0:F3}", lift));
 	}
 
 	private void WriteZigzag(

@@ -77,7 +77,7 @@ namespace CyteRel.Works.Manufacturing.CAM
         Label lab = new Label(proto);
         // Passing the detail count prints one label for each detail type carrying its quantity;
         // the operation comes from the first ticket of group 0.
-        lab.FillLabel(d, t.Operation, -1, detailCount, 0);
+        lab.FillLabel(d, (IOperationLabel)t.Operation, -1, detailCount, 0);
         System.Drawing.Bitmap labelPicture = lab.DrawLable();
         string labelfile = GetLocalLabelFilename(d.Number);
         // For example, detail 7 with bmp "png" is saved as saveDir\Label\label7.png.
@@ -168,7 +168,7 @@ namespace CyteRel.Works.Manufacturing.CAM
       {
         Scrap s = counter.GetScrap(i);
         Label lab = new Label(proto);
-        lab.FillLabel(s, t.Operation, -1, 1, 0);
+        lab.FillLabel(s, (IOperationLabel)t.Operation, -1, 1, 0);
         System.Drawing.Bitmap labelPicture = lab.DrawLable();
         string labelfile = GetLocalLabelScrapFilename(group, i + 1);
         string filename = string.Format(@"{0}\{1}.{2}", saveDir, labelfile, bmp);

@@ -7,7 +7,6 @@ using System.Drawing;
 using System.Drawing.Imaging;
 using System.Windows.Forms;
 
-using CyteRel.Core.Mini;
 
 using CyteRel.Works.Core;
 using CyteRel.Works.Core.Measures;
@@ -15,9 +14,6 @@ using CyteRel.Works.Assets;
 using CyteRel.Works.Workflow;
 using CyteRel.Works.Manufacturing;
 using CyteRel.Works.Manufacturing.Manufacturing;
-using CyteRel.Works.Manufacturing.Manufacturing.Control.Stocking;
-using CyteRel.Works.Manufacturing.Manufacturing.Control.Windows;
-using CyteRel.Works.Manufacturing.Manufacturing.Control.GraphItems;
 using CyteRel.Works.Manufacturing.Manufacturing.Model;
 
 using CyteRel.Works.Server;
@@ -209,7 +205,7 @@ namespace CyteRel.Works.Manufacturing.CAM
 				info.Refresh();
 			}
 
-			uint count = counter.AllDetails;
+			uint count = (uint)counter.AllDetails;
 
 			CuttingTicket ticket = InfoDocument.GetFirstTicket(0);
 
@@ -353,7 +349,7 @@ namespace CyteRel.Works.Manufacturing.CAM
 			}
 			_settings.NC_SaveFolder = saveDir;
 			DetailsCounter counter = new DetailsCounter(InfoDocument);
-			uint count = counter.AllDetails;
+			uint count = (uint)counter.AllDetails;
 			// Nothing is written when the layout has no parts, although the folder may already
 			// exist.
 			if (count == 0)
@@ -1953,6 +1949,42 @@ namespace CyteRel.Works.Manufacturing.CAM
 				CommonGcode.newString(stream, String.Format("G0 Z{0:F3}", lift));
 			}
 			return true;
+		}
+
+		/// <summary>
+		/// One depth pass of the tool around a contour: side -1 outside it, 1 inside it, 0 along
+		/// it to the depth given as thickness (a groove). Through cuts go down to the bottom of
+		/// pass stepZ of steps, ramping down with WriteZigzag; the first pass comes down from
+		/// the lifting height over the start, the last goes back up to it.
+		/// </summary>
+		private void WriteContour(StreamWriter stream, DetailContour contour, DetailBlock.DetailPlacement block, double thickness, int rotated, GcodeTool tool, int side, int stepZ, int steps, double lastStep)
+		{
+			DetailContour path = CommonGcode.ToolPath(contour, tool._diameter, side);
+			if (path._listContour.Count == 0)
+				return;
+			Func<Point2D, Point2D> place = p => { DetailPreprocessing.TicketTurn(ref p, true, block, _ticket, _ticketRotated, _style); return p; };
+			Point2D start = place(new Point2D(path._listContour[0].StartPoint()));
+			double lift = _settings.NC_Lifting;
+			if (lift < _thickness)
+				lift = _thickness * 2;
+			double bottom = side == 0 ? _thickness - thickness : CommonGcode.PassBottom(thickness, _settings.NC_AdditionalDepth, stepZ, steps, lastStep);
+			if (!_tableZero)
+			{
+				lift -= _thickness;
+				bottom -= _thickness;
+			}
+			int num = -1;
+			if (stepZ == 1)
+			{
+				CommonGcode.newString(stream, ref num, string.Format("G00 Z{0:F3}", lift));
+				CommonGcode.newString(stream, ref num, string.Format("G00 X{0:F3} Y{1:F3}", start.X, start.Y));
+			}
+			if (side != 0)
+				WriteZigzag(stream, path, rotated, Math.Max(tool._diameter * 2, 10), block, _ticketW, _settings.NC_AdditionalDepth, tool, _settings.NC_FrontSide, stepZ, steps, lastStep, ref start);
+			CommonGcode.newString(stream, ref num, string.Format("G01 Z{0:F3} F{1:F1}", bottom, tool._workingFeed));
+			CommonGcode.WriteMoves(stream, ref num, path, place, false);
+			if (stepZ == steps)
+				CommonGcode.newString(stream, ref num, string.Format("G00 Z{0:F3}", lift));
 		}
 
 		private void WriteZigzag(StreamWriter stream, DetailContour MillingContour, int rotated, double zigzagDist, DetailBlock.DetailPlacement block, double ticketW, double AdditionalDepth, GcodeTool tool, bool frontSide, int stepZ, int steps, double lastStep, ref Point2D pointStart)

@@ -8,7 +8,6 @@ using System.Windows.Forms;
 using System.Xml;
 using CyteRel.Works.Core;
 using CyteRel.Works.Core.Measures;
-using CyteRel.Works.Factory;
 using CyteRel.Works.Manufacturing.CAM;
 using CyteRel.Works.Manufacturing.Manufacturing;
 using CyteRel.Works.Manufacturing.Manufacturing.Model;
@@ -169,7 +168,7 @@ namespace CyteRel.Works.Manufacturing.CAM
 
       int cls = counter.AllDetails;
       string templatePath = _settings.PhiliCamLabelTemplate;
-      CuttingTicket ticket = InfoDocument.GetFirstTicket();
+      CuttingTicket ticket = InfoDocument.GetFirstTicket(0);
       CyteRel.WinApp.Label.Label DefLabel = new CyteRel.WinApp.Label.Label();
       try
       {
@@ -208,7 +207,7 @@ namespace CyteRel.Works.Manufacturing.CAM
       _cutBlade = config._cutBlade;
       _schema = schema;
       _style = style;
-      CuttingTicket ticket0 = InfoDocument.GetFirstTicket();
+      CuttingTicket ticket0 = InfoDocument.GetFirstTicket(0);
       _ticketRotated = ServerSettings.Default.PhiliCamTicketRotation;
       _cutBlade = config._cutBlade;
 
@@ -1527,6 +1526,42 @@ namespace CyteRel.Works.Manufacturing.CAM
         CommonGcode.newString(stream, string.Format("G0 Z{0:F3}", hh));
       }
       return true;
+    }
+
+    /// <summary>
+    /// One depth pass of the tool around a contour: side -1 outside it, 1 inside it, 0 along
+    /// it to the depth given as thickness (a groove). Through cuts go down to the bottom of
+    /// pass stepZ of steps, ramping down with WriteZigzag; the first pass comes down from
+    /// the lifting height over the start, the last goes back up to it.
+    /// </summary>
+    private void WriteContour(StreamWriter stream, DetailContour contour, DetailBlock.DetailPlacement block, double thickness, int rotated, GcodeTool tool, int side, int stepZ, int steps, double lastStep)
+    {
+        DetailContour path = CommonGcode.ToolPath(contour, tool._diameter, side);
+        if (path._listContour.Count == 0)
+            return;
+        Func<Point2D, Point2D> place = p => { DetailPreprocessing.TicketTurn(ref p, true, block, _ticket, _ticketRotated, _style); return p; };
+        Point2D start = place(new Point2D(path._listContour[0].StartPoint()));
+        double lift = _settings.PhiliCamLifting;
+        if (lift < _thickness)
+            lift = _thickness * 2;
+        double bottom = side == 0 ? _thickness - thickness : CommonGcode.PassBottom(thickness, _settings.PhiliCamAddDpth, stepZ, steps, lastStep);
+        if (!_tableZero)
+        {
+            lift -= _thickness;
+            bottom -= _thickness;
+        }
+        int num = -1;
+        if (stepZ == 1)
+        {
+            CommonGcode.newString(stream, ref num, string.Format("G00 Z{0:F3}", lift));
+            CommonGcode.newString(stream, ref num, string.Format("G00 X{0:F3} Y{1:F3}", start.X, start.Y));
+        }
+        if (side != 0)
+            WriteZigzag(stream, path, rotated, Math.Max(tool._diameter * 2, 10), block, _ticketW, thickness, _settings.PhiliCamAddDpth, tool, _settings.PhiliCamFrontSide, ref num, stepZ, steps, lastStep);
+        CommonGcode.newString(stream, ref num, string.Format("G01 Z{0:F3} F{1:F1}", bottom, tool._workingFeed));
+        CommonGcode.WriteMoves(stream, ref num, path, place, false);
+        if (stepZ == steps)
+            CommonGcode.newString(stream, ref num, string.Format("G00 Z{0:F3}", lift));
     }
 
     private void WriteZigzag(StreamWriter stream, DetailContour MillingContour, int rotated, double zigzag_dist, DetailBlock.DetailPlacement block, double ticketW, double thickness, double AdditionalDepth, GcodeTool tool, bool frontSide, ref int strNum, int stepZ, int steps, double lastStep)

@@ -129,7 +129,7 @@ namespace CyteRel.Works.Manufacturing.CAM {
 
 			int n = counter.AllDetails;
 			String templ = _settings.SyntecLabelTemplate;
-			CuttingTicket ticket = InfoDocument.GetFirstTicket();
+			CuttingTicket ticket = InfoDocument.GetFirstTicket(0);
 
 			CyteRel.WinApp.Label.Label label = new CyteRel.WinApp.Label.Label();
 			try {
@@ -154,7 +154,7 @@ namespace CyteRel.Works.Manufacturing.CAM {
 				uint count = counter.GetDetailCount(i);
 
 				CyteRel.WinApp.Label.Label lab = new CyteRel.WinApp.Label.Label(label);
-				lab.FillLabel(det, ticket.Operation, -1, count);
+				lab.FillLabel(det, (IOperationLabel)ticket.Operation, -1, count, 0);
 				System.Drawing.Bitmap bitMap = lab.DrawLable();
 				// Files are named by detail number, so details sharing a number overwrite each
 				// other's bitmap.
@@ -179,7 +179,7 @@ namespace CyteRel.Works.Manufacturing.CAM {
 			_style = style;
 			_ticketRotated = _settings.SyntecTicketRotation;
 
-			CuttingTicket ticket = InfoDocument.GetFirstTicket();
+			CuttingTicket ticket = InfoDocument.GetFirstTicket(0);
 
 			_cutBlade = config._cutBlade;
 			String material = ticket.Billet.Material.Name;
@@ -1638,6 +1638,41 @@ namespace CyteRel.Works.Manufacturing.CAM {
 				CommonGcode.newString(stream, String.Format(@"G0 Z{0:F3}", lifting));
 			}
 			return true;
+		}
+
+		/// <summary>
+		/// One depth pass of the tool around a contour: side -1 outside it, 1 inside it, 0 along
+		/// it to the depth given as depth (a groove). Through cuts go down to the bottom of
+		/// pass stepZ of steps, ramping down with WriteZigzag; the first pass comes down from
+		/// the lifting height over the start, the last goes back up to it.
+		/// </summary>
+		private void WriteContour(StreamWriter stream, DetailContour contour, CyteRel.Works.Manufacturing.DetailBlock.DetailPlacement block, double depth, int rotated, ref int strNum, CyteRel.Works.Server.GcodeTool tool, int side, int stepZ, int steps, double lastStep = 0)
+		{
+			DetailContour path = CommonGcode.ToolPath(contour, tool._diameter, side);
+			if (path._listContour.Count == 0)
+				return;
+			Func<Point2D, Point2D> place = p => { DetailPreprocessing.TicketTurn(ref p, true, block, _ticket, _ticketRotated, _style); return p; };
+			Point2D start = place(new Point2D(path._listContour[0].StartPoint()));
+			double lift = _settings.SyntecLifting;
+			if (lift < _thickness)
+				lift = _thickness * 2;
+			double bottom = side == 0 ? _thickness - depth : CommonGcode.PassBottom(_thickness, _settings.SyntecAdditionalDepth, stepZ, steps, lastStep);
+			if (!_tableZero)
+			{
+				lift -= _thickness;
+				bottom -= _thickness;
+			}
+			if (stepZ == 1)
+			{
+				CommonGcode.newString(stream, ref strNum, string.Format("G00 Z{0:F3}", lift));
+				CommonGcode.newString(stream, ref strNum, string.Format("G00 X{0:F3} Y{1:F3}", start.X, start.Y));
+			}
+			if (side != 0)
+				WriteZigzag(stream, path, block, rotated, Math.Max(tool._diameter * 2, 10), _ticketW, _settings.SyntecAdditionalDepth, tool, _settings.SyntecFrontSide, ref strNum, stepZ, steps, lastStep);
+			CommonGcode.newString(stream, ref strNum, string.Format("G01 Z{0:F3} F{1:F1}", bottom, tool._workingFeed));
+			CommonGcode.WriteMoves(stream, ref strNum, path, place, true);
+			if (stepZ == steps)
+				CommonGcode.newString(stream, ref strNum, string.Format("G00 Z{0:F3}", lift));
 		}
 
 		private void WriteZigzag(StreamWriter stream, DetailContour MillingContour,

@@ -4,15 +4,10 @@ using System.Text;
 using System.IO;
 using System.Windows.Forms;
 
-using CyteRel.Works.Offcuts;
 using CyteRel.Works.Communication;
 using CyteRel.Works.Manufacturing;
 using CyteRel.Works.Core;
 using CyteRel.Works;
-using CyteRel.Works.Core.DataBase;
-using CyteRel.Works.Reports;
-using CyteRel.Works.Plugins;
-using CyteRel.Works.Communication.Stickers;
 using CyteRel.Works.Manufacturing.Manufacturing.Model;
 using CyteRel.Works.Core.Measures;
 
@@ -582,6 +577,58 @@ namespace CyteRel.Works.Manufacturing.CAM
             }
         }
 
+        /// <summary>
+        /// Writes a contour as a tool path: a setup (W#89) at its start down to the depth, then a
+        /// line (W2201) or an arc through its middle point (W2104) per item, elliptic arcs as lines
+        /// through their points, all turned with the detail and shifted by dX, dY. A chained
+        /// contour goes on from the path before it: it gets no setup, and its first line carries
+        /// its start point (W2201Added).
+        /// </summary>
+        private void WriteContour(StreamWriter stream, DetailContour contour, double depth, double dX, double dY, CuttingDetail detail, int rotated, bool chained)
+        {
+            if (contour._listContour.Count == 0)
+                return;
+            if (!chained)
+            {
+                Point2D p = new Point2D(contour._listContour[0].StartPoint());
+                if (rotated > 0)
+                    DetailContour.Turn(ref p, rotated, detail);
+                string str = "W#89{";
+                str += string.Format(" ::WTs #8015=0 #1={0} #2={1} #3={2} #50=1 ",
+                    round(p.X + dX, 2, '.', true), round(p.Y + dY, 2, '.', true), round(-depth, 2, '.', true));
+                str += " }W";
+                stream.WriteLine(str);
+            }
+            for (int i = 0; i < contour._listContour.Count; i++)
+            {
+                ContourItem item = contour._listContour[i];
+                Arc arc = item as Arc;
+                if (arc == null)
+                {
+                    if (chained && i == 0)
+                        stream.WriteLine(W2201Added(new Point2D(item.StartPoint()), new Point2D(item.EndPoint()), rotated, detail, dX, dY));
+                    else
+                        stream.WriteLine(W2201(new Point2D(item.EndPoint()), rotated, detail, dX, dY));
+                }
+                else if (!arc.isCircle())
+                {
+                    for (int j = 1; j < arc._points.Count; j++)
+                        stream.WriteLine(W2201(new Point2D(arc._points[j]), rotated, detail, dX, dY));
+                }
+                else
+                {
+                    int n = arc._points.Count;
+                    if (arc.isComplete())
+                    {
+                        stream.WriteLine(W2104(new Point2D(arc._points[0]), new Point2D(arc._points[n / 2]), new Point2D(arc._points[n / 4]), rotated, detail, dX, dY));
+                        stream.WriteLine(W2104(new Point2D(arc._points[n / 2]), new Point2D(arc._points[n - 1]), new Point2D(arc._points[3 * n / 4]), rotated, detail, dX, dY));
+                    }
+                    else
+                        stream.WriteLine(W2104(new Point2D(arc._points[0]), new Point2D(arc._points[n - 1]), new Point2D(arc._points[n / 2]), rotated, detail, dX, dY));
+                }
+            }
+        }
+
         string W2101(CyteRel.Works.Manufacturing.Manufacturing.Model.Point2D poiStart, CyteRel.Works.Manufacturing.Manufacturing.Model.Point2D poiEnd, CyteRel.Works.Manufacturing.Manufacturing.Model.Point2D c2d, int rotated, CuttingDetail detail, int param34, double dX, double dY)
         {
             if (rotated > 0)
@@ -713,8 +760,8 @@ namespace CyteRel.Works.Manufacturing.CAM
             // contour.
             if (rotated > 0)
             {
-                Point2D.Turn(ref p1, rotated, detail.Billet.Dimension.Length.ToMillimeter, detail.Billet.Dimension.Width.ToMillimeter);
-                Point2D.Turn(ref p2, rotated, detail.Billet.Dimension.Length.ToMillimeter, detail.Billet.Dimension.Width.ToMillimeter);
+                DetailContour.Turn(ref p1, rotated, detail.Billet.Dimension.Length.ToMillimeter, detail.Billet.Dimension.Width.ToMillimeter);
+                DetailContour.Turn(ref p2, rotated, detail.Billet.Dimension.Length.ToMillimeter, detail.Billet.Dimension.Width.ToMillimeter);
             }
             // The snap point moves the cut line across its own direction by the contour's Y extent
             // d. For horizontal cuts, INTERNAL adds d/2 and EXTERNAL subtracts d. For vertical
@@ -788,8 +835,8 @@ namespace CyteRel.Works.Manufacturing.CAM
             Point2D p2 = new Point2D(h2, w2);
             if (rotated > 0)
             {
-                Point2D.Turn(ref p1, rotated, detail.Billet.Dimension.Length.ToMillimeter, detail.Billet.Dimension.Width.ToMillimeter);
-                Point2D.Turn(ref p2, rotated, detail.Billet.Dimension.Length.ToMillimeter, detail.Billet.Dimension.Width.ToMillimeter);
+                DetailContour.Turn(ref p1, rotated, detail.Billet.Dimension.Length.ToMillimeter, detail.Billet.Dimension.Width.ToMillimeter);
+                DetailContour.Turn(ref p2, rotated, detail.Billet.Dimension.Length.ToMillimeter, detail.Billet.Dimension.Width.ToMillimeter);
             }
             p1.X += dX;
             p1.Y += dY;

@@ -6,19 +6,16 @@ using System.Text;
 using System.Windows.Forms;
 using System.Xml;
 using System.Drawing;
-using ContourBase;
 using CyteRel.Works.Communication;
 using CyteRel.Works.Core;
 using CyteRel.Works.Core.Measures;
 using CyteRel.Works.Manufacturing.Manufacturing.Model;
 using CyteRel.Works.Manufacturing;
-using CyteRel.Works.Manufacturing.Model;
 using CyteRel.Works.Workflow;
 using CyteRel.Works.Manufacturing.CAM;
 using CyteRel.Works.Server;
 using CyteRel.Works.Server.Properties;
 using CyteRel.WinApp.Label;
-using Point = CyteRel.Core.Mini.Point;
 using Label = CyteRel.WinApp.Label.Label;
 using drarebex.ui;
 
@@ -225,7 +222,7 @@ namespace CyteRel.Works.Manufacturing.CAM
 				// Each part gets its own copy of the template, so filling one label never changes
 				// the next.
 				Label label = new Label(templateLabel);
-				label.FillLabel(cuttingDetail, ticket.Operation, -1, repeats, 0);
+				label.FillLabel(cuttingDetail, (IOperationLabel)ticket.Operation, -1, repeats, 0);
 				System.Drawing.Bitmap bmp = label.DrawLable();
 				// Files are named by part number. Two counter entries with the same number write
 				// the same file, and the later one replaces the earlier.
@@ -1197,6 +1194,39 @@ namespace CyteRel.Works.Manufacturing.CAM
 			{
 				_config = (SawingModuleConfiguration)value;
 			}
+		}
+
+		/// <summary>
+		/// One depth pass of the tool around a contour: side -1 outside it, 1 inside it, 0 along
+		/// it to the depth given as thickness (a groove). Through cuts go down to the bottom of
+		/// pass stepZ of steps; the first pass comes down from the lifting height over the
+		/// start, the last goes back up to it.
+		/// </summary>
+		private void WriteContour(StreamWriter stream, DetailContour contour, DetailBlock.DetailPlacement block, double thickness, int rotated, ref int strNum, GcodeTool tool, int side, int stepZ, int steps, double lastStep)
+		{
+			DetailContour path = CommonGcode.ToolPath(contour, tool._diameter, side);
+			if (path._listContour.Count == 0)
+				return;
+			Func<Point2D, Point2D> place = p => { DetailPreprocessing.TicketTurn(ref p, true, block, _ticket, _ticketRotated, _style); return p; };
+			Point2D start = place(new Point2D(path._listContour[0].StartPoint()));
+			double lift = _settings.WoodtecLifting;
+			if (lift < _thickness)
+				lift = _thickness * 2;
+			double bottom = side == 0 ? _thickness - thickness : CommonGcode.PassBottom(thickness, 0, stepZ, steps, lastStep);
+			if (!_tableZero)
+			{
+				lift -= _thickness;
+				bottom -= _thickness;
+			}
+			if (stepZ == 1)
+			{
+				CommonGcode.newString(stream, ref strNum, string.Format("G00 Z{0:F3}", lift));
+				CommonGcode.newString(stream, ref strNum, string.Format("G00 X{0:F3} Y{1:F3}", start.X, start.Y));
+			}
+			CommonGcode.newString(stream, ref strNum, string.Format("G01 Z{0:F3} F{1:F1}", bottom, tool._workingFeed));
+			CommonGcode.WriteMoves(stream, ref strNum, path, place, true);
+			if (stepZ == steps)
+				CommonGcode.newString(stream, ref strNum, string.Format("G00 Z{0:F3}", lift));
 		}
 
 		public override string OutputPath()

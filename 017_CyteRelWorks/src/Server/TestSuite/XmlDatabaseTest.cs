@@ -1,4 +1,3 @@
-using CyteRel.Core;
 using CyteRel.TestFramework;
 using CyteRel.UILibrary;
 using CyteRel.Works.Communication;
