@@ -292,7 +292,7 @@ namespace CyteRel.Works.Server
 		/// </summary>
 		public bool IsSuitable(ISheetBillet billet)
 		{
-			IMeasuredVector dimension = billet.Dimension;
+			SquareDimension dimension = billet.Dimension;
 			return true;
 		}
 

@@ -2,6 +2,7 @@ using System;
 using CyteRel.Works.Assets;
 using CyteRel.Works.Core;
 using CyteRel.Works.Core.Measures;
+using CyteRel.Works.Communication;
 
 namespace CyteRel.Works.Server
 {

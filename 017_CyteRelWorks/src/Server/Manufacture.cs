@@ -1073,13 +1073,13 @@ namespace CyteRel.Works.Server
             {
                 xpathDocument = new XPathDocument(reader);
             }
-            Catalogue.CatalogueSchema schema = new Catalogue.CatalogueSchema(xpathDocument);
+            Core.Catalogue.CatalogueSchema schema = new Core.Catalogue.CatalogueSchema(xpathDocument);
             // инициализация каталога
             while (true)
             {
                 try
                 {
-                    Catalogue.IItemCatalogue cat = schema.GetNextCatalogue();
+                    Core.Catalogue.IItemCatalogue cat = schema.GetNextCatalogue();
                     if (cat == null) break;//выход из while
                     // Catalogue names are looked up through this manager's string resources in the
                     // current UI language.

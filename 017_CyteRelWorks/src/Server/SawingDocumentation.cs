@@ -692,7 +692,7 @@ namespace CyteRel.Works.Server
 				IEnumerator<DetailSet<ISawing, CuttingDetail>> details = Operation.DetailSchedule.Details;
 				while (details.MoveNext())
 				{
-					if (details.Current.State != DetailState.Processed)
+					if (details.Current.State != DetailSetState.Processed)
 						cnt += details.Current.UnprocessedCount;
 				}
 				return cnt;

@@ -2001,7 +2001,7 @@ namespace CyteRel.Works.Server.Data
         {
             Works.WorkflowItemRow wfiRow = _worksDatabase.WorkflowItem.FindByID(item.ID);
             item.Name = wfiRow.Name;
-            item.State = (Workflow.WorkflowItemState)wfiRow.State;
+            item.State = wfiRow.State;
             item.ExecutingTime = wfiRow.StartTime;
             item.Duration = wfiRow.Duration;
         }
