@@ -1,5 +1,6 @@
 namespace ContBase
 {
+    using drarebex.geom;
     using drarebex.util;
 
     using System;
@@ -1587,7 +1588,7 @@ namespace ContBase
             if (isCircle)
             {
                 double[] tmpvert = new double[vert.Length];
-                ContUtil.tformVector(m_tf, tmpvert, vert);
+                ContUtil.tformVector(m_tf, tmpvert, vert, false);
                 int pntOutCnt = calcPointsOnArc(tmpvert, m_radA + offset);
                 int pntInCnt = calcPointsOnArc(tmpvert, m_radA - offset);
                 if (pntOutCnt < 2 && pntInCnt < 2)

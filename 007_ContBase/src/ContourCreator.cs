@@ -1044,7 +1044,7 @@ namespace ContBase
         private void transformShapes(double[][] shape, Tform tf, bool inverse)
         {
             for (int j = 0; j < shape.Length; j++)
-                ContUtil.tformVector(tf, shape[j], shape[j]);
+                ContUtil.tformVector(tf, shape[j], shape[j], inverse);
         }
 
         private float[] getTextureAxisCoord(double[] shape, double tSize)

@@ -1,7 +1,7 @@
 using System;
 using System.Collections.Generic;
 using drarebex.util;
-using drarebex.util.SupportClass;
+using static drarebex.util.SupportClass;
 using Matrix;
 
 namespace ContBase

@@ -3,7 +3,7 @@ namespace CyteRel.Geometry
 	/// <summary>
 	/// Base class of plane curves (line segment, elliptic arc).
 	/// </summary>
-	public abstract class Curve
+	public abstract class Curve : ICurve
 	{
     protected Curve ()
     {

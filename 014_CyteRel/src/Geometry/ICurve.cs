@@ -1,0 +1,7 @@
+namespace CyteRel.Geometry
+{
+	/// <summary> A plane curve; Curve is its base class. </summary>
+	public interface ICurve
+	{
+	}
+}

@@ -1,0 +1,7 @@
+namespace CyteRel.Geometry
+{
+	/// <summary> A geometric object. </summary>
+	public interface IGeometry
+	{
+	}
+}
