@@ -1,0 +1,109 @@
+using System;
+using ContBase;
+using Matrix;
+using Xunit;
+
+namespace CyteRel.Tests
+{
+    /// <summary>Geometry parts 006/007: detail outlines of lines and arcs, transforms, ellipse approximation.</summary>
+    public class GeometryTests
+    {
+        private static PolyLine Line(double x1, double y1, double x2, double y2)
+        {
+            return new PolyLine(new double[] { x1, y1, 0, x2, y2, 0 });
+        }
+
+        /// <summary>A "D": three sides of a 100 x 50 rectangle closed by a half circle of radius 25 on the left.</summary>
+        private static ContPath DShape()
+        {
+            ContPath path = new ContPath();
+            Assert.Equal(ContResult.ADD_OK, path.Add(Line(0, 0, 100, 0)));
+            Assert.Equal(ContResult.ADD_OK, path.Add(Line(100, 0, 100, 50)));
+            Assert.Equal(ContResult.ADD_OK, path.Add(Line(100, 50, 0, 50)));
+            Arc half = new Arc(new double[] { 0, 25, 0 }, new double[] { 25, 25, 0 }, new double[] { 0, 50, 0 },
+                Math.PI / 2, 3 * Math.PI / 2, Math.PI / 36);
+            Assert.Equal(ContResult.ADD_OK_END, path.Add(half));
+            return path;
+        }
+
+        private static void AssertBound(ContPath path, double lx, double ly, double hx, double hy)
+        {
+            double[] low = new double[3], high = new double[3];
+            path.getObjectBound(low, high);
+            Assert.Equal(new[] { lx, ly, hx, hy }, new[] { low[0], low[1], high[0], high[1] }, new Tol(0.01));
+        }
+
+        [Fact]
+        public void OutlineOfLinesAndArc_IsClosedWithItsBoundAndPerimeter()
+        {
+            ContPath path = DShape();
+            Assert.True(path.Complete);
+            AssertBound(path, -25, 0, 100, 50);
+            Assert.Equal(250 + Math.PI * 25, path.getPerimeter(), 0);
+        }
+
+        [Fact]
+        public void Transform_RotatesPointsAndOutline()
+        {
+            Tform tf = new Tform();
+            tf.rotate(new double[] { 0, 0, 0 }, new double[] { 0, 0, 1 }, Math.PI / 2);
+            double[] p = { 10, 0, 5 };
+            tf.tformVector(p, p);
+            Assert.Equal(new[] { 0.0, 10, 5 }, p, new Tol(1e-9));
+            tf.tformVector(p, p, true);
+            Assert.Equal(new[] { 10.0, 0, 5 }, p, new Tol(1e-9));
+
+            ContPath path = DShape();
+            path.transform(tf);
+            AssertBound(path, -50, -25, 0, 100);
+        }
+
+        [Fact]
+        public void EllipseApproximation_GivesTwelveCircularArcsThroughTheVertices()
+        {
+            Arc ellipse = new Arc(new double[] { 10, 20, 0 }, new double[] { 60, 20, 0 }, new double[] { 10, 50, 0 },
+                0, 2 * Math.PI, Math.PI / 36);
+            ContItem[] items = new ContItemApprox(ellipse).getApproxItems();
+
+            Assert.Equal(12, items.Length);
+            for (int i = 0; i < items.Length; i++)
+            {
+                Assert.True(items[i] is Arc arc && arc.isCircle);
+                Assert.Equal(items[i].LastPoint, items[(i + 1) % 12].FirstPoint, new Tol(0.01));
+            }
+            Assert.Equal(new[] { 60.0, 20, 0 }, items[0].FirstPoint, new Tol(0.01));
+            Assert.Equal(new[] { 10.0, 50, 0 }, items[3].FirstPoint, new Tol(0.01));
+            Assert.Equal(new[] { -40.0, 20, 0 }, items[6].FirstPoint, new Tol(0.01));
+            Assert.Equal(new[] { 10.0, -10, 0 }, items[9].FirstPoint, new Tol(0.01));
+        }
+
+        [Fact]
+        public void BrokenOutlines_AreRefused()
+        {
+            ContPath path = new ContPath();
+            path.Add(Line(0, 0, 100, 0));
+            path.Add(Line(100, 0, 100, 50));
+            Assert.Equal(ContResult.ADD_ERR_NO_CONT, path.Add(Line(0, 60, 10, 60)));
+            Assert.Equal(ContResult.ADD_ERR_CROSS, path.Add(Line(100, 50, 50, -10)));
+            Assert.Equal(2, path.Count);
+            Assert.Throws<IllegalContourException>(() => new PolyLine(new double[] { 0, 0, 0, 10, 10, 0, 10, 0, 0, 0, 10, 0 }));
+        }
+
+        [Fact]
+        public void ClockWise_FollowsTheTurnOfTheOutline()
+        {
+            double[] ccw = { 0, 0, 0, 10, 0, 0, 10, 10, 0, 0, 10, 0 };
+            double[] cw = { 0, 0, 0, 0, 10, 0, 10, 10, 0, 10, 0, 0 };
+            Assert.NotEqual(ContUtil.clockWise(ccw), ContUtil.clockWise(cw));
+            Assert.True(ContUtil.clockWise(cw));
+        }
+
+        private class Tol : System.Collections.Generic.IEqualityComparer<double>
+        {
+            private readonly double _eps;
+            public Tol(double eps) { _eps = eps; }
+            public bool Equals(double a, double b) { return Math.Abs(a - b) <= _eps; }
+            public int GetHashCode(double d) { return 0; }
+        }
+    }
+}
