@@ -60,8 +60,8 @@ namespace CyteRel.Tests
                 + "<Label><number>3</number>" + Image(13) + "</Label>"
                 + "<Scrap-Label><number>2</number>" + Image(22) + "</Scrap-Label></labels>");
 
-            // /N=<detail>,<qty>,<second>: detail 3 twice and detail 1 once.
-            Main("/J=labels.xml", "/N=3,2,1");
+            // /N=<detail>,<qty>,<second>: detail 3 twice and detail 1 once (without /J nothing is printed).
+            Main("/N=3,2,1");
             Assert.Equal(3, Field(null, "_detailNumber"));
             Assert.Equal(2, Field(null, "_quantity"));
             Assert.Equal(1, Field(null, "_detailNumber1"));
@@ -73,7 +73,7 @@ namespace CyteRel.Tests
             Assert.Null(Field(label, "_imageScrap"));
 
             // ",-n" asks for the scrap label n; a second number equal to the first adds a copy.
-            Main("/J=labels.xml", "/N=2,1,-2");
+            Main("/N=2,1,-2");
             label = new printlabel.PrintingLabel();
             label.ReadXml(Path.Combine(_folder, "labels.xml"));
             Assert.Equal(12, ((Image)Field(label, "_image")).Width);
