@@ -1,0 +1,11 @@
+using System;
+
+namespace CyteRel.Works.Manufacturing
+{
+    /// <summary>
+    /// Заготовка: сравнивается с другими заготовками по размерам и материалу.
+    /// </summary>
+    public interface IBillet : IEquatable<IBillet>
+    {
+    }
+}
