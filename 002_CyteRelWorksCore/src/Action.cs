@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 
 using CyteRel.PDM;
-using CyteRel.Standard;
 
 namespace CyteRel.Works.Core
 {

@@ -7,6 +7,7 @@ using CyteRel.Works.Core;
 using WC = CyteRel.Works.Core;
 using CyteRel.PDM.Properties;
 using CyteRel.PDM.History;
+using DocumentState = CyteRel.PDM.VersionControl.DocumentState;
 
 namespace CyteRel.PDM
 {

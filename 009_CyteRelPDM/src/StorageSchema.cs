@@ -21,7 +21,7 @@ namespace CyteRel.PDM
       _navigator.MoveToChild("storage", DocumentStorage.Schema.Namespace);
     }
 
-    override protected XPathNodeIterator SelectFolders(XPathNavigator navigator)
+    protected internal override XPathNodeIterator SelectFolders(XPathNavigator navigator)
     {
       return navigator.SelectChildren(DocumentStorage.Schema.DocumentFolder, DocumentStorage.Schema.Namespace);
     }

@@ -335,7 +335,6 @@ namespace CyteRel.Works.Manager
                     switch (code)
                     {
                         case UpdateCode.All:
-                        case UpdateCode.Create:
                             OnCreate();
                             break;
                         case UpdateCode.Update:

@@ -1,4 +1,3 @@
-using CyteRel.Utils;
 
 namespace CyteRel.Works.Core.TestSuite
 {

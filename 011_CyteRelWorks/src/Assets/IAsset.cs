@@ -1,6 +1,5 @@
 using System;
 using CyteRel.Works.Core;
-using CyteRel.Works.Core.Identification;
 
 namespace CyteRel.Works.Assets
 {

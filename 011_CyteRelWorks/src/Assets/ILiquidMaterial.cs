@@ -3,9 +3,7 @@ using System.Runtime.InteropServices;
 using CyteRel.Render;
 using CyteRel.Works.Core;
 using CyteRel.Works.Core.Catalogue;
-using CyteRel.Works.Core.Identification;
 using CyteRel.Works.Core.Measures;
-using CyteRel.Works.Core.Serialization;
 
 namespace CyteRel.Works.Assets
 {

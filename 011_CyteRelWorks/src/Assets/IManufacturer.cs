@@ -2,7 +2,6 @@ using System;
 using CyteRel.Works.Address;
 using CyteRel.Works.Core;
 using System.Collections.Generic;
-using CyteRel.Works.Core.Identification;
 using System.Runtime.InteropServices;
 
 namespace CyteRel.Works.Assets

@@ -2,10 +2,7 @@ using System.Drawing;
 using System.Xml.Serialization;
 using CyteRel.Works.Core;
 using CyteRel.Works.Core.Catalogue;
-using CyteRel.Works.Core.Identification;
 using CyteRel.Works.Core.Measures;
-using CyteRel.Works.Core.Serialization;
-using CyteRel.Works.Core.Settings;
 
 namespace CyteRel.Works.Assets
 {

@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using CyteRel.Render;
 using CyteRel.Works.Core;
 using CyteRel.Works.Core.Catalogue;
-using CyteRel.Works.Core.Identification;
 using CyteRel.Works.Core.Measures;
 
 namespace CyteRel.Works.Assets

@@ -3,7 +3,7 @@ using System.Collections.Generic;
 using CyteRel.Works.Core.Measures;
 using CyteRel.Works.Manufacturing;
 using CyteRel.Works.Manufacturing.CAM;
-using CyteRel.Works.Manufacturing.SawingSettings;
+using static CyteRel.Works.Manufacturing.SawingSettings;
 
 namespace CyteRel.Works.Assets
 {

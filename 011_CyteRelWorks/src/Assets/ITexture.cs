@@ -2,8 +2,6 @@ using System;
 using System.Runtime.InteropServices;
 using System.Xml.Serialization;
 using CyteRel.Works.Core;
-using CyteRel.Works.Core.Identification;
-using CyteRel.Works.Core.Serialization;
 
 namespace CyteRel.Works.Assets
 {

@@ -1,4 +1,3 @@
-using CyteRel.Works.Core.Serialization;
 using CyteRel.Remoting;
 
 namespace CyteRel.Works.Communication

@@ -2,9 +2,8 @@ using System;
 using System.Xml;
 using CyteRel.Works.Core;
 using CyteRel.Works.Core.Measures;
-using CyteRel.Works.Core.Serialization;
 using System.Windows.Forms;
-using CyteRel.Works.Manufacturing.SawingSettings;
+using static CyteRel.Works.Manufacturing.SawingSettings;
 using CyteRel.Works.Workflow;
 using System.Security.Policy;
 

@@ -1,6 +1,5 @@
 using System;
 
-using CyteRel.Works.Core.Resources;
 
 namespace CyteRel.Works.Core
 {

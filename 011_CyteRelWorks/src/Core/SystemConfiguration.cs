@@ -4,9 +4,6 @@ using System.IO;
 using System.Windows.Forms;
 using System.Xml;
 using System.Xml.XPath;
-using CyteRel.Works.Core.Remoting;
-using CyteRel.Works.Core.Serialization;
-using CyteRel.Works.Core.Settings;
 
 namespace CyteRel.Works.Core
 {

@@ -166,6 +166,8 @@ namespace CyteRel.Works.Manufacturing
             Any,        // Любое направление
             Horziontal, // Горизонтальный рез
             Vertical,   // Вертикальный рез
+            // The names callers use: no forced direction, or the side the first cut runs along.
+            None = Any, Length = Any, Horizontal = Horziontal, LeftToRight = Horziontal, Width = Horziontal, WithRotation = Vertical,
         }
 
         public enum Optimization
@@ -174,6 +176,7 @@ namespace CyteRel.Works.Manufacturing
             Optimal,        // Оптимальный для остатка раскрой
             Manufacturable, // Технологичный раскрой
             LongCuts,       // Длинные резы
+            Length = LongCuts, Optimized1 = Optimal,
         }
 
         public enum SortBands
@@ -182,6 +185,8 @@ namespace CyteRel.Works.Manufacturing
             FromMinToMax,   // Увеличение ширины полос обрезанных заготовок
             FromMaxToMin,   // Уменьшение ширины полос обрезанных заготовок
             MinToCenter,    // От минимальной в центр
+            // The names of the stored band mode (0..3) and of the task default.
+            None = NotSort, Length = FromMinToMax, Width = FromMaxToMin, Area = MinToCenter, Hight = FromMaxToMin,
         }
 
         private Direction _firstCut;

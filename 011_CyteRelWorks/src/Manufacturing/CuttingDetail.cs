@@ -1,15 +1,12 @@
 using System;
 using System.Collections.Generic;
 using CyteRel.Works.Core;
-using ContourPoint = ContourBase.Point;
 using CyteRel.Works.Core.Measures;
 using System.Xml;
 using System.Xml.Serialization;
 using CyteRel.Works.Assets;
 using CyteRel.PDM;
-using ContourBase;
 using CyteRel.Works.Manufacturing.Manufacturing.Model;
-using CyteRel.Works.Labels;
 using System.Diagnostics;
 using CyteRel.WinApp.Label;
 namespace CyteRel.Works.Manufacturing

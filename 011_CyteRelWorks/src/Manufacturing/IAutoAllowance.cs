@@ -5,7 +5,7 @@ namespace CyteRel.Works.Manufacturing
 	/// <summary>
 	/// Режим использования припусков при автоматическом определении размеров.
 	/// </summary>
-	public enum AllowanceCalcMode { Add = 0, Merge = 1 };
+	public enum AllowanceCalcMode { Add = 0, Merge = 1, Summarize = Add, RegimeAndEdges = Add, TopBottom = Add };
 
 	/// <summary>
 	/// Содержит IAutoAllowance - свойства автоматического расчета Припусков на обработку деталей.

@@ -13,7 +13,8 @@ namespace CyteRel.Works.Manufacturing
 	/// <summary>
 	/// Метод использования отходов (с точки зрения раскраивальщика).
 	/// </summary>
-	public enum ScrapUsage { NotUseScrap = 0, UseScrapFirst, UseScrapOnly };
+	public enum ScrapUsage { NotUseScrap = 0, UseScrapFirst, UseScrapOnly,
+		DoNotUse = NotUseScrap, DontUseScrap = NotUseScrap, Off = NotUseScrap, Ignore = NotUseScrap, None = NotUseScrap, SawingMode = NotUseScrap, UseScrap = UseScrapFirst };
 
 	/// <summary>Производственная технология, называемая 'Раскрой' - процесс распиловки заготовок до требуемых размеров 
 	/// и обработки распиленных частей - краёв; с результирующим информационным массивом файлов рекордов карточек 

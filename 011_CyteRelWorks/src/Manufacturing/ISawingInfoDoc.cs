@@ -1,5 +1,4 @@
 using CyteRel.PDM;
-using CyteRel.PDM.Catalogue;
 using CyteRel.Works.Core;
 using CyteRel.Works.Core.Measures;
 

@@ -10,7 +10,7 @@ namespace CyteRel.Works.Manufacturing
 	/// Содержит ITechnologicalOperation - базовая операция изготовления детали, имя, технологический документ
 	/// и получатель технологического документа с интерфейсом создателя для текущей операции.
 	/// </summary>
-	public interface ITechnologicalOperation : INamed
+	public interface ITechnologicalOperation : INamed, IUnique
 	{
 		/// <summary>
 		/// Технологические документы, поставляемые мной остальным, данная техоперация есть

@@ -5,7 +5,6 @@ using CyteRel.Works.Core;
 using CyteRel.Works.Core.Measures;
 using CyteRel.Works.Assets;
 using CyteRel.Render;
-using CyteRel.Core.UI;
 
 namespace CyteRel.Works.Manufacturing
 {

@@ -63,6 +63,33 @@ namespace CyteRel.Works.Manufacturing
         }
 
         /// <summary>
+        /// Root strip of a ticket: the whole effective sheet, split by the ticket's cuts starting
+        /// with the direction of its first cut. b tells whether only usable scraps count as scraps.
+        /// </summary>
+        public Stripe(CuttingTicket ticket, bool b)
+            : this(null, MeasuredValue.zero, MeasuredValue.zero, ticket.Billet.EffectiveDimension.Length, ticket.Billet.EffectiveDimension.Width)
+        {
+            _ticket = ticket;
+            _usableScrap = b;
+            InitWanes();
+
+            bool horizontal = ticket.CuttingList.Count > 0 && ticket.CuttingList[0].IsHorizontal;
+            IEnumerator<CuttingLine> cuts = ticket.CuttingList.GetEnumerator();
+            while (cuts.MoveNext())
+            {
+                if (horizontal) PickHorizontal(cuts.Current);
+                else PickVertical(cuts.Current);
+            }
+
+            if (_cuts.Count == 0)
+                return;
+
+            cuts.Reset();
+            if (horizontal) StripeHorz(cuts);
+            else StripeVert(cuts);
+        }
+
+        /// <summary>
         /// A side gets the ticket's margin only when the strip touches that border of the billet.
         /// Indexes 0 to 3 are top, bottom, left and right.
         /// </summary>

@@ -47,5 +47,5 @@ namespace CyteRel.Works.Workflow
 	/// расчета и отказы/перерасчеты ресурсов - сырья). Основной технологический признак - наличие 
 	/// в (неразорванном) задании хотя бы одной раскроечной карточки.
 	/// </summary>
-	public enum OperationState { New = 0, Scheduled, Production, Accomplished, Failed, Canceled };
+	public enum OperationState { New = 0, Scheduled, Production, Accomplished, Failed, Canceled, Undefined = New };
 }

@@ -8,5 +8,7 @@ namespace CyteRel.PDM
 		Create,
 		Modify,
 		Delete,
+		// The names the actions (002) and the storage (009) use for the same three.
+		Save = Create, AddDocument = Create, ModifyDocument = Modify, DeleteDocument = Delete, DeleteEntity = Delete,
 	}
 }

@@ -2,7 +2,6 @@ using System.Xml.Serialization;
 using CyteRel.Works.Assets;
 using CyteRel.Works.Core;
 using CyteRel.Works.Core.Catalogue;
-using CyteRel.Works.Core.Serialization;
 
 namespace CyteRel.Render
 {

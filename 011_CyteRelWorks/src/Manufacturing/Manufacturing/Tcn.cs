@@ -5,8 +5,6 @@ namespace CyteRel.Works.Manufacturing.Manufacturing
 	using System.IO;
 	using System.Text;
 
-	using CyteRel.UILibrary.MachineLibrary;
-	using CyteRel.UILibrary;
 	using CyteRel.Works.Manufacturing.Manufacturing.Model;
 
 
@@ -379,6 +377,56 @@ namespace CyteRel.Works.Manufacturing.Manufacturing
 			}
 		}
 
+
+		/// <summary>
+		/// Writes a contour as one routing path: a plunge at the first point to the given depth,
+		/// then a line for each further line point and a three-point arc for each arc. With
+		/// startWithLine the path opens with a line from its first point instead of the plunge.
+		/// Points are copied, since rotation and offset change them in place.
+		/// </summary>
+		private void WriteContour(StreamWriter stream, DetailContour contour, double depth, double dX, double dY, CuttingDetail detail, int rotated, bool startWithLine)
+		{
+			if (contour == null || contour._listContour.Count == 0)
+				return;
+
+			Point2D first = contour._listContour[0].StartPoint();
+			if (!startWithLine)
+			{
+				Point2D p = new Point2D(first.X, first.Y);
+				if (rotated > 0) DetailContour.Turn(ref p, rotated, detail);
+				stream.WriteLine($"W#89{{ ::WTr #8015=0 #1={round(p.X + dX, 2, '.', true)} #2={round(p.Y + dY, 2, '.', true)} #3={round(-depth, 2, '.', true)} }}W");
+			}
+
+			foreach (ContourItem item in contour._listContour)
+			{
+				Arc arc = item as Arc;
+				if (arc != null && arc._points.Count > 2)
+				{
+					Point2D middle = arc._points[arc._points.Count / 2];
+					stream.WriteLine(W2104(Copy(arc.StartPoint()), Copy(arc.EndPoint()), Copy(middle), rotated, detail, dX, dY));
+				}
+				else if (item is Lines lines)
+				{
+					for (int i = 1; i < lines.listLinePoints.Count; i++)
+					{
+						Point2D p = new Point2D(lines.listLinePoints[i]._x.ToMillimeter, lines.listLinePoints[i]._y.ToMillimeter);
+						if (startWithLine && item == contour._listContour[0] && i == 1)
+							stream.WriteLine(W2201Added(Copy(first), p, rotated, detail, dX, dY));
+						else
+							stream.WriteLine(W2201(p, rotated, detail, dX, dY));
+					}
+				}
+				else
+				{
+					stream.WriteLine(W2201(Copy(item.EndPoint()), rotated, detail, dX, dY));
+				}
+			}
+		}
+
+		private static Point2D Copy(Point2D p)
+		{
+			return new Point2D(p.X, p.Y);
+		}
 
 		/// <summary>
 		/// Arc segment given by its end point and the vector from the start point to the centre.

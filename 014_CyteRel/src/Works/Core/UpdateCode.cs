@@ -11,5 +11,10 @@ namespace CyteRel.Works.Core
 		CREATE,  // create anew
 		CHANGE,  // change properties
 		DELETE,  // delete existing
+		// The names the views read: a view or observer is created on attach and deleted on detach.
+		Create = ATTACH, All = ATTACH, Add = CREATE, Full = CREATE,
+		Delete = DETACH, Erase = DELETE, DeleteEverywhere = DELETE, DeleteOrUpdate = DELETE,
+		Update = UPDATE, Modify = UPDATE, NamedItems = UPDATE,
+		Change = CHANGE, ModifyEverywhere = CHANGE, CreateOrUpdate = CHANGE, Attribute = CHANGE,
 	};
 }

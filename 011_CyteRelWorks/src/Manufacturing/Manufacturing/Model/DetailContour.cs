@@ -910,6 +910,38 @@ namespace CyteRel.Works.Manufacturing.Manufacturing.Model
         }
 
         /// <summary>
+        /// True if any segment of this contour, turned by thisRotated, crosses any segment of the
+        /// other contour, turned by rotated and then moved by the offset.
+        /// </summary>
+        public bool Crossing(DetailContour other, double offsetX, double offsetY,
+                             int rotated, CuttingDetail detail, int thisRotated, CuttingDetail thisDetail)
+        {
+            for (int i = 0; i < _listContour.Count; i++)
+            {
+                List<Point2D> points = new List<Point2D>();
+                if (_listContour[i] is Arc arc)
+                    points.AddRange(arc._points);
+                else if (_listContour[i] is Lines line)
+                    foreach (Point3 p in line.listLinePoints)
+                        points.Add(new Point2D(p._x.ToMillimeter, p._y.ToMillimeter));
+
+                for (int k = 0; k + 1 < points.Count; k++)
+                {
+                    Point2D a1 = new Point2D(points[k].X, points[k].Y);
+                    Point2D a2 = new Point2D(points[k + 1].X, points[k + 1].Y);
+                    if (thisRotated > 0)
+                    {
+                        Turn(ref a1, thisRotated, thisDetail);
+                        Turn(ref a2, thisRotated, thisDetail);
+                    }
+                    if (CrossingContourLine(a1, a2, other._listContour, offsetX, offsetY, rotated, detail))
+                        return true;
+                }
+            }
+            return false;
+        }
+
+        /// <summary>
         /// Like Crossing but for one segment a1 to a2: contour points are rotated first and then
         /// moved by the offset, and that order matters.
         /// </summary>
@@ -1683,6 +1715,22 @@ namespace CyteRel.Works.Manufacturing.Manufacturing.Model
             result.Add(P_);
 
             return result;
+        }
+
+        /// <summary>
+        /// Meets the circle of an arc with the line through a0 and b0.
+        /// </summary>
+        public List<Point2D> IntersectionPoint(Arc arc, Point2D a0, Point2D b0)
+        {
+            return IntersectionPoint(new Point2D(arc.cX, arc.cY), arc.rX, a0, b0);
+        }
+
+        /// <summary>
+        /// Meets the circles of two arcs.
+        /// </summary>
+        public List<Point2D> IntersectionPoint(Arc arc0, Arc arc1)
+        {
+            return IntersectionPoint(new Point2D(arc0.cX, arc0.cY), arc0.rX, new Point2D(arc1.cX, arc1.cY), arc1.rX);
         }
 
         /// <summary>

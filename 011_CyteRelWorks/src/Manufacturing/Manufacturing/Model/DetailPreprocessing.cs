@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using System.Linq;
 using CyteRel.Works.Core;
 using System.Xml;
-using CyteRel.UILibrary.SchemaEdgeCovering;
 using CyteRel.Works.Core.Measures;
 
 namespace CyteRel.Works.Manufacturing.Manufacturing.Model

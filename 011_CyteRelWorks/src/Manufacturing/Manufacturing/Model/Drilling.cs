@@ -4,7 +4,6 @@ using System.Xml;
 using CyteRel.Works.Core;
 using CyteRel.Works.Core.Measures;
 using CyteRel.PDM;
-using CyteRel.Works.Manufacturing.Manufacturing.RnD;
 
 namespace CyteRel.Works.Manufacturing.Manufacturing.Model
 {
