@@ -6,6 +6,7 @@ using System.Xml;
 using System.Xml.Serialization;
 using CyteRel.Works.Assets;
 using CyteRel.PDM;
+using ContBase;
 using CyteRel.Works.Manufacturing.Manufacturing.Model;
 using System.Diagnostics;
 using CyteRel.WinApp.Label;
