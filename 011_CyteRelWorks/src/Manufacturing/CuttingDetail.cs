@@ -8,7 +8,6 @@ using CyteRel.Works.Assets;
 using CyteRel.PDM;
 using ContBase;
 using CyteRel.Works.Manufacturing.Manufacturing.Model;
-using CyteRel.Works.Labels;
 using System.Diagnostics;
 using CyteRel.WinApp.Label;
 namespace CyteRel.Works.Manufacturing
