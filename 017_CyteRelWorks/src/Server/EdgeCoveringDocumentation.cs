@@ -20,7 +20,7 @@ namespace CyteRel.Works.Server
 {
     #region Documentation
     [GuidAttribute("95025C62-590F-45c9-AAC6-BC043B1820A2")]
-	class EdgeCoveringDocumentation : TechnologicalDocument, IXmlSerializable
+	class EdgeCoveringDocumentation : TechnologicalDocument, IPersistent, IXmlSerializable
 	{
 		readonly EdgeCovering _operation;
 

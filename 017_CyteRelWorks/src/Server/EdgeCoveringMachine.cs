@@ -17,7 +17,7 @@ namespace CyteRel.Works.Server
 	/// plain millimetre numbers, with the lock and modify users held alongside.
 	/// </summary>
 	[UniqueNamed, Guid("8C2181BD-DAEC-4a6e-8FCE-1F60EBECC0A4")]
-	public class EdgeCoveringMachine : Machine, IEdgeCoveringMachine
+	public class EdgeCoveringMachine : Machine, IEdgeCoveringMachine, ILocked
 	{
 		#region Private fields...
 		private Guid _lockUser = Guid.Empty;

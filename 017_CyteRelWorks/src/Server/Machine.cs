@@ -13,7 +13,7 @@ namespace CyteRel.Works.Server
     /// Common base for machines: name, model and manufacturer, XML form and equality.
     /// </summary>
     [NamedStorage("Machines")]
-    public abstract class Machine : NamedModelObject, IMachine
+    public abstract class Machine : NamedModelObject, IMachine, IModifiable, System.Xml.Serialization.IXmlSerializable
     {
         private Guid _manufacturerID = Guid.Empty;
         private IManufacturer _manufacturer;

@@ -19,7 +19,7 @@ using CyteRel.Works.Core.Measures;
 namespace CyteRel.Works.Server
 {
     [Guid("8FAC0512-735F-4677-B0D8-989EB3FB23A9")]
-    public class SheetScrapSet : ModelObject, ISheetScrap
+    public class SheetScrapSet : ModelObject, ISheetScrap, IModifiable, IReferring, ILocked, IXmlSerializable
     {
         private Guid _parentBilletID = Guid.Empty;
         #region members
@@ -664,7 +664,7 @@ namespace CyteRel.Works.Server
 
     // holes - element of sheets
     [Guid("FD766283-A8C3-4762-A517-4CAE00ACE733")]
-    public class Defect : ModelObject, IDefect
+    public class Defect : ModelObject, IDefect, IModifiable, ILocked, IXmlSerializable
     {
         public ClipRect _rect;
         public ISheetScrap _parent;

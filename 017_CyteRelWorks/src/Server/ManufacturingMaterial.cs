@@ -17,7 +17,7 @@ namespace CyteRel.Works.Server
     /// Base for materials made by a manufacturer. It links to a physical body material and a
     /// manufacturer by ID, and adds colour, description, composite density, article and a symbol.
     /// </summary>
-    public abstract class ManufacturingMaterial : NamedModelObject, IManufacturingMaterial
+    public abstract class ManufacturingMaterial : NamedModelObject, IManufacturingMaterial, IModifiable, IReferring, IXmlSerializable
     {
         public abstract object Clone();
 

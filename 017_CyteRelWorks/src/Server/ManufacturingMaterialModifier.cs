@@ -8,7 +8,7 @@ namespace CyteRel.Works.Server
     /// <summary>
     /// Contains functionality required for editing manufacturing materials
     /// </summary>
-    public abstract class ManufacturingMaterialModifier
+    public abstract class ManufacturingMaterialModifier : IModifier
     {
         private readonly IManufacturingMaterial _material;
         public IManufacturingMaterial Material

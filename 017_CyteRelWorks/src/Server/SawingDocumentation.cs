@@ -13,7 +13,9 @@ namespace CyteRel.Works.Server
 	[Guid("7E31AF23-24D0-4cd0-B739-7ADEFC56A8AC")]
 	internal class SawingDocumentation :
 		TechnologicalDocument,
-		ISawingInfoDoc
+		ISawingInfoDoc,
+		IPersistent,
+		System.Xml.Serialization.IXmlSerializable
 	{
 		private readonly Sawing _operation;
 

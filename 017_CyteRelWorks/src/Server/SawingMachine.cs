@@ -20,7 +20,7 @@ namespace CyteRel.Works.Server
     /// </summary>
     [UniqueNamedAttribute]
     [Guid("AF03E54B-F92D-4355-A278-67FA63CAE8BA")]
-    class SawingMachine: Machine, ISawMachine
+    class SawingMachine: Machine, ISawMachine, ILocked
     {
         private Guid _lockUser;
         private Guid _modifyUser;

@@ -1,5 +1,6 @@
 using System;
 
+using CyteRel.Works.Assets;
 using CyteRel.Works.Communication;
 using CyteRel.Works.Core;
 using CyteRel.Works.Core.Measures;

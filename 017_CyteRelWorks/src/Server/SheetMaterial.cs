@@ -20,7 +20,7 @@ namespace CyteRel.Works.Server
     /// and modify ownership on top of the base material.
     /// </summary>
     [GuidAttribute("7BDC5FB5-46F6-482e-9E22-8A72DB2683F6")]
-    public class SheetMaterial : StructuralMaterial<ISheetBillet>, ISheetMaterial
+    public class SheetMaterial : StructuralMaterial<ISheetBillet>, ISheetMaterial, ILocked
     {
         public string mappingName
         {

@@ -15,7 +15,7 @@ namespace CyteRel.Works.Server
 	/// Structural material with an optional surface coating and linked billets of type T.
 	/// </summary>
 	public abstract class StructuralMaterial<T> : ManufacturingMaterial, IStructuralMaterial
-		where T:IBillet
+		where T:IBillet, IUnique
 	{
 		protected StructuralMaterial(Guid id)
 			: base(id)

@@ -9,7 +9,7 @@ namespace CyteRel.Works.Server
     /// StructuralMaterial&lt;T&gt; being edited, or the casts in Apply and ReadProperties throw.
     /// </summary>
     public abstract class StructuralMaterialModifier<T>
-		: ManufacturingMaterialModifier where T : IBillet
+		: ManufacturingMaterialModifier where T : IBillet, CyteRel.Works.Core.IUnique
 	{
         protected bool               _coverable = false;
         private   IAppearance        _coverage;

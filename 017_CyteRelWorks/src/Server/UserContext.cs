@@ -645,6 +645,18 @@ namespace CyteRel.Works.Server
 				get { return _catalogue.DefaultNameResolver;}
 				set { _catalogue.DefaultNameResolver = value; }
 			}
+
+			void IMvcView.MvUpdateView(UpdateCode code)
+			{ _catalogue.MvUpdateView(code); }
+
+			void IMvcView.OnMvUpdate(Observer observer, UpdateCode ns)
+			{ _catalogue.OnMvUpdate(observer, ns); }
+
+			bool IMvcView.IsSuitable(ModelObject obj)
+			{ return _catalogue.IsSuitable(obj); }
+
+			Observer IMvcView.CreateObserverFor(ModelObject obj)
+			{ return _catalogue.CreateObserverFor(obj); }
 		}
 
 		public IReferenceResolver _assetManager;
@@ -1462,7 +1474,7 @@ namespace CyteRel.Works.Server
 				
 				if (ObjectExist<ShapeBillet>(entity))
 				{
-					if (GetObject<ShapeBillet>(entity).Equals(billet))
+					if (GetObject<ShapeBillet>(entity).Equals((IBillet)billet))
 						return string.Empty;
 					else
 					{
@@ -1492,7 +1504,7 @@ namespace CyteRel.Works.Server
 				
 				if (ObjectExist<SheetBillet>(entity))
 				{
-					if (GetObject<SheetBillet>(entity).Equals(billet))
+					if (GetObject<SheetBillet>(entity).Equals((IBillet)billet))
 						return string.Empty;
 					else
 					{
