@@ -3,7 +3,6 @@ using CyteRel.WinApp;
 using CyteRel.Works.Core.Measures;
 using CyteRel.Works.Core;
 using CyteRel.Works.Manufacturing;
-using CyteRel.Works.Manufacturing.Server;
 using CyteRel.bCUT.Controls;
 using CyteRel.bCUT.Properties;
 

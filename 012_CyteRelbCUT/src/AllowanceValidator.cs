@@ -1,9 +1,6 @@
 using System.Windows.Forms;
-using CyteRel.Windows.Forms.ValidatorLib;
-using CyteRel.Windows.Forms.BindingLib;
 using CyteRel.Works.Core;
 using CyteRel.Works.Manufacturing;
-using CyteRel.Works.Manufacturing.Server;
 using CyteRel.Works.Core.Measures;
 using CyteRel.bCUT.Properties;
 using CyteRel.bCUT.Controls;

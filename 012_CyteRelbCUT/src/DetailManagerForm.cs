@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using System.Drawing;
 using System.Windows.Forms;
 
-using CyteRel.Windows.Forms.BindingLib;
 using CyteRel.Works.Core;
 using CyteRel.Works.Manufacturing;
 using CyteRel.bCUT.Controls;

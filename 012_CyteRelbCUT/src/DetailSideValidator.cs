@@ -1,6 +1,5 @@
 using System.Windows.Forms;
 
-using CyteRel.Windows.Forms.ValidatorLib;
 
 namespace CyteRel.bCUT
 {

@@ -1,6 +1,6 @@
 using CyteRel.Works.Core.Measures;
 using CyteRel.Works.Manufacturing;
-using CyteRel.Works.Manufacturing.DetailBlock;
+using DetailPlacement = CyteRel.Works.Manufacturing.DetailBlock.DetailPlacement;
 
 namespace CyteRel.bCUT
 {

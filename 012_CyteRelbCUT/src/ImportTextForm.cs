@@ -1,7 +1,6 @@
 using System;
 using System.Drawing;
 using System.Windows.Forms;
-using CyteRel.Works.Xml.ProDataExchange;
 using CyteRel.Works.Core;
 using CyteRel.Works.Assets;
 using CyteRel.Works.Server;
@@ -9,13 +8,8 @@ using CyteRel.WinApp.MvcControls;
 
 using CyteRel.bCUT.Properties;
 
-using EI = CyteRel.Works.Communication.ExceptionInfo;
-using CyteRel.Works.Calculating;
-using CyteRel.Works.Xml.ProCutting;
 using System.Reflection;
-using CyteRel.UILibrary.Extensions;
 
-using CyteRel.Core.Controls.LabelControls;
 
 
 namespace CyteRel.bCUT

@@ -2,7 +2,6 @@ using System;
 using System.Drawing;
 using System.Windows.Forms;
 using System.Reflection;
-using CyteRel.PDM.Server;
 using CyteRel.Works.Core;
 
 namespace CyteRel.bCUT

@@ -652,20 +652,20 @@ namespace CyteRel.bCUT
                 int num = 0;
                 if (sawing.ListScrapSet.Count == 0)
                 {
-                    sawing.UseScrapMode = ScrapUsage.Off;
+                    sawing.UseScrapMode = ScrapUsage.NotUseScrap;
                 }
                 else
                 {
                     switch (num)
                     {
                         case 0:
-                            sawing.UseScrapMode = ScrapUsage.Off;
+                            sawing.UseScrapMode = ScrapUsage.NotUseScrap;
                             break;
                         case 1:
-                            sawing.UseScrapMode = ScrapUsage.DontUseScrap;
+                            sawing.UseScrapMode = ScrapUsage.NotUseScrap;
                             break;
                         case 2:
-                            sawing.UseScrapMode = ScrapUsage.UseScrap;
+                            sawing.UseScrapMode = ScrapUsage.UseScrapFirst;
                             break;
                     }
                 }
@@ -891,7 +891,7 @@ namespace CyteRel.bCUT
             // Every page is laid out with packaging respected.
             for (int i = 0; i < operationsTab.TabCount; i++)
             {
-                ((OperationTabPage)operationsTab.GetControl(i)).CuttingTaskControl.CuttingManager.LayoutDetails(ignorePackage: false);
+                ((OperationTabPage)operationsTab.GetControl(i)).CuttingTaskControl.CuttingManager.LayoutDetails(recalc: false);
             }
         }
 
@@ -1766,9 +1766,9 @@ namespace CyteRel.bCUT
                                         if (sawingOperation.Machine.CAMModule.isKappa550)
                                         {
                                             DrawMap drawMap = new DrawMap(784, 405, ticket, ripFence, leftFenceMin, leftFenceMax, lWRatio, wWRatio);
-                                            drawMap.MapDraw(text6, Task.Number, text4, lo_m: false, pr: false);
+                                            drawMap.MapDraw(text6, Task.Number, text4, small: false, laserCut: false);
                                             DrawMap drawMap2 = new DrawMap(478, 263, ticket, ripFence, leftFenceMin, leftFenceMax, lWRatio, wWRatio);
-                                            drawMap2.MapDraw(text6, Task.Number, text4, lo_m: true, pr: false);
+                                            drawMap2.MapDraw(text6, Task.Number, text4, small: true, laserCut: false);
                                             continue;
                                         }
                                         // Previews are drawn only for NC modules, only when
@@ -1787,9 +1787,9 @@ namespace CyteRel.bCUT
                                         nC_Preview = nC_Preview + text7 + "_" + text8;
                                         string nC_SaveFolder = ServerSettings.Default.NC_SaveFolder;
                                         DrawMap drawMap3 = new DrawMap(1222, 612, ticket, ripFence, leftFenceMin, leftFenceMax, lWRatio, wWRatio);
-                                        drawMap3.MapDraw(nC_Preview, Task.Number, nC_SaveFolder, lo_m: false, pr: true);
+                                        drawMap3.MapDraw(nC_Preview, Task.Number, nC_SaveFolder, small: false, laserCut: true);
                                         DrawMap drawMap4 = new DrawMap(246, 124, ticket, ripFence, leftFenceMin, leftFenceMax, lWRatio, wWRatio);
-                                        drawMap4.MapDraw(nC_Preview, Task.Number, nC_SaveFolder, lo_m: true, pr: true);
+                                        drawMap4.MapDraw(nC_Preview, Task.Number, nC_SaveFolder, small: true, laserCut: true);
                                     }
                                 }
                             }
@@ -1917,7 +1917,7 @@ namespace CyteRel.bCUT
                 }
                 // Any exception in this block is reported as a failed save, and OnEndEdit is then
                 // not reached, so the editor stays open.
-                Program.Communicator.TaskLockChange(((IUnique)Task).ID, state: false, flag ? 1 : 0);
+                Program.Communicator.TaskLockChange(((IUnique)Task).ID, locked: false, flag ? 1 : 0);
                 if (Program.Communicator.Net && this.OnTestConnect != null)
                 {
                     this.OnTestConnect("OnClose");
@@ -2109,7 +2109,7 @@ namespace CyteRel.bCUT
                                 // The billet is locked for every loaded operation. Scraps are
                                 // looked up and locked only when the operation has no scrap list
                                 // yet.
-                                Program.Communicator.LockBillet(state: true, ((IUnique)billet).ID);
+                                Program.Communicator.LockBillet(islock: true, ((IUnique)billet).ID);
                                 if (sawing.ListScrapSet == null || sawing.ListScrapSet.Count == 0)
                                 {
                                     list = Program.Context.ScrapList(((IUnique)billet).ID);
@@ -2119,7 +2119,7 @@ namespace CyteRel.bCUT
                                         {
                                             // Each scrap keeps the lock result returned by the
                                             // server.
-                                            list[i].Lockeds = Program.Communicator.LockScrapSet(locked: true, ((IUnique)list[i]).ID);
+                                            list[i].Lockeds = Program.Communicator.LockScrapSet(islock: true, ((IUnique)list[i]).ID);
                                             sawing.ListScrapSet.Add(new ScrapUndo(list[i], Program.Communicator.UserGuid));
                                         }
                                     }
@@ -2614,7 +2614,7 @@ namespace CyteRel.bCUT
                 // because Remove shifts the list down. All kept entries are first marked unused.
                 if (scrapUndo.Action == 0)
                 {
-                    scrapUndo.Scrap.Lockeds = Program.Communicator.LockScrapSet(locked: false, ((IUnique)scrapUndo.Scrap).ID);
+                    scrapUndo.Scrap.Lockeds = Program.Communicator.LockScrapSet(islock: false, ((IUnique)scrapUndo.Scrap).ID);
                     operation.ListScrapSet.Remove(scrapUndo);
                     continue;
                 }
@@ -2640,7 +2640,7 @@ namespace CyteRel.bCUT
                 }
                 if (!flag)
                 {
-                    scrap.Lockeds = Program.Communicator.LockScrapSet(locked: true, ((IUnique)scrap).ID);
+                    scrap.Lockeds = Program.Communicator.LockScrapSet(islock: true, ((IUnique)scrap).ID);
                     operation.ListScrapSet.Add(new ScrapUndo(scrap, Program.Communicator.UserGuid));
                 }
             }
@@ -3080,7 +3080,7 @@ namespace CyteRel.bCUT
                 // For example, 10 ordered with 7 placed gives a set of 3.
                 DetailSet<ISawing, CuttingDetail> detailSet = detailSchedule.AddDetail(list[num]._detail);
                 detailSet.UnprocessedCount = list[num]._count;
-                detailSet.State = ScheduleState.Unprocessed;
+                detailSet.State = SetState.Included;
             }
         }
 

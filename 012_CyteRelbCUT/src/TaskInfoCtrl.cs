@@ -9,7 +9,6 @@ using CyteRel.WinApp.Controls;
 using CyteRel.Works.Communication;
 using CyteRel.Works.Workflow;
 using CyteRel.Works.Manufacturing;
-using CyteRel.Works.Sheet;
 
 namespace CyteRel.bCUT
 {
@@ -65,7 +64,7 @@ namespace CyteRel.bCUT
         {
             // Fields are editable only while the task is in PREPARETORUN; in any other state the
             // panel is view-only and OK is disabled.
-            bool enabled = _task.State == ManufacturingTaskStates.PREPARETORUN;
+            bool enabled = _task.State == TaskState.Editing;
             edtName.ReadOnly = !enabled;
             edtDescription.ReadOnly = !enabled;
             executingDatePicker.Enabled = enabled;

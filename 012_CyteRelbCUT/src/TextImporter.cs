@@ -6,7 +6,6 @@ using System.Collections.Generic;
 using CyteRel.Works.Manufacturing;
 using CyteRel.Works.Core.Measures;
 using CyteRel.Works.Core;
-using CyteRel.Core.Mini;
 using CyteRel.WinApp;
 
 namespace CyteRel.bCUT

@@ -4,7 +4,6 @@ using CyteRel.Works.Assets;
 using CyteRel.Works.Core;
 using CyteRel.Works.Core.Measures;
 using CyteRel.Works.Core.Typography;
-using CyteRel.Works.IO;
 using CyteRel.Works.Manufacturing;
 using CyteRel.Works.Manufacturing.Manufacturing.Model;
 using CyteRel.WinApp;

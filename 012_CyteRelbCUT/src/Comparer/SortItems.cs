@@ -1,8 +1,7 @@
 using System.Collections;
 using System.Collections.Generic;
-using CyteRel.bCUT.Controls.ScrapView;
+using ScrapObserver = CyteRel.bCUT.Controls.ScrapView.ScrapObserver;
 using CyteRel.bCUT.Properties;
-using CyteRel.Core;
 using CyteRel.Works.Core.Measures;
 using CyteRel.Works.Manufacturing;
 using System;

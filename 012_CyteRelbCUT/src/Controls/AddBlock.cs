@@ -2,8 +2,6 @@ using System;
 using System.Drawing;
 using System.Windows.Forms;
 
-using CyteRel.Core;
-using CyteRel.Core.Measures;
 using CyteRel.Works.Core.Measures;
 using CyteRel.Works.Manufacturing;
 

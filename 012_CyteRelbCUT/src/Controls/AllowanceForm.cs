@@ -6,7 +6,6 @@ using System.Reflection;
 
 using CyteRel.WinApp;
 using CyteRel.Works.Communication;
-using CyteRel.Works.Documents;
 using CyteRel.Works.Core.Measures;
 
 using CyteRel.Works.Manufacturing;

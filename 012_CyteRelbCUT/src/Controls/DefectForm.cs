@@ -7,7 +7,6 @@ using System.Reflection;
 
 using CyteRel.WinApp;
 using CyteRel.Works.Communication;
-using CyteRel.Works.Documents;
 using CyteRel.Works.Server;
 using CyteRel.Works.Core;
 using CyteRel.Works.Core.Measures;

@@ -23,12 +23,6 @@ namespace CyteRel.bCUT.Controls {
     using System.Linq;
     using System.Collections;
 
-    public delegate void OnDetailSelected (uint detailNumber);
-	public delegate void OnDetailsNotify (NotifyCode code);
-	public delegate bool OnGetSelectedDetail (ref CuttingDetail selectDetail);
-	public delegate uint OnGetSelectedDetailQuantity ();
-	public delegate int OnGetSelectedDetailNumber ();
-
 	public class DisplayDocument:PageBlock {
 		public event OnDetailSelected DetailSelected;
 		public event OnDetailsNotify DetailsNotify;

@@ -1,4 +1,3 @@
-using CyteRel.bCUT.Geometry;
 using CyteRel.bCUT.Properties;
 using CyteRel.WinApp.Tables;
 using System.Drawing;

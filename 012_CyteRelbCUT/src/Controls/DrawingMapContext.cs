@@ -5,10 +5,7 @@ using System.Windows.Forms;
 using CyteRel.bCUT.Properties;
 using CyteRel.WinApp.Controls;
 using CyteRel.WinApp.Tables;
-using CyteRel.WinApp.Geometry;
-using CyteRel.WinApp.SolidModel;
 using CyteRel.WinApp.Properties;
-using CyteRel.Core.Management;
 
 
 namespace CyteRel.bCUT.Controls

@@ -9,7 +9,6 @@ using CyteRel.Works.Core;
 using CyteRel.Works.Manufacturing;
 using CyteRel.Works.Core.Measures;
 using System.Reflection;
-using CyteRel.Works.Core.Units;
 using CyteRel.WinApp.MvcControls;
 
 namespace CyteRel.bCUT.Controls

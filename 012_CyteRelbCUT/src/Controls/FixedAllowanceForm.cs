@@ -2,8 +2,6 @@ using System;
 using System.Windows.Forms;
 
 using CyteRel;
-using CyteRel.Core;
-using CyteRel.Core.Measures;
 using CyteRel.Works.Core.Measures;
 
 namespace CyteRel.bCUT.Controls

@@ -4,7 +4,6 @@ using System.Drawing;
 using System.Windows.Forms;
 using CyteRel.Works.Assets;
 using CyteRel.Works.Core.Measures;
-using CyteRel.Works.Core.Xml;
 using CyteRel.Works.Manufacturing;
 using CyteRel.Works.Workflow;
 using MeasureSystem = CyteRel.Works.Core.Measures.MeasureSystem;
@@ -38,9 +37,8 @@ namespace CyteRel.bCUT.Controls
         TestDetails,
         Test,
         CheckConfirmation,
-        ReclcContour
-
-
+        ReclcContour,
+        Initial
     }
 
     #region Делегаты описывающие события

@@ -1,5 +1,4 @@
 using CyteRel.bCUT.Properties;
-using CyteRel.Core.Mini;
 using CyteRel.Works.Assets;
 using CyteRel.Works.Communication;
 using CyteRel.Works.Core;
@@ -9,7 +8,7 @@ using CyteRel.Works.Workflow;
 using CyteRel.WinApp;
 using CyteRel.WinApp.Controls;
 using CyteRel.WinApp.MvcControls;
-using CyteRel.WinApp.MvcControls.CatalogueTree;
+using CatalogueObserver = CyteRel.WinApp.MvcControls.CatalogueTree.CatalogueObserver;
 using System;
 using System.Collections.Generic;
 using System.ComponentModel;
@@ -703,7 +702,7 @@ namespace CyteRel.bCUT.Controls {
 
                 mainOp.Billet = op.Billet;
                 mainOp.BilletsCount = op.BilletsCount;
-                mainOp.UseScrapMode = ScrapUsage.Ignore;
+                mainOp.UseScrapMode = ScrapUsage.NotUseScrap;
                 mainOp.Machine = op.Machine;
                 mainOp.TaskDate = op.TaskDate;
                 mainOp.TaskNumber = op.TaskNumber;

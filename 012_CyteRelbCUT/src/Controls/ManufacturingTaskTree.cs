@@ -1,7 +1,6 @@
 using CyteRel.WinApp.MvcControls;
 using CyteRel.Works.Communication;
 using CyteRel.Works.Core.Catalogue;
-using CyteRel.Works.Core.Input;
 using CyteRel.Works.Workflow;
 using System;
 using System.Collections;

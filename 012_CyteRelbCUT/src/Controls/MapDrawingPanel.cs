@@ -8,8 +8,6 @@ using CyteRel.Works.Core;
 using CyteRel.Works.Core.Measures;
 using CyteRel.Works.Manufacturing;
 using CyteRel.Works.Manufacturing.Manufacturing.Model;
-using CyteRel.Works.Manufacturing.OperatingModel.OperationManafers;
-using CyteRel.Works.Manufacturing.OperatingModel.Schedule;
 using CyteRel.bCUT.Properties;
 using CyteRel.WinApp.Tables;
 using CyteRel.Works.Assets;

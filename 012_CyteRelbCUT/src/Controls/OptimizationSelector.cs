@@ -262,17 +262,17 @@ namespace CyteRel.bCUT.Controls
                 switch (Settings.Default.BandMode)
                 {
                     case 0:
-                        return SawingSettings.SortBands.None;
+                        return SawingSettings.SortBands.NotSort;
                     case 1:
-                        return SawingSettings.SortBands.Length;
+                        return SawingSettings.SortBands.FromMinToMax;
                     case 2:
-                        return SawingSettings.SortBands.Width;
+                        return SawingSettings.SortBands.FromMaxToMin;
                     case 3:
-                        return SawingSettings.SortBands.Area;
+                        return SawingSettings.SortBands.MinToCenter;
                     // Unknown stored values fall back to None. The other Default properties cast
                     // the stored index without checking it.
                     default:
-                        return SawingSettings.SortBands.None;
+                        return SawingSettings.SortBands.NotSort;
                 }
             }
         }

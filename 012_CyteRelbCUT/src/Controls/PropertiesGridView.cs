@@ -1,9 +1,6 @@
 using System.Windows.Forms;
 
-using CyteRel.Core;
-using CyteRel.Core.Measures;
 using CyteRel.Works.Core.Measures;
-using CyteRel.Works.UILibrary.Forms;
 using CyteRel.Works.Manufacturing;
 using CyteRel.Works.Core;
 using CyteRel.Works.Manufacturing.Manufacturing.Model;

@@ -9,21 +9,12 @@ using System.Resources;
 using System.Windows.Forms;
 using CyteRel.bCUT.Comparer;
 using CyteRel.bCUT.Properties;
-using CyteRel.Core.Mini;
-using CyteRel.RTFramework.Flavor;
-using CyteRel.UILibrary.Flavor;
 using CyteRel.WinApp.MvcControls;
 using CyteRel.Works.Communication;
 using CyteRel.Works.Core;
-using CyteRel.Works.Core.CrossCutting;
-using CyteRel.Works.Core.Geometry;
 using CyteRel.Works.Core.Measures;
 using CyteRel.Works.Manufacturing;
-using CyteRel.Works.Server.Common;
-using CyteRel.Works.Server.Controller;
-using CyteRel.WorksApp.TemporaryObsolete;
 
-using Logger = CyteRel.bCUT.ErrorHandling.Logger;
 
 #endregion
 

@@ -5,7 +5,6 @@ using System.Reflection;
 using System.Resources;
 using System.Windows.Forms;
 using CyteRel.Works.Manufacturing;
-using CyteRel.WorksApp.Flavor;
 
 #endregion
 

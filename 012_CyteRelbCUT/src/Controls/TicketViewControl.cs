@@ -10,27 +10,19 @@ using System.Diagnostics;
 using System.Drawing;
 using System.Globalization;
 
-using CyteRel.Core;
 using CyteRel.Works.Core.Measures;
 using CyteRel.Works.Core.Typography;
 using CyteRel.WinApp;
 using CyteRel.WinApp.Controls;
 using CyteRel.WinApp.MvcControls;
-using CyteRel.WinApp.Configuration;
 using CyteRel.Works;
 using CyteRel.Works.Core;
 using CyteRel.Works.Manufacturing;
-using CyteRel.Works.Manufacturing.Model;
 using CyteRel.Works.Manufacturing.Manufacturing.Model;
-using CyteRel.Works.Manufacturing.Management;
-using CyteRel.Works.Product.Model;
-using CyteRel.Works.Product.Management;
 using CyteRel.Works.Assets;
-using CyteRel.Works.Assets.Management;
 using CyteRel.Works.Server;
 using CyteRel.Works.Workflow;
 
-using CyteRel.SawingOptimizer;
 using CyteRel.bCUT.Properties;
 using CyteRel.bCUT.Reporting;
 
@@ -657,13 +649,13 @@ namespace CyteRel.bCUT.Controls
 				// no billet or a None direction, the direction is freed.
 				if (this.Machine == null || operation.Billet == null)
 				{
-					optimizationSelector.SetDirection(SawingSettings.Direction.None, true);
+					optimizationSelector.SetDirection(SawingSettings.Direction.Any, true);
 					optimizationSelector.UnlockDirection();
 				}
 				else
 				{
 					SawingSettings.Direction dir = this.Machine.GetFirstCut(operation.Billet);
-					if(dir != SawingSettings.Direction.None)
+					if(dir != SawingSettings.Direction.Any)
 						optimizationSelector.SetDirection(dir, true);
 					else optimizationSelector.UnlockDirection();
 				}
@@ -1701,7 +1693,7 @@ namespace CyteRel.bCUT.Controls
 			{
 				cmbCuttingBilletScrap.SelectedIndex = 0;
 				cmbCuttingBilletScrap.Enabled = false;
-				_operationManager.Operation.UseScrapMode = ScrapUsage.Ignore;
+				_operationManager.Operation.UseScrapMode = ScrapUsage.NotUseScrap;
 				return;
 			}
 			cmbCuttingBilletScrap.Enabled = true;

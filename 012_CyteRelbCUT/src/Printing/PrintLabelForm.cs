@@ -1,6 +1,4 @@
 using CyteRel.bCUT.Reporting;
-using CyteRel.Core.Types;
-using CyteRel.UILibrary.Characters;
 using CyteRel.Works.Core;
 using CyteRel.WinApp.Label;
 using System;

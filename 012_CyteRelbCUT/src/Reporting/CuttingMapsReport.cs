@@ -6,9 +6,7 @@ using ws = CyteRel.Works.Assets;
 using CyteRel.Works.Manufacturing;
 using CyteRel.WinApp.Tables;
 using CyteRel.Works.Core.Measures;
-using DetailsMap = CyteRel.bCUT.Controls.DetailsMap;
 using CyteRel.bCUT.Controls;
-using CyteRel.Works.Sawing;
 using Layout = CyteRel.WinApp.Tables.StringRect.TextAlignmentType;
 
 namespace CyteRel.bCUT.Reporting

@@ -5,8 +5,6 @@ using CyteRel.bCUT.Controls;
 using CyteRel.Works.Manufacturing;
 using StringRect = CyteRel.WinApp.Tables.StringRect;
 using CyteRel.WinApp.Tables;
-using SPROUTS.DetailLayout.Hierarchy;
-using IDetailL = SPROUTS.DetailLayout.Hierarchy.IDetailList;
 
 namespace CyteRel.bCUT.Reporting
 {

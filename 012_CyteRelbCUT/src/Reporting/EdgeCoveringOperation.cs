@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using CyteRel.Works.Core;
-using CyteRel.Works.Core.Morphology;
 using CyteRel.Works.Core.Measures;
 using System.Xml;
 using CyteRel.Works.Manufacturing;

@@ -4,8 +4,6 @@ using CyteRel.Works.Core.Measures;
 using CyteRel.Works.Core.Typography;
 using CyteRel.Works.Manufacturing;
 using CyteRel.WinApp.Tables;
-using SPROUTS.DetailLayout.Hierarchy;
-using IDetailL = SPROUTS.DetailLayout.Hierarchy.IDetailList;
 
 namespace CyteRel.bCUT.Reporting
 {

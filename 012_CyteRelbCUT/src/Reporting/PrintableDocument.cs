@@ -3,13 +3,11 @@ using System.Collections.Generic;
 using System.Drawing;
 using CyteRel.bCUT.Controls;
 using CyteRel.WinApp.Tables;
-using CyteRel.bCUT.Painting;
 using CyteRel.Barcodes;
 using CyteRel.Works.Manufacturing;
 using CyteRel.bCUT.Properties;
 using CyteRel.Works.Core.Typography;
 using System.Drawing.Drawing2D;
-using CyteRel.Works.Core.Morphology;
 
 namespace CyteRel.bCUT.Reporting
 {

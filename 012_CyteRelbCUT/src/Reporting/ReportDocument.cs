@@ -3,7 +3,6 @@ using System.Drawing;
 using CyteRel.WinApp.Tables;
 
 using CyteRel.Works.Core;
-using CyteRel.Works.Core.Meta;
 using CyteRel.bCUT.Printing;
 using CyteRel.Works.Manufacturing;
 using CyteRel.WinApp.Label;

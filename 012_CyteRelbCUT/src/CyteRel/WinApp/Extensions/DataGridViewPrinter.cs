@@ -5,7 +5,6 @@ using System.Drawing;
 using System.Drawing.Printing;
 
 using CyteRel.bCUT.Controls;
-using CyteRel.bCUT.Services;
 using CyteRel.bCUT.Properties;
 
 namespace CyteRel.WinApp.Extensions
