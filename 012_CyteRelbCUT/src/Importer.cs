@@ -232,6 +232,7 @@ namespace CyteRel.bCUT {
         {
             Create,
             Import,
+            Append,
         }        
 
         public class ImportList {

@@ -334,7 +334,9 @@ namespace CyteRel.bCUT
         private void OnHelp(object sender, EventArgs e)
         {
             string helpFilePath = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, @"Help\bCUT 3.1.chm");
-            Help.ShowHelp(this, helpFilePath);
+            // The help file is not installed with every copy; without it the command does nothing.
+            if (File.Exists(helpFilePath))
+                Help.ShowHelp(this, helpFilePath);
         }
 
         private void OnHelpRequested(object sender, HelpEventArgs hlpevent)

@@ -1051,6 +1051,66 @@ namespace CyteRel.bCUT
 
 		#region Materials selection
 
+		/// <summary>
+		/// Marks every material whose name holds the search text, as a whole word when WordOnly is
+		/// checked and with case only when the register button is checked.
+		/// </summary>
+		private void OnSearch( object sender, EventArgs e )
+		{
+			string filter = edtSearchString.Text.Trim();
+			if ( string.IsNullOrEmpty( filter ) )
+				return;
+
+			OnCancelSearch( sender, e );
+
+			string pattern = System.Text.RegularExpressions.Regex.Escape( filter );
+			if ( chkWordOnly.Checked )
+				pattern = @"(?<!\w)" + pattern + @"(?!\w)";
+			System.Text.RegularExpressions.RegexOptions options = chkRegister.Checked ?
+				System.Text.RegularExpressions.RegexOptions.None : System.Text.RegularExpressions.RegexOptions.IgnoreCase;
+			FindMaterials( billetsTree.Nodes, new System.Text.RegularExpressions.Regex( pattern, options ) );
+
+			if ( _findMaterialList.Count == 0 )
+			{
+				MessageBox.Show( Properties.Strings.SearchNothingFound, Text, MessageBoxButtons.OK, MessageBoxIcon.Information );
+				return;
+			}
+			btnCancelSearch.Enabled = true;
+			OnMarkMaterials();
+		}
+
+		private void FindMaterials( TreeNodeCollection nodes, System.Text.RegularExpressions.Regex search )
+		{
+			foreach ( TreeNode node in nodes )
+			{
+				CatalogueObserver observer = node.Tag as CatalogueObserver;
+				if ( observer != null && observer.IsItem && search.IsMatch( node.Text ) )
+					_findMaterialList.Add( node );
+				FindMaterials( node.Nodes, search );
+			}
+		}
+
+		/// <summary>
+		/// Fills the preview panel with the face of the selected material's surface appearance, or
+		/// leaves it blank when there is none.
+		/// </summary>
+		private void UpdatePreviewWindow()
+		{
+			Bitmap preview = null;
+			CyteRel.Render.IPreviewable face = _appearance != null ? _appearance.FaceMaterial as CyteRel.Render.IPreviewable : null;
+			Size size = imageView.ClientSize;
+			if ( face != null && size.Width > 0 && size.Height > 0 )
+			{
+				preview = new Bitmap( size.Width, size.Height );
+				using ( Graphics graphics = Graphics.FromImage( preview ) )
+					graphics.FillRectangle( face.FillBrush, 0, 0, size.Width, size.Height );
+			}
+			Image old = imageView.BackgroundImage;
+			imageView.BackgroundImage = preview;
+			if ( old != null )
+				old.Dispose();
+		}
+
 		private void SelectStringChanged( object sender, EventArgs e )
 		{
 			string filter = edtSearchString.Text.Trim();

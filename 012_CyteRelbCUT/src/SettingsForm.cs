@@ -530,5 +530,400 @@ namespace CyteRel.bCUT
             txtMaterialSizeFont.Font = _settings.MaterialSizeFont;
             btnMaterialSizeFont.Tag = txtMaterialSizeFont;
         }
+
+        /// <summary>
+        /// Program languages in the order of the cmbLanguage items.
+        /// </summary>
+        private static readonly string[] _languages = new string[] { "ru", "en-US" };
+
+        private bool _languageChanged;
+
+        //! Copies the stored settings into the controls.
+        private void LoadSettings()
+        {
+            Works.Server.Properties.ServerSettings server = Works.Server.Properties.ServerSettings.Default;
+            Works.Manufacturing.Properties.Settings manufacturing = Works.Manufacturing.Properties.Settings.Default;
+
+            // Cutting lines and map colours on screen and in print.
+            _cutLineLevel0.Color = _settings.CutLineColorLevel0;
+            _cutLineLevel1.Color = _settings.CutLineColorLevel1;
+            _cutLineLevel2.Color = _settings.CutLineColorLevel2;
+            _cutLineLevel3.Color = _settings.CutLineColorLevel3;
+            chkViewCutLevels.Checked = _settings.ViewCutLevels;
+            _blockScreen.Color = _settings.DetailColorScreen;
+            _cmbDetailScreen.SelectedIndex = _settings.DetailHatchScreen;
+            _crossBlockScreen.Color = _settings.NonIsotropicScreen;
+            _cmbCrossDetailScreen.SelectedIndex = _settings.CrossDetailHatchScreen;
+            _scrapScreen.Color = _settings.ScrapColorScreen;
+            _cmbScrapScreen.SelectedIndex = _settings.ScrapHatchScreen;
+            _waneScreen.Color = _settings.WaneColorScreen;
+            _cmbWaneScreen.SelectedIndex = _settings.WaneHatchScreen;
+            _wasteScreen.Color = _settings.WasteColorScreen;
+            _cmbWasteScreen.SelectedIndex = _settings.WasteHatchScreen;
+            _defectScreen.Color = _settings.DefectColorScreen;
+            _cmbDefectScreen.SelectedIndex = _settings.DefectHatchScreen;
+            _cutLineScreen.Color = _settings.CutLineColorScreen;
+            _cmbCrossCutScreen.SelectedIndex = _settings.CrossCutDashScreen;
+            _contourScreen.Color = _settings.DetailContourScreen;
+            _backScreen.Color = _settings.BackScreen;
+            _cmbBackScreen.SelectedIndex = _settings.BackPatternScreen;
+            _sawcutScreen.Color = _settings.SawcutScreen;
+            _blockPrint.Color = _settings.DetailColorPrint;
+            _cmbDetailPrint.SelectedIndex = _settings.DetailHatchPrint;
+            _scrapPrint.Color = _settings.ScrapColorPrint;
+            _cmbScrapPrint.SelectedIndex = _settings.ScrapHatchPrint;
+            _wanePrint.Color = _settings.WaneColorPrint;
+            _cmbWanePrint.SelectedIndex = _settings.WaneHatchPrint;
+            _wastePrint.Color = _settings.WasteColorPrint;
+            _cmbWastePrint.SelectedIndex = _settings.WasteHatchPrint;
+            _defectPrint.Color = _settings.DefectColorPrint;
+            _cmbDefectPrint.SelectedIndex = _settings.DefectHatchPrint;
+            _cutLinePrint.Color = _settings.CutLineColorPrint;
+            _cmbCrossCutPrint.SelectedIndex = _settings.CrossCutDashPrint;
+            _contourPrint.Color = _settings.DetailContourPrint;
+            _backPrint.Color = _settings.BackPrint;
+            chkPrintAsScrin.Checked = _settings.PrintAsScreen;
+
+            // Map view.
+            chkViewSplitMaps.Checked = _settings.MapsViewSplit;
+            chkViewPrecision.Checked = _settings1.DetailViewPrecision;
+            chkMarkDetailsOnMap.Checked = _settings.MarkSelectedDetailsOnMap;
+            chkDetailContour.Checked = _settings.DrawDetailContour;
+            chkBaseCorn.Checked = _settings.DrawBaseCorn;
+            rbtNumerOnMap.Checked = _settings.MapDetailsShowNumber == 0;
+            rbtCodeOnMap.Checked = _settings.MapDetailsShowNumber == 1;
+            rbtNameOnMap.Checked = _settings.MapDetailsShowNumber == 2;
+            _chkUnderline.Checked = _settings1.EdgeUnderline;
+            _cmb2mm.SelectedIndex = _settings1.EdgeUnderline2;
+            _cmb1_5.SelectedIndex = _settings1.EdgeUnderline1_5;
+            _cmb1mm.SelectedIndex = _settings1.EdgeUnderline1;
+            _cmbLow1.SelectedIndex = _settings1.EdgeUnderlineLow1;
+            _cmbNoEdge.SelectedIndex = _settings1.EdgeUnderlineNo;
+            rbtUnderlineUpDown.Checked = _settings.UnderlineUpDown;
+            rbtUnderlineDown.Checked = !_settings.UnderlineUpDown;
+            UnderlineEnabled();
+
+            // Task and program.
+            cmbLanguage.SelectedIndex = Math.Max(0, Array.IndexOf(_languages, _settings.ProgramLanguage));
+            _languageChanged = false;
+            udTaskNumber.Value = Math.Min(udTaskNumber.Maximum, Math.Max(udTaskNumber.Minimum, Program.Context.TaskNumber));
+            chkAllowScraps.Checked = _settings.AllowScraps;
+            chkShortNamesMaterial.Checked = _settings.ShortNamesMaterial;
+            chkFillEmptyEdges.Checked = _settings.FillEmptyEdges;
+            chkAskXML_parameters.Checked = _settings.AskXML_Parameters;
+            chkExportShortMaterialName.Checked = _settings.ExportShortMaterialName;
+            chkExportShortEdgesName.Checked = manufacturing.ShortEdgeName;
+            rbtConst.Checked = _settings.Constant;
+            rbtByEdge.Checked = !_settings.Constant;
+            edtConstant.Text = string.Format("{0:F1}", _settings.ConstantValue);
+            edtConstant.Enabled = rbtConst.Checked;
+            rbtOneTurn.Checked = manufacturing.OneTurn;
+            rbtThreeTurns.Checked = !manufacturing.OneTurn;
+            rbtBilletScrapFirst.Checked = _settings.SortingBillets == 0;
+            rbtBilletScrapLast.Checked = _settings.SortingBillets == 1;
+            rbtBilletNotSort.Checked = _settings.SortingBillets == SortType.None;
+            rbtMapsFillingQuantity.Checked = _settings.SortingMaps == 0;
+            rbtMapsQuantityFilling.Checked = _settings.SortingMaps == 1;
+            rbtMapsNotSort.Checked = _settings.SortingMaps == SortType.None;
+            chkAddTaskNameToScrapsComment.Checked = server.AddTaskNameToScraps;
+            chkAddDateToScrapsComment.Checked = server.AddDateToScrapsComment;
+
+            // Catalogue grouping of the database (server settings).
+            rdbSheetNoSeparation.Checked = server.SheetSeparation == 0;
+            rdbSheetSeparation0.Checked = server.SheetSeparation == 1;
+            rdbSheetSeparation1.Checked = server.SheetSeparation == 2;
+            rdbSheetSeparation2.Checked = server.SheetSeparation == 3;
+            rdbShapeNoSeparation.Checked = server.ShapeSeparation == 0;
+            rdbShapeSeparation0.Checked = server.ShapeSeparation == 1;
+            rdbShapeSeparation1.Checked = server.ShapeSeparation == 2;
+            rdbShapeSeparation2.Checked = server.ShapeSeparation == 3;
+            rdbShapeSeparation3.Checked = server.ShapeSeparation == 4;
+            serverSettingsChanged = false;
+
+            // Reports, labels and saved copies of confirmed tasks.
+            chkPrintReport.Checked = _settings.PrintReport;
+            chkPrintLabels.Checked = _settings.PrintLabels;
+            chkScrapsLabels.Checked = _settings.PrintScrapsLabels;
+            chkSaveCommonReport.Checked = _settings.CommonReport;
+            commonReportFolder.Text = _settings.CommonReportDir;
+            chkSaveTaskAs.Checked = PDM.Properties.Settings.Default.SaveTaskAsCheck;
+            duplicateFolder.Text = PDM.Properties.Settings.Default.SaveTaskDir;
+            chkLabelsImages.Checked = manufacturing.LabelImages;
+            chkDetailImages.Checked = manufacturing.DetailImages;
+            chkScrapImages.Checked = manufacturing.ScrapImages;
+            edtLabelsDPI.Text = server.LabelImageDPI.ToString();
+            chkShortNamesLabels.Checked = _settings1.ShortNamesLabels;
+            edtMissingEdgeSymbol.Text = _settings1.MissingEdgeSymbol;
+            edtLabelFaceEnding.Text = _settings1.LabelFaceEnding;
+            edtLabelBackEnding.Text = _settings1.LabelBackEnding;
+            rbtLabelBackCode_B.Checked = _settings1.LabelBackCode == 0;
+            rbtLabelBackCode__B.Checked = _settings1.LabelBackCode == 1;
+            rbtLabelBackCodeB.Checked = _settings1.LabelBackCode > 1;
+            chkFrameAround.Checked = _settings1.LabelFrameAround;
+            QR_track.Value = Math.Min(QR_track.Maximum, Math.Max(QR_track.Minimum, _settings1.QR_Quality));
+
+            chkViewCutLevels_CheckedChanged(this, EventArgs.Empty);
+            chkPrintAsScrin_CheckedChanged(this, EventArgs.Empty);
+            chkSaveTaskAs_CheckedChanged(this, EventArgs.Empty);
+            chkCommonReport_CheckedChanged(this, EventArgs.Empty);
+            LabelsImages_CheckedChanged(this, EventArgs.Empty);
+        }
+
+        //! Writes the controls back into the settings and saves them.
+        private void SaveSettings()
+        {
+            Works.Server.Properties.ServerSettings server = Works.Server.Properties.ServerSettings.Default;
+            Works.Manufacturing.Properties.Settings manufacturing = Works.Manufacturing.Properties.Settings.Default;
+
+            _settings.CutLineColorLevel0 = _cutLineLevel0.Color;
+            _settings.CutLineColorLevel1 = _cutLineLevel1.Color;
+            _settings.CutLineColorLevel2 = _cutLineLevel2.Color;
+            _settings.CutLineColorLevel3 = _cutLineLevel3.Color;
+            _settings.ViewCutLevels = chkViewCutLevels.Checked;
+            _settings.DetailColorScreen = _blockScreen.Color;
+            _settings.DetailHatchScreen = _cmbDetailScreen.SelectedIndex;
+            _settings.NonIsotropicScreen = _crossBlockScreen.Color;
+            _settings.CrossDetailHatchScreen = _cmbCrossDetailScreen.SelectedIndex;
+            _settings.ScrapColorScreen = _scrapScreen.Color;
+            _settings.ScrapHatchScreen = _cmbScrapScreen.SelectedIndex;
+            _settings.WaneColorScreen = _waneScreen.Color;
+            _settings.WaneHatchScreen = _cmbWaneScreen.SelectedIndex;
+            _settings.WasteColorScreen = _wasteScreen.Color;
+            _settings.WasteHatchScreen = _cmbWasteScreen.SelectedIndex;
+            _settings.DefectColorScreen = _defectScreen.Color;
+            _settings.DefectHatchScreen = _cmbDefectScreen.SelectedIndex;
+            _settings.CutLineColorScreen = _cutLineScreen.Color;
+            _settings.CrossCutDashScreen = _cmbCrossCutScreen.SelectedIndex;
+            _settings.DetailContourScreen = _contourScreen.Color;
+            _settings.BackScreen = _backScreen.Color;
+            _settings.BackPatternScreen = _cmbBackScreen.SelectedIndex;
+            _settings.SawcutScreen = _sawcutScreen.Color;
+            _settings.DetailColorPrint = _blockPrint.Color;
+            _settings.DetailHatchPrint = _cmbDetailPrint.SelectedIndex;
+            _settings.ScrapColorPrint = _scrapPrint.Color;
+            _settings.ScrapHatchPrint = _cmbScrapPrint.SelectedIndex;
+            _settings.WaneColorPrint = _wanePrint.Color;
+            _settings.WaneHatchPrint = _cmbWanePrint.SelectedIndex;
+            _settings.WasteColorPrint = _wastePrint.Color;
+            _settings.WasteHatchPrint = _cmbWastePrint.SelectedIndex;
+            _settings.DefectColorPrint = _defectPrint.Color;
+            _settings.DefectHatchPrint = _cmbDefectPrint.SelectedIndex;
+            _settings.CutLineColorPrint = _cutLinePrint.Color;
+            _settings.CrossCutDashPrint = _cmbCrossCutPrint.SelectedIndex;
+            _settings.DetailContourPrint = _contourPrint.Color;
+            _settings.BackPrint = _backPrint.Color;
+            _settings.PrintAsScreen = chkPrintAsScrin.Checked;
+
+            _settings.MapsViewSplit = chkViewSplitMaps.Checked;
+            _settings1.DetailViewPrecision = chkViewPrecision.Checked;
+            _settings.MarkSelectedDetailsOnMap = chkMarkDetailsOnMap.Checked;
+            _settings.DrawDetailContour = chkDetailContour.Checked;
+            _settings.DrawBaseCorn = chkBaseCorn.Checked;
+            _settings.MapDetailsShowNumber = rbtCodeOnMap.Checked ? 1 : rbtNameOnMap.Checked ? 2 : 0;
+            _settings1.EdgeUnderline = _chkUnderline.Checked;
+            _settings1.EdgeUnderline2 = _cmb2mm.SelectedIndex;
+            _settings1.EdgeUnderline1_5 = _cmb1_5.SelectedIndex;
+            _settings1.EdgeUnderline1 = _cmb1mm.SelectedIndex;
+            _settings1.EdgeUnderlineLow1 = _cmbLow1.SelectedIndex;
+            _settings1.EdgeUnderlineNo = _cmbNoEdge.SelectedIndex;
+            _settings.UnderlineUpDown = rbtUnderlineUpDown.Checked;
+
+            if (_languageChanged)
+            {
+                _settings.ProgramLanguage = _languages[Math.Max(0, cmbLanguage.SelectedIndex)];
+                System.Threading.Thread.CurrentThread.CurrentUICulture = new System.Globalization.CultureInfo(_settings.ProgramLanguage);
+                _languageChanged = false;
+            }
+            if (Program.Context.TaskNumber != (uint)udTaskNumber.Value)
+                Program.Context.TaskNumber = (uint)udTaskNumber.Value;
+            _settings.AllowScraps = chkAllowScraps.Checked;
+            _settings.ShortNamesMaterial = chkShortNamesMaterial.Checked;
+            _settings.FillEmptyEdges = chkFillEmptyEdges.Checked;
+            _settings.AskXML_Parameters = chkAskXML_parameters.Checked;
+            _settings.ExportShortMaterialName = chkExportShortMaterialName.Checked;
+            manufacturing.ShortEdgeName = chkExportShortEdgesName.Checked;
+            _settings.Constant = rbtConst.Checked;
+            double constant = _parse.Parse(edtConstant.Text.Trim());
+            if (constant >= 0)
+                _settings.ConstantValue = constant;
+            manufacturing.OneTurn = rbtOneTurn.Checked;
+            _settings.SortingBillets = rbtBilletScrapFirst.Checked ? 0 : rbtBilletScrapLast.Checked ? 1 : SortType.None;
+            _settings.SortingMaps = rbtMapsFillingQuantity.Checked ? 0 : rbtMapsQuantityFilling.Checked ? 1 : SortType.None;
+            server.AddTaskNameToScraps = chkAddTaskNameToScrapsComment.Checked;
+            server.AddDateToScrapsComment = chkAddDateToScrapsComment.Checked;
+
+            uint sheetSeparation = rdbSheetSeparation0.Checked ? 1u : rdbSheetSeparation1.Checked ? 2u : rdbSheetSeparation2.Checked ? 3u : 0u;
+            uint shapeSeparation = rdbShapeSeparation0.Checked ? 1u : rdbShapeSeparation1.Checked ? 2u :
+                rdbShapeSeparation2.Checked ? 3u : rdbShapeSeparation3.Checked ? 4u : 0u;
+            if (sheetSeparation != server.SheetSeparation || shapeSeparation != server.ShapeSeparation)
+            {
+                server.SheetSeparation = sheetSeparation;
+                server.ShapeSeparation = shapeSeparation;
+                serverSettingsChanged = true;
+            }
+
+            _settings.PrintReport = chkPrintReport.Checked;
+            _settings.PrintLabels = chkPrintLabels.Checked;
+            _settings.PrintScrapsLabels = chkScrapsLabels.Checked;
+            _settings.CommonReport = chkSaveCommonReport.Checked;
+            _settings.CommonReportDir = commonReportFolder.Text.Trim();
+            PDM.Properties.Settings.Default.SaveTaskAsCheck = chkSaveTaskAs.Checked;
+            PDM.Properties.Settings.Default.SaveTaskDir = duplicateFolder.Text.Trim();
+            manufacturing.LabelImages = chkLabelsImages.Checked;
+            manufacturing.DetailImages = chkDetailImages.Checked;
+            manufacturing.ScrapImages = chkScrapImages.Checked;
+            float dpi;
+            if (float.TryParse(edtLabelsDPI.Text.Trim(), out dpi) && dpi > 0)
+                server.LabelImageDPI = dpi;
+            _settings1.ShortNamesLabels = chkShortNamesLabels.Checked;
+            _settings1.MissingEdgeSymbol = edtMissingEdgeSymbol.Text;
+            _settings1.LabelFaceEnding = edtLabelFaceEnding.Text;
+            _settings1.LabelBackEnding = edtLabelBackEnding.Text;
+            _settings1.LabelBackCode = rbtLabelBackCode_B.Checked ? 0u : rbtLabelBackCode__B.Checked ? 1u : 2u;
+            _settings1.LabelFrameAround = chkFrameAround.Checked;
+            _settings1.QR_Quality = QR_track.Value;
+
+            _settings.BilletSizeFont = txtBilletSizeFont.Font;
+            _settings.WaneSizeFont = txtWaneSizeFont.Font;
+            _settings.DetailNumberFont = txtDetailNumberFont.Font;
+            _settings.DetailSizeFont = txtDetailSizeFont.Font;
+            _settings.ScrapNumberFont = txtScrapNumberFont.Font;
+            _settings.ScrapSizeFont = txtScrapSizeFont.Font;
+            _settings.TableContentFont = txtTableContentFont.Font;
+            _settings.TableHeaderFont = txtTableHeaderFont.Font;
+            _settings.MaterialNameFont = txtMaterialNameFont.Font;
+            _settings.MaterialSizeFont = txtMaterialSizeFont.Font;
+
+            if (cmbCovering.SelectedIndex >= 0)
+                _settings.EdgeCoveringShema = cmbCovering.SelectedIndex;
+
+            _settings.Save();
+            _settings1.Save();
+            manufacturing.Save();
+            PDM.Properties.Settings.Default.Save();
+            server.Save();
+            CyteRel.bCUT.Properties.DisplayPreferences.UpdateColors();
+
+            // A new catalogue grouping takes effect when the database is opened again.
+            if (serverSettingsChanged)
+            {
+                serverSettingsChanged = false;
+                MessageBox.Show(this, Properties.Strings.SeparateMessage, Text, MessageBoxButtons.OK, MessageBoxIcon.Information);
+            }
+        }
+
+        private void OnApply(object sender, EventArgs e)
+        {
+            SaveSettings();
+        }
+
+        private void OnOK(object sender, EventArgs e)
+        {
+            SaveSettings();
+            DialogResult = DialogResult.OK;
+            Close();
+        }
+
+        private void OnCancel(object sender, EventArgs e)
+        {
+            DialogResult = DialogResult.Cancel;
+            Close();
+        }
+
+        //! Returns the program's own settings to their defaults and shows them.
+        private void ResetSettings(object sender, EventArgs e)
+        {
+            _settings.Reset();
+            LoadSettings();
+            PrepareFontsTab();
+            CyteRel.bCUT.Properties.DisplayPreferences.UpdateColors();
+        }
+
+        private void OnLanguageChanged(object sender, EventArgs e)
+        {
+            _languageChanged = true;
+        }
+
+        //! A font button carries its text box in Tag (see PrepareFontsTab).
+        private void OnChangeFont(object sender, EventArgs e)
+        {
+            TextBox box = (TextBox)((Control)sender).Tag;
+            fontDialog.Font = box.Font;
+            if (fontDialog.ShowDialog(this) == DialogResult.OK)
+                box.Font = fontDialog.Font;
+        }
+
+        //! A font text box names the font it is drawn in.
+        private void OnUpdateFont(object sender, EventArgs e)
+        {
+            TextBox box = (TextBox)sender;
+            box.Text = string.Format("{0}, {1:0.#}", box.Font.Name, box.Font.SizeInPoints);
+        }
+
+        private void OnChangePrintSettings(object sender, EventArgs e)
+        {
+            Program.PrintManager.ConfigurePrintSettings();
+        }
+
+        private void OnChangePageSettings(object sender, EventArgs e)
+        {
+            Program.PrintManager.ConfigurePageSettings(false);
+        }
+
+        private void OnSelectDuplicateFolder(object sender, EventArgs e)
+        {
+            SelectFolder(duplicateFolder);
+        }
+
+        private void OnSelectReportFolder(object sender, EventArgs e)
+        {
+            SelectFolder(commonReportFolder);
+        }
+
+        private void SelectFolder(TextBox folder)
+        {
+            using (FolderBrowserDialog dialog = new FolderBrowserDialog())
+            {
+                dialog.SelectedPath = folder.Text;
+                if (dialog.ShowDialog(this) == DialogResult.OK)
+                    folder.Text = dialog.SelectedPath;
+            }
+        }
+
+        private void UnderlineEnabled()
+        {
+            bool enabled = _chkUnderline.Checked;
+            _cmb2mm.Enabled = _cmb1_5.Enabled = _cmb1mm.Enabled = _cmbLow1.Enabled = _cmbNoEdge.Enabled = enabled;
+            rbtUnderlineUpDown.Enabled = rbtUnderlineDown.Enabled = enabled;
+        }
+
+        private void chkViewCutLevels_CheckedChanged(object sender, EventArgs e)
+        {
+            _cutLineLevel0.Enabled = _cutLineLevel1.Enabled = _cutLineLevel2.Enabled = _cutLineLevel3.Enabled = chkViewCutLevels.Checked;
+        }
+
+        //! Printing as on screen takes the screen colours, so the print ones are locked.
+        private void chkPrintAsScrin_CheckedChanged(object sender, EventArgs e)
+        {
+            bool enabled = !chkPrintAsScrin.Checked;
+            foreach (Control control in new Control[] { _blockPrint, _cmbDetailPrint, _scrapPrint, _cmbScrapPrint, _wanePrint, _cmbWanePrint,
+                _wastePrint, _cmbWastePrint, _defectPrint, _cmbDefectPrint, _cutLinePrint, _cmbCrossCutPrint, _contourPrint, _backPrint })
+                control.Enabled = enabled;
+        }
+
+        private void chkSaveTaskAs_CheckedChanged(object sender, EventArgs e)
+        {
+            duplicateFolder.Enabled = SetDuplicateFolder.Enabled = chkSaveTaskAs.Checked;
+        }
+
+        private void chkCommonReport_CheckedChanged(object sender, EventArgs e)
+        {
+            commonReportFolder.Enabled = SetCommonReportFolder.Enabled = chkSaveCommonReport.Checked;
+        }
+
+        private void LabelsImages_CheckedChanged(object sender, EventArgs e)
+        {
+            chkDetailImages.Enabled = chkScrapImages.Enabled = edtLabelsDPI.Enabled = chkLabelsImages.Checked;
+        }
     }
 }

@@ -12,6 +12,8 @@ using CyteRel.Works.Manufacturing.CAM;
 using CyteRel.Works.Manufacturing.Manufacturing.Model;
 using CyteRel.Works.Server;
 using CyteRel.Works.Server.Properties;
+using Resources = CyteRel.bCUT.Properties.Resources;
+using Strings = CyteRel.bCUT.Properties.Strings;
 using CyteRel.Works.Workflow;
 using CyteRel.WinApp;
 using CyteRel.WinApp.Controls;
@@ -233,6 +235,54 @@ namespace CyteRel.bCUT
             }
         }
 
+        /// <summary>
+        /// Opens a task file that confirmation copied into SaveTaskDir (the stored document of one
+        /// sawing operation) and edits it as a new task, the way a stored task is loaded.
+        /// </summary>
+        public void LoadFromBCUTXml()
+        {
+            OpenFileDialog dialog = new OpenFileDialog();
+            dialog.Filter = Strings.XmlOnlyDialogFilter;
+            dialog.InitialDirectory = CyteRel.PDM.Properties.Settings.Default.SaveTaskDir;
+            dialog.CheckFileExists = true;
+            if (dialog.ShowDialog() != DialogResult.OK)
+            {
+                return;
+            }
+            ManufacturingTask task = new ManufacturingTask();
+            task.Name = Path.GetFileNameWithoutExtension(dialog.FileName);
+            using (FileStream stream = File.OpenRead(dialog.FileName))
+            {
+                Guid documentId = ReadDocumentId(stream);
+                stream.Seek(0, SeekOrigin.Begin);
+                // A file without maps names no operation; its operation gets a new id.
+                Guid operationId = ReadOperationId(stream);
+                if (operationId == Guid.Empty)
+                {
+                    operationId = Guid.NewGuid();
+                }
+                Guid kind = typeof(ISawing).GUID;
+                WorkflowOperation operation = new WorkflowOperation(task, Guid.NewGuid(), kind, operationId);
+                ISawing sawing = (ISawing)operation.CreateClientOperation(documentId);
+                task.AddChild(kind, operation);
+                stream.Seek(0, SeekOrigin.Begin);
+                ((IPersistent)sawing.InfoDocument).Load(stream);
+                operation.ResolveReferences(Program.Context.AssetManager());
+            }
+            // The task is numbered as a new one (see OnBeginEdit).
+            if (Program.Communicator.Net)
+            {
+                task.Number = (uint)Program.Communicator.NewTaskNumber();
+            }
+            else
+            {
+                task.Number = Program.Context.TaskNumber + 1;
+                Program.Context.TaskNumber = task.Number;
+                _superNew = true;
+            }
+            OnBeginEdit(task);
+        }
+
         private void TestTickets(ISawing operation)
         {
             ISawingInfoDoc infoDocument = operation.InfoDocument;
@@ -341,7 +391,7 @@ namespace CyteRel.bCUT
             IWorkflowOperation iWorkflowOperation = CreateNewOperation(operation.Billet, operation.CuttingManager.Machine, queryMaterial: true, string.Empty);
             if (operation != null && iWorkflowOperation != null)
             {
-                OperationTabPage operationTabPage = AttachPage(iWorkflowOperation, activate: true);
+                CuttingTaskControl operationTabPage = AttachPage(iWorkflowOperation, activate: true);
                 operationTabPage.DetailsManager.RefineUnplaced(operation.DetailsManager);
             }
         }
@@ -1898,7 +1948,7 @@ namespace CyteRel.bCUT
                     }
                 }
                 uint operationCount2 = Task.GetOperationCount<ISawing>();
-                string userGuid = Program.Communicator.UserGuid;
+                Guid userGuid = Program.Communicator.UserGuid;
                 bool flag = false;
                 for (uint j = 0u; j < operationCount2; j++)
                 {
@@ -2089,7 +2139,7 @@ namespace CyteRel.bCUT
             else
             {
                 uint operationCount = Task.GetOperationCount<ISawing>();
-                string userGuid = Program.Communicator.UserGuid;
+                Guid userGuid = Program.Communicator.UserGuid;
                 for (uint index = 0u; index < operationCount; index++)
                 {
                     try
