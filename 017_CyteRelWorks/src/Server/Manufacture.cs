@@ -19,7 +19,7 @@ using CyteRel.Works.Core.Measures;
 namespace CyteRel.Works.Server
 {
     [Guid("8FAC0512-735F-4677-B0D8-989EB3FB23A9")]
-    public class SheetScrapSet : ModelObject, ISheetScrap, IModifiable, IReferring, ILocked, IXmlSerializable
+    public class SheetScrapSet : ModelObject, ISheetScrap, IModifiable, IExternalReferring, ILocked, IXmlSerializable
     {
         private Guid _parentBilletID = Guid.Empty;
         #region members

@@ -16,7 +16,7 @@ namespace CyteRel.Works.Server
     /// Fixed GUID identifies this type through COM interop and must stay stable.
     /// </summary>
     [Guid("4F5B8351-12E4-4a36-AE3F-100192247D6A")]
-    public class ShapeBillet : ModelObject, IShapeBillet, IModifiable, IReferring, ILocked, IXmlSerializable
+    public class ShapeBillet : ModelObject, IShapeBillet, IModifiable, IExternalReferring, ILocked, IXmlSerializable
     {
         #region Locking members
         Guid       _lockUser;

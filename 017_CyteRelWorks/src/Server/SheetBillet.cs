@@ -19,7 +19,7 @@ namespace CyteRel.Works.Server
     /// </summary>
     [GuidAttribute("B208495D-40A9-4635-8678-9B4BD2A80E9F")]
 
-    public class SheetBillet : ModelObject, ISheetBillet, IModifiable, IReferring, ILocked, IXmlSerializable
+    public class SheetBillet : ModelObject, ISheetBillet, IModifiable, IExternalReferring, ILocked, IXmlSerializable
     {
 
         Guid _lockUser;

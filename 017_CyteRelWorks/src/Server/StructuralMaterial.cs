@@ -14,7 +14,7 @@ namespace CyteRel.Works.Server
 	/// <summary>
 	/// Structural material with an optional surface coating and linked billets of type T.
 	/// </summary>
-	public abstract class StructuralMaterial<T> : ManufacturingMaterial, IStructuralMaterial
+	public abstract class StructuralMaterial<T> : ManufacturingMaterial, IStructuralMaterial, IExternalReferring
 		where T:IBillet, IUnique
 	{
 		protected StructuralMaterial(Guid id)
