@@ -13,7 +13,7 @@ namespace CyteRel.Works.Server
     /// and acts as <see cref="ITask">ITask</see>.
     /// </summary>
     [Guid("5B4A91D3-BF49-4079-8D85-1FFD3B3779E0")]
-    public class ManufacturingTask : WorkflowItem, IManufacturingTask
+    public class ManufacturingTask : WorkflowItem, IManufacturingTask, INodeTask
     {
         private bool _lock;
         private uint _number;

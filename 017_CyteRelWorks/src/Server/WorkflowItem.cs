@@ -13,7 +13,7 @@ namespace CyteRel.Works.Server
 	/// <summary>
 	/// Объект производственной работы
 	/// </summary>
-	public abstract class WorkflowItem : NamedModelObject, IWorkflowItem
+	public abstract class WorkflowItem : NamedModelObject, IWorkflowItem, IReferring
 	{
 		#region IEquatable<IWorkflowItem> Members
 

@@ -17,7 +17,7 @@ namespace CyteRel.Works.Server
 	/// Реализует интерфейс IWorkflowOperation через сервер.
 	/// </summary>
 	[Guid("9714C8EB-BABE-4d73-A4BD-6812E8AF910B")]
-	public class WorkflowOperation : WorkflowItem, IWorkflowOperation, IPdmRef
+	public class WorkflowOperation : WorkflowItem, IWorkflowOperation, IPdmRef, WC.IExternalReferring
 	{
 		/// <summary>
 		/// Указатель на родительскую (заголовочную) рабочую задачу.

@@ -42,6 +42,11 @@ namespace CyteRel.Tests
         /// <summary>Starts (or restarts) the server on the test folder and logs a program in.</summary>
         private static IUserContext Connect()
         {
+            return Start().Context;
+        }
+
+        private static ICommunicator Start()
+        {
             ICommunicator communicator = CommunicatorManager.CreateCommunicator(false);
             Assert.True(communicator.Connect());
             communicator.AssetStream();
@@ -55,7 +60,7 @@ namespace CyteRel.Tests
             Assert.Null(communicator.Context.LastError);
             communicator.SetIsServer();
             communicator.CreateTaskCatalogues();
-            return communicator.Context;
+            return communicator;
         }
 
         private static IUnique Create<B>(IUserContext context, B builder, Action<B> set) where B : IEntityCreator
@@ -154,6 +159,52 @@ namespace CyteRel.Tests
             Assert.Contains(AllItems(context.GetCatalogue("Works.Assets").GetFolder(EntitiesGuid.SheetMaterial)), e => e.Object.ID == material);
             Assert.Contains(AllItems(context.GetCatalogue("Works.Assets").GetFolder(EntitiesGuid.SawMachine)), e => e.Object.ID == saw);
             Assert.Contains(AllItems(context.GetCatalogue("Works.Billets").GetFolder(EntitiesGuid.SheetBilletType)), e => e.Object.ID == billet);
+        }
+
+        [Fact]
+        public void A_task_with_a_sawing_is_saved_with_its_cutting_document_and_loaded_back()
+        {
+            ICommunicator communicator = Start();
+            CreateAssets(communicator.Context, out Guid material, out Guid billet, out Guid saw);
+            ManufacturingTask task = new ManufacturingTask();
+            ISawing sawing = (ISawing)task.ScheduleOperation<ISawing>().Operation;
+            sawing.Billet = communicator.Context.GetObject<ISheetBillet>(billet);
+            sawing.Machine = communicator.Context.GetObject<ISawMachine>(saw);
+            communicator.CreateNewTask(task, "Task");
+            Assert.True(File.Exists(Path.Combine(_folder, "works.data")));
+
+            communicator = Start();
+            IManufacturingTask loaded = communicator.LoadRealTask((INodeTask)communicator.Context.GetManufacturingTask(task.ID), false);
+
+            Assert.Equal(task.Number, loaded.Number);
+            ISawing operation = (ISawing)loaded.GetOperation<ISawing>(0).Operation;
+            Assert.Equal(billet, operation.Billet.ID);
+            Assert.Equal(saw, operation.Machine.ID);
+            Assert.Contains(AllItems(communicator.TaskCatalogue.GetFolder(typeof(ManufacturingTask).GUID)), e => e.Object.ID == task.ID);
+        }
+
+        [Fact]
+        public void Tasks_are_cleared_and_the_database_is_backed_up_and_restored()
+        {
+            ICommunicator communicator = Start();
+            CreateAssets(communicator.Context, out Guid material, out Guid billet, out Guid saw);
+            ManufacturingTask task = new ManufacturingTask();
+            communicator.CreateNewTask(task, "Task");
+            DirectoryInfo backups = Directory.CreateDirectory(_folder + "-backups");
+            communicator.Context.ServerAdministrator.CreateBackUp(backups);
+            DirectoryInfo backup = Assert.Single(backups.GetDirectories());
+            Assert.True(File.Exists(Path.Combine(backup.FullName, "works.data")));
+
+            communicator.Context.ServerAdministrator.ClearTasks();
+            Assert.False(File.Exists(Path.Combine(_folder, "works.data")));
+            IUserContext context = Connect();
+            Assert.Null(context.GetManufacturingTask(task.ID));
+            Assert.NotNull(context.GetObject<ISheetMaterial>(material));
+
+            context.ServerAdministrator.RestoreBackUp(backup);
+            context = Connect();
+            Assert.NotNull(context.GetManufacturingTask(task.ID));
+            backups.Delete(true);
         }
     }
 }
