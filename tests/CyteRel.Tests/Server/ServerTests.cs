@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using System.Drawing;
 using System.IO;
 using System.Linq;
+using System.Xml.XPath;
 using Communicator;
 using CyteRel.Render;
 using CyteRel.Works.Assets;
@@ -12,6 +13,7 @@ using CyteRel.Works.Core.Catalogue;
 using CyteRel.Works.Core.Measures;
 using CyteRel.Works.Manufacturing;
 using CyteRel.Works.Server;
+using CyteRel.Works.Server.Data;
 using CyteRel.Works.Workflow;
 using Xunit;
 
@@ -37,6 +39,7 @@ namespace CyteRel.Tests
         public void Dispose()
         {
             SystemConfiguration.SetDatabaseDirectory(_previous);
+            Directory.Delete(_folder, true);
         }
 
         /// <summary>Starts (or restarts) the server on the test folder and logs a program in.</summary>
@@ -205,6 +208,44 @@ namespace CyteRel.Tests
             context = Connect();
             Assert.NotNull(context.GetManufacturingTask(task.ID));
             backups.Delete(true);
+        }
+
+        [Fact]
+        public void Only_database_version_2_is_accepted()
+        {
+            XPathNavigator config = new XPathDocument(new StringReader("<database version=\"3\"><file assets=\"a\" workflow=\"w\"/></database>")).CreateNavigator();
+            config.MoveToChild("database", string.Empty);
+            Assert.Throws<FatalException>(() => FileStorage.Create(config, new DirectoryInfo(_folder)));
+
+            File.WriteAllText(Path.Combine(_folder, "assets.data"),
+                "<XMLStored><SystemConfiguration><Locale>en-US</Locale><DatabaseVersion>1.0</DatabaseVersion></SystemConfiguration></XMLStored>");
+            Assert.Throws<FatalException>(() => Connect());
+        }
+
+        [Fact]
+        public void A_cleared_database_starts_empty_or_from_the_defaults()
+        {
+            CreateAssets(Connect(), out Guid material, out Guid billet, out Guid saw);
+            string defaults = Path.Combine(SystemConfiguration.DefaultsFolder, "assets.data");
+            Directory.CreateDirectory(SystemConfiguration.DefaultsFolder);
+            File.Copy(Path.Combine(_folder, "assets.data"), defaults, true);
+            try
+            {
+                Connect().ServerAdministrator.ClearAll(false);
+                IUserContext context = Connect();
+                Assert.False(context.ObjectExist<SheetMaterial>(material));
+                Assert.True(File.Exists(Path.Combine(_folder, "works.data")));
+
+                context.ServerAdministrator.ClearAll(true);
+                context = Connect();
+                Assert.True(context.ObjectExist<SheetMaterial>(material));
+                Assert.True(File.Exists(Path.Combine(_folder, "SyntecTools.xml")));
+            }
+            finally
+            {
+                File.Delete(defaults);
+                ConnectionManager.AutoRestore = true;
+            }
         }
     }
 }
