@@ -20,7 +20,7 @@ namespace CyteRel.Works.Manufacturing
 	/// и обработки распиленных частей - краёв; с результирующим информационным массивом файлов рекордов карточек 
 	/// соответствующих раскроенных заготовок (CuttingTicket).</summary>
 	[GuidAttribute("6C200185-E8B7-41d6-B550-5461D33C5E1F")]
-	public interface ISawing : ITechnologicalOperation
+	public interface ISawing : ITechnologicalOperation, CyteRel.WinApp.Label.IOperationLabel
 	{
 		/// <summary>Внутренний (с точки зрения сервера) идентификатор заготовки.</summary>
 		Guid BilletID { get; }

@@ -105,7 +105,7 @@ namespace CyteRel.Works.Manufacturing
 		/// Returns the first ticket of group n; the numbering base of n is left to the
 		/// implementation.
 		/// </summary>
-		CuttingTicket GetFirstTicket(uint n);
+		CuttingTicket GetFirstTicket(uint n = 0);
 
 		/// <summary>
 		/// Returns one ticket, addressed by its group number and its index inside that group.

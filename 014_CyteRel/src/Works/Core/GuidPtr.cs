@@ -68,6 +68,12 @@ namespace CyteRel.Works.Core
 
 
 
+		public GuidPtr(Guid id, Guid typeID): base(id, typeID)
+		{
+		}
+
+
+
 		public GuidPtr(T obj): base(obj == null ? Guid.Empty : obj.ID, Guid.Empty)
 		{
 			_object = obj;
@@ -94,6 +100,30 @@ namespace CyteRel.Works.Core
 				if (value != null)
 				    _id = value.ID;
 			}
+		}
+
+
+
+		/// <summary>
+		/// Forgets the object and keeps the ID, so the object can be resolved or created again.
+		/// </summary>
+		public void DropObject()
+		{
+			_object = default(T);
+		}
+
+
+
+		public bool Is<U>()
+		{
+			return _object is U;
+		}
+
+
+
+		public U As<U>()
+		{
+			return (U) (object) _object;
 		}
 
 

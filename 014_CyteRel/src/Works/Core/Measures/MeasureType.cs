@@ -71,7 +71,7 @@ namespace CyteRel.Works.Core.Measures
     }
 
 
-    public MeasuredValue CreateDefault(double value)
+    public MeasuredValue CreateDefault(double value = 0)
     {
       return new MeasuredValue(value, MeasureUnit);
     }
