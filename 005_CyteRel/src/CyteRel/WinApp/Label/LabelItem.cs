@@ -60,7 +60,7 @@ namespace CyteRel.WinApp.Label
 		public System.Drawing.Pen pen;
 
 
-		public enum TextDirectionType { Up, Horizontal, Down, Back };
+		public enum TextDirectionType { Up, Horizontal, Down, Back, perimetrCount, Right = Horizontal, Backward = Back, direction_0 = Up, direction_90 = Down, direction_270 = Up };
 		public enum VertAlignmentType { Top, Center, Bottom };
 
 		private TextDirectionType _textDirection;
