@@ -49,7 +49,7 @@ namespace CyteRel.Works.Core
     protected void AddItemCatalogue(IItemCatalogue catalogue)
     {
       _catalogues.AddLast(catalogue);
-      AddMvView(catalogue);
+      AddMvView((IMvcView)catalogue);
     }
     //--------------------------------------------------------------
     public IEnumerable<INamed> NamedStorageFor(INamed item)

@@ -51,7 +51,7 @@ namespace CyteRel.Tests
             depot.IncludeEntity(new Panel("Birch 4", "Plywood"));
 
             IItemCatalogue catalogue = Build(Schema);
-            depot.AddMvView(catalogue);
+            depot.AddMvView((IMvcView)catalogue);
 
             Assert.Equal("Works.Test", catalogue.SchemaName);
             ICatalogueFolder folder = catalogue.GetFolder(typeof(Panel).GUID);
@@ -68,7 +68,7 @@ namespace CyteRel.Tests
             Panel panel = new Panel("Birch 4", "Plywood");
             depot.IncludeEntity(panel);
             IItemCatalogue catalogue = Build(Schema);
-            depot.AddMvView(catalogue);
+            depot.AddMvView((IMvcView)catalogue);
             ICatalogueFolder folder = catalogue.GetFolder(typeof(Panel).GUID);
 
             panel.Kind = "Fibreboard";
@@ -87,7 +87,7 @@ namespace CyteRel.Tests
             Depot depot = new Depot();
             depot.IncludeEntity(new Panel("Glass 4", ""));
             IItemCatalogue catalogue = Build(Schema);
-            depot.AddMvView(catalogue);
+            depot.AddMvView((IMvcView)catalogue);
 
             ICatalogueFolder folder = catalogue.GetFolder(typeof(Panel).GUID);
             Assert.Empty(folder.Groups);

@@ -6,7 +6,7 @@ namespace CyteRel.Works.Core.Catalogue
     /// <summary> Provides access to catalogue folder, representing top item depots. </summary>
     /// <remarks> Repository has an abilty to enumarate top folders and to get folder, representing
     /// a needed item type. </remarks>
-    public interface IItemCatalogue : IMvcView
+    public interface IItemCatalogue
     {   /// <summary> Catalogue folder for newly created IUnique </summary>
         /// <summary>
         /// Model this catalogue is built over.
