@@ -6,7 +6,6 @@ using System.Xml.Serialization;
 using CyteRel.PDM;
 using CyteRel.Works.Core.Measures;
 using CyteRel.Works.Core;
-using CyteRel.Works.Core.Base;
 using CyteRel.Works.Manufacturing;
 
 namespace CyteRel.Works.Server
@@ -14,7 +13,9 @@ namespace CyteRel.Works.Server
 	[Guid("7E31AF23-24D0-4cd0-B739-7ADEFC56A8AC")]
 	internal class SawingDocumentation :
 		TechnologicalDocument,
-		ISawingInfoDoc
+		ISawingInfoDoc,
+		IPersistent,
+		System.Xml.Serialization.IXmlSerializable
 	{
 		private readonly Sawing _operation;
 
@@ -693,7 +694,7 @@ namespace CyteRel.Works.Server
 				IEnumerator<DetailSet<ISawing, CuttingDetail>> details = Operation.DetailSchedule.Details;
 				while (details.MoveNext())
 				{
-					if (details.Current.State != DetailState.Processed)
+					if (details.Current.State != DetailSetState.Processed)
 						cnt += details.Current.UnprocessedCount;
 				}
 				return cnt;
