@@ -645,18 +645,6 @@ namespace CyteRel.Works.Server
 				get { return _catalogue.DefaultNameResolver;}
 				set { _catalogue.DefaultNameResolver = value; }
 			}
-
-			void IMvcView.MvUpdateView(UpdateCode code)
-			{ _catalogue.MvUpdateView(code); }
-
-			void IMvcView.OnMvUpdate(Observer observer, UpdateCode ns)
-			{ _catalogue.OnMvUpdate(observer, ns); }
-
-			bool IMvcView.IsSuitable(ModelObject obj)
-			{ return _catalogue.IsSuitable(obj); }
-
-			Observer IMvcView.CreateObserverFor(ModelObject obj)
-			{ return _catalogue.CreateObserverFor(obj); }
 		}
 
 		public IReferenceResolver _assetManager;
