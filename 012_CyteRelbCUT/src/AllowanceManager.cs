@@ -61,7 +61,7 @@ namespace CyteRel.bCUT
 						}
 					}
 				}
-				if (this.AutoAllowance.Mode == AllowanceCalcMode.RegimeAndEdges) {
+				if (this.AutoAllowance.Mode == AllowanceCalcMode.Add) {
 					result = (regimeValue + edgesValue);
 				}
 				else {

@@ -586,7 +586,7 @@ namespace CyteRel.bCUT
 
             // Map view.
             chkViewSplitMaps.Checked = _settings.MapsViewSplit;
-            chkViewPrecision.Checked = _settings1.DetailViewPrecision;
+            chkViewPrecision.Checked = _settings.DetailViewPrecision;
             chkMarkDetailsOnMap.Checked = _settings.MarkSelectedDetailsOnMap;
             chkDetailContour.Checked = _settings.DrawDetailContour;
             chkBaseCorn.Checked = _settings.DrawBaseCorn;
@@ -715,7 +715,7 @@ namespace CyteRel.bCUT
             _settings.PrintAsScreen = chkPrintAsScrin.Checked;
 
             _settings.MapsViewSplit = chkViewSplitMaps.Checked;
-            _settings1.DetailViewPrecision = chkViewPrecision.Checked;
+            _settings.DetailViewPrecision = _settings1.DetailViewPrecision = chkViewPrecision.Checked;
             _settings.MarkSelectedDetailsOnMap = chkMarkDetailsOnMap.Checked;
             _settings.DrawDetailContour = chkDetailContour.Checked;
             _settings.DrawBaseCorn = chkBaseCorn.Checked;
