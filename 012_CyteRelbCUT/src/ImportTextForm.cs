@@ -482,7 +482,7 @@ namespace CyteRel.bCUT
 
       // The saved string must hold at least 11 chars, or indexing throws. Positions match
       // CollectMaterialString.
-      string strMat = Settings.Default.ImportExcelMaterialString;
+      string strMat = Settings.Default.ImportTextMaterialString;
       edtNamePos.Text = string.Empty + strMat[4];
       edtLengthPos.Text = string.Empty + strMat[0];
       edtWidthPos.Text = string.Empty + strMat[1];

@@ -78,6 +78,12 @@ namespace CyteRel.bCUT.Properties {
             }
         }
         
+        internal static string ApplyToAllOperations {
+            get {
+                return ResourceManager.GetString("ApplyToAllOperations", resourceCulture);
+            }
+        }
+        
         internal static string CaseSensitive {
             get {
                 return ResourceManager.GetString("CaseSensitive", resourceCulture);
@@ -1089,6 +1095,12 @@ namespace CyteRel.bCUT.Properties {
         internal static string NotEnoughSheets {
             get {
                 return ResourceManager.GetString("NotEnoughSheets", resourceCulture);
+            }
+        }
+        
+        internal static string PackageSize {
+            get {
+                return ResourceManager.GetString("PackageSize", resourceCulture);
             }
         }
         
