@@ -13,13 +13,14 @@ namespace CyteRel.Works.Manufacturing
 	/// <summary>
 	/// Метод использования отходов (с точки зрения раскраивальщика).
 	/// </summary>
-	public enum ScrapUsage { NotUseScrap = 0, UseScrapFirst, UseScrapOnly };
+	public enum ScrapUsage { NotUseScrap = 0, UseScrapFirst, UseScrapOnly,
+		DoNotUse = NotUseScrap, DontUseScrap = NotUseScrap, Off = NotUseScrap, Ignore = NotUseScrap, None = NotUseScrap, SawingMode = NotUseScrap, UseScrap = UseScrapFirst };
 
 	/// <summary>Производственная технология, называемая 'Раскрой' - процесс распиловки заготовок до требуемых размеров 
 	/// и обработки распиленных частей - краёв; с результирующим информационным массивом файлов рекордов карточек 
 	/// соответствующих раскроенных заготовок (CuttingTicket).</summary>
 	[GuidAttribute("6C200185-E8B7-41d6-B550-5461D33C5E1F")]
-	public interface ISawing : ITechnologicalOperation
+	public interface ISawing : ITechnologicalOperation, CyteRel.WinApp.Label.IOperationLabel
 	{
 		/// <summary>Внутренний (с точки зрения сервера) идентификатор заготовки.</summary>
 		Guid BilletID { get; }

@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.Xml;
 using System.Xml.Schema;
+using System.Xml.Serialization;
 using System.Windows.Forms;
 using System.Runtime.InteropServices;
 
@@ -168,9 +169,9 @@ namespace CyteRel.Works.Server
             }
             catch(ErrorException)
             {
-                string error = string.Format(Works.Server.Properties.Strings.MissedBilletWithID, _billetPtr.ID.ToString());
+                string error = string.Format(global::CyteRel.Works.Server.Properties.Strings.MissedBilletWithID, _billetPtr.ID.ToString());
                 throw new ErrorException(string.Format("{0} {1}", 
-                    Works.Server.Properties.Strings.OperationLoadError, 
+                    global::CyteRel.Works.Server.Properties.Strings.OperationLoadError, 
                     error));
             }
         }
