@@ -24,7 +24,7 @@ namespace CyteRel.bCUT {
 			bool schemaHasEdges = false;
 			for (int i = 0; i < aliasNumber; i++) {
 				EdgeAlias edgeAlias = schema.GetAlias(i);
-				IEdgeMaterial material = edgeAlias.Material;
+				IManufacturingMaterial material = edgeAlias.Material;
 				if (edgeAlias.HasMaterial && material is IShapeMaterial) {
 					schemaHasEdges = true;
 					break;
@@ -38,7 +38,7 @@ namespace CyteRel.bCUT {
 
 			for (int i = 0; i < aliasNumber; i++) {
 				EdgeAlias alias = schema.GetAlias(i);
-				IEdgeMaterial material = alias.Material;
+				IManufacturingMaterial material = alias.Material;
 				// Unnamed materials are skipped, so the table can still come back with no rows.
 				if (alias.HasMaterial && !string.IsNullOrEmpty(material.Name) && material is IShapeMaterial) {
 					IShapeMaterial shapeMat = (IShapeMaterial)material;

@@ -231,7 +231,7 @@ namespace CyteRel.bCUT
             }
             catch (Exception ex)
             {
-                Report.Error(Strings.FailedToLoadTask, ex);
+                Report.Error(Properties.Strings.FailedToLoadTask, ex);
             }
             finally
             {

@@ -12,6 +12,7 @@ using CyteRel.Works.Manufacturing;
 using CyteRel.bCUT.Printing;
 using CyteRel.bCUT.Properties;
 using Communicator;
+using Strings = CyteRel.bCUT.Properties.Strings;
 
 
 namespace CyteRel.bCUT

@@ -795,7 +795,7 @@ namespace CyteRel.bCUT
             if (!File.Exists(result))
             {
                 MessageBox.Show(Strings.SetDetailTemlate, Strings.Warning, MessageBoxButtons.OK, MessageBoxIcon.Asterisk);
-                result = label.OpenXml(Settings.Default.LabelTemplateDetailFile, cutExtension: true);
+                result = label.OpenXml(Settings.Default.LabelTemplateDetailFile, select: true);
                 if (string.IsNullOrEmpty(result))
                 {
                     MessageBox.Show(Strings.FileReadError, Strings.Error, MessageBoxButtons.OK, MessageBoxIcon.Hand);
@@ -818,7 +818,7 @@ namespace CyteRel.bCUT
             if (!File.Exists(result2))
             {
                 MessageBox.Show(Strings.SetScraplTemlate, Strings.Warning, MessageBoxButtons.OK, MessageBoxIcon.Asterisk);
-                result2 = label2.OpenXml(Settings.Default.LabelTemplateScrapFile, cutExtension: true);
+                result2 = label2.OpenXml(Settings.Default.LabelTemplateScrapFile, select: true);
                 // An unset scrap template ends label creation without an error message, unlike the
                 // detail template.
                 if (string.IsNullOrEmpty(result2))

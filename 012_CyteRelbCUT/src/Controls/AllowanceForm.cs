@@ -49,7 +49,7 @@ namespace CyteRel.bCUT.Controls
             edtFixedValue.Precision = 3;
             edtFixedValue.Unit = Settings.DefaultLengthUnit;
             
-            edtFixedValue.Initialize(_autoAllowance.DeltaValue, CyteRel.drarebex.ui.EV_MODE.LINEAR, MeasureSystem.Length.CreateDefault(0));
+            edtFixedValue.Initialize(_autoAllowance.DeltaValue, drarebex.ui.EV_MODE.LINEAR, MeasureSystem.Length.CreateDefault(0));
             SetErrorIconInternal(edtFixedValue);           
 
             // Any mode other than Summarize is shown as Merge. OnOK writes back only one of these
@@ -123,7 +123,7 @@ namespace CyteRel.bCUT.Controls
             string msg = string.Empty;
             // Direct cast. The handler is wired only to edtFixedValue, and any other sender type
             // would throw.
-            CyteRel.drarebex.ui.NamedValueEditor edit = (CyteRel.drarebex.ui.NamedValueEditor)sender;
+            drarebex.ui.NamedValueEditor edit = (drarebex.ui.NamedValueEditor)sender;
 
             if (edit.Enabled)
                 msg = edit.GetStateString();
@@ -170,7 +170,7 @@ namespace CyteRel.bCUT.Controls
             this.rbMerge = new System.Windows.Forms.RadioButton();
             this.rbSummarize = new System.Windows.Forms.RadioButton();
             this.groupBox2 = new System.Windows.Forms.GroupBox();
-            this.edtFixedValue = new CyteRel.drarebex.ui.NamedValueEditor();
+            this.edtFixedValue = new drarebex.ui.NamedValueEditor();
             this.chkAddFixed = new System.Windows.Forms.CheckBox();
             this.chkMaterial = new System.Windows.Forms.CheckBox();
             this.chkMachine = new System.Windows.Forms.CheckBox();
@@ -237,7 +237,7 @@ namespace CyteRel.bCUT.Controls
             this.edtFixedValue.Name = "edtFixedValue";
             this.edtFixedValue.Precision = 0;
             this.edtFixedValue.ReadOnly = false;
-            this.edtFixedValue.State = CyteRel.drarebex.ui.TDVR.DATA_FORM;
+            this.edtFixedValue.State = drarebex.ui.TDVR.DATA_FORM;
             this.edtFixedValue.ValueChanged += new System.EventHandler(this.OnTextChanged);
             // 
             // chkAddFixed
@@ -337,7 +337,7 @@ namespace CyteRel.bCUT.Controls
         [Obfuscation(Exclude = true)]
         private CheckBox chkMachine;
         [Obfuscation(Exclude = true)]
-        private CyteRel.drarebex.ui.NamedValueEditor edtFixedValue;
+        private drarebex.ui.NamedValueEditor edtFixedValue;
         [Obfuscation(Exclude = true)]
         private Button btnCancel;
         [Obfuscation(Exclude = true)]

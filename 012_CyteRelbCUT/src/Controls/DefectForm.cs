@@ -106,7 +106,7 @@ namespace CyteRel.bCUT.Controls
         #region Handlers
         private void OnTextChanged(object sender, EventArgs e)
         {                           
-            CyteRel.drarebex.ui.NamedValueEditor edit = sender as CyteRel.drarebex.ui.NamedValueEditor;
+            drarebex.ui.NamedValueEditor edit = sender as drarebex.ui.NamedValueEditor;
             if (edit == null)
                  return;  
 
@@ -126,24 +126,24 @@ namespace CyteRel.bCUT.Controls
                     // The position must be strictly inside the sheet. With Length 2000, X 1999.9
                     // passes and X 2000 is invalid.
                     if (value >= _scrap.Dimension.Length)
-                        edit.State = CyteRel.drarebex.ui.TDVR.Invalid;
+                        edit.State = drarebex.ui.TDVR.Invalid;
                 }
                 else if (sender == edtYpos)
                 {
                     if (value >= _scrap.Dimension.Width)
-                        edit.State = CyteRel.drarebex.ui.TDVR.Invalid;
+                        edit.State = drarebex.ui.TDVR.Invalid;
                 }
                 else if (sender == edtWsize)
                 {
                     // The edge may touch the sheet end. With Length 2000 and X 500, W 1500 fits
                     // and W 1500.1 is invalid. Y and H are checked against Width the same way.
                     if ((value + edtXpos.Value) > _scrap.Dimension.Length)
-                        edit.State = CyteRel.drarebex.ui.TDVR.Invalid;
+                        edit.State = drarebex.ui.TDVR.Invalid;
                 }
                 else if (sender == edtHsize)
                 {
                     if ((value + edtYpos.Value) > _scrap.Dimension.Width)
-                        edit.State = CyteRel.drarebex.ui.TDVR.Invalid;
+                        edit.State = drarebex.ui.TDVR.Invalid;
                 }
 
                 // Reports the editor's own state string, including the Invalid state set above.
@@ -202,17 +202,17 @@ namespace CyteRel.bCUT.Controls
             this.btnOK = new System.Windows.Forms.Button();
             this.btnCancel = new System.Windows.Forms.Button();
             this.toolTip1 = new System.Windows.Forms.ToolTip(this.components);
-            this.edtXpos = new CyteRel.drarebex.ui.NamedValueEditor();
-            this.edtYpos = new CyteRel.drarebex.ui.NamedValueEditor();
-            this.edtWsize = new CyteRel.drarebex.ui.NamedValueEditor();
-            this.edtHsize = new CyteRel.drarebex.ui.NamedValueEditor();
+            this.edtXpos = new drarebex.ui.NamedValueEditor();
+            this.edtYpos = new drarebex.ui.NamedValueEditor();
+            this.edtWsize = new drarebex.ui.NamedValueEditor();
+            this.edtHsize = new drarebex.ui.NamedValueEditor();
             this.groupBox2 = new System.Windows.Forms.GroupBox();
-            this.edtScrapSize = new CyteRel.drarebex.ui.DimentionEditor();
+            this.edtScrapSize = new drarebex.ui.DimentionEditor();
             this.rgpWane = new System.Windows.Forms.GroupBox();
-            this.edtWaneRight = new CyteRel.drarebex.ui.NamedValueEditor();
-            this.edtWaneLeft = new CyteRel.drarebex.ui.NamedValueEditor();
-            this.edtWaneBottom = new CyteRel.drarebex.ui.NamedValueEditor();
-            this.edtWaneTop = new CyteRel.drarebex.ui.NamedValueEditor();
+            this.edtWaneRight = new drarebex.ui.NamedValueEditor();
+            this.edtWaneLeft = new drarebex.ui.NamedValueEditor();
+            this.edtWaneBottom = new drarebex.ui.NamedValueEditor();
+            this.edtWaneTop = new drarebex.ui.NamedValueEditor();
             this.groupBox2.SuspendLayout();
             this.rgpWane.SuspendLayout();
             this.SuspendLayout();
@@ -238,7 +238,7 @@ namespace CyteRel.bCUT.Controls
             this.edtXpos.Name = "edtXpos";
             this.edtXpos.Precision = 1;
             this.edtXpos.ReadOnly = false;
-            this.edtXpos.State = CyteRel.drarebex.ui.TDVR.DATA_FORM;
+            this.edtXpos.State = drarebex.ui.TDVR.DATA_FORM;
             this.toolTip1.SetToolTip(this.edtXpos, resources.GetString("edtXpos.ToolTip"));
             this.edtXpos.ValueChanged += new System.EventHandler(this.OnTextChanged);
             // 
@@ -248,7 +248,7 @@ namespace CyteRel.bCUT.Controls
             this.edtYpos.Name = "edtYpos";
             this.edtYpos.Precision = 1;
             this.edtYpos.ReadOnly = false;
-            this.edtYpos.State = CyteRel.drarebex.ui.TDVR.DATA_FORM;
+            this.edtYpos.State = drarebex.ui.TDVR.DATA_FORM;
             this.toolTip1.SetToolTip(this.edtYpos, resources.GetString("edtYpos.ToolTip"));
             this.edtYpos.ValueChanged += new System.EventHandler(this.OnTextChanged);
             // 
@@ -258,7 +258,7 @@ namespace CyteRel.bCUT.Controls
             this.edtWsize.Name = "edtWsize";
             this.edtWsize.Precision = 1;
             this.edtWsize.ReadOnly = false;
-            this.edtWsize.State = CyteRel.drarebex.ui.TDVR.DATA_FORM;
+            this.edtWsize.State = drarebex.ui.TDVR.DATA_FORM;
             this.toolTip1.SetToolTip(this.edtWsize, resources.GetString("edtWsize.ToolTip"));
             this.edtWsize.ValueChanged += new System.EventHandler(this.OnTextChanged);
             // 
@@ -268,7 +268,7 @@ namespace CyteRel.bCUT.Controls
             this.edtHsize.Name = "edtHsize";
             this.edtHsize.Precision = 1;
             this.edtHsize.ReadOnly = false;
-            this.edtHsize.State = CyteRel.drarebex.ui.TDVR.DATA_FORM;
+            this.edtHsize.State = drarebex.ui.TDVR.DATA_FORM;
             this.toolTip1.SetToolTip(this.edtHsize, resources.GetString("edtHsize.ToolTip"));
             this.edtHsize.ValueChanged += new System.EventHandler(this.OnTextChanged);
             // 
@@ -304,7 +304,7 @@ namespace CyteRel.bCUT.Controls
             this.edtWaneRight.Name = "edtWaneRight";
             this.edtWaneRight.Precision = 1;
             this.edtWaneRight.ReadOnly = false;
-            this.edtWaneRight.State = CyteRel.drarebex.ui.TDVR.DATA_FORM;
+            this.edtWaneRight.State = drarebex.ui.TDVR.DATA_FORM;
             // 
             // edtWaneLeft
             // 
@@ -312,7 +312,7 @@ namespace CyteRel.bCUT.Controls
             this.edtWaneLeft.Name = "edtWaneLeft";
             this.edtWaneLeft.Precision = 1;
             this.edtWaneLeft.ReadOnly = false;
-            this.edtWaneLeft.State = CyteRel.drarebex.ui.TDVR.DATA_FORM;
+            this.edtWaneLeft.State = drarebex.ui.TDVR.DATA_FORM;
             // 
             // edtWaneBottom
             // 
@@ -320,7 +320,7 @@ namespace CyteRel.bCUT.Controls
             this.edtWaneBottom.Name = "edtWaneBottom";
             this.edtWaneBottom.Precision = 1;
             this.edtWaneBottom.ReadOnly = false;
-            this.edtWaneBottom.State = CyteRel.drarebex.ui.TDVR.DATA_FORM;
+            this.edtWaneBottom.State = drarebex.ui.TDVR.DATA_FORM;
             // 
             // edtWaneTop
             // 
@@ -328,7 +328,7 @@ namespace CyteRel.bCUT.Controls
             this.edtWaneTop.Name = "edtWaneTop";
             this.edtWaneTop.Precision = 1;
             this.edtWaneTop.ReadOnly = false;
-            this.edtWaneTop.State = CyteRel.drarebex.ui.TDVR.DATA_FORM;
+            this.edtWaneTop.State = drarebex.ui.TDVR.DATA_FORM;
             // 
             // DefectForm
             // 
@@ -360,26 +360,26 @@ namespace CyteRel.bCUT.Controls
         [Obfuscation(Exclude = true)]
         private ToolTip toolTip1;
         [Obfuscation(Exclude = true)]
-        private CyteRel.drarebex.ui.NamedValueEditor edtXpos;
+        private drarebex.ui.NamedValueEditor edtXpos;
         [Obfuscation(Exclude = true)]
-        private CyteRel.drarebex.ui.NamedValueEditor edtYpos;
+        private drarebex.ui.NamedValueEditor edtYpos;
         [Obfuscation(Exclude = true)]
-        private CyteRel.drarebex.ui.NamedValueEditor edtWsize;
+        private drarebex.ui.NamedValueEditor edtWsize;
         [Obfuscation(Exclude = true)]
-        private CyteRel.drarebex.ui.NamedValueEditor edtHsize;
+        private drarebex.ui.NamedValueEditor edtHsize;
         [Obfuscation(Exclude = true)]
         private GroupBox groupBox2;
         [Obfuscation(Exclude = true)]
-        private CyteRel.drarebex.ui.DimentionEditor edtScrapSize;
+        private drarebex.ui.DimentionEditor edtScrapSize;
         [Obfuscation(Exclude = true)]
         private GroupBox rgpWane;
         [Obfuscation(Exclude = true)]
-        private CyteRel.drarebex.ui.NamedValueEditor edtWaneRight;
+        private drarebex.ui.NamedValueEditor edtWaneRight;
         [Obfuscation(Exclude = true)]
-        private CyteRel.drarebex.ui.NamedValueEditor edtWaneLeft;
+        private drarebex.ui.NamedValueEditor edtWaneLeft;
         [Obfuscation(Exclude = true)]
-        private CyteRel.drarebex.ui.NamedValueEditor edtWaneBottom;
+        private drarebex.ui.NamedValueEditor edtWaneBottom;
         [Obfuscation(Exclude = true)]
-        private CyteRel.drarebex.ui.NamedValueEditor edtWaneTop;        
+        private drarebex.ui.NamedValueEditor edtWaneTop;        
     }
 }

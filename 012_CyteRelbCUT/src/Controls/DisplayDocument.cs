@@ -467,7 +467,7 @@ namespace CyteRel.bCUT.Controls {
 				row.AddCell (Str.DetailHeaderComment);
 			}
 			_detailsTable.AddRow (row);
-			ISawInfo info = _operation.InfoDocument;
+			ISawingInfoDoc info = _operation.InfoDocument;
 			DetailsCounter counter = new DetailsCounter ();
 			counter.AddDetailsList (_ticket);
 			AddDetailsToTable (_settings.MapLayoutMaterialTableFont, counter);
@@ -521,7 +521,7 @@ namespace CyteRel.bCUT.Controls {
 			for (int i = 0; i < count; i++) {
 				EdgeAlias a = schema.GetAlias (i);
 				if (!a.HasMaterial) { continue; }
-				AssetItem asset = a.Material;
+				IManufacturingMaterial asset = a.Material;
 				if (!(asset is IShapeMaterial)) { continue; }
 				use_line = true;
 				break;
@@ -530,7 +530,7 @@ namespace CyteRel.bCUT.Controls {
 			for (int i = 0; i < count; i++) {
 				EdgeAlias alias = schema.GetAlias (i);
 				if (!alias.HasMaterial) { continue; }
-				AssetItem asset = alias.Material;
+				IManufacturingMaterial asset = alias.Material;
 				if (!(asset is IShapeMaterial)) { continue; }
 				IShapeMaterial shape = asset as IShapeMaterial;
 				bool found = false;

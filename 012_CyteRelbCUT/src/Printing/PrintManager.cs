@@ -379,7 +379,7 @@ namespace CyteRel.bCUT.Printing
                   {
                     // Labels learn their total page count. Clearing the header and footer fields
                     // also keeps them empty for later documents until they are set again.
-                    lrd.Pages = (uint)_printLayout.PagesCount;
+                    lrd.Pages = _printLayout.PagesCount;
                     _pageHeader = String.Empty;
                     _pageFooter = String.Empty;
                   }

@@ -54,7 +54,7 @@ namespace CyteRel.bCUT.Reporting
                 //operation cycle
                 for (uint i = 0; i < operationCount; i++)
                 {
-                    ISawing currentOperation = mgr.Task.GetOperation<ISawing>(i).Operation;
+                    ISawing currentOperation = (ISawing)mgr.Task.GetOperation<ISawing>(i).Operation;
                     if (_settings.ReportCommonMaterialTablePrint)
                         _summaryDoc.AddMaterial(currentOperation);
 
@@ -66,7 +66,7 @@ namespace CyteRel.bCUT.Reporting
                     if (_settings.PrintEdgesReport)
                     {
                         EdgeCoveringOperation coveringOper = mgr.GetTaskManager(i).EdgeCoveringOperation;
-                        _edgeReports.AddEdgesToCounter(coveringOper);
+                        _edgeReports.AddEdgesToCounter(coveringOper, false);
                     }
                     // Offcut tables are skipped for laser-cut machines and when offcuts are not
                     // allowed at all.

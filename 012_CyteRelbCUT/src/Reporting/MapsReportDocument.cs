@@ -256,7 +256,7 @@ namespace CyteRel.bCUT.Reporting
 			if (_mapSummaryTable != null)
 			{
 				_mapSummaryTable.Width = context._viewRect.Width;
-				_mapSummaryTable.RecalcLayout(context._graphics, true);
+				_mapSummaryTable.RecalcLayout(context._graphics, true, false);
 				MergeSize(_mapSummaryTable.Size);
 			}
 		}

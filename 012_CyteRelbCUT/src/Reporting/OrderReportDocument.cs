@@ -86,7 +86,7 @@ namespace CyteRel.bCUT.Reporting
 			if (_orderReportTable == null) return;
 			_orderReportTable.Width = context._viewRect.Width;
 			_orderReportTable.TopMargin = new SizeF(0, 10);
-			_orderReportTable.RecalcLayout(context._graphics, true);
+			_orderReportTable.RecalcLayout(context._graphics, true, false);
 			MergeSize(_orderReportTable.Size);
 		}
 	}

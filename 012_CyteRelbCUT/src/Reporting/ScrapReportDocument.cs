@@ -109,7 +109,7 @@ namespace CyteRel.bCUT.Reporting {
                 row.AddCell(string.Format("{0}", index++), StringRect.TextAlignmentType.Near);
                 var dimScrap = scrap.Dimension;
                 if(_settings.PrintScrapsReportSize)
-                    row.AddCell(CyteRel.bCUT.Controls.DimentionFormatter.FormatScrapDimension(scrap), StringRect.TextAlignmentType.Near);
+                    row.AddCell(CyteRel.bCUT.DimentionFormatter.FormatScrapDimension(scrap), StringRect.TextAlignmentType.Near);
                 uint qty = _scrapCounter.GetScrapCount(i);
                 allQty += qty;
                 if (_settings.PrintScrapsReportQuantity)
