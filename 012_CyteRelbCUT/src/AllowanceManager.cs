@@ -61,7 +61,7 @@ namespace CyteRel.bCUT
 						}
 					}
 				}
-				if (this.AutoAllowance.Mode == AllowanceCalcMode.Add) {
+				if (this.AutoAllowance.Mode == AllowanceCalcMode.RegimeAndEdges) {
 					result = (regimeValue + edgesValue);
 				}
 				else {

@@ -702,20 +702,20 @@ namespace CyteRel.bCUT
                 int num = 0;
                 if (sawing.ListScrapSet.Count == 0)
                 {
-                    sawing.UseScrapMode = ScrapUsage.NotUseScrap;
+                    sawing.UseScrapMode = ScrapUsage.Off;
                 }
                 else
                 {
                     switch (num)
                     {
                         case 0:
-                            sawing.UseScrapMode = ScrapUsage.NotUseScrap;
+                            sawing.UseScrapMode = ScrapUsage.Off;
                             break;
                         case 1:
-                            sawing.UseScrapMode = ScrapUsage.NotUseScrap;
+                            sawing.UseScrapMode = ScrapUsage.DontUseScrap;
                             break;
                         case 2:
-                            sawing.UseScrapMode = ScrapUsage.UseScrapFirst;
+                            sawing.UseScrapMode = ScrapUsage.UseScrap;
                             break;
                     }
                 }

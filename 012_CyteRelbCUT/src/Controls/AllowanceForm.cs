@@ -54,7 +54,7 @@ namespace CyteRel.bCUT.Controls
 
             // Any mode other than Summarize is shown as Merge. OnOK writes back only one of these
             // two.
-            if (_autoAllowance.Mode == AllowanceCalcMode.Add)
+            if (_autoAllowance.Mode == AllowanceCalcMode.Summarize)
             {
                 rbSummarize.Checked = true;
             }
@@ -82,7 +82,7 @@ namespace CyteRel.bCUT.Controls
             _autoAllowance.UseEdges = chkMaterial.Checked;
             _autoAllowance.AddValue = chkAddFixed.Checked;
             _autoAllowance.DeltaValue = edtFixedValue.Value;
-            _autoAllowance.Mode = rbSummarize.Checked ? AllowanceCalcMode.Add : AllowanceCalcMode.Merge;
+            _autoAllowance.Mode = rbSummarize.Checked ? AllowanceCalcMode.Summarize : AllowanceCalcMode.Merge;
 
             DialogResult = DialogResult.OK;
             Close();

@@ -702,7 +702,7 @@ namespace CyteRel.bCUT.Controls {
 
                 mainOp.Billet = op.Billet;
                 mainOp.BilletsCount = op.BilletsCount;
-                mainOp.UseScrapMode = ScrapUsage.NotUseScrap;
+                mainOp.UseScrapMode = ScrapUsage.Ignore;
                 mainOp.Machine = op.Machine;
                 mainOp.TaskDate = op.TaskDate;
                 mainOp.TaskNumber = op.TaskNumber;

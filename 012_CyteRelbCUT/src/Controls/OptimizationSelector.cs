@@ -262,17 +262,17 @@ namespace CyteRel.bCUT.Controls
                 switch (Settings.Default.BandMode)
                 {
                     case 0:
-                        return SawingSettings.SortBands.NotSort;
+                        return SawingSettings.SortBands.None;
                     case 1:
-                        return SawingSettings.SortBands.FromMinToMax;
+                        return SawingSettings.SortBands.Length;
                     case 2:
-                        return SawingSettings.SortBands.FromMaxToMin;
+                        return SawingSettings.SortBands.Width;
                     case 3:
-                        return SawingSettings.SortBands.MinToCenter;
+                        return SawingSettings.SortBands.Area;
                     // Unknown stored values fall back to None. The other Default properties cast
                     // the stored index without checking it.
                     default:
-                        return SawingSettings.SortBands.NotSort;
+                        return SawingSettings.SortBands.None;
                 }
             }
         }

@@ -649,13 +649,13 @@ namespace CyteRel.bCUT.Controls
 				// no billet or a None direction, the direction is freed.
 				if (this.Machine == null || operation.Billet == null)
 				{
-					optimizationSelector.SetDirection(SawingSettings.Direction.Any, true);
+					optimizationSelector.SetDirection(SawingSettings.Direction.None, true);
 					optimizationSelector.UnlockDirection();
 				}
 				else
 				{
 					SawingSettings.Direction dir = this.Machine.GetFirstCut(operation.Billet);
-					if(dir != SawingSettings.Direction.Any)
+					if(dir != SawingSettings.Direction.None)
 						optimizationSelector.SetDirection(dir, true);
 					else optimizationSelector.UnlockDirection();
 				}
@@ -1693,7 +1693,7 @@ namespace CyteRel.bCUT.Controls
 			{
 				cmbCuttingBilletScrap.SelectedIndex = 0;
 				cmbCuttingBilletScrap.Enabled = false;
-				_operationManager.Operation.UseScrapMode = ScrapUsage.NotUseScrap;
+				_operationManager.Operation.UseScrapMode = ScrapUsage.Ignore;
 				return;
 			}
 			cmbCuttingBilletScrap.Enabled = true;
