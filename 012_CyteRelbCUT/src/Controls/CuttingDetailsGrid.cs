@@ -542,20 +542,11 @@ namespace CyteRel.bCUT.Controls
 		}
 
 		/// <summary>
-		/// Pieces still to cut of the included details.
+		/// All details (rows).
 		/// </summary>
 		public uint DetailsCount
 		{
-			get
-			{
-				uint count = 0;
-				foreach (DetailSet<ISawing, CuttingDetail> set in Sets)
-				{
-					if (set.State == SetState.Included)
-						count += set.UnprocessedCount;
-				}
-				return count;
-			}
+			get { return _manager == null ? 0 : Schedule.Count; }
 		}
 
 		/// <summary>
@@ -586,11 +577,22 @@ namespace CyteRel.bCUT.Controls
 		}
 
 		/// <summary>
-		/// All details (rows).
+		/// Pieces still to cut of the included details.
 		/// </summary>
 		public uint ScheduledCountAll
 		{
-			get { return _manager == null ? 0 : Schedule.Count; }
+			get
+			{
+				uint count = 0;
+				if (_manager == null)
+					return count;
+				foreach (DetailSet<ISawing, CuttingDetail> set in Sets)
+				{
+					if (set.State == SetState.Included)
+						count += set.UnprocessedCount;
+				}
+				return count;
+			}
 		}
 
 		public bool IsIncluded(int row)
