@@ -112,7 +112,7 @@ namespace drarebex.util
             return delim;
         }
 
-        static public String round(double value_Renamed, int precission)
+        static public String round(this double value_Renamed, int precission)
         {
             return round(value_Renamed, precission, delimeter());
         }

@@ -15,7 +15,6 @@ using CyteRel.Works.Core;
 using CyteRel.Works.Core.Catalogue;
 using CyteRel.Works.Manufacturing;
 using CyteRel.Works.Server;
-using CyteRel.Works.Server.Catalogue;
 
 namespace CyteRel.Works.Manager
 {

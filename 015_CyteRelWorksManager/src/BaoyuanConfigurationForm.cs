@@ -8,13 +8,13 @@ using CyteRel.Works.Manager.Properties;
 using CyteRel.Works.Core;
 using CyteRel.Works.Server;
 using CyteRel.Works.Server.Properties;
+using Strings = CyteRel.Works.Manager.Properties.Strings;
 using CyteRel.WinApp;
 using System.Collections.Generic;
 using CyteRel.Works.Core.Measures;
 
 using Communicator;
 using drarebex.util;
-using CyteRel.Works.Machines.Baoyuan;
 
 namespace CyteRel.Works.Manager
 {

@@ -7,6 +7,7 @@ using CyteRel.WinApp.Label;
 using CyteRel.Works.Core;
 using CyteRel.Works.Server;
 using CyteRel.Works.Server.Properties;
+using Strings = CyteRel.Works.Manager.Properties.Strings;
 using CyteRel.Works.Manager.Properties;
 
 namespace CyteRel.Works.Manager

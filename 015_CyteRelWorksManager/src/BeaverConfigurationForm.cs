@@ -5,17 +5,11 @@ using System.IO;
 using System.Windows.Forms;
 using System.Xml;
 using drarebex.util;
-using CyteRel.UILibrary.Forms;
-using CyteRel.UILibrary.List;
 using CyteRel.Works;
-using CyteRel.Works.Configurations;
 using CyteRel.Works.Core;
 using CyteRel.Works.Core.Measures;
-using CyteRel.Works.Core.Measures.Units;
 using CyteRel.Works.Server;
 using CyteRel.Works.Server.Properties;
-using CyteRel.Works.Startup;
-using CyteRel.Works.Win;
 using Size=System.Drawing.Size;
 
 namespace CyteRel.Works.Manager

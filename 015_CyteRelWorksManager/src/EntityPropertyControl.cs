@@ -3,15 +3,11 @@ using System.Windows.Forms;
 using System.ComponentModel;
 
 
-using drarebex.process;
 using drarebex.ui;
 
 using CyteRel.WinApp;
 using CyteRel.Works.Core;
 using CyteRel.Works.Assets;
-using CyteRel.WinApp.ComplexControls;
-using CyteRel.Works.Authorization.Interface;
-using CyteRel.Works.Core.Tools;
 using CyteRel.Works.Server;
 using CyteRel.Works.Core.Catalogue;
 using CyteRel.Works.Communication;

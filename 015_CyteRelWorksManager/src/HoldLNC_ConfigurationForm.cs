@@ -4,7 +4,6 @@ using System.Windows.Forms;
 using System.Xml;
 using System.IO;
 using CyteRel.UILibrary;
-using CyteRel.Core.Mini;
 using CyteRel.Works.Server;
 using CyteRel.Works.Server.Properties;
 using CyteRel.Works.Core;

@@ -9,7 +9,6 @@ using System.ComponentModel;
 
 using drarebex.ui;
 
-using SDG.CustomForms;
 
 using CyteRel.UILibrary;
 using CyteRel.WinApp.MvcControls;

@@ -4,13 +4,11 @@ using System.Collections.Generic;
 using System.ComponentModel;
 using System.Drawing;
 using System.Windows.Forms;
-using drarebex.xml;
 using CyteRel.Works.Core;
 using CyteRel.WinApp;
 using CyteRel.Works.Server;
 using CyteRel.Works.Communication;
 using CyteRel.Works.Assets;
-using CyteRel.Works.Core.MaterialMaker;
 
 namespace CyteRel.Works.Manager
 {

@@ -9,7 +9,7 @@ using CyteRel.Works.Core;
 using CyteRel.Works.Manager.Properties;
 using CyteRel.Works.Server;
 using CyteRel.Works.Server.Properties;
-using _PriorityData = CyteRel.Works.Communication.PriorityData;
+using Strings = CyteRel.Works.Manager.Properties.Strings;
 
 namespace CyteRel.Works.Manager
 {

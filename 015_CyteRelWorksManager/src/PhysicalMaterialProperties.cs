@@ -4,9 +4,7 @@ using System.Drawing;
 using System.Data;
 using System.Windows.Forms;
 using CyteRel.Works.Communication;
-using drarebex.xml;
 using CyteRel.Works.Server;
-using CyteRel.Works.Core.MaterialMaker;
 using drarebex.ui;
 using CyteRel.Works.Core;
 

@@ -7,7 +7,6 @@ using CyteRel.Works.Assets;
 using CyteRel.Works.Communication;
 using CyteRel.Works.Core;
 using CyteRel.Works.Core.Measures;
-using CyteRel.Works.Manager.PropertyPages;
 using CyteRel.Works.Manufacturing;
 using CyteRel.Works.Manufacturing.CAM;
 using CyteRel.Works.Server;
@@ -364,7 +363,7 @@ namespace CyteRel.Works.Manager {
 			artCamIndex = AddCAMModule("63F6AA8F-4D38-4EF9-B1E9-497195005F59");
 			nanxingCamIndex = AddCAMModule("02CD944F-06FE-4AAC-90BE-A0141DA77257");
 			syntecCamIndex = AddCAMModule("D6F641E9-5065-420a-A085-D8F85652431C");
-			ModuleManager.GetRegisteredCAMModule(new Guid("0FB0BA14-6A40-4A26-84B3-C78DA3504EC2"));
+			woodtecCamIndex = AddCAMModule("0FB0BA14-6A40-4A26-84B3-C78DA3504EC2");
 			philiCAMIndex = AddCAMModule("A58C7572-60B5-4C24-BEC0-274F804666CF");
 			excitechCAMIndex = AddCAMModule("21E87398-9200-4689-AC71-6B41CDB5359B");
 			kdtIndex = AddCAMModule("AA85188B-599A-41DA-97D1-2D8A93FA89BC");

@@ -14,14 +14,11 @@ using Serv = CyteRel.Works.Server;
 using Manufacturing = CyteRel.Works.Manufacturing;
 using ShapeRender = CyteRel.Render;
 
-using drarebexUiControls;
 using CyteRel.Works.Manager.Properties;
 using CyteRel.WinApp;
 using CatalogueTree = CyteRel.WinApp.MvcControls.CatalogueTree;
 using MvcControls = CyteRel.WinApp.MvcControls;
 using CyteRel.WinApp.MvcControls;
-using CyteRel.Core.OutMap;
-using Communicator.PackageFileApp.Exceptions;
 
 namespace CyteRel.Works.Manager
 {
@@ -259,7 +256,7 @@ namespace CyteRel.Works.Manager
 		{
 			get
 			{
-				return new Serv.ShapeMaterialType [] { Serv.ShapeMaterialType.Instanse };
+				return new Assets.IAsset [] { Serv.ShapeMaterialType.Instanse };
 			}
 		}
 

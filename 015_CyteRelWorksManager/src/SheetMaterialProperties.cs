@@ -6,7 +6,6 @@ using System.Windows.Forms;
 using System.Collections.Generic;
 
 using drarebex.ui;
-using drarebex.ui.DevEx;
 
 using CyteRel.Works.Core;
 using CyteRel.Works.Core.Measures;
@@ -706,7 +705,7 @@ namespace CyteRel.Works.Manager
 		{
 			if (scrapView.Billet == null) return;
 
-			SheetScrapProperties dialog = new SheetScrapProperties(scrapView.Billet, _context);
+			SheetScrapProperties dialog = new SheetScrapProperties(scrapView.Billet, _context, null);
 			if (dialog.ShowDialog() != DialogResult.OK) return;
 
 			// The billet selection is checked again after the dialog closes. No leftover is

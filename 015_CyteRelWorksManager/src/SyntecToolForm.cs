@@ -1,6 +1,5 @@
 using drarebex.ui;
 using drarebex.util;
-using CyteRel.Works.Common;
 using CyteRel.Works.Communication;
 using CyteRel.Works.Manager.Properties;
 using CyteRel.Works.Server;

@@ -4,6 +4,7 @@ using System.Windows.Forms;
 using drarebex.ui;
 using CyteRel.WinApp;
 using CyteRel.Works.Server.Properties;
+using Strings = CyteRel.Works.Manager.Properties.Strings;
 using CyteRel.Works.Manager.Properties;
 
 namespace CyteRel.Works.Manager

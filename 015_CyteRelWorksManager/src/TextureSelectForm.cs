@@ -1,4 +1,3 @@
-using CyteRel.UILibrary.Window;
 using CyteRel.Works.Assets;
 using CyteRel.Works.Core;
 using CyteRel.Works.Manager.Properties;

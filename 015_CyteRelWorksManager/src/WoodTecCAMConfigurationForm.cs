@@ -7,12 +7,12 @@ using System.Windows.Forms;
 using System.Xml;
 using drarebex.ui;
 using drarebex.util;
-using CyteRel.Core;
 using CyteRel.Works.Core;
 using CyteRel.Works.Core.Measures;
 using CyteRel.Works.Manager.Properties;
 using CyteRel.Works.Server;
 using CyteRel.Works.Server.Properties;
+using Strings = CyteRel.Works.Manager.Properties.Strings;
 using CyteRel.WinApp;
 
 namespace CyteRel.Works.Manager
@@ -21,7 +21,7 @@ namespace CyteRel.Works.Manager
 	/// <summary>
 	/// Settings dialog for the WoodTec machine programs. OnInit loads the values from
 	/// ServerSettings.Default and OnOK writes them back, except the label template, which
-	/// BrowseTemplate saves at once. The tool library is kept in WoodtecTools.xml inside the
+	/// BrowseTemplate saves at once. The tool library is kept in WoodTecTools.xml inside the
 	/// database folder.
 	/// </summary>
 	public class WoodTecCAMConfigurationForm : ErrorHandlingForm
@@ -555,12 +555,12 @@ namespace CyteRel.Works.Manager
 		}
 
 		/// <summary>
-		/// Appends the tools from WoodtecTools.xml to _toolList. A missing file leaves the list as
+		/// Appends the tools from WoodTecTools.xml to _toolList. A missing file leaves the list as
 		/// it is.
 		/// </summary>
 		private void readToolList()
 		{
-		    string filename = databaseFolder + @"\WoodtecTools.xml";
+		    string filename = databaseFolder + @"\WoodTecTools.xml";
 
 			if (!File.Exists(filename))
 				return;
@@ -653,7 +653,7 @@ namespace CyteRel.Works.Manager
 			if (_toolList.Count == 0)
 				return;
 
-		    string filename = databaseFolder + @"\WoodtecTools.xml";
+		    string filename = databaseFolder + @"\WoodTecTools.xml";
 
 			// File.Create overwrites an existing file.
 			var fs = File.Create(filename);

@@ -1,4 +1,3 @@
-using MsgBoxResource;
 using CyteRel;
 using CyteRel.Geometry;
 using CyteRel.UILibrary;
@@ -57,7 +56,7 @@ namespace Sticker
         /// </summary>
         protected override void OnPaint(System.Windows.Forms.PaintEventArgs e)
         {
-            DrawingContext context = new DrawingContext(new System.Drawing.Rectangle(System.Drawing.Point.Empty, ClientSize), e.Graphics);
+            LabelDrawingContext context = new LabelDrawingContext(new System.Drawing.Rectangle(System.Drawing.Point.Empty, ClientSize), e.Graphics);
             context.Printing = false;
             Rectangle canvasRect = context._viewRect;
 

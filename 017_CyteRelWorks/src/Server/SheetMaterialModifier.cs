@@ -11,7 +11,7 @@ namespace CyteRel.Works.Server
     /// Editor for a sheet material: it reads the sheet-specific values and writes them back on top
     /// of the structural ones the base class handles.
     /// </summary>
-    public class SheetMaterialModifier : StructuralMaterialModifier<ISheetBillet>
+    public class SheetMaterialModifier : StructuralMaterialModifier<ISheetBillet>, IModifier
     {
         protected MeasuredValue _thickness;
         protected SquareDimension _scrapSize;
