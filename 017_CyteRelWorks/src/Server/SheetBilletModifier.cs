@@ -1,11 +1,10 @@
 using System;
 
+using CyteRel.Works.Assets;
 using CyteRel.Works.Communication;
 using CyteRel.Works.Core;
 using CyteRel.Works.Core.Measures;
-using CyteRel.Works.Data;
 using CyteRel.Works.Manufacturing;
-using CyteRel.Production;
 
 namespace CyteRel.Works.Server
 {

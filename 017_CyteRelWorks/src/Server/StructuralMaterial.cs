@@ -4,7 +4,6 @@ using System.Xml;
 using System.Xml.Serialization;
 using System.Xml.Schema;
 
-using CyteRel.Data.KrepTypeId;
 using CyteRel.Render;
 using CyteRel.Works.Assets;
 using CyteRel.Works.Core;
@@ -15,8 +14,8 @@ namespace CyteRel.Works.Server
 	/// <summary>
 	/// Structural material with an optional surface coating and linked billets of type T.
 	/// </summary>
-	public abstract class StructuralMaterial<T> : ManufacturingMaterial, IStructuralMaterial
-		where T:IBillet
+	public abstract class StructuralMaterial<T> : ManufacturingMaterial, IStructuralMaterial, IExternalReferring
+		where T:IBillet, IUnique
 	{
 		protected StructuralMaterial(Guid id)
 			: base(id)
