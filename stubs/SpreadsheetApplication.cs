@@ -56,7 +56,7 @@ namespace Office.Host
 
         /// <summary>
         /// Showing the application hands the user its workbooks: one never saved is written to
-        /// the documents folder as BookN.xlsx.
+        /// the documents folder as BookN.xlsx (the first free N).
         /// </summary>
         public bool Visible
         {
@@ -129,12 +129,17 @@ namespace Office.Host
             _books.Remove(book);
         }
 
+        // each under the first BookN.xlsx name not taken yet
         internal void SaveNew(string folder)
         {
-            for (int i = 0; i < _books.Count; i++)
+            int n = 1;
+            foreach (Workbook book in _books)
             {
-                if (_books[i].FullName == null)
-                    _books[i].SaveAs(Path.Combine(folder, string.Format("Book{0}.xlsx", i + 1)));
+                if (book.FullName != null)
+                    continue;
+                while (File.Exists(Path.Combine(folder, string.Format("Book{0}.xlsx", n))))
+                    n++;
+                book.SaveAs(Path.Combine(folder, string.Format("Book{0}.xlsx", n)));
             }
         }
     }
