@@ -64,6 +64,13 @@ namespace CyteRel.WinApp
 		{
 			_errors.Provider.SetIconAlignment(control, alignment);
 		}
+
+		protected override void Dispose(bool disposing)
+		{
+			if (disposing)
+				_errors.Provider.Dispose();
+			base.Dispose(disposing);
+		}
 	}
 
 	/// <summary>
