@@ -1462,7 +1462,7 @@ namespace CyteRel.Works.Server
 				
 				if (ObjectExist<ShapeBillet>(entity))
 				{
-					if (GetObject<ShapeBillet>(entity).Equals(billet))
+					if (GetObject<ShapeBillet>(entity).Equals((IBillet)billet))
 						return string.Empty;
 					else
 					{
@@ -1492,7 +1492,7 @@ namespace CyteRel.Works.Server
 				
 				if (ObjectExist<SheetBillet>(entity))
 				{
-					if (GetObject<SheetBillet>(entity).Equals(billet))
+					if (GetObject<SheetBillet>(entity).Equals((IBillet)billet))
 						return string.Empty;
 					else
 					{
