@@ -328,7 +328,7 @@ namespace CyteRel.Works.Manager
                     _items = new List<ListViewItem>();
                 }
 
-                protected override void MvUpdate(UpdateCode code)
+                protected internal override void MvUpdate(UpdateCode code)
                 {
                     switch (code)
                     {
