@@ -204,9 +204,13 @@ namespace CyteRel.bCUT.Controls
 			if (settings.CuttingMethod != SawingSettings.Optimization.Manufacturable)
 				thickStrips.Add(false);
 
-			int package = (int)Settings.Default.SheetInPackage;
+			// The sheets of one map are cut together as a package: no more than the cut depth
+			// holds on a machine that cuts packages, nor than the package size asked for.
+			int package = int.MaxValue;
 			if (machine.UseInPackage && billet.MaterialThickness > 0)
-				package = Math.Min(package, (int)(machine.MaxCutDepth.BringToDefault / billet.MaterialThickness));
+				package = Math.Max(1, (int)(machine.MaxCutDepth.BringToDefault / billet.MaterialThickness));
+			if (Settings.Default.OnlyPack && Settings.Default.SheetInPackage > 0)
+				package = Math.Min(package, (int)Settings.Default.SheetInPackage);
 
 			while (sheets > 0 && !_stop && _items.Exists(item => item.Left > 0 && item.Cuttable))
 			{
@@ -241,14 +245,12 @@ namespace CyteRel.bCUT.Controls
 					break;
 
 				// The map is repeated while every detail on it has that many left.
-				int repeat = sheets;
+				int repeat = Math.Min(sheets, package);
 				for (int i = 0; i < _items.Count; i++)
 				{
 					if (bestUsed[i] > 0)
 						repeat = Math.Min(repeat, _items[i].Left / bestUsed[i]);
 				}
-				if (Settings.Default.OnlyPack && package > 1 && repeat >= package)
-					repeat -= repeat % package;
 				for (int i = 0; i < _items.Count; i++)
 					_items[i].Left -= bestUsed[i] * repeat;
 
@@ -292,9 +294,21 @@ namespace CyteRel.bCUT.Controls
 				double partY = horizontal ? y + offset : y;
 				if (Math.Abs(partAlong - along) < Eps)
 				{
-					if (Defective(partX, partY, part.Length, part.Width))
+					// A detail may not lie on a defect of the scrap: the part up to the defect's far
+					// side is left as scrap, and the next part follows it.
+					double clear = DefectEnd(horizontal, partX, partY, part.Length, part.Width) - (horizontal ? partY : partX);
+					if (clear > 0)
 					{
-						skipped.Add(item);
+						double rest = across - offset - clear;
+						if (rest < -Eps || (rest > Eps && rest < kerf - Eps))
+						{
+							skipped.Add(item);
+							continue;
+						}
+						part.Length = horizontal ? along : clear;
+						part.Width = horizontal ? clear : along;
+						piece.Parts.Add(part);
+						used = offset + clear;
 						continue;
 					}
 					part.Detail = item;
@@ -304,7 +318,7 @@ namespace CyteRel.bCUT.Controls
 				else
 				{
 					Fill(part, partX, partY, level + 1, thickStrips);
-					if (part.Parts.Count == 0)
+					if (Placed(part) == 0)
 					{
 						skipped.Add(item);
 						continue;
@@ -361,15 +375,19 @@ namespace CyteRel.bCUT.Controls
 			return null;
 		}
 
-		bool Defective(double x, double y, double length, double width)
+		/// <summary>
+		/// The far side, across the parts, of the defects the rectangle crosses; 0 if none does.
+		/// </summary>
+		double DefectEnd(bool horizontal, double x, double y, double length, double width)
 		{
 			ClipRect rect = new ClipRect(x, y, length, width);
+			double end = 0;
 			foreach (ClipRect defect in _defects)
 			{
 				if (rect.crossrect(defect))
-					return true;
+					end = Math.Max(end, horizontal ? defect.Y + defect.H : defect.X + defect.W);
 			}
-			return false;
+			return end;
 		}
 
 		/// <summary>
