@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
+using System.Runtime.Serialization;
 using CyteRel.bCUT;
 using CyteRel.bCUT.Controls;
 using CyteRel.Geometry;
@@ -92,13 +93,21 @@ namespace CyteRel.Tests
             public event OperationChangedHandler OperationChanged { add { } remove { } }
         }
 
+        /// <summary>
+        /// The map control without its screen: the optimiser reads only the operation of its
+        /// manager.
+        /// </summary>
+        private static TicketViewControl Control(ISawing operation)
+        {
+            TicketViewControl control = (TicketViewControl)FormatterServices.GetUninitializedObject(typeof(TicketViewControl));
+            GC.SuppressFinalize(control);
+            control._operationManager = new Manager(operation);
+            return control;
+        }
+
         private static CuttingOptimizer.Result Lay(ISawing operation)
         {
-            using (TicketViewControl control = new TicketViewControl())
-            {
-                control._operationManager = new Manager(operation);
-                return new CuttingOptimizerImpl(control).Optimize((int)operation.UseScrapMode);
-            }
+            return new CuttingOptimizerImpl(Control(operation)).Optimize((int)operation.UseScrapMode);
         }
 
         private static List<CuttingTicket> Tickets(ISawing operation)
@@ -153,13 +162,8 @@ namespace CyteRel.Tests
             tooMany.BilletsCount = 1;
             Add(tooMany, 1, 1200, 800, 10);
             Add(tooMany, 2, 3000, 200, 1);
-            CuttingOptimizerImpl optimizer = null;
-            using (TicketViewControl control = new TicketViewControl())
-            {
-                control._operationManager = new Manager(tooMany);
-                optimizer = new CuttingOptimizerImpl(control);
-                Assert.Equal(CuttingOptimizer.Result.Unplaced, optimizer.Optimize((int)tooMany.UseScrapMode));
-            }
+            CuttingOptimizerImpl optimizer = new CuttingOptimizerImpl(Control(tooMany));
+            Assert.Equal(CuttingOptimizer.Result.Unplaced, optimizer.Optimize((int)tooMany.UseScrapMode));
             Assert.Equal(NotifyCode.LayoutSucceeded, optimizer.CurrentState);
             Assert.Equal(1u, tooMany.InfoDocument.TotalSheets);
             Assert.Equal(5u, tooMany.InfoDocument.TotalDetails);
@@ -170,12 +174,8 @@ namespace CyteRel.Tests
             stopped.UseScrapMode = ScrapUsage.UseScrapFirst;
             StoppingScraps stop = new StoppingScraps { Scrap = (ISheetScrap)Scraps(stopped, 1000, 700, 1).Scrap };
             stopped.ListScrapSet.Add(stop);
-            using (TicketViewControl control = new TicketViewControl())
-            {
-                control._operationManager = new Manager(stopped);
-                stop.Optimizer = optimizer = new CuttingOptimizerImpl(control);
-                Assert.Equal(CuttingOptimizer.Result.Stopped, optimizer.Optimize((int)stopped.UseScrapMode));
-            }
+            stop.Optimizer = optimizer = new CuttingOptimizerImpl(Control(stopped));
+            Assert.Equal(CuttingOptimizer.Result.Stopped, optimizer.Optimize((int)stopped.UseScrapMode));
             Assert.Equal(NotifyCode.Stopped, optimizer.CurrentState);
             Assert.Equal(0u, stopped.InfoDocument.TicketGroupsCount);
         }
