@@ -122,9 +122,13 @@ namespace CyteRel.bCUT.Controls
 				CurrentState = NotifyCode.Stopped;
 				throw;
 			}
-			if (_stop)
-				return Result.Stopped;
+			// Stop may come from the UI thread at any moment: the state it set is kept.
 			CurrentState = NotifyCode.LayoutSucceeded;
+			if (_stop)
+			{
+				CurrentState = NotifyCode.Stopped;
+				return Result.Stopped;
+			}
 			return _items.Exists(item => item.Left > 0) ? Result.Unplaced : Result.Succeeded;
 		}
 
@@ -241,7 +245,8 @@ namespace CyteRel.bCUT.Controls
 						}
 					}
 				}
-				if (best == null || Placed(best) == 0)
+				// A layout cut short by Stop is not written.
+				if (_stop || best == null || Placed(best) == 0)
 					break;
 
 				// The map is repeated while every detail on it has that many left.
