@@ -10,27 +10,19 @@ using System.Diagnostics;
 using System.Drawing;
 using System.Globalization;
 
-using CyteRel.Core;
 using CyteRel.Works.Core.Measures;
 using CyteRel.Works.Core.Typography;
 using CyteRel.WinApp;
 using CyteRel.WinApp.Controls;
 using CyteRel.WinApp.MvcControls;
-using CyteRel.WinApp.Configuration;
 using CyteRel.Works;
 using CyteRel.Works.Core;
 using CyteRel.Works.Manufacturing;
-using CyteRel.Works.Manufacturing.Model;
 using CyteRel.Works.Manufacturing.Manufacturing.Model;
-using CyteRel.Works.Manufacturing.Management;
-using CyteRel.Works.Product.Model;
-using CyteRel.Works.Product.Management;
 using CyteRel.Works.Assets;
-using CyteRel.Works.Assets.Management;
 using CyteRel.Works.Server;
 using CyteRel.Works.Workflow;
 
-using CyteRel.SawingOptimizer;
 using CyteRel.bCUT.Properties;
 using CyteRel.bCUT.Reporting;
 

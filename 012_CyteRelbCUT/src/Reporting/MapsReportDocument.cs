@@ -4,8 +4,6 @@ using CyteRel.Works.Core.Measures;
 using CyteRel.Works.Core.Typography;
 using CyteRel.Works.Manufacturing;
 using CyteRel.WinApp.Tables;
-using SPROUTS.DetailLayout.Hierarchy;
-using IDetailL = SPROUTS.DetailLayout.Hierarchy.IDetailList;
 
 namespace CyteRel.bCUT.Reporting
 {
@@ -258,7 +256,7 @@ namespace CyteRel.bCUT.Reporting
 			if (_mapSummaryTable != null)
 			{
 				_mapSummaryTable.Width = context._viewRect.Width;
-				_mapSummaryTable.RecalcLayout(context._graphics, true);
+				_mapSummaryTable.RecalcLayout(context._graphics, true, false);
 				MergeSize(_mapSummaryTable.Size);
 			}
 		}

@@ -19,7 +19,7 @@ using CyteRel.Works.Core.Measures;
 namespace CyteRel.Works.Server
 {
     [Guid("8FAC0512-735F-4677-B0D8-989EB3FB23A9")]
-    public class SheetScrapSet : ModelObject, ISheetScrap
+    public class SheetScrapSet : ModelObject, ISheetScrap, IModifiable, IExternalReferring, ILocked, IXmlSerializable
     {
         private Guid _parentBilletID = Guid.Empty;
         #region members
@@ -664,7 +664,7 @@ namespace CyteRel.Works.Server
 
     // holes - element of sheets
     [Guid("FD766283-A8C3-4762-A517-4CAE00ACE733")]
-    public class Defect : ModelObject, IDefect
+    public class Defect : ModelObject, IDefect, IModifiable, ILocked, IXmlSerializable
     {
         public ClipRect _rect;
         public ISheetScrap _parent;
@@ -1073,13 +1073,13 @@ namespace CyteRel.Works.Server
             {
                 xpathDocument = new XPathDocument(reader);
             }
-            Catalogue.CatalogueSchema schema = new Catalogue.CatalogueSchema(xpathDocument);
+            Core.Catalogue.CatalogueSchema schema = new Core.Catalogue.CatalogueSchema(xpathDocument);
             // инициализация каталога
             while (true)
             {
                 try
                 {
-                    Catalogue.IItemCatalogue cat = schema.GetNextCatalogue();
+                    Core.Catalogue.IItemCatalogue cat = schema.GetNextCatalogue();
                     if (cat == null) break;//выход из while
                     // Catalogue names are looked up through this manager's string resources in the
                     // current UI language.
