@@ -243,6 +243,10 @@ namespace CyteRel.bCUT.Controls
 			if (GetRowState(row) == Settings.DetailState.Error)
 				_builder._included = false;
 			_builder.WriteSchedule(set, la, wa);
+			bool loading = _loading;
+			_loading = true;
+			row.Cells[CuttingDetailsGridIndex.Included].Value = set.State != SetState.Excluded;
+			_loading = loading;
 		}
 
 		private AllowanceValidator GetAllowance(DataGridViewRow row, int column)
@@ -894,7 +898,6 @@ namespace CyteRel.bCUT.Controls
 
 				CuttingDetail detail = new CuttingDetail();
 				detail.Billet = _manager.Billet;
-				detail.DetailNumber = number++;
 				detail.CanRotate = values[CuttingDetailsGridIndex.CanRotate] is bool ? (bool)values[CuttingDetailsGridIndex.CanRotate]
 					: billet == null || billet.Material == null || ((IStructuralMaterial)billet.Material).Isotropic;
 				ImportAllowance(detail, values[CuttingDetailsGridIndex.WidthAllowance], true);
@@ -912,12 +915,38 @@ namespace CyteRel.bCUT.Controls
 					detail._botNorm = (bool)values[CuttingDetailsGridIndex.BotNorm];
 				detail.BaseCount = quantity;
 
-				DetailSet<ISawing, CuttingDetail> added = Schedule.AddDetail(detail, quantity * Math.Max(1u, set), groupDetails);
+				DetailSet<ISawing, CuttingDetail> equal = groupDetails ? FindEqual(detail) : null;
+				if (equal != null)
+				{
+					equal.UnprocessedCount += quantity * Math.Max(1u, set);
+					equal.Template.BaseCount += quantity;
+					continue;
+				}
+				detail.DetailNumber = number++;
+				DetailSet<ISawing, CuttingDetail> added = Schedule.AddDetail(detail, quantity * Math.Max(1u, set), false);
 				added.State = Equals(values[CuttingDetailsGridIndex.Included], false) ? SetState.Excluded : SetState.Included;
 			}
 			LoadSchedule();
 			Validate();
 			OnDetailsChanged();
+		}
+
+		/// <summary>
+		/// A detail of the schedule not yet on maps that differs from the given one in nothing
+		/// but its number and pieces.
+		/// </summary>
+		private DetailSet<ISawing, CuttingDetail> FindEqual(CuttingDetail detail)
+		{
+			foreach (DetailSet<ISawing, CuttingDetail> set in Sets)
+			{
+				CuttingDetail other = set.Template;
+				if (!set.HasProcessed && other.Length == detail.Length && other.Width == detail.Width
+					&& other.LengthAllowance == detail.LengthAllowance && other.WidthAllowance == detail.WidthAllowance
+					&& other.EdgeLen == detail.EdgeLen && other.EdgeHig == detail.EdgeHig && other.Name == detail.Name
+					&& other.Code == detail.Code && other.Comment == detail.Comment && other.CanRotate == detail.CanRotate)
+					return set;
+			}
+			return null;
 		}
 
 		/// <summary>
