@@ -278,6 +278,9 @@ namespace CyteRel.Tests
             Assert.Equal(60u, many.ProcessedCount);
             Assert.Equal(40u, many.UnprocessedCount);
             Assert.Equal(60, tickets.SelectMany(Placements).Select(p => p.Detail.ID).Distinct().Count());
+            TicketViewControl.RecalcSimilar(limited, 0);
+            Assert.Equal(1u, limited.InfoDocument.TicketGroupsCount);
+            Assert.Equal(3u, Assert.Single(TicketViewControl.CalcMapDetails(limited, 0))._num);
 
             // Packages: a 60 mm cut depth holds 3 sheets of 16 mm, so no map is cut more often;
             // the 3 small details are placed once each.
