@@ -56,7 +56,7 @@ namespace Office.Host
 
         /// <summary>
         /// Showing the application hands the user its workbooks: one never saved is written to
-        /// the documents folder as BookN.xlsx.
+        /// the documents folder as BookN.xlsx (the first free N).
         /// </summary>
         public bool Visible
         {
@@ -129,12 +129,17 @@ namespace Office.Host
             _books.Remove(book);
         }
 
+        // each under the first BookN.xlsx name not taken yet
         internal void SaveNew(string folder)
         {
-            for (int i = 0; i < _books.Count; i++)
+            int n = 1;
+            foreach (Workbook book in _books)
             {
-                if (_books[i].FullName == null)
-                    _books[i].SaveAs(Path.Combine(folder, string.Format("Book{0}.xlsx", i + 1)));
+                if (book.FullName != null)
+                    continue;
+                while (File.Exists(Path.Combine(folder, string.Format("Book{0}.xlsx", n))))
+                    n++;
+                book.SaveAs(Path.Combine(folder, string.Format("Book{0}.xlsx", n)));
             }
         }
     }
@@ -219,7 +224,9 @@ namespace Office.Host
     }
 
     /// <summary>
-    /// What a sheet and a range share (Office reads Columns of a range through the sheet's type).
+    /// What sheets, ranges and borders share: Office reads some members through one type on an
+    /// object of another (Columns of a range through the sheet's type, LineStyle of borders
+    /// through the range's).
     /// </summary>
     public abstract class CellArea
     {
@@ -228,6 +235,22 @@ namespace Office.Host
         public Range Columns { get { return new Range(Area, 'C'); } }
 
         public Range Rows { get { return new Range(Area, 'R'); } }
+
+        /// <summary>
+        /// Any line style draws thin lines round and between the cells (2 dashed ones); 0 or
+        /// xlNone (-4142) removes them. Office sets it through the range's type on the borders.
+        /// </summary>
+        public object LineStyle
+        {
+            set
+            {
+                int style = Convert.ToInt32(value);
+                XLBorderStyleValues border = style == 0 || style == -4142 ? XLBorderStyleValues.None
+                    : style == 2 ? XLBorderStyleValues.Dashed : XLBorderStyleValues.Thin;
+                Area.Style.Border.OutsideBorder = border;
+                Area.Style.Border.InsideBorder = border;
+            }
+        }
     }
 
     public class Worksheet : CellArea
@@ -479,7 +502,7 @@ namespace Office.Host
         private int LastColumn { get { return _range.RangeAddress.LastAddress.ColumnNumber; } }
     }
 
-    public class Borders
+    public class Borders : CellArea
     {
         private readonly IXLRange _range;
 
@@ -488,21 +511,7 @@ namespace Office.Host
             _range = range;
         }
 
-        /// <summary>
-        /// Any line style draws thin lines round and between the cells; 0 or xlNone (-4142)
-        /// removes them.
-        /// </summary>
-        public object LineStyle
-        {
-            set
-            {
-                int style = Convert.ToInt32(value);
-                XLBorderStyleValues border = style == 0 || style == -4142 ? XLBorderStyleValues.None
-                    : style == 2 ? XLBorderStyleValues.Dashed : XLBorderStyleValues.Thin;
-                _range.Style.Border.OutsideBorder = border;
-                _range.Style.Border.InsideBorder = border;
-            }
-        }
+        internal override IXLRange Area { get { return _range; } }
     }
 
     public class Characters

@@ -4,13 +4,11 @@ using System.Collections.Generic;
 using System.ComponentModel;
 using System.Drawing;
 using System.Windows.Forms;
-using drarebex.xml;
 using CyteRel.Works.Core;
 using CyteRel.WinApp;
 using CyteRel.Works.Server;
 using CyteRel.Works.Communication;
 using CyteRel.Works.Assets;
-using CyteRel.Works.Core.MaterialMaker;
 
 namespace CyteRel.Works.Manager
 {
@@ -330,7 +328,7 @@ namespace CyteRel.Works.Manager
                     _items = new List<ListViewItem>();
                 }
 
-                protected override void MvUpdate(UpdateCode code)
+                protected internal override void MvUpdate(UpdateCode code)
                 {
                     switch (code)
                     {

@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using System.Drawing;
 using System.IO;
 using System.Linq;
+using System.Xml.XPath;
 using Communicator;
 using CyteRel.Render;
 using CyteRel.Works.Assets;
@@ -12,6 +13,7 @@ using CyteRel.Works.Core.Catalogue;
 using CyteRel.Works.Core.Measures;
 using CyteRel.Works.Manufacturing;
 using CyteRel.Works.Server;
+using CyteRel.Works.Server.Data;
 using CyteRel.Works.Workflow;
 using Xunit;
 
@@ -37,10 +39,16 @@ namespace CyteRel.Tests
         public void Dispose()
         {
             SystemConfiguration.SetDatabaseDirectory(_previous);
+            Directory.Delete(_folder, true);
         }
 
         /// <summary>Starts (or restarts) the server on the test folder and logs a program in.</summary>
         private static IUserContext Connect()
+        {
+            return Start().Context;
+        }
+
+        private static ICommunicator Start()
         {
             ICommunicator communicator = CommunicatorManager.CreateCommunicator(false);
             Assert.True(communicator.Connect());
@@ -55,7 +63,7 @@ namespace CyteRel.Tests
             Assert.Null(communicator.Context.LastError);
             communicator.SetIsServer();
             communicator.CreateTaskCatalogues();
-            return communicator.Context;
+            return communicator;
         }
 
         private static IUnique Create<B>(IUserContext context, B builder, Action<B> set) where B : IEntityCreator
@@ -154,6 +162,90 @@ namespace CyteRel.Tests
             Assert.Contains(AllItems(context.GetCatalogue("Works.Assets").GetFolder(EntitiesGuid.SheetMaterial)), e => e.Object.ID == material);
             Assert.Contains(AllItems(context.GetCatalogue("Works.Assets").GetFolder(EntitiesGuid.SawMachine)), e => e.Object.ID == saw);
             Assert.Contains(AllItems(context.GetCatalogue("Works.Billets").GetFolder(EntitiesGuid.SheetBilletType)), e => e.Object.ID == billet);
+        }
+
+        [Fact]
+        public void A_task_with_a_sawing_is_saved_with_its_cutting_document_and_loaded_back()
+        {
+            ICommunicator communicator = Start();
+            CreateAssets(communicator.Context, out Guid material, out Guid billet, out Guid saw);
+            ManufacturingTask task = new ManufacturingTask();
+            ISawing sawing = (ISawing)task.ScheduleOperation<ISawing>().Operation;
+            sawing.Billet = communicator.Context.GetObject<ISheetBillet>(billet);
+            sawing.Machine = communicator.Context.GetObject<ISawMachine>(saw);
+            communicator.CreateNewTask(task, "Task");
+            Assert.True(File.Exists(Path.Combine(_folder, "works.data")));
+
+            communicator = Start();
+            IManufacturingTask loaded = communicator.LoadRealTask((INodeTask)communicator.Context.GetManufacturingTask(task.ID), false);
+
+            Assert.Equal(task.Number, loaded.Number);
+            ISawing operation = (ISawing)loaded.GetOperation<ISawing>(0).Operation;
+            Assert.Equal(billet, operation.Billet.ID);
+            Assert.Equal(saw, operation.Machine.ID);
+            Assert.Contains(AllItems(communicator.TaskCatalogue.GetFolder(typeof(ManufacturingTask).GUID)), e => e.Object.ID == task.ID);
+        }
+
+        [Fact]
+        public void Tasks_are_cleared_and_the_database_is_backed_up_and_restored()
+        {
+            ICommunicator communicator = Start();
+            CreateAssets(communicator.Context, out Guid material, out Guid billet, out Guid saw);
+            ManufacturingTask task = new ManufacturingTask();
+            communicator.CreateNewTask(task, "Task");
+            DirectoryInfo backups = Directory.CreateDirectory(_folder + "-backups");
+            communicator.Context.ServerAdministrator.CreateBackUp(backups);
+            DirectoryInfo backup = Assert.Single(backups.GetDirectories());
+            Assert.True(File.Exists(Path.Combine(backup.FullName, "works.data")));
+
+            communicator.Context.ServerAdministrator.ClearTasks();
+            Assert.False(File.Exists(Path.Combine(_folder, "works.data")));
+            IUserContext context = Connect();
+            Assert.Null(context.GetManufacturingTask(task.ID));
+            Assert.NotNull(context.GetObject<ISheetMaterial>(material));
+
+            context.ServerAdministrator.RestoreBackUp(backup);
+            context = Connect();
+            Assert.NotNull(context.GetManufacturingTask(task.ID));
+            backups.Delete(true);
+        }
+
+        [Fact]
+        public void Only_database_version_2_is_accepted()
+        {
+            XPathNavigator config = new XPathDocument(new StringReader("<database version=\"3\"><file assets=\"a\" workflow=\"w\"/></database>")).CreateNavigator();
+            config.MoveToChild("database", string.Empty);
+            Assert.Throws<FatalException>(() => FileStorage.Create(config, new DirectoryInfo(_folder)));
+
+            File.WriteAllText(Path.Combine(_folder, "assets.data"),
+                "<XMLStored><SystemConfiguration><Locale>en-US</Locale><DatabaseVersion>1.0</DatabaseVersion></SystemConfiguration></XMLStored>");
+            Assert.Throws<FatalException>(() => Connect());
+        }
+
+        [Fact]
+        public void A_cleared_database_starts_empty_or_from_the_defaults()
+        {
+            CreateAssets(Connect(), out Guid material, out Guid billet, out Guid saw);
+            string defaults = Path.Combine(SystemConfiguration.DefaultsFolder, "assets.data");
+            Directory.CreateDirectory(SystemConfiguration.DefaultsFolder);
+            File.Copy(Path.Combine(_folder, "assets.data"), defaults, true);
+            try
+            {
+                Connect().ServerAdministrator.ClearAll(false);
+                IUserContext context = Connect();
+                Assert.False(context.ObjectExist<SheetMaterial>(material));
+                Assert.True(File.Exists(Path.Combine(_folder, "works.data")));
+
+                context.ServerAdministrator.ClearAll(true);
+                context = Connect();
+                Assert.True(context.ObjectExist<SheetMaterial>(material));
+                Assert.True(File.Exists(Path.Combine(_folder, "SyntecTools.xml")));
+            }
+            finally
+            {
+                File.Delete(defaults);
+                ConnectionManager.AutoRestore = true;
+            }
         }
     }
 }
