@@ -445,6 +445,8 @@ namespace CyteRel.bCUT.Controls
 			DataGridViewRow row = Rows[e.RowIndex];
 			if (row.IsNewRow)
 				return;
+			if (GetSet(row) == null)
+				FillDefaults(row);
 			CheckRow(row);
 			WriteRow(row);
 			UpdateRowState(row);
@@ -463,13 +465,10 @@ namespace CyteRel.bCUT.Controls
 
 		/// <summary>
 		/// A new detail gets the next number, one piece, is included, and may turn on a sheet
-		/// without texture.
+		/// without texture; only the cells still empty take these values.
 		/// </summary>
-		protected override void OnDefaultValuesNeeded(DataGridViewRowEventArgs e)
+		private void FillDefaults(DataGridViewRow row)
 		{
-			base.OnDefaultValuesNeeded(e);
-			if (_manager == null)
-				return;
 			_builder.Clear();
 			_builder.MarkAsNew((ushort)NextDetailNumber());
 			_builder._quantity = 1;
@@ -478,11 +477,11 @@ namespace CyteRel.bCUT.Controls
 			_builder.SynchronizeFields(true);
 			bool loading = _loading;
 			_loading = true;
-			for (int c = 0; c < ColumnCount; c++)
+			foreach (int c in new int[] { CuttingDetailsGridIndex.Number, CuttingDetailsGridIndex.Included,
+				CuttingDetailsGridIndex.Quantity, CuttingDetailsGridIndex.CanRotate })
 			{
-				if (c != CuttingDetailsGridIndex.Length && c != CuttingDetailsGridIndex.Width
-					&& c != CuttingDetailsGridIndex.LengthAllowance && c != CuttingDetailsGridIndex.WidthAllowance)
-					e.Row.Cells[c].Value = _builder.Values[c];
+				if (row.Cells[c].Value == null)
+					SetCell(row, c, _builder.Values[c]);
 			}
 			_loading = loading;
 		}
