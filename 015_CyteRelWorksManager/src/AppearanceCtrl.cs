@@ -32,6 +32,7 @@ namespace CyteRel.Works.Manager
 			imageView.Paint += OnPaintPreview;
 
 			cmbAppearance = new MvcComboBox();
+			cmbAppearance.Name = "cmbAppearance";
 			cmbAppearance.DropDownStyle = ComboBoxStyle.DropDownList;
 			cmbAppearance.SetBounds(56, 0, 160, 23);
 			cmbAppearance.Anchor = AnchorStyles.Left | AnchorStyles.Top | AnchorStyles.Right;

@@ -38,6 +38,7 @@ namespace CyteRel.Works.Manager
 			table.ColumnStyles.Add(new ColumnStyle(SizeType.AutoSize));
 
 			edtProgramFolder = new TextBox();
+			edtProgramFolder.Name = "edtProgramFolder";
 			edtProgramFolder.Dock = DockStyle.Fill;
 			Button btnBrowse = new Button();
 			btnBrowse.Text = "...";
@@ -65,6 +66,7 @@ namespace CyteRel.Works.Manager
 					text.Dock = DockStyle.Fill;
 					field = text;
 				}
+				field.Name = name;
 				_fields.Add(name, field);
 				table.Controls.Add(NewLabel(name), 0, i + 1);
 				table.Controls.Add(field, 1, i + 1);

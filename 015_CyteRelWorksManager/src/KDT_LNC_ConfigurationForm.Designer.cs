@@ -483,9 +483,6 @@ namespace CyteRel.Works.Manager
             this.tabPage1.Controls.Add(this.txtFolder);
             this.tabPage1.Controls.Add(this.edtProgramFolder);
             this.tabPage1.Controls.Add(this.btnBrowse);
-            this.errorProvider.SetError(this.tabPage1, resources.GetString("tabPage1.Error"));
-            this.errorProvider.SetIconAlignment(this.tabPage1, ((System.Windows.Forms.ErrorIconAlignment)(resources.GetObject("tabPage1.IconAlignment"))));
-            this.errorProvider.SetIconPadding(this.tabPage1, ((int)(resources.GetObject("tabPage1.IconPadding"))));
             this.tabPage1.Name = "tabPage1";
             this.toolTip.SetToolTip(this.tabPage1, resources.GetString("tabPage1.ToolTip"));
             this.tabPage1.UseVisualStyleBackColor = true;
@@ -830,9 +827,6 @@ namespace CyteRel.Works.Manager
             this.tabPage3.Controls.Add(this.btnEdit);
             this.tabPage3.Controls.Add(this.btnDel);
             this.tabPage3.Controls.Add(this.btnAdd);
-            this.errorProvider.SetError(this.tabPage3, resources.GetString("tabPage3.Error"));
-            this.errorProvider.SetIconAlignment(this.tabPage3, ((System.Windows.Forms.ErrorIconAlignment)(resources.GetObject("tabPage3.IconAlignment"))));
-            this.errorProvider.SetIconPadding(this.tabPage3, ((int)(resources.GetObject("tabPage3.IconPadding"))));
             this.tabPage3.Name = "tabPage3";
             this.toolTip.SetToolTip(this.tabPage3, resources.GetString("tabPage3.ToolTip"));
             this.tabPage3.UseVisualStyleBackColor = true;
@@ -1008,9 +1002,6 @@ namespace CyteRel.Works.Manager
             this.tabPage4.Controls.Add(this.label7);
             this.tabPage4.Controls.Add(this.groupBox3);
             this.tabPage4.Controls.Add(this.groupBox2);
-            this.errorProvider.SetError(this.tabPage4, resources.GetString("tabPage4.Error"));
-            this.errorProvider.SetIconAlignment(this.tabPage4, ((System.Windows.Forms.ErrorIconAlignment)(resources.GetObject("tabPage4.IconAlignment"))));
-            this.errorProvider.SetIconPadding(this.tabPage4, ((int)(resources.GetObject("tabPage4.IconPadding"))));
             this.tabPage4.Name = "tabPage4";
             this.toolTip.SetToolTip(this.tabPage4, resources.GetString("tabPage4.ToolTip"));
             this.tabPage4.UseVisualStyleBackColor = true;
@@ -1662,9 +1653,6 @@ namespace CyteRel.Works.Manager
             this.tabPage5.Controls.Add(this.chkThroughFromFront);
             this.tabPage5.Controls.Add(this.groupBox7);
             this.tabPage5.Controls.Add(this.groupBox5);
-            this.errorProvider.SetError(this.tabPage5, resources.GetString("tabPage5.Error"));
-            this.errorProvider.SetIconAlignment(this.tabPage5, ((System.Windows.Forms.ErrorIconAlignment)(resources.GetObject("tabPage5.IconAlignment"))));
-            this.errorProvider.SetIconPadding(this.tabPage5, ((int)(resources.GetObject("tabPage5.IconPadding"))));
             this.tabPage5.Name = "tabPage5";
             this.toolTip.SetToolTip(this.tabPage5, resources.GetString("tabPage5.ToolTip"));
             this.tabPage5.UseVisualStyleBackColor = true;
@@ -1847,9 +1835,6 @@ namespace CyteRel.Works.Manager
             this.tabPage6.Controls.Add(this.groupBox16);
             this.tabPage6.Controls.Add(this.grpSlots);
             this.tabPage6.Controls.Add(this.grpSawcats);
-            this.errorProvider.SetError(this.tabPage6, resources.GetString("tabPage6.Error"));
-            this.errorProvider.SetIconAlignment(this.tabPage6, ((System.Windows.Forms.ErrorIconAlignment)(resources.GetObject("tabPage6.IconAlignment"))));
-            this.errorProvider.SetIconPadding(this.tabPage6, ((int)(resources.GetObject("tabPage6.IconPadding"))));
             this.tabPage6.Name = "tabPage6";
             this.toolTip.SetToolTip(this.tabPage6, resources.GetString("tabPage6.ToolTip"));
             this.tabPage6.UseVisualStyleBackColor = true;

@@ -18,6 +18,7 @@ namespace CyteRel.Works.Manager
             _tree = tree;
 
             btnClone = new Button();
+            btnClone.Name = "btnClone";
             btnClone.Image = Properties.Resources.Copy_16x16;
             btnClone.ImageAlign = ContentAlignment.MiddleLeft;
             btnClone.TextAlign = ContentAlignment.MiddleRight;

@@ -154,6 +154,7 @@ namespace CyteRel.Works.Manager
 			if (_context != null && e.Control == billetView)
 			{
 				billetView.SuitableType = typeof(Manufacturing.IShapeBillet);
+				billetView.Items.Clear(); // the designer's sample row has no observer
 				_context.AttachView(billetView);
 			}
 		}

@@ -361,11 +361,13 @@ namespace CyteRel.Works.Manager
 			if (e.Control == billetView)
 			{
 				billetView.SuitableType = typeof(ISheetBillet);
+				billetView.Items.Clear(); // the designer's sample row has no observer
 				_context.AttachView(billetView);
 			}
 			if (e.Control == scrapView)
 			{
 				scrapView.SuitableType = typeof(ISheetScrap);
+				scrapView.Items.Clear();
 				_context.AttachView(scrapView);
 			}
 		}

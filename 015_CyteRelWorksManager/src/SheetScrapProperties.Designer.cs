@@ -133,6 +133,7 @@ namespace CyteRel.Works.Manager
 			{
 				defectView.SuitableType = typeof(IDefect);
 				defectView.Scrap = _scrap;
+				defectView.Items.Clear(); // the designer's sample row has no observer
 				_context.AttachView(defectView);
 			}
 		}

@@ -63,6 +63,14 @@ namespace CyteRel.Works.Manager
 			chkSheepsCovered = new CheckBox();
 			ctrlAppearance = new AppearanceCtrl();
 
+			edtName.Name = "edtName";
+			cmbPhysicalMaterials.Name = "cmbPhysicalMaterials";
+			cmbManufacturer.Name = "cmbManufacturer";
+			colorCodePicker.Name = "colorCodePicker";
+			chkCoverable.Name = "chkCoverable";
+			chkSheepsCovered.Name = "chkSheepsCovered";
+			ctrlAppearance.Name = "ctrlAppearance";
+
 			SuspendLayout();
 			AddRow("Name", edtName, 8);
 			AddRow("Physical material", cmbPhysicalMaterials, 35);
@@ -77,15 +85,17 @@ namespace CyteRel.Works.Manager
 			chkSheepsCovered.SetBounds(8, 140, 340, 20);
 			ctrlAppearance.SetBounds(8, 162, 340, 60);
 
+			// The lists fill as the controls are added; the handlers, which reach the subclass's
+			// controls, are wired only after that.
+			cmbManufacturer._page = this;
+			Controls.AddRange(new Control[] { edtName, cmbPhysicalMaterials, cmbManufacturer, colorCodePicker, chkCoverable, chkSheepsCovered, ctrlAppearance });
+			ResumeLayout(false);
+
 			edtName.TextChanged += OnTextChanged;
 			cmbPhysicalMaterials.SelectedIndexChanged += OnTextChanged;
 			cmbManufacturer.SelectedIndexChanged += OnTextChanged;
 			chkSheepsCovered.CheckedChanged += OnTextChanged;
 			ctrlAppearance._appearanceChanged = OnTextChanged;
-
-			cmbManufacturer._page = this;
-			Controls.AddRange(new Control[] { edtName, cmbPhysicalMaterials, cmbManufacturer, colorCodePicker, chkCoverable, chkSheepsCovered, ctrlAppearance });
-			ResumeLayout(false);
 		}
 
 		private void AddRow(string caption, Control control, int top)

@@ -40,12 +40,14 @@ namespace CyteRel.Works.Manager
 			txtName.Anchor = AnchorStyles.Left | AnchorStyles.Bottom | AnchorStyles.Right;
 
 			btnLoad = new Button();
+			btnLoad.Name = "btnLoad";
 			btnLoad.Image = Properties.Resources.picture;
 			btnLoad.SetBounds(0, 208, 28, 28);
 			btnLoad.Anchor = AnchorStyles.Left | AnchorStyles.Bottom;
 			btnLoad.Click += OnLoadImage;
 
 			btnPick = new Button();
+			btnPick.Name = "btnPick";
 			btnPick.Image = Properties.Resources.images;
 			btnPick.SetBounds(32, 208, 28, 28);
 			btnPick.Anchor = AnchorStyles.Left | AnchorStyles.Bottom;

@@ -1698,9 +1698,6 @@ namespace CyteRel.Works.Manager
 			tabPage1.Controls.Add(txtFolder);
 			tabPage1.Controls.Add(edtProgramFolder);
 			tabPage1.Controls.Add(btnBrowse);
-			errorProvider.SetError(tabPage1, resources.GetString("tabPage1.Error"));
-			errorProvider.SetIconAlignment(tabPage1, ((System.Windows.Forms.ErrorIconAlignment)(resources.GetObject("tabPage1.IconAlignment"))));
-			errorProvider.SetIconPadding(tabPage1, ((int)(resources.GetObject("tabPage1.IconPadding"))));
 			tabPage1.Name = "tabPage1";
 			toolTip.SetToolTip(tabPage1, resources.GetString("tabPage1.ToolTip"));
 			tabPage1.UseVisualStyleBackColor = true;
@@ -2029,9 +2026,6 @@ namespace CyteRel.Works.Manager
 			tabPage3.Controls.Add(btnEdit);
 			tabPage3.Controls.Add(btnDel);
 			tabPage3.Controls.Add(btnAdd);
-			errorProvider.SetError(tabPage3, resources.GetString("tabPage3.Error"));
-			errorProvider.SetIconAlignment(tabPage3, ((System.Windows.Forms.ErrorIconAlignment)(resources.GetObject("tabPage3.IconAlignment"))));
-			errorProvider.SetIconPadding(tabPage3, ((int)(resources.GetObject("tabPage3.IconPadding"))));
 			tabPage3.Name = "tabPage3";
 			toolTip.SetToolTip(tabPage3, resources.GetString("tabPage3.ToolTip"));
 			tabPage3.UseVisualStyleBackColor = true;
@@ -2186,9 +2180,6 @@ namespace CyteRel.Works.Manager
 			tabPage4.Controls.Add(label7);
 			tabPage4.Controls.Add(groupBox3);
 			tabPage4.Controls.Add(groupBox2);
-			errorProvider.SetError(tabPage4, resources.GetString("tabPage4.Error"));
-			errorProvider.SetIconAlignment(tabPage4, ((System.Windows.Forms.ErrorIconAlignment)(resources.GetObject("tabPage4.IconAlignment"))));
-			errorProvider.SetIconPadding(tabPage4, ((int)(resources.GetObject("tabPage4.IconPadding"))));
 			tabPage4.Name = "tabPage4";
 			toolTip.SetToolTip(tabPage4, resources.GetString("tabPage4.ToolTip"));
 			tabPage4.UseVisualStyleBackColor = true;
@@ -2844,9 +2835,6 @@ namespace CyteRel.Works.Manager
 			tabPage5.Controls.Add(chkThroughFromFront);
 			tabPage5.Controls.Add(groupBox7);
 			tabPage5.Controls.Add(groupBox5);
-			errorProvider.SetError(tabPage5, resources.GetString("tabPage5.Error"));
-			errorProvider.SetIconAlignment(tabPage5, ((System.Windows.Forms.ErrorIconAlignment)(resources.GetObject("tabPage5.IconAlignment"))));
-			errorProvider.SetIconPadding(tabPage5, ((int)(resources.GetObject("tabPage5.IconPadding"))));
 			tabPage5.Name = "tabPage5";
 			toolTip.SetToolTip(tabPage5, resources.GetString("tabPage5.ToolTip"));
 			tabPage5.UseVisualStyleBackColor = true;
@@ -3050,9 +3038,6 @@ namespace CyteRel.Works.Manager
 			resources.ApplyResources(tabPage6, "tabPage6");
 			tabPage6.Controls.Add(grpSlots);
 			tabPage6.Controls.Add(grpSawcats);
-			errorProvider.SetError(tabPage6, resources.GetString("tabPage6.Error"));
-			errorProvider.SetIconAlignment(tabPage6, ((System.Windows.Forms.ErrorIconAlignment)(resources.GetObject("tabPage6.IconAlignment"))));
-			errorProvider.SetIconPadding(tabPage6, ((int)(resources.GetObject("tabPage6.IconPadding"))));
 			tabPage6.Name = "tabPage6";
 			toolTip.SetToolTip(tabPage6, resources.GetString("tabPage6.ToolTip"));
 			tabPage6.UseVisualStyleBackColor = true;
