@@ -153,6 +153,7 @@ namespace CyteRel.Tests
             detail.SetName(name);
             detail.Code = code;
             detail.CanRotate = true;
+            detail.LengthAllowance = detail.WidthAllowance = Mm(0);
             DetailSet<ISawing, CuttingDetail> set = sawing.DetailSchedule.AddDetail(detail, count, false);
             set.State = 1;
             return set;
@@ -196,10 +197,22 @@ namespace CyteRel.Tests
 
         /// <summary>
         /// OnConfirmTask's steps for the task's sawing, behind the licence check; returns the
-        /// folder the generator writes into.
+        /// folder the generator writes into. Dialogs the generator opens are confirmed.
         /// </summary>
         private string Run(ManufacturingTask task)
         {
+            System.Windows.Forms.Timer timer = new System.Windows.Forms.Timer { Interval = 50 };
+            timer.Tick += (s, e) =>
+            {
+                System.Windows.Forms.Form form = System.Windows.Forms.Application.OpenForms.Cast<System.Windows.Forms.Form>().LastOrDefault(f => f.Modal);
+                if (form == null) return;
+                _out.WriteLine("dialog " + form.GetType().Name + " " + form.Text + ": " + string.Join(" | ", form.Controls.Cast<System.Windows.Forms.Control>().Select(c => c.Text)) + " " + string.Join(" | ", form.GetType().GetFields(System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).Where(f => f.FieldType == typeof(string)).Select(f => f.GetValue(form))));
+                System.Windows.Forms.IButtonControl ok = form.AcceptButton ?? form.Controls.OfType<System.Windows.Forms.Button>().First();
+                ok.PerformClick();
+            };
+            timer.Start();
+            try
+            {
             ISawing sawing = (ISawing)task.GetOperation<ISawing>(0).Operation;
             IModuleConfiguration module = sawing.Machine.CAMModule;
             ICAMProgramGenerator generator = module.Generator;
@@ -209,12 +222,14 @@ namespace CyteRel.Tests
                 _out.WriteLine("unacceptable: " + pair._number + " " + pair._code);
             string path = generator.OutputPath();
             Assert.True(Directory.Exists(path), path);
+            string maps = string.Empty;
             if (module.isKappa550)
             {
                 path = path + "//" + string.Format("{0:D4}-{1}", 1, task.Name);
                 ServerSettings.Default.KappaTaskFolder = path;
                 Directory.CreateDirectory(path);
                 path += "//ARDIS";
+                maps = path + "//Schnittbilder";
                 foreach (string sub in new[] { "\\ARDIS", "//Auftrag", "//Schnittbilder", "//SchnittListen" })
                     Directory.CreateDirectory(path + sub);
             }
@@ -226,9 +241,47 @@ namespace CyteRel.Tests
             }
             generator.PrepareModule(module, task);
             generator.GenerateProgram(module, sawing, 0);
+            if (generator.GenerateMaps)
+            {
+                foreach (CuttingTicket ticket in sawing.TicketGroups().SelectMany(g => g))
+                {
+                    if (module.isKappa550)
+                    {
+                        new CyteRel.bCUT.Controls.DrawMap(784, 405, ticket, generator.RipFence, generator.LeftFenceMin, generator.LeftFenceMax, generator.LWRatio, generator.WWRatio).MapDraw(task.Name, task.Number, maps, false, false);
+                        new CyteRel.bCUT.Controls.DrawMap(478, 263, ticket, generator.RipFence, generator.LeftFenceMin, generator.LeftFenceMax, generator.LWRatio, generator.WWRatio).MapDraw(task.Name, task.Number, maps, true, false);
+                    }
+                    else if (module.isNC && ServerSettings.Default.NC_GenerateLabels && !ServerSettings.Default.NC_LabelFolder)
+                    {
+                        new CyteRel.bCUT.Controls.DrawMap(1222, 612, ticket, generator.RipFence, generator.LeftFenceMin, generator.LeftFenceMax, generator.LWRatio, generator.WWRatio).MapDraw(ServerSettings.Default.NC_Preview + "001_01", task.Number, ServerSettings.Default.NC_SaveFolder, false, true);
+                        new CyteRel.bCUT.Controls.DrawMap(246, 124, ticket, generator.RipFence, generator.LeftFenceMin, generator.LeftFenceMax, generator.LWRatio, generator.WWRatio).MapDraw(ServerSettings.Default.NC_Preview + "001_01", task.Number, ServerSettings.Default.NC_SaveFolder, true, true);
+                    }
+                }
+            }
+            if (generator.CreateLabelFile)
+                new CyteRel.bCUT.LabelImageFile().CreateLabelFile(path, 0, task);
             generator.GenerateList();
             return path;
+            }
+            finally
+            {
+                timer.Stop();
+            }
         }
+
+        /// <summary>
+        /// The tool table the manager's configuration page of a G-code generator writes into the
+        /// database folder: a saw blade and a 4 mm mill.
+        /// </summary>
+        private void WriteTools(string file)
+        {
+            string tool = "<Tool><Name>{0}</Name><SpindleNumber>{1}</SpindleNumber><Diameter>{2}</Diameter><Step>{3}</Step><RotationSpeed>{4}</RotationSpeed>" +
+                "<WorkingFeed>{5}</WorkingFeed><MillingTool>{6}</MillingTool><Guid>{7}</Guid></Tool>";
+            File.WriteAllText(Path.Combine(_folder, file), ("<Tools>" + string.Format(tool, "Saw", 1, 4.4, 20, 4000, 5000, "false", SawTool) +
+                string.Format(tool, "Mill", 2, 4, 10, 18000, 3000, "true", MillTool) + "</Tools>").Replace("><", ">\n<"));
+        }
+
+        private static readonly Guid SawTool = new Guid("11111111-2222-3333-4444-555555555555");
+        private static readonly Guid MillTool = new Guid("66666666-7777-8888-9999-000000000000");
 
         public static IEnumerable<object[]> Generators()
         {
@@ -248,6 +301,20 @@ namespace CyteRel.Tests
             ICommunicator communicator = Start();
             string programs = Path.Combine(_folder, "programs");
             CreateAssets(communicator.Context, new Guid(id), programs, out Guid billet, out Guid saw);
+            foreach (string file in new[] { "NC_StudioTools.xml", "KdtLncTools.xml", "WoodTecTools.xml", "HoldLncTools.xml", "BaoyuanTools.xml", "BeaverTools.xml", "NanxingTools.xml", "SyntecTools.xml" })
+                WriteTools(file);
+            string template = Path.Combine(_folder, "label.xml");
+            CyteRel.WinApp.Label.Label label = new CyteRel.WinApp.Label.Label();
+            label._dimension = new SquareDimension(60, 40, MeasureSystem.Millimeter);
+            using (Stream stream = File.Create(template))
+                label.WriteXml(stream);
+            foreach (System.Configuration.SettingsProperty property in ServerSettings.Default.Properties)
+            {
+                if (property.PropertyType != typeof(string)) continue;
+                if (property.Name.EndsWith("Xsawcut")) ServerSettings.Default[property.Name] = SawTool.ToString();
+                else if (property.Name.EndsWith("Milling") || property.Name.EndsWith("Slot")) ServerSettings.Default[property.Name] = MillTool.ToString();
+                else if (property.Name.EndsWith("Template")) ServerSettings.Default[property.Name] = template;
+            }
             communicator = Start();
             ManufacturingTask task = LaidOutTask(communicator, billet, saw);
             string path = Run(task);
@@ -258,7 +325,7 @@ namespace CyteRel.Tests
             foreach (string file in Directory.GetFiles(_folder, "*", SearchOption.AllDirectories))
             {
                 _out.WriteLine(file.Substring(_folder.Length) + " " + new FileInfo(file).Length);
-                if (!file.Contains("documents") && !file.EndsWith(".data"))
+                if (!file.Contains("documents") && !file.EndsWith(".data") && !file.Substring(_folder.Length).Contains("\\"))
                     File.Copy(file, Path.Combine(dump, file.Substring(_folder.Length + 1).Replace('/', '_')));
             }
         }

@@ -169,7 +169,7 @@ namespace CyteRel.Works.Manufacturing.CAM
                 label.FillLabel(detail, (CyteRel.WinApp.Label.IOperationLabel)ticket.Operation, -1, q, 0);
                 System.Drawing.Bitmap bm = label.DrawLable();
                 string name = string.Format("{0}\\label{1}.bmp", str, detail.Number);
-                bm.Save(name, System.Drawing.Imaging.ImageFormat.Bmp);
+                bm.Save(name.Replace('\\', Path.DirectorySeparatorChar), System.Drawing.Imaging.ImageFormat.Bmp);
             }
         }
 

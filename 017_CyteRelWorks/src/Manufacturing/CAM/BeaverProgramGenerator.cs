@@ -268,7 +268,7 @@ namespace CyteRel.Works.Manufacturing.CAM
 
 								var bitmap = label.DrawLable();
 								filename = String.Format("{0}_{1:D3}.bmp", saveFile, dcount);
-								bitmap.Save(filename, ImageFormat.Bmp);
+								bitmap.Save(filename.Replace('\\', Path.DirectorySeparatorChar), ImageFormat.Bmp);
 
 								dcount++;
 							}
@@ -589,7 +589,7 @@ namespace CyteRel.Works.Manufacturing.CAM
 											String bmpFileName1 = String.Format("{0}_{1:D4}.bmp", bmpName, ind);
 											ind++;
 
-											bm.Save(bmpFileName, ImageFormat.Bmp);
+											bm.Save(bmpFileName.Replace('\\', Path.DirectorySeparatorChar), ImageFormat.Bmp);
 
 											// Default label position is the middle of the part, in
 											// part coordinates.

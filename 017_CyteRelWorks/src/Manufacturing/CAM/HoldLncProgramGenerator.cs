@@ -222,7 +222,7 @@ namespace CyteRel.Works.Manufacturing.CAM
                                 label.FillLabel((CyteRel.WinApp.Label.ILabel)detail, (CyteRel.WinApp.Label.IOperationLabel)(object)ticket.Operation, -1, quantity, block.Rotated);
                                 Bitmap bitmap = label.DrawLable();
                                 string fileName = string.Format("{0}_{1:D3}.bmp", basePath, labelNumber);
-                                bitmap.Save(fileName, ImageFormat.Bmp);
+                                bitmap.Save(fileName.Replace('\\', Path.DirectorySeparatorChar), ImageFormat.Bmp);
                                 labelNumber++;
                             }
                         }
@@ -436,7 +436,7 @@ namespace CyteRel.Works.Manufacturing.CAM
                                     string bmpPath = string.Format("{0}_{1:D4}.bmp", bmpFile, labelNumber);
                                     string labelName = string.Format("{0}_{1:D4}.bmp", bmpName, labelNumber);
                                     labelNumber++;
-                                    bitmap.Save(bmpPath, ImageFormat.Bmp);
+                                    bitmap.Save(bmpPath.Replace('\\', Path.DirectorySeparatorChar), ImageFormat.Bmp);
                                     // The default label point is the detail centre. Preprocessing
                                     // may move it to a free area.
                                     Point2D labelPoint = new Point2D(detailWidth / 2d, detailHeight / 2d);

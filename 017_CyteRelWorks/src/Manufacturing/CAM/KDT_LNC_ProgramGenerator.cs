@@ -228,7 +228,7 @@ partial class KDT_LNC_ProgramGenerator : SawingGenerator
 
 			string name = string.Format("{0}\\label{1}.bmp", path, detail.Number);
 
-			map.Save(name, System.Drawing.Imaging.ImageFormat.Bmp);
+			map.Save(name.Replace('\\', Path.DirectorySeparatorChar), System.Drawing.Imaging.ImageFormat.Bmp);
 		}
 	}
 
@@ -558,7 +558,7 @@ partial class KDT_LNC_ProgramGenerator : SawingGenerator
 
 								nametemplate = string.Format("{0}_{1:D3}.bmp", labelNames, currCount);
 
-								map.Save(nametemplate, System.Drawing.Imaging.ImageFormat.Bmp);
+								map.Save(nametemplate.Replace('\\', Path.DirectorySeparatorChar), System.Drawing.Imaging.ImageFormat.Bmp);
 								currCount++;
 							}
 

@@ -82,7 +82,7 @@ namespace CyteRel.Works.Manufacturing.CAM
         string labelfile = GetLocalLabelFilename(d.Number);
         // For example, detail 7 with bmp "png" is saved as saveDir\Label\label7.png.
         string filename = string.Format(@"{0}\{1}.{2}", saveDir, labelfile, bmp);
-        labelPicture.Save(filename, imageFormat);
+        labelPicture.Save(filename.Replace('\\', Path.DirectorySeparatorChar), imageFormat);
       }
       return result;
     }
@@ -172,7 +172,7 @@ namespace CyteRel.Works.Manufacturing.CAM
         System.Drawing.Bitmap labelPicture = lab.DrawLable();
         string labelfile = GetLocalLabelScrapFilename(group, i + 1);
         string filename = string.Format(@"{0}\{1}.{2}", saveDir, labelfile, bmp);
-        labelPicture.Save(filename, imageFormat);
+        labelPicture.Save(filename.Replace('\\', Path.DirectorySeparatorChar), imageFormat);
         // Stores the relative path without the extension on the scrap so later output can refer to
         // its label.
         s._labelFilename = labelfile;

@@ -269,7 +269,7 @@ namespace CyteRel.Works.Manufacturing.CAM
 								System.Drawing.Bitmap image = frm.DrawLable();
 								filePath = String.Format("{0}_{1:D3}.bmp", labelPath, detailIndex);
 
-								image.Save(filePath, ImageFormat.Bmp);
+								image.Save(filePath.Replace('\\', Path.DirectorySeparatorChar), ImageFormat.Bmp);
 								detailIndex++;
 							}
 						}
@@ -550,7 +550,7 @@ namespace CyteRel.Works.Manufacturing.CAM
 										string imagePath = String.Format("{0}_{1:D4}.bmp", bmpFile, labelIndex);
 										string labelName = String.Format("{0}_{1:D4}.bmp", bmpName, labelIndex);
 										labelIndex++;
-										image.Save(imagePath, ImageFormat.Bmp);
+										image.Save(imagePath.Replace('\\', Path.DirectorySeparatorChar), ImageFormat.Bmp);
 										CyteRel.Works.Manufacturing.Manufacturing.Model.Point2D centerPoint = new CyteRel.Works.Manufacturing.Manufacturing.Model.Point2D(wid / 2, len / 2);
 										//  finc start point (up left)
 										bool ok = true;

@@ -195,7 +195,7 @@ namespace CyteRel.Works.Manufacturing.CAM
         currLabel.FillLabel(curr, (IOperationLabel)ticket.Operation, -1, quantity, 0);
         Bitmap bmp = currLabel.DrawLable();
         string fileName = string.Format("{0}\\label{1}.bmp", local_saveDir, curr.Number);
-        bmp.Save(fileName, ImageFormat.Bmp);
+        bmp.Save(fileName.Replace('\\', Path.DirectorySeparatorChar), ImageFormat.Bmp);
       }
     }
 

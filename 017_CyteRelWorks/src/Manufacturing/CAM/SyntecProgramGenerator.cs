@@ -159,7 +159,7 @@ namespace CyteRel.Works.Manufacturing.CAM {
 				// Files are named by detail number, so details sharing a number overwrite each
 				// other's bitmap.
 				String path = String.Format(@"{0}\label{1}.bmp", labelPath, det.Number);
-				bitMap.Save(path, System.Drawing.Imaging.ImageFormat.Bmp);
+				bitMap.Save(path.Replace('\\', Path.DirectorySeparatorChar), System.Drawing.Imaging.ImageFormat.Bmp);
 			}
 		}
 

@@ -228,7 +228,7 @@ namespace CyteRel.Works.Manufacturing.CAM
 				// Files are named by part number. Two counter entries with the same number write
 				// the same file, and the later one replaces the earlier.
 				String labelName = string.Format(@"{0}\label{1}.bmp", printJobPath, cuttingDetail.Number);
-				bmp.Save(labelName, ImageFormat.Bmp);
+				bmp.Save(labelName.Replace('\\', Path.DirectorySeparatorChar), ImageFormat.Bmp);
 			}
 		}
 

@@ -302,7 +302,7 @@ namespace CyteRel.Works.Manufacturing.CAM {
                 // The file is named by the part Number, matching the F1 path in WriteDetailList.
                 // Parts with the same Number write to the same file.
                 string path = dir + string.Format(@"\label{0}.bmp", detail.Number);
-                btm.Save(path, ImageFormat.Bmp);
+                btm.Save(path.Replace('\\', Path.DirectorySeparatorChar), ImageFormat.Bmp);
             }
         }
 
@@ -344,7 +344,7 @@ namespace CyteRel.Works.Manufacturing.CAM {
             // The number is the offcut index given by WriteScraps, matching its F1 path.
             string path = dir + string.Format(@"\scrap{0}.bmp", number);
 
-            btm.Save(path, ImageFormat.Bmp);
+            btm.Save(path.Replace('\\', Path.DirectorySeparatorChar), ImageFormat.Bmp);
         }
 
 
