@@ -2366,7 +2366,7 @@ namespace CyteRel.Works.Manufacturing.CAM
 					depth3 -= thickness;
 				bool cw = arc1.ClockWise();
 
-				while (depth3 > down)
+				while (depth3 > up)
 				{
 					// Arc direction follows the contour. An open arc reverses on the way back,
 					// while a full circle keeps turning the same way.
@@ -2376,8 +2376,8 @@ namespace CyteRel.Works.Manufacturing.CAM
 						CommonGcode.newString(stream, str);
 
 						depth3 = Math.Round(depth3 - R, 3);
-						if (depth3 < down)
-							depth3 = down;
+						if (depth3 < up)
+							depth3 = up;
 
 						if (complete)
 							str = String.Format("G3 X{0:F1} Y{1:F1} Z{2:F1} R{3:F1}", holeStart.X, holeStart.Y, depth3, r);
@@ -2391,8 +2391,8 @@ namespace CyteRel.Works.Manufacturing.CAM
 						CommonGcode.newString(stream, str);
 
 						depth3 = Math.Round(depth3 - R, 3);
-						if (depth3 < down)
-							depth3 = down;
+						if (depth3 < up)
+							depth3 = up;
 
 						if (complete)
 							str = String.Format("G2 X{0:F1} Y{1:F1} Z{2:F1} R{3:F1}", holeStart.X, holeStart.Y, depth3, r);
@@ -2402,8 +2402,8 @@ namespace CyteRel.Works.Manufacturing.CAM
 					}
 
 					depth3 = Math.Round(depth3 - R, 3);
-					if (depth3 < down)
-						depth3 = down;
+					if (depth3 < up)
+						depth3 = up;
 				}
 			}
 			else
@@ -2451,7 +2451,7 @@ namespace CyteRel.Works.Manufacturing.CAM
 						// case, unlike the arc branch.
 						var depth3 = Math.Round(thickness - R, 3);
 						var rev = true;
-						while (depth3 > down)
+						while (depth3 > up)
 						{
 							if (rev)
 							{
@@ -2465,15 +2465,15 @@ namespace CyteRel.Works.Manufacturing.CAM
 							CommonGcode.newString(stream, str);
 
 							depth3 = Math.Round(depth3 - R, 3);
-							if (depth3 < down)
-								depth3 = down;
+							if (depth3 < up)
+								depth3 = up;
 
 							str = String.Format("G1 X{0:F1} Y{1:F1} Z{2:F1}", holeStart.X, holeStart.Y, depth3);
 							CommonGcode.newString(stream, str);
 
 							depth3 = Math.Round(depth3 - R, 3);
-							if (depth3 < down)
-								depth3 = down;
+							if (depth3 < up)
+								depth3 = up;
 						}
 					}
 				}

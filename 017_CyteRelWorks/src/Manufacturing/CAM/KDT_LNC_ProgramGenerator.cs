@@ -1998,7 +1998,7 @@ partial class KDT_LNC_ProgramGenerator : SawingGenerator
 		DetailContour path = CommonGcode.ToolPath(contour, tool._diameter, side);
 		if (path._listContour.Count == 0)
 			return;
-		Func<Point2D, Point2D> place = p => { Manufacturing.Model.DetailPreprocessing.TicketTurn(ref p, true, block, _ticket, _ticketRotated, _style); return p; };
+		Func<Point2D, Point2D> place = p => { Manufacturing.Model.DetailPreprocessing.TicketTurn(ref p, true, block, _ticket, _ticketRotated, _style); OnShift(ref p); return p; };
 		Point2D start = place(new Point2D(path._listContour[0].StartPoint()));
 		double lift = _settings.KdtLncLifting;
 		if (lift < _thickness)

@@ -1544,7 +1544,7 @@ namespace CyteRel.Works.Manufacturing.CAM
         double lift = _settings.PhiliCamLifting;
         if (lift < _thickness)
             lift = _thickness * 2;
-        double bottom = side == 0 ? _thickness - thickness : CommonGcode.PassBottom(thickness, _settings.PhiliCamAddDpth, stepZ, steps, lastStep);
+        double bottom = side == 0 ? _thickness - thickness : CommonGcode.PassBottom(thickness, _settings.PhiliCamAdditionalDepth, stepZ, steps, lastStep);
         if (!_tableZero)
         {
             lift -= _thickness;
@@ -1557,7 +1557,7 @@ namespace CyteRel.Works.Manufacturing.CAM
             CommonGcode.newString(stream, ref num, string.Format("G00 X{0:F3} Y{1:F3}", start.X, start.Y));
         }
         if (side != 0)
-            WriteZigzag(stream, path, rotated, Math.Max(tool._diameter * 2, 10), block, _ticketW, thickness, _settings.PhiliCamAddDpth, tool, _settings.PhiliCamFrontSide, ref num, stepZ, steps, lastStep);
+            WriteZigzag(stream, path, rotated, Math.Max(tool._diameter * 2, 10), block, _ticketW, thickness, _settings.PhiliCamAdditionalDepth, tool, _settings.PhiliCamFrontSide, ref num, stepZ, steps, lastStep);
         CommonGcode.newString(stream, ref num, string.Format("G01 Z{0:F3} F{1:F1}", bottom, tool._workingFeed));
         CommonGcode.WriteMoves(stream, ref num, path, place, false);
         if (stepZ == steps)

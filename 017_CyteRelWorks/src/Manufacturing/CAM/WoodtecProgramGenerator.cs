@@ -1213,7 +1213,7 @@ namespace CyteRel.Works.Manufacturing.CAM
 			double lift = _settings.WoodtecLifting;
 			if (lift < _thickness)
 				lift = _thickness * 2;
-			double bottom = side == 0 ? _thickness - thickness : CommonGcode.PassBottom(thickness, 0, stepZ, steps, lastStep);
+			double bottom = side == 0 ? _thickness - thickness : CommonGcode.PassBottom(thickness, _settings.WoodtecAdditionalDepth, stepZ, steps, lastStep);
 			if (!_tableZero)
 			{
 				lift -= _thickness;
