@@ -183,7 +183,7 @@ namespace CyteRel.Tests
             Cut(ticket, 500, 604.4, 500, 1004.4, 1);
             Place(ticket, a, 0, 0);
             Place(ticket, a, 1004.4, 0);
-            Scrap(ticket, 2008.8, 0, 791.2, 600);
+            Place(ticket, Detail(sawing, 3, "Top", "C-3", 791.2, 600, 1), 2008.8, 0);
             Place(ticket, b, 0, 604.4);
             Scrap(ticket, 504.4, 604.4, 2295.6, 400);
             Scrap(ticket, 0, 1008.8, 2800, 1061.2);

@@ -575,11 +575,13 @@ namespace CyteRel.Works.Manufacturing.CAM {
                     }
                     guilLotineWidth = cut.Width.ToMillimeter;
                 
+                    // The last cut of a strip carries the detail after it too.
+                    for (int k = 0; k < cut._details.Count; k++) {
 			        CuttingDetail detail = null;
                     double length = 0.0;
                     double width = 0.0;
                     if (cut._details.Count > 0) {
-                        detail = cut._details[0];
+                        detail = cut._details[k];
 
                        // The size is kept as is when it matches the stripe's width or length, and
                        // swapped otherwise. Exact double equality is used.
@@ -624,6 +626,7 @@ namespace CyteRel.Works.Manufacturing.CAM {
 
                             py = cut.StartY.ToMillimeter + tW;   
                         }
+                    }
                     }
 
                     // Child stripes are written once, after the last cut, inside this stripe's

@@ -312,8 +312,9 @@ namespace CyteRel.Works.Manufacturing.CAM
 
                 for (int j = 0; j < cut._details.Count; j++)
                 {
-                    CuttingDetail d = cut._details[0];
-                    WriteDetail(writer, d, cut.id, cut);
+                    CuttingDetail d = cut._details[j];
+                    if (d != detail)
+                        WriteDetail(writer, d, cut.id, cut);
                 }
             }
         }
