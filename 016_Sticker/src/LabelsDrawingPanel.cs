@@ -56,7 +56,7 @@ namespace Sticker
         /// </summary>
         protected override void OnPaint(System.Windows.Forms.PaintEventArgs e)
         {
-            LabelDrawingContext context = new LabelDrawingContext(new System.Drawing.Rectangle(System.Drawing.Point.Empty, ClientSize), e.Graphics);
+            DrawingContext context = new DrawingContext(new System.Drawing.Rectangle(System.Drawing.Point.Empty, ClientSize), e.Graphics);
             context.Printing = false;
             Rectangle canvasRect = context._viewRect;
 
