@@ -930,6 +930,7 @@ namespace CyteRel.Works.Manager
                 }
                 ConnectionManager.RestartServer();
                 ConnectionManager.Login(Program.Context);
+                Program.Communicator.SetIsServer(); // the restarted server has to be told again that it writes the files
                 MvcAttach(Program.Context, _panel, "Works.Assets");
                 this.Cursor = old;
             }

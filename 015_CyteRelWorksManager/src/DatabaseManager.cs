@@ -559,6 +559,7 @@ namespace CyteRel.Works.Manager
                     Program.Context.ServerAdministrator.RestoreBackUp(directory);
                     ConnectionManager.RestartServer();
                     ConnectionManager.Login(Program.Context);
+                    Program.Communicator.SetIsServer(); // the restarted server has to be told again that it writes the files
                     Connect();
                     MessageBox.Show(Strings.DatabaseRestored, string.Empty, MessageBoxButtons.OK, MessageBoxIcon.Information);
                 }
@@ -598,6 +599,7 @@ namespace CyteRel.Works.Manager
             Program.Context.ServerAdministrator.ClearTasks();
             ConnectionManager.RestartServer();
             ConnectionManager.Login(Program.Context);
+            Program.Communicator.SetIsServer(); // the restarted server has to be told again that it writes the files
             Connect();
         }
 
@@ -620,6 +622,7 @@ namespace CyteRel.Works.Manager
             Program.Context.ServerAdministrator.ClearAll(fillWithDefaults == DialogResult.Yes);
             ConnectionManager.RestartServer();
             ConnectionManager.Login(Program.Context);
+            Program.Communicator.SetIsServer(); // the restarted server has to be told again that it writes the files
             Connect();
         }
 
