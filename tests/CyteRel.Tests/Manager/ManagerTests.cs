@@ -1,0 +1,386 @@
+using System;
+using System.Drawing;
+using System.IO;
+using System.Linq;
+using System.Windows.Forms;
+using Communicator;
+using CyteRel.Render;
+using CyteRel.WinApp;
+using CyteRel.Works.Assets;
+using CyteRel.Works.Communication;
+using CyteRel.Works.Core;
+using CyteRel.Works.Core.Measures;
+using CyteRel.Works.Manager;
+using CyteRel.Works.Manufacturing;
+using CyteRel.Works.Server;
+using CyteRel.Works.Server.Properties;
+using drarebex.ui;
+using Xunit;
+using MvcListView = CyteRel.WinApp.MvcControls.MvcListView;
+using ManagerProgram = CyteRel.Works.Manager.Program;
+using ManagerSettings = CyteRel.Works.Manager.Properties.Settings;
+
+namespace CyteRel.Tests
+{
+    /// <summary>
+    /// The database manager as a user drives it: its window on a database folder of its own,
+    /// the server started as its Main starts it, dialogs answered as they open.
+    /// </summary>
+    [Collection("server")]
+    public class ManagerTests : IDisposable
+    {
+        private readonly string _folder = Path.Combine(Path.GetTempPath(), "manager-" + Guid.NewGuid().ToString("N"));
+        private readonly string _previous = SystemConfiguration.GetDatabaseDirectory();
+        private readonly Modal _modal = new Modal();
+        private DatabaseManager _manager;
+
+        public ManagerTests()
+        {
+            Directory.CreateDirectory(_folder);
+            SystemConfiguration.SetDatabaseDirectory(_folder);
+        }
+
+        public void Dispose()
+        {
+            try
+            {
+                if (_manager != null && !_manager.IsDisposed)
+                {
+                    _modal.Press("No");
+                    _modal.Press("No");
+                    _manager.Dispose();
+                }
+            }
+            finally
+            {
+                _modal.Dispose();
+                SystemConfiguration.SetDatabaseDirectory(_previous);
+                Directory.Delete(_folder, true);
+            }
+        }
+
+        /// <summary>Closes the saved manager and opens the database anew, as the next start does.</summary>
+        private IUserContext Reopen()
+        {
+            _manager.Close();
+            _manager.Dispose();
+            return Start();
+        }
+
+        private static IUserContext Start()
+        {
+            ICommunicator communicator = CommunicatorManager.CreateCommunicator(false);
+            Assert.True(communicator.Connect());
+            communicator.AssetStream();
+            ConnectionManager.StartServer("en");
+            ConnectionManager.RestartServer();
+            ManagerProgram._communicator = communicator;
+            ManagerProgram.Context = ConnectionManager.CreateConnection(new ProgramCredential("bCUT"));
+            ConnectionManager.Login(ManagerProgram.Context);
+            Assert.Null(ManagerProgram.Context.LastError);
+            communicator.SetIsServer();
+            return ManagerProgram.Context;
+        }
+
+        /// <summary>Starts the server and opens the manager's window.</summary>
+        private AssetTree Open()
+        {
+            Start();
+            _manager = new DatabaseManager();
+            _manager.Show();
+            Application.DoEvents();
+            return Tree;
+        }
+
+        private AssetTree Tree
+        {
+            get { return Modal.Find<AssetTree>(_manager, "assetsTree"); }
+        }
+
+        private Control Page
+        {
+            get { return Modal.Find<SplitContainer>(_manager, "assetPageSplitter").Panel2.Controls[0]; }
+        }
+
+        private void Click(string button)
+        {
+            Modal.Find<Button>(_manager, button).PerformClick();
+            Application.DoEvents();
+        }
+
+        private void Menu(string item)
+        {
+            _manager.MainMenuStrip.Items.Cast<ToolStripMenuItem>().SelectMany(m => m.DropDownItems.OfType<ToolStripMenuItem>().Concat(m.DropDownItems.OfType<ToolStripMenuItem>().SelectMany(s => s.DropDownItems.OfType<ToolStripMenuItem>())))
+                .Single(i => i.Name == item).PerformClick();
+            Application.DoEvents();
+        }
+
+        private static TreeNode Node(AssetTree tree, string text)
+        {
+            tree.ExpandAll();
+            return All(tree.Nodes).First(n => n.Text == text);
+        }
+
+        private static System.Collections.Generic.IEnumerable<TreeNode> All(TreeNodeCollection nodes)
+        {
+            return nodes.Cast<TreeNode>().SelectMany(n => new[] { n }.Concat(All(n.Nodes)));
+        }
+
+        private Control Select(string text)
+        {
+            Tree.SelectedNode = Node(Tree, text);
+            Application.DoEvents();
+            return Page;
+        }
+
+        private static void Choose(ComboBox box, string text)
+        {
+            box.SelectedIndex = box.Items.Cast<object>().ToList().FindIndex(i => i.ToString() == text);
+        }
+
+        /// <summary>New in a folder's context menu: the page in its dialog is filled, then OK.</summary>
+        private void New(string folder, Action<Control> fill)
+        {
+            _modal.Then(dialog =>
+            {
+                fill(Modal.Find<Panel>(dialog, "panel").Controls[0]);
+                Application.DoEvents();
+                Modal.Find<Button>(dialog, "btnOK").PerformClick();
+            });
+            Tree.OnNewEntity(new ToolStripMenuItem { Tag = Node(Tree, folder) }, EventArgs.Empty);
+            Application.DoEvents();
+        }
+
+        /// <summary>The assets a sheet material needs, made as a user makes them.</summary>
+        private void NewMaterials()
+        {
+            New("Appearances", page =>
+            {
+                Modal.Find<TextBox>(page, "edtName").Text = "Oak";
+                Modal.Find<ColorButton>(page, "colorPicker").Color = Color.Peru;
+            });
+            New("Physical materials", page =>
+            {
+                Modal.Find<TextBox>(page, "edtMaterialName").Text = "Chipboard";
+                Choose(Modal.Find<ComboBox>(page, "cmbAppearance"), "Oak");
+            });
+            New("Manufacturers", page => Produces(page, "Boards", "Materials"));
+            New("Sheet materials", page => { });
+        }
+
+        private static void Produces(Control page, string name, string category)
+        {
+            Modal.Find<TextBox>(page, "edtName").Text = name;
+            Choose(Modal.Find<ComboBox>(page, "cmbAssets"), category);
+            CheckedListBox kinds = Modal.Find<CheckedListBox>(page, "assetSubtypesList");
+            for (int i = 0; i < kinds.Items.Count; i++)
+                kinds.SetItemChecked(i, true);
+        }
+
+        /// <summary>ID of the entity a tree item shows.</summary>
+        private Guid Id(string text)
+        {
+            return ((CyteRel.WinApp.MvcControls.CatalogueTree.CatalogueObserver)Node(Tree, text).Tag).Item.Object.ID;
+        }
+
+        [Fact]
+        public void Opens_on_an_empty_database_folder_with_the_asset_folders()
+        {
+            AssetTree tree = Open();
+
+            Assert.Equal(new[] { "Appearances", "Edge materials", "Machines", "Manufacturers", "Physical materials", "Sheet materials", "Textures" },
+                tree.Nodes.Cast<TreeNode>().Select(n => n.Text));
+            Assert.NotNull(Node(tree, "Panel saws"));
+            Assert.True(File.Exists(Path.Combine(_folder, "documents", "registry.data")));
+            Assert.Empty(_modal.Unexpected);
+        }
+
+        [Fact]
+        public void Edits_are_saved_undone_and_offered_for_saving_on_closing()
+        {
+            Open();
+            NewMaterials();
+            Click("btnSave");
+            Guid sheet = Id("Chipboard 16.0 MM");
+
+            Modal.Find<TextBox>(Select("Chipboard 16.0 MM"), "edtName").Text = "White";
+            Click("btnSave");
+            Assert.Equal("White", Reopen().GetObject<ISheetMaterial>(sheet).Name);
+
+            Open();
+            Modal.Find<TextBox>(Select("White"), "edtName").Text = "Grey";
+            _modal.Press("No");
+            Click("btnRevert");
+            Assert.Equal("White", ManagerProgram.Context.GetObject<ISheetMaterial>(sheet).Name);
+
+            Modal.Find<TextBox>(Select("White"), "edtName").Text = "Grey";
+            _modal.Press("Yes");
+            _manager.Close();
+            Assert.Equal("Grey", Start().GetObject<ISheetMaterial>(sheet).Name);
+            Assert.Empty(_modal.Unexpected);
+        }
+
+        [Fact]
+        public void An_entity_is_made_copied_and_deleted_but_not_while_a_task_uses_it()
+        {
+            Open();
+            NewMaterials();
+            Select("Chipboard 16.0 MM");
+            Modal.Find<Button>(Modal.Find<SplitContainer>(_manager, "assetPageSplitter").Panel2, "btnClone").PerformClick();
+            Assert.Equal(2, Node(Tree, "Sheet materials").Nodes.Count);
+            Tree.OnRemoveEntity(new ToolStripMenuItem { Tag = Node(Tree, "Sheet materials").Nodes[1] }, EventArgs.Empty);
+            Click("btnSave");
+            Assert.Equal(1, Node(Tree, "Sheet materials").Nodes.Count);
+
+            New("Manufacturers", page => Produces(page, "Saws", "Machines"));
+            New("Panel saws", page => Modal.Find<TextBox>(page, "edtName").Text = "Saw");
+            _modal.Then(dialog =>
+            {
+                Modal.Find<DimentionEditor>(dialog, "edtBilletSize").Dimension = new SquareDimension(2800, 2070, MeasureSystem.Millimeter);
+                Modal.Find<Button>(dialog, "btnOK").PerformClick();
+            });
+            Modal.Find<Button>(Select("Chipboard 16.0 MM"), "btnAddBillet").PerformClick();
+            Click("btnSave");
+            ManufacturingTask task = new ManufacturingTask();
+            ISawing sawing = (ISawing)task.ScheduleOperation<ISawing>().Operation;
+            sawing.Machine = ManagerProgram.Context.GetObject<ISawMachine>(Id("Saw"));
+            sawing.Billet = ManagerProgram.Context.GetObject<SheetMaterial>(Id("Chipboard 16.0 MM")).Billets[0];
+            ManagerProgram.Communicator.CreateNewTask(task, "Task");
+            _modal.Press("OK");
+            Tree.OnRemoveEntity(new ToolStripMenuItem { Tag = Node(Tree, "Saw") }, EventArgs.Empty);
+            Assert.Equal(1, Node(Tree, "Panel saws").Nodes.Count);
+            Assert.Empty(_modal.Unexpected);
+        }
+
+        [Fact]
+        public void Texture_appearance_and_physical_material_are_made_in_their_pages()
+        {
+            string image = Path.Combine(_folder, "oak.png");
+            using (Bitmap bitmap = new Bitmap(8, 4))
+                bitmap.Save(image, System.Drawing.Imaging.ImageFormat.Png);
+            Open();
+            New("Textures", page =>
+            {
+                _modal.Then(open =>
+                {
+                    open.Controls.OfType<ComboBox>().Single(c => c.GetType() == typeof(ComboBox) && !c.Text.Contains("*")).Text = image;
+                    Modal.Button(open, "Open").PerformClick();
+                });
+                Modal.Find<Button>(page, "btnLoad").PerformClick();
+            });
+            NewMaterials();
+            Select("oak.png");
+            Click("btnSave");
+            Guid texture = Id("oak.png"), physical = Id("Chipboard");
+
+            IUserContext context = Reopen();
+            Assert.Equal(new Size(8, 4), context.GetObject<Texture>(texture)._image.Size);
+            IAppearance face = context.GetObject<IPhysicalMaterial>(physical).FaceAppearance;
+            Assert.Equal("Oak", face.Name);
+            Assert.Equal(Color.Peru.ToArgb(), ((SolidFillMaterial)face.FaceMaterial).FillColor.ToArgb());
+            Assert.Empty(_modal.Unexpected);
+        }
+
+        [Fact]
+        public void Sheet_material_keeps_billets_leftovers_defects_and_shape_material_its_billets()
+        {
+            Open();
+            NewMaterials();
+            New("Edge materials", page => { });
+            Assert.Equal("Chipboard 1.0 MM×16.0 MM", Node(Tree, "Edge materials").Nodes[0].Text);
+
+            Control sheet = Select("Chipboard 16.0 MM");
+            _modal.Then(dialog =>
+            {
+                Modal.Find<DimentionEditor>(dialog, "edtBilletSize").Dimension = new SquareDimension(2800, 2070, MeasureSystem.Millimeter);
+                Modal.Find<Button>(dialog, "btnOK").PerformClick();
+            });
+            Modal.Find<Button>(sheet, "btnAddBillet").PerformClick();
+            Modal.Find<ListView>(sheet, "billetView").Items[0].Selected = true;
+            _modal.Then(dialog =>
+            {
+                Modal.Find<DimentionEditor>(dialog, "edtScrapSize").Dimension = new SquareDimension(800, 600, MeasureSystem.Millimeter);
+                Modal.Find<Button>(dialog, "btnOK").PerformClick();
+            });
+            Modal.Find<Button>(sheet, "btnAddScrap").PerformClick();
+            Modal.Find<ListView>(sheet, "scrapView").Items[0].Selected = true;
+            _modal.Then(dialog =>
+            {
+                _modal.Then(defect => Modal.Find<Button>(defect, "btnOK").PerformClick());
+                Modal.Find<Button>(dialog, "btnAddDefect").PerformClick();
+                Modal.Find<Button>(dialog, "btnOK").PerformClick();
+            });
+            Modal.Find<Button>(sheet, "btnEditScrap").PerformClick();
+
+            Control shape = Select("Chipboard 1.0 MM×16.0 MM");
+            _modal.Then(dialog =>
+            {
+                Modal.Find<NamedValueEditor>(dialog, "edtLength").Value = new MeasuredValue(2000, MeasureSystem.Millimeter);
+                Modal.Find<Button>(dialog, "btnOK").PerformClick();
+            });
+            Modal.Find<Button>(shape, "btnAddBillet").PerformClick();
+            Click("btnSave");
+            Guid sheetId = Id("Chipboard 16.0 MM"), shapeId = Id("Chipboard 1.0 MM×16.0 MM");
+            Guid scrap = ((IUnique)((MvcListView.ListViewObserver)Modal.Find<ListView>(Select("Chipboard 16.0 MM"), "scrapView").Items[0].Tag).ModelObject).ID;
+
+            IUserContext context = Reopen();
+            ISheetBillet billet = context.GetObject<SheetMaterial>(sheetId).Billets.Single();
+            Assert.Equal(2800, billet.Dimension.Length.ToMillimeter, 3);
+            Assert.Equal(1, context.GetObject<ISheetScrap>(scrap).DefectList.Count);
+            Assert.Equal(2000, context.GetObject<ShapeMaterial>(shapeId).Billets.Single().Length.ToMillimeter, 3);
+            Assert.Empty(_modal.Unexpected);
+        }
+
+        [Fact]
+        public void Manufacturers_are_made_in_their_page_and_in_a_machine_page()
+        {
+            Open();
+            New("Manufacturers", page => Produces(page, "Saws", "Machines"));
+            New("Panel saws", page => Modal.Find<TextBox>(page, "edtName").Text = "Saw");
+            _modal.Then(list =>
+            {
+                _modal.Then(name =>
+                {
+                    Assert.False(Modal.Find<Button>(name, "btnOK").Enabled);
+                    Modal.Find<TextBox>(name, "edtName").Text = "Cutters";
+                    Modal.Find<Button>(name, "btnOK").PerformClick();
+                });
+                Modal.Find<Button>(list, "btnAdd").PerformClick();
+                list.Close();
+            });
+            Modal.Find<Button>(Select("Saw"), "btnManufacturers").PerformClick();
+            Click("btnSave");
+            Guid cutters = Id("Cutters");
+
+            IManufacturer made = Reopen().GetObject<IManufacturer>(cutters);
+            Assert.True(made.Produce(SawMachineType.Instanse));
+            Assert.Empty(_modal.Unexpected);
+        }
+
+        [Fact]
+        public void Saw_machine_keeps_its_sawing_regime_and_edge_banding_machine_is_made()
+        {
+            Open();
+            New("Manufacturers", page => Produces(page, "Saws", "Machines"));
+            New("Panel saws", page => Modal.Find<TextBox>(page, "edtName").Text = "Saw");
+            New("Edge banding machines", page => Modal.Find<TextBox>(page, "edtName").Text = "Bander");
+            _modal.Then(dialog =>
+            {
+                Modal.Find<TextBox>(dialog, "edtName").Text = "Fine";
+                Modal.Find<NamedValueEditor>(dialog, "edtBladeWidth0").Value = new MeasuredValue(3.2, MeasureSystem.Millimeter);
+                Modal.Find<Button>(dialog, "btnOK").PerformClick();
+            });
+            Modal.Find<Button>(Select("Saw"), "btnAddRegime").PerformClick();
+            Select("Bander");
+            Click("btnSave");
+            Guid saw = Id("Saw"), bander = Id("Bander");
+
+            IUserContext context = Reopen();
+            SawingProcess regime = context.GetObject<SawingMachine>(saw).AvailableProcess.Single();
+            Assert.Equal("Fine", regime.Name);
+            Assert.Equal(3.2, regime.DirectCut.BladeThickness.ToMillimeter, 3);
+            Assert.NotNull(context.GetObject<IEdgeCoveringMachine>(bander));
+            Assert.Empty(_modal.Unexpected);
+        }
+    }
+}
