@@ -245,6 +245,8 @@ namespace CyteRel.bCUT.Printing
                // The confirmed printer is kept for later prints and previews.
                _printerSettings = _dialogPrint.PrinterSettings;
                _printDocument.PrinterSettings = _printerSettings;
+               // A preview under Mono leaves its preview controller on the shared document.
+               _printDocument.PrintController = new PrintControllerWithStatusDialog(new StandardPrintController());
                _printDocument.Print();
             }
         }
@@ -331,6 +333,13 @@ namespace CyteRel.bCUT.Printing
             RectangleF marginF = new RectangleF(margin.X, margin.Y, margin.Width, margin.Height);
 
             e.Graphics.TranslateTransform(marginF.X, marginF.Y, System.Drawing.Drawing2D.MatrixOrder.Append);
+            // libgdiplus (Mono) draws text on a printer page in points whatever the page unit; in
+            // points scaled to 1/100 inch, text and lines keep the layout the preview shows.
+            if (Type.GetType("Mono.Runtime") != null && !_printDocument.PrintController.IsPreview)
+            {
+                e.Graphics.PageUnit = GraphicsUnit.Point;
+                e.Graphics.ScaleTransform(0.72f, 0.72f, System.Drawing.Drawing2D.MatrixOrder.Append);
+            }
 
             DrawingContext context = new DrawingContext( new Rectangle(Point.Empty, e.MarginBounds.Size), e.Graphics );
  

@@ -108,7 +108,15 @@ public static class Code128 {
     public static Font CreateFont(float emSize, GraphicsUnit unit) {
         // The family lives in the collection held by the static helper, whose memory block must
         // stay allocated while this font is used.
-        return new Font(helper.fonts.Families[0], emSize, FontStyle.Regular, unit);
+        Font font = new Font(helper.fonts.Families[0], emSize, FontStyle.Regular, unit);
+        try {
+            font.GetHeight();
+        } catch (ArgumentException) {
+            // libgdiplus (Mono) finds no metrics for a family of a private collection, so text in
+            // that font measures and draws wrong; there the family is taken by name instead.
+            font = new Font(helper.fonts.Families[0].Name, emSize, FontStyle.Regular, unit);
+        }
+        return font;
     }
 
     /// <summary>
