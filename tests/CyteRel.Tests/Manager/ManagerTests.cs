@@ -12,6 +12,7 @@ using CyteRel.Works.Core;
 using CyteRel.Works.Core.Measures;
 using CyteRel.Works.Manager;
 using CyteRel.Works.Manufacturing;
+using CyteRel.Works.Manufacturing.CAM;
 using CyteRel.Works.Server;
 using CyteRel.Works.Server.Properties;
 using drarebex.ui;
@@ -104,7 +105,16 @@ namespace CyteRel.Tests
 
         private void Click(string button)
         {
-            Modal.Find<Button>(_manager, button).PerformClick();
+            Press(Modal.Find<Button>(_manager, button));
+        }
+
+        /// <summary>Clicks a button, bringing its tab page to front first as a user would.</summary>
+        private static void Press(Button button)
+        {
+            for (Control c = button; c != null; c = c.Parent)
+                if (c is TabPage)
+                    ((TabControl)c.Parent).SelectedTab = (TabPage)c;
+            button.PerformClick();
             Application.DoEvents();
         }
 
@@ -380,6 +390,203 @@ namespace CyteRel.Tests
             Assert.Equal("Fine", regime.Name);
             Assert.Equal(3.2, regime.DirectCut.BladeThickness.ToMillimeter, 3);
             Assert.NotNull(context.GetObject<IEdgeCoveringMachine>(bander));
+            Assert.Empty(_modal.Unexpected);
+        }
+
+        /// <summary>OK of a configuration dialog; one that stays open is listed as unexpected.</summary>
+        private void Accept(Form dialog)
+        {
+            ((Button)dialog.AcceptButton ?? Modal.Find<Button>(dialog, "btnOK")).PerformClick();
+            if (dialog.DialogResult != DialogResult.OK)
+            {
+                _modal.Unexpected.Add(dialog.Text + " refused OK");
+                dialog.DialogResult = DialogResult.Cancel;
+            }
+        }
+
+        [Fact]
+        public void Each_CAM_generator_is_configured_from_the_saw_page_and_tool_tables_are_written()
+        {
+            double ripFence = ServerSettings.Default.KappaRipFence;
+            string programs = Path.Combine(_folder, "programs");
+            Open();
+            New("Manufacturers", page => Produces(page, "Saws", "Machines"));
+            New("Panel saws", page => Modal.Find<TextBox>(page, "edtName").Text = "Saw");
+            Control saw = Select("Saw");
+            Modal.Find<CheckBox>(saw, "chkCAMModule").Checked = true;
+            ComboBox modules = Modal.Find<ComboBox>(saw, "cmbCAMModule");
+            Assert.Equal(18, modules.Items.Count);
+            try
+            {
+                foreach (ICAMProgramGenerator module in modules.Items.Cast<ICAMProgramGenerator>().ToList())
+                {
+                    modules.SelectedItem = module;
+                    _modal.Then(dialog =>
+                    {
+                        Modal.Find<TextBox>(dialog, "edtProgramFolder").Text = programs;
+                        if (module.Name == "Kappa550")
+                            Modal.Find<TextBox>(dialog, "KappaRipFence").Text = "1234.5";
+                        if (module.Name == "Baoyuan LNC")
+                        {
+                            _modal.Then(form =>
+                            {
+                                SyntecToolForm tool = (SyntecToolForm)form;
+                                tool.SpindleNumber = 1;
+                                tool.Diameter = 8;
+                                tool.RotationSpeed = 18000;
+                                tool.WorkingFeed = 5;
+                                tool.ToolName = "Mill 8";
+                                Accept(tool);
+                            });
+                            Press(Modal.Find<Button>(dialog, "btnAdd"));
+                        }
+                        Accept(dialog);
+                    });
+                    Modal.Find<Button>(saw, "btnCAMConfigure").PerformClick();
+                    Application.DoEvents();
+                }
+                Assert.Equal(1234.5, ServerSettings.Default.KappaRipFence);
+            }
+            finally
+            {
+                ServerSettings.Default.KappaRipFence = ripFence;
+                ServerSettings.Default.Save();
+            }
+            Assert.Contains("Mill 8", File.ReadAllText(Path.Combine(_folder, "BaoyuanTools.xml")));
+            Guid generator = ((ICAMProgramGenerator)modules.SelectedItem).ID;
+            Select("Saws");
+            Click("btnSave");
+            Guid id = Id("Saw");
+
+            ISawMachine machine = Reopen().GetObject<ISawMachine>(id);
+            Assert.Equal(generator, machine.CAMModule.GeneratorID);
+            Assert.Equal(programs, ((CyteRel.Works.Manufacturing.CAM.SawingModuleConfiguration)machine.CAMModule).ProgramFolder.FullName);
+            Assert.Empty(_modal.Unexpected);
+        }
+
+        [Fact]
+        public void Database_administration_backs_up_clears_tasks_and_clears_all()
+        {
+            string backups = Directory.CreateDirectory(Path.Combine(_folder, "backups")).FullName;
+            string kept = ManagerSettings.Default.BackUpFolder;
+            Open();
+            NewMaterials();
+            Select("Chipboard");
+            Click("btnSave");
+            Guid chipboard = Id("Chipboard");
+            ManagerProgram.Communicator.CreateNewTask(new ManufacturingTask(), "Task");
+            Assert.True(File.Exists(Path.Combine(_folder, "works.data")));
+            try
+            {
+                ManagerSettings.Default.BackUpFolder = backups;
+                _modal.Press("OK");
+                Click("btnCreateBackup");
+                Assert.True(File.Exists(Path.Combine(Directory.GetDirectories(backups).Single(), "assets.data")));
+
+                Click("btnScrapsRepair");
+                Click("btnClearTask");
+                Assert.False(File.Exists(Path.Combine(_folder, "works.data")));
+                Assert.NotNull(ManagerProgram.Context.GetObject<IPhysicalMaterial>(chipboard));
+
+                _modal.Press("No");
+                Click("btnClearAll");
+                Assert.False(ManagerProgram.Context.ObjectExist<IPhysicalMaterial>(chipboard));
+
+                Click("btnClearSettings");
+                Assert.Equal(string.Empty, ManagerSettings.Default.BackUpFolder);
+            }
+            finally
+            {
+                ManagerSettings.Default.BackUpFolder = kept;
+                ManagerSettings.Default.Save();
+            }
+            Assert.Empty(_modal.Unexpected);
+        }
+
+        [Fact]
+        public void Statistics_are_exported_settings_menu_about_help_and_exit_work()
+        {
+            string export = Path.Combine(_folder, "materials.xml");
+            string language = ManagerSettings.Default.ProgramLanguage;
+            uint separation = ServerSettings.Default.SheetSeparation;
+            Open();
+            NewMaterials();
+            _modal.Then(dialog =>
+            {
+                Modal.Find<DimentionEditor>(dialog, "edtBilletSize").Dimension = new SquareDimension(2800, 2070, MeasureSystem.Millimeter);
+                Modal.Find<Button>(dialog, "btnOK").PerformClick();
+            });
+            Modal.Find<Button>(Select("Chipboard 16.0 MM"), "btnAddBillet").PerformClick();
+            Click("btnSave");
+
+            _modal.Then(save =>
+            {
+                save.Controls.OfType<ComboBox>().Single(c => c.GetType() == typeof(ComboBox) && !c.Text.Contains("*")).Text = export;
+                Modal.Button(save, "Save").PerformClick();
+            });
+            Menu("materialStatisticsToolStripMenuItem");
+            Assert.Contains("2800", File.ReadAllText(export));
+            try
+            {
+                _modal.Press("OK");
+                Menu("langEnglish");
+                Assert.Equal("en-US", ManagerSettings.Default.ProgramLanguage);
+                _modal.Press("OK");
+                Menu("chkSheetSeparation1");
+                Assert.Equal(2u, ServerSettings.Default.SheetSeparation);
+            }
+            finally
+            {
+                ManagerSettings.Default.ProgramLanguage = language;
+                ManagerSettings.Default.Save();
+                ServerSettings.Default.SheetSeparation = separation;
+                ServerSettings.Default.Save();
+            }
+            _modal.Then(about => Modal.Button(about, "OK").PerformClick());
+            Menu("aboutToolStripMenuItem");
+            _modal.Press("OK");
+            Menu("helpToolStripMenuItem1");
+            Menu("exitToolStripMenuItem");
+            Assert.False(_manager.Visible);
+            Assert.Empty(_modal.Unexpected);
+        }
+
+        [Fact]
+        public void A_sheet_material_is_refused_without_a_physical_material_and_named_after_it()
+        {
+            Open();
+            _modal.Then(dialog =>
+            {
+                Assert.False(Modal.Find<Button>(dialog, "btnOK").Enabled);
+                Modal.Button(dialog, "Cancel").PerformClick();
+            });
+            Tree.OnNewEntity(new ToolStripMenuItem { Tag = Node(Tree, "Sheet materials") }, EventArgs.Empty);
+            Assert.Empty(Node(Tree, "Sheet materials").Nodes);
+
+            NewMaterials();
+            New("Sheet materials", page => Modal.Find<CheckBox>(page, "chkThicknessInName").Checked = false);
+            Assert.Equal(new[] { "Chipboard 16.0 MM", "Chipboard" }, Node(Tree, "Sheet materials").Nodes.Cast<TreeNode>().Select(n => n.Text).OrderByDescending(t => t.Length));
+            Assert.Empty(_modal.Unexpected);
+        }
+
+        [Fact]
+        public void A_CAM_setting_that_does_not_read_as_its_type_keeps_the_dialog_open()
+        {
+            double ripFence = ServerSettings.Default.KappaRipFence;
+            using (KappaCAMConfigurationForm form = new KappaCAMConfigurationForm())
+            {
+                _modal.Then(dialog =>
+                {
+                    Modal.Find<TextBox>(dialog, "KappaRipFence").Text = "12,x";
+                    _modal.Press("OK");
+                    ((Button)dialog.AcceptButton).PerformClick();
+                    Application.DoEvents();
+                    Assert.Equal(DialogResult.None, dialog.DialogResult);
+                    ((Button)dialog.CancelButton).PerformClick();
+                });
+                Assert.Equal(DialogResult.Cancel, form.ShowDialog());
+            }
+            Assert.Equal(ripFence, ServerSettings.Default.KappaRipFence);
             Assert.Empty(_modal.Unexpected);
         }
     }
