@@ -243,6 +243,10 @@ namespace CyteRel.bCUT.Controls
 			if (GetRowState(row) == Settings.DetailState.Error)
 				_builder._included = false;
 			_builder.WriteSchedule(set, la, wa);
+			bool loading = _loading;
+			_loading = true;
+			row.Cells[CuttingDetailsGridIndex.Included].Value = set.State != SetState.Excluded;
+			_loading = loading;
 		}
 
 		private AllowanceValidator GetAllowance(DataGridViewRow row, int column)
@@ -441,6 +445,8 @@ namespace CyteRel.bCUT.Controls
 			DataGridViewRow row = Rows[e.RowIndex];
 			if (row.IsNewRow)
 				return;
+			if (GetSet(row) == null)
+				FillDefaults(row);
 			CheckRow(row);
 			WriteRow(row);
 			UpdateRowState(row);
@@ -459,13 +465,10 @@ namespace CyteRel.bCUT.Controls
 
 		/// <summary>
 		/// A new detail gets the next number, one piece, is included, and may turn on a sheet
-		/// without texture.
+		/// without texture; only the cells still empty take these values.
 		/// </summary>
-		protected override void OnDefaultValuesNeeded(DataGridViewRowEventArgs e)
+		private void FillDefaults(DataGridViewRow row)
 		{
-			base.OnDefaultValuesNeeded(e);
-			if (_manager == null)
-				return;
 			_builder.Clear();
 			_builder.MarkAsNew((ushort)NextDetailNumber());
 			_builder._quantity = 1;
@@ -474,11 +477,11 @@ namespace CyteRel.bCUT.Controls
 			_builder.SynchronizeFields(true);
 			bool loading = _loading;
 			_loading = true;
-			for (int c = 0; c < ColumnCount; c++)
+			foreach (int c in new int[] { CuttingDetailsGridIndex.Number, CuttingDetailsGridIndex.Included,
+				CuttingDetailsGridIndex.Quantity, CuttingDetailsGridIndex.CanRotate })
 			{
-				if (c != CuttingDetailsGridIndex.Length && c != CuttingDetailsGridIndex.Width
-					&& c != CuttingDetailsGridIndex.LengthAllowance && c != CuttingDetailsGridIndex.WidthAllowance)
-					e.Row.Cells[c].Value = _builder.Values[c];
+				if (row.Cells[c].Value == null)
+					SetCell(row, c, _builder.Values[c]);
 			}
 			_loading = loading;
 		}
@@ -894,7 +897,6 @@ namespace CyteRel.bCUT.Controls
 
 				CuttingDetail detail = new CuttingDetail();
 				detail.Billet = _manager.Billet;
-				detail.DetailNumber = number++;
 				detail.CanRotate = values[CuttingDetailsGridIndex.CanRotate] is bool ? (bool)values[CuttingDetailsGridIndex.CanRotate]
 					: billet == null || billet.Material == null || ((IStructuralMaterial)billet.Material).Isotropic;
 				ImportAllowance(detail, values[CuttingDetailsGridIndex.WidthAllowance], true);
@@ -912,12 +914,38 @@ namespace CyteRel.bCUT.Controls
 					detail._botNorm = (bool)values[CuttingDetailsGridIndex.BotNorm];
 				detail.BaseCount = quantity;
 
-				DetailSet<ISawing, CuttingDetail> added = Schedule.AddDetail(detail, quantity * Math.Max(1u, set), groupDetails);
+				DetailSet<ISawing, CuttingDetail> equal = groupDetails ? FindEqual(detail) : null;
+				if (equal != null)
+				{
+					equal.UnprocessedCount += quantity * Math.Max(1u, set);
+					equal.Template.BaseCount += quantity;
+					continue;
+				}
+				detail.DetailNumber = number++;
+				DetailSet<ISawing, CuttingDetail> added = Schedule.AddDetail(detail, quantity * Math.Max(1u, set), false);
 				added.State = Equals(values[CuttingDetailsGridIndex.Included], false) ? SetState.Excluded : SetState.Included;
 			}
 			LoadSchedule();
 			Validate();
 			OnDetailsChanged();
+		}
+
+		/// <summary>
+		/// A detail of the schedule not yet on maps that differs from the given one in nothing
+		/// but its number and pieces.
+		/// </summary>
+		private DetailSet<ISawing, CuttingDetail> FindEqual(CuttingDetail detail)
+		{
+			foreach (DetailSet<ISawing, CuttingDetail> set in Sets)
+			{
+				CuttingDetail other = set.Template;
+				if (!set.HasProcessed && other.Length == detail.Length && other.Width == detail.Width
+					&& other.LengthAllowance == detail.LengthAllowance && other.WidthAllowance == detail.WidthAllowance
+					&& other.EdgeLen == detail.EdgeLen && other.EdgeHig == detail.EdgeHig && other.Name == detail.Name
+					&& other.Code == detail.Code && other.Comment == detail.Comment && other.CanRotate == detail.CanRotate)
+					return set;
+			}
+			return null;
 		}
 
 		/// <summary>

@@ -228,7 +228,7 @@ namespace CyteRel.Works.Manufacturing.CAM
 				// Files are named by part number. Two counter entries with the same number write
 				// the same file, and the later one replaces the earlier.
 				String labelName = string.Format(@"{0}\label{1}.bmp", printJobPath, cuttingDetail.Number);
-				bmp.Save(labelName, ImageFormat.Bmp);
+				bmp.Save(labelName.Replace('\\', Path.DirectorySeparatorChar), ImageFormat.Bmp);
 			}
 		}
 
@@ -1213,7 +1213,7 @@ namespace CyteRel.Works.Manufacturing.CAM
 			double lift = _settings.WoodtecLifting;
 			if (lift < _thickness)
 				lift = _thickness * 2;
-			double bottom = side == 0 ? _thickness - thickness : CommonGcode.PassBottom(thickness, 0, stepZ, steps, lastStep);
+			double bottom = side == 0 ? _thickness - thickness : CommonGcode.PassBottom(thickness, _settings.WoodtecAdditionalDepth, stepZ, steps, lastStep);
 			if (!_tableZero)
 			{
 				lift -= _thickness;

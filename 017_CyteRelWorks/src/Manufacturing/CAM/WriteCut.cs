@@ -302,7 +302,7 @@ namespace CyteRel.Works.Manufacturing.CAM {
                 // The file is named by the part Number, matching the F1 path in WriteDetailList.
                 // Parts with the same Number write to the same file.
                 string path = dir + string.Format(@"\label{0}.bmp", detail.Number);
-                btm.Save(path, ImageFormat.Bmp);
+                btm.Save(path.Replace('\\', Path.DirectorySeparatorChar), ImageFormat.Bmp);
             }
         }
 
@@ -344,7 +344,7 @@ namespace CyteRel.Works.Manufacturing.CAM {
             // The number is the offcut index given by WriteScraps, matching its F1 path.
             string path = dir + string.Format(@"\scrap{0}.bmp", number);
 
-            btm.Save(path, ImageFormat.Bmp);
+            btm.Save(path.Replace('\\', Path.DirectorySeparatorChar), ImageFormat.Bmp);
         }
 
 
@@ -575,11 +575,13 @@ namespace CyteRel.Works.Manufacturing.CAM {
                     }
                     guilLotineWidth = cut.Width.ToMillimeter;
                 
+                    // The last cut of a strip carries the detail after it too.
+                    for (int k = 0; k < cut._details.Count; k++) {
 			        CuttingDetail detail = null;
                     double length = 0.0;
                     double width = 0.0;
                     if (cut._details.Count > 0) {
-                        detail = cut._details[0];
+                        detail = cut._details[k];
 
                        // The size is kept as is when it matches the stripe's width or length, and
                        // swapped otherwise. Exact double equality is used.
@@ -624,6 +626,7 @@ namespace CyteRel.Works.Manufacturing.CAM {
 
                             py = cut.StartY.ToMillimeter + tW;   
                         }
+                    }
                     }
 
                     // Child stripes are written once, after the last cut, inside this stripe's
