@@ -73,6 +73,9 @@ namespace CyteRel.bCUT.Controls
 
 			ticketPane.MouseDoubleClick += ticketPane_MouseDoubleClick;
 			ticketPane._ctrl = this;
+			// Under Mono the pane's window made while the pane has no height reports one pixel,
+			// which moves its bottom anchor: the pane is fitted to the control on each resize.
+			SizeChanged += delegate { ticketPane.Height = Math.Max(0, ClientSize.Height - ticketPane.Top); };
 
 			panel2.Visible = false;
 

@@ -22,6 +22,18 @@ namespace CyteRel.bCUT.Properties
 		}
 
 		/// <summary>
+		/// Mono writes a setting still at its default value as an empty value, which reads back
+		/// as an empty colour (no map fills, no cut lines): each value is set before saving so
+		/// that all of them are written out.
+		/// </summary>
+		public override void Save()
+		{
+			foreach (System.Configuration.SettingsPropertyValue value in PropertyValues)
+				value.PropertyValue = value.PropertyValue;
+			base.Save();
+		}
+
+		/// <summary>
 		/// The unit in which lengths are shown and entered.
 		/// </summary>
 		public static IMeasureUnit DefaultLengthUnit
