@@ -2068,6 +2068,7 @@ namespace CyteRel.bCUT.Controls {
 				if (!context.Printing && block.Rotated > 0 && !((IStructuralMaterial)Ticket.Billet.Material).Isotropic) {
 					brush = Properties.DisplayPreferences.NonIsotropicBrush;
 				}
+				context._graphics.FillRectangle (brush, CalcBlockRect (block));
 				if(_settings.DrawDetailContour) {
 					IEnumerator<DetailBlock.DetailPlacement> cq = block.Details.GetEnumerator ();
 					if (cq.MoveNext ()) {
