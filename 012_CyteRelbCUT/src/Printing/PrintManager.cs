@@ -246,7 +246,7 @@ namespace CyteRel.bCUT.Printing
                _printerSettings = _dialogPrint.PrinterSettings;
                _printDocument.PrinterSettings = _printerSettings;
                // A preview under Mono leaves its preview controller on the shared document.
-               _printDocument.PrintController = new PrintControllerWithStatusDialog(new StandardPrintController());
+               _printDocument.PrintController = new StandardPrintController();
                _printDocument.Print();
             }
         }
@@ -263,6 +263,9 @@ namespace CyteRel.bCUT.Printing
             {
                 while (dr == DialogResult.Retry)
                 {
+                    // Mono's preview control keeps a controller it finds on the document, even one
+                    // left by an earlier preview, so each preview starts without one.
+                    _printDocument.PrintController = null;
                     PrintLabelForm frm = new PrintLabelForm();
                     // A saved size is used only when both width and height are nonzero.
                     if (WinApp.Properties.Settings.Default.LabelPreviewSize.Width != 0 && WinApp.Properties.Settings.Default.LabelPreviewSize.Height != 0)
@@ -288,6 +291,7 @@ namespace CyteRel.bCUT.Printing
 
             while (dr == DialogResult.Retry)
             {
+                _printDocument.PrintController = null;
                 PrintPreviewForm frm = new PrintPreviewForm();
                 frm.Document = _printDocument;
                 frm._printableDocument = _printDocument._printableDocument;

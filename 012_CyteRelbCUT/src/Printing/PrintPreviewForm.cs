@@ -65,7 +65,7 @@ namespace CyteRel.bCUT.Printing
             
 			printPreviewControl.Document.PrinterSettings = _printDialog.PrinterSettings;
             // Mono's preview control leaves its preview controller on the document.
-            printPreviewControl.Document.PrintController = new PrintControllerWithStatusDialog(new StandardPrintController());
+            printPreviewControl.Document.PrintController = new StandardPrintController();
             printPreviewControl.Document.Print();
 
         }

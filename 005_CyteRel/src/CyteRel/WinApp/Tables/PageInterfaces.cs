@@ -11,7 +11,8 @@ namespace CyteRel.WinApp.Tables
         /// </summary>
         Fixed,
         Fill,
-        AutoSize = Fixed,
+        // the sign-off table sizes its columns by fill weights 40/20/40, which only Fill reads
+        AutoSize = Fill,
         EntireFill = Fill
     };
 

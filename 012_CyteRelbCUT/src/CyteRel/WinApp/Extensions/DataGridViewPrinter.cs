@@ -130,17 +130,21 @@ namespace CyteRel.WinApp.Extensions
 			{
 				_printDocument = value;
 				if (value == null) return;
+				RectangleF area = _printDocument.DefaultPageSettings.PrintableArea;
+				// Mono leaves PrintableArea empty; the paper size stands in for it there.
+				if (area.IsEmpty)
+					area.Size = new SizeF(_printDocument.DefaultPageSettings.PaperSize.Width, _printDocument.DefaultPageSettings.PaperSize.Height);
 				// PrintableArea is taken in portrait orientation, so its sides are swapped in
 				// landscape. PageWidth is then always the horizontal extent as printed.
 				if (_printDocument.DefaultPageSettings.Landscape == false)
 				{
-					PageWidth = (float)_printDocument.DefaultPageSettings.PrintableArea.Width;
-					PageHeight = (float)_printDocument.DefaultPageSettings.PrintableArea.Height;
+					PageWidth = (float)area.Width;
+					PageHeight = (float)area.Height;
 				}
 				else
 				{
-					PageHeight = (float)_printDocument.DefaultPageSettings.PrintableArea.Width;
-					PageWidth = (float)_printDocument.DefaultPageSettings.PrintableArea.Height;
+					PageHeight = (float)area.Width;
+					PageWidth = (float)area.Height;
 				}
 			}
 		}
