@@ -92,6 +92,7 @@ namespace CyteRel.bCUT.Controls
                 str += taskName + ".bmp";
                 string szPath = System.IO.Path.Combine(path, str);
                 // Rotated a quarter turn before saving, so the preview's width and height swap.
+                bitmap = new Bitmap(bitmap); // a copy: libgdiplus (Mono) fails turning a bitmap once drawn on
                 bitmap.RotateFlip(RotateFlipType.Rotate90FlipNone);
                 bitmap.Save(szPath, System.Drawing.Imaging.ImageFormat.Bmp);
             }

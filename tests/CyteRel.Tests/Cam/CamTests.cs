@@ -310,6 +310,10 @@ namespace CyteRel.Tests
                 label.WriteXml(stream);
             foreach (System.Configuration.SettingsProperty property in ServerSettings.Default.Properties)
             {
+                if (property.PropertyType == typeof(bool) && (property.Name.EndsWith("GenerateLabels") || property.Name.EndsWith("Labels")))
+                    ServerSettings.Default[property.Name] = true;
+                if (property.PropertyType == typeof(bool) && property.Name.EndsWith("LabelFolder"))
+                    ServerSettings.Default[property.Name] = false;
                 if (property.PropertyType != typeof(string)) continue;
                 if (property.Name.EndsWith("Xsawcut")) ServerSettings.Default[property.Name] = SawTool.ToString();
                 else if (property.Name.EndsWith("Milling") || property.Name.EndsWith("Slot")) ServerSettings.Default[property.Name] = MillTool.ToString();

@@ -340,7 +340,7 @@ namespace CyteRel.Works.Manufacturing.CAM
 			// subfolder.
 			bool createFolder = _settings.NC_CreateFolder || _settings.NC_GenerateLabels;
 			if (createFolder)
-				saveDir = saveDir + "\\" + filePath;
+				saveDir = Path.Combine(saveDir, filePath); // Path.Combine: bCUT draws the previews into it (NC_SaveFolder)
 			DirectoryInfo info = new DirectoryInfo(saveDir);
 			if (!info.Exists)
 			{
