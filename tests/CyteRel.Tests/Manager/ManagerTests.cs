@@ -155,7 +155,7 @@ namespace CyteRel.Tests
             {
                 fill(Modal.Find<Panel>(dialog, "panel").Controls[0]);
                 Application.DoEvents();
-                Modal.Find<Button>(dialog, "btnOK").PerformClick();
+                Accept(dialog);
             });
             Tree.OnNewEntity(new ToolStripMenuItem { Tag = Node(Tree, folder) }, EventArgs.Empty);
             Application.DoEvents();
@@ -247,7 +247,7 @@ namespace CyteRel.Tests
             _modal.Then(dialog =>
             {
                 Modal.Find<DimentionEditor>(dialog, "edtBilletSize").Dimension = new SquareDimension(2800, 2070, MeasureSystem.Millimeter);
-                Modal.Find<Button>(dialog, "btnOK").PerformClick();
+                Accept(dialog);
             });
             Modal.Find<Button>(Select("Chipboard 16.0 MM"), "btnAddBillet").PerformClick();
             Click("btnSave");
@@ -303,14 +303,14 @@ namespace CyteRel.Tests
             _modal.Then(dialog =>
             {
                 Modal.Find<DimentionEditor>(dialog, "edtBilletSize").Dimension = new SquareDimension(2800, 2070, MeasureSystem.Millimeter);
-                Modal.Find<Button>(dialog, "btnOK").PerformClick();
+                Accept(dialog);
             });
             Modal.Find<Button>(sheet, "btnAddBillet").PerformClick();
             Modal.Find<ListView>(sheet, "billetView").Items[0].Selected = true;
             _modal.Then(dialog =>
             {
                 Modal.Find<DimentionEditor>(dialog, "edtScrapSize").Dimension = new SquareDimension(800, 600, MeasureSystem.Millimeter);
-                Modal.Find<Button>(dialog, "btnOK").PerformClick();
+                Accept(dialog);
             });
             Modal.Find<Button>(sheet, "btnAddScrap").PerformClick();
             Modal.Find<ListView>(sheet, "scrapView").Items[0].Selected = true;
@@ -318,7 +318,7 @@ namespace CyteRel.Tests
             {
                 _modal.Then(defect => Modal.Find<Button>(defect, "btnOK").PerformClick());
                 Modal.Find<Button>(dialog, "btnAddDefect").PerformClick();
-                Modal.Find<Button>(dialog, "btnOK").PerformClick();
+                Accept(dialog);
             });
             Modal.Find<Button>(sheet, "btnEditScrap").PerformClick();
 
@@ -326,7 +326,7 @@ namespace CyteRel.Tests
             _modal.Then(dialog =>
             {
                 Modal.Find<NamedValueEditor>(dialog, "edtLength").Value = new MeasuredValue(2000, MeasureSystem.Millimeter);
-                Modal.Find<Button>(dialog, "btnOK").PerformClick();
+                Accept(dialog);
             });
             Modal.Find<Button>(shape, "btnAddBillet").PerformClick();
             Click("btnSave");
@@ -353,7 +353,7 @@ namespace CyteRel.Tests
                 {
                     Assert.False(Modal.Find<Button>(name, "btnOK").Enabled);
                     Modal.Find<TextBox>(name, "edtName").Text = "Cutters";
-                    Modal.Find<Button>(name, "btnOK").PerformClick();
+                    Accept(name);
                 });
                 Modal.Find<Button>(list, "btnAdd").PerformClick();
                 list.Close();
@@ -378,7 +378,7 @@ namespace CyteRel.Tests
             {
                 Modal.Find<TextBox>(dialog, "edtName").Text = "Fine";
                 Modal.Find<NamedValueEditor>(dialog, "edtBladeWidth0").Value = new MeasuredValue(3.2, MeasureSystem.Millimeter);
-                Modal.Find<Button>(dialog, "btnOK").PerformClick();
+                Accept(dialog);
             });
             Modal.Find<Button>(Select("Saw"), "btnAddRegime").PerformClick();
             Select("Bander");
@@ -514,7 +514,7 @@ namespace CyteRel.Tests
             _modal.Then(dialog =>
             {
                 Modal.Find<DimentionEditor>(dialog, "edtBilletSize").Dimension = new SquareDimension(2800, 2070, MeasureSystem.Millimeter);
-                Modal.Find<Button>(dialog, "btnOK").PerformClick();
+                Accept(dialog);
             });
             Modal.Find<Button>(Select("Chipboard 16.0 MM"), "btnAddBillet").PerformClick();
             Click("btnSave");
