@@ -56,5 +56,21 @@ namespace CyteRel.Works.Manufacturing
 
             return newEdge;
         }
+
+        /// <summary>
+        /// Rewrites the edge codes of imported detail rows, held at row indexes 12 and 13 (the
+        /// grid's edge columns); null rows, short rows and null cells are left untouched.
+        /// </summary>
+        public static void ChangeDetailsEdges(List<object[]> data, List<ChangePair> changePair)
+        {
+            foreach (object[] row in data)
+            {
+                for (int c = 12; row != null && c <= 13; c++)
+                {
+                    if (row.Length > c && row[c] != null)
+                        row[c] = ChangeDetailsEdges(row[c].ToString(), changePair);
+                }
+            }
+        }
     }
 }

@@ -1011,8 +1011,8 @@ namespace CyteRel.bCUT.Controls
 			resources.ApplyResources(operationControl, "operationControl");
 			errorProvider.SetIconAlignment(operationControl, (ErrorIconAlignment)resources.GetObject("operationControl.IconAlignment"));
 			operationControl.Name = "operationControl";
-			operationControl.Panel1.Controls.Add(detailListTools);
 			operationControl.Panel1.Controls.Add(_detailsGrid);
+			operationControl.Panel1.Controls.Add(detailListTools);
 			errorProvider.SetIconAlignment(operationControl.Panel1, (ErrorIconAlignment)resources.GetObject("operationControl.Panel1.IconAlignment"));
 			operationControl.Panel2.Controls.Add(_cuttingControl);
 			errorProvider.SetIconAlignment(operationControl.Panel2, (ErrorIconAlignment)resources.GetObject("operationControl.Panel2.IconAlignment"));

@@ -1,6 +1,6 @@
 using System.Reflection;
 
-namespace CyteRel.WinApp.Controls.Validators
+namespace CyteRel.bCUT
 {
 	[Obfuscation(Exclude = true, ApplyToMembers = true)]
 	internal class CountValidator : NumericValidator<uint>

@@ -1,7 +1,7 @@
 using CyteRel.Works.Core.Measures;
 using System.Reflection;
 
-namespace CyteRel.WinApp.Controls.Validators
+namespace CyteRel.bCUT
 {
 	[Obfuscation(Exclude = true, ApplyToMembers = true)]
 	internal class LengthValidator : NumericValidator<double>

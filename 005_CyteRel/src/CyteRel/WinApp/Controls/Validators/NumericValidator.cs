@@ -3,7 +3,7 @@ using System.Reflection;
 using System.Text;
 using System.Windows.Forms;
 
-namespace CyteRel.WinApp.Controls.Validators
+namespace CyteRel.bCUT
 {
 	[Obfuscation(Exclude = true, ApplyToMembers = true)]
 	internal abstract class NumericValidator<T> : CellValidator
@@ -12,7 +12,7 @@ namespace CyteRel.WinApp.Controls.Validators
 		/// <summary>
 		/// Handlers append any range message to error; non-empty text rejects the value.
 		/// </summary>
-		public delegate void ValidateRangesHandler(NumericValidator<T> validator, T value, StringBuilder error);
+		public delegate void ValidateRangesHandler(NumericValidator<T> validator, T value, StringBuilder error, int row, int column);
 
 		[Obfuscation(Exclude = true)]
 		protected bool _allowEmptyStrings;
@@ -64,7 +64,7 @@ namespace CyteRel.WinApp.Controls.Validators
 			return false;
 		}
 		
-		public override void UpdateValue(string valueText, ref string error, ref string warning)
+		public override void UpdateValue(string valueText, ref string error, ref string warning, int row, int column)
 		{
 			// Empty input is accepted as NullValue only with AllowEmpty. Otherwise it goes to the
 			// parser and fails there.
@@ -73,7 +73,7 @@ namespace CyteRel.WinApp.Controls.Validators
 				_currentValue = NullValue;
 				return;
 			}
-			ParseExpression(valueText, ref error, ref warning);
+			ParseExpression(valueText, ref error, ref warning, row, column);
 			return;
 		}
 
@@ -121,7 +121,7 @@ namespace CyteRel.WinApp.Controls.Validators
 			_currentValue = value;
 		}
 
-		private void ParseExpression(string valueText, ref string error, ref string warning)
+		private void ParseExpression(string valueText, ref string error, ref string warning, int row, int column)
 		{
 			try
 			{
@@ -131,7 +131,7 @@ namespace CyteRel.WinApp.Controls.Validators
 				{
 					StringBuilder strError = new StringBuilder();
 
-					ValidateRange(this, value, strError);
+					ValidateRange(this, value, strError, row, column);
 					if (strError.Length > 0)
 					{
 						error = strError.ToString().Trim();
