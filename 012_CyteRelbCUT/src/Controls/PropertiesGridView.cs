@@ -65,6 +65,17 @@ namespace CyteRel.bCUT.Controls
             }
         }
 
+        /// <summary>
+        /// Mono's grid commits an edit through the cell's ParseFormattedValue without raising
+        /// CellParsing; the cell asks here, so the typed text is parsed as above.
+        /// </summary>
+        internal object ParseCellValue(ValidatedTextBoxCell cell, object formattedValue, DataGridViewCellStyle cellStyle)
+        {
+            DataGridViewCellParsingEventArgs e = new DataGridViewCellParsingEventArgs(cell.RowIndex, cell.ColumnIndex, formattedValue, cell.ValueType, cellStyle);
+            OnCellParsing(e);
+            return e.Value;
+        }
+
         protected override void OnCellValueChanged(DataGridViewCellEventArgs e)
         {
             base.OnCellValueChanged(e);

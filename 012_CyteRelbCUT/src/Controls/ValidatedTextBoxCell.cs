@@ -105,6 +105,19 @@ namespace CyteRel.bCUT.Controls
         }
 
         /// <summary>
+        /// .NET parses an edit through the grid's CellParsing and Mono through this method alone:
+        /// both reach the grid's parsing (PropertiesGridView).
+        /// </summary>
+        public override object ParseFormattedValue(object formattedValue, DataGridViewCellStyle cellStyle,
+            System.ComponentModel.TypeConverter formattedValueTypeConverter, System.ComponentModel.TypeConverter valueTypeConverter)
+        {
+            PropertiesGridView grid = DataGridView as PropertiesGridView;
+            if (grid == null)
+                return base.ParseFormattedValue(formattedValue, cellStyle, formattedValueTypeConverter, valueTypeConverter);
+            return grid.ParseCellValue(this, formattedValue, cellStyle);
+        }
+
+        /// <summary>
         /// Try to assing own value to cell (it may deffer from current value) and set a 'invalid' marker if failed.
         /// </summary>
         public void SyncronizeValue()
