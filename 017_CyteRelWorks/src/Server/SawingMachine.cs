@@ -401,7 +401,7 @@ namespace CyteRel.Works.Server
                 _detailLength == o._detailLength &&
                 _detailWidth == o._detailWidth &&
                 _camConfig.GeneratorID == o._camConfig.GeneratorID &&
-                _camConfig.ProgramFolder == o._camConfig.ProgramFolder &&
+                _camConfig.ProgramFolder?.FullName == o._camConfig.ProgramFolder?.FullName &&
                 this._displayStyle == o._displayStyle &&
                 this._laserCut == o._laserCut &&
                 this._useInPackage == o._useInPackage &&

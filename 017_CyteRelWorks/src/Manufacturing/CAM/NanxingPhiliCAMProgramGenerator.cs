@@ -682,7 +682,7 @@ namespace CyteRel.Works.Manufacturing.CAM
 
     private void WriteScrap2Cut(StreamWriter stream, double X, double Y, bool vert, GcodeTool tool)
     {
-      double z = ServerSettings.Default.KdtLncLifting;
+      double z = ServerSettings.Default.PhiliCamLifting;
       if (!this._tableZero)
         z -= this._thickness;
       CommonGcode.newString(stream, string.Format("G0 Z{0:F3}", (object)z));
@@ -690,7 +690,7 @@ namespace CyteRel.Works.Manufacturing.CAM
       Point2D val2 = vert ? new Point2D(X, 0.0) : new Point2D(0.0, Y);
       DetailPreprocessing.TicketTurn(ref val1, this._ticket, this._ticketRotated, this._style);
       DetailPreprocessing.TicketTurn(ref val2, this._ticket, this._ticketRotated, this._style);
-      double z1 = -ServerSettings.Default.KdtLncAdditionalDepth;
+      double z1 = -ServerSettings.Default.PhiliCamAdditionalDepth;
       if (!this._tableZero)
         z1 -= this._thickness;
       string strL = string.Format("G0 X{0:F3} Y{1:F3}", (object)val1.X, (object)val1.Y);
