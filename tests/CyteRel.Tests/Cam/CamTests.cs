@@ -3,7 +3,10 @@ using System.Collections.Generic;
 using System.Drawing;
 using System.IO;
 using System.Linq;
+using System.Windows.Forms;
 using Communicator;
+using CyteRel.bCUT;
+using CyteRel.bCUT.Controls;
 using CyteRel.Render;
 using CyteRel.Works.Assets;
 using CyteRel.Works.Communication;
@@ -13,26 +16,28 @@ using CyteRel.Works.Manufacturing;
 using CyteRel.Works.Manufacturing.CAM;
 using CyteRel.Works.Server;
 using CyteRel.Works.Server.Properties;
-using CyteRel.Works.Workflow;
 using Xunit;
-using Xunit.Abstractions;
 
 namespace CyteRel.Tests
 {
     /// <summary>
-    /// The CAM generators as bCUT runs them behind its licence check (TaskEditingControl.OnConfirmTask):
-    /// a saw machine configured as the manager stores it, a task laid out on one map.
+    /// The CAM generators as bCUT's OnConfirmTask runs them behind its licence check, for a saw
+    /// machine whose module the manager's saw page configured, and a task laid out on one map:
+    /// a strip 600 wide with details 1, 1 (1000 x 600) and 3 (791.2 x 600) filling it, a strip
+    /// 400 wide with detail 2 (500 x 400) and a scrap, and a scrap above (sheet 2800 x 2070,
+    /// blades 4.4).
     /// </summary>
     [Collection("server")]
     public class CamTests : IDisposable
     {
+        private static readonly Guid SawTool = new Guid("11111111-2222-3333-4444-555555555555");
+        private static readonly Guid MillTool = new Guid("66666666-7777-8888-9999-000000000000");
         private readonly string _folder = Path.Combine(Path.GetTempPath(), "cam-" + Guid.NewGuid().ToString("N"));
         private readonly string _previous = SystemConfiguration.GetDatabaseDirectory();
-        private readonly ITestOutputHelper _out;
+        private readonly List<string> _dialogs = new List<string>();
 
-        public CamTests(ITestOutputHelper output)
+        public CamTests()
         {
-            _out = output;
             Directory.CreateDirectory(_folder);
             SystemConfiguration.SetDatabaseDirectory(_folder);
         }
@@ -57,7 +62,6 @@ namespace CyteRel.Tests
             ConnectionManager.RestartServer();
             communicator.Context = ConnectionManager.CreateConnection(new ProgramCredential("bCUT"));
             ConnectionManager.Login(communicator.Context);
-            Assert.Null(communicator.Context.LastError);
             communicator.SetIsServer();
             communicator.CreateTaskCatalogues();
             return communicator;
@@ -73,20 +77,15 @@ namespace CyteRel.Tests
         }
 
         /// <summary>
-        /// A sheet billet 2800 x 2070 of 16 mm board and a panel saw (4.4 mm blades) whose CAM
-        /// module is the generator, writing into folder, set as the manager's saw page sets it.
+        /// A billet of 16 mm board and a panel saw whose CAM module is the generator, writing
+        /// into the program folder, set as the manager's saw page sets it.
         /// </summary>
-        private static void CreateAssets(IUserContext context, Guid generator, string folder, out Guid billet, out Guid saw)
+        private void CreateAssets(IUserContext context, Guid generator, out Guid billet, out Guid saw)
         {
-            IAppearance appearance = (IAppearance)Create(context, new AppearanceBuilder(), b =>
-            {
-                b.Name = "Oak";
-                b.RenderMaterial = new SolidFillMaterial(Color.Peru);
-            });
             IPhysicalMaterial chipboard = (IPhysicalMaterial)Create(context, new PhysicalMaterialBuilder(), b =>
             {
                 b.Name = "Chipboard";
-                b.FaceAppearance = appearance;
+                b.FaceAppearance = (IAppearance)Create(context, new AppearanceBuilder(), a => { a.Name = "Oak"; a.RenderMaterial = new SolidFillMaterial(Color.Peru); });
                 b.Density = MeasureSystem.Density.CreateDefault(650);
             });
             IManufacturer maker = (IManufacturer)Create(context, new ManufacturerBuilder(), b =>
@@ -121,13 +120,53 @@ namespace CyteRel.Tests
             }).ID;
             SawMachineModifier modifier = new SawMachineModifier(context, saw);
             modifier._camGenerator = generator;
-            modifier._programFolder = folder;
+            modifier._programFolder = Path.Combine(_folder, "programs");
             Assert.True(context.ModifyEntity(saw, modifier, string.Empty, null));
         }
 
-        private static void Cut(CuttingTicket ticket, double x0, double y0, double x1, double y1, uint level)
+        /// <summary>
+        /// What the manager's configuration pages of the generators store: tool tables (a saw
+        /// blade and a 4 mm mill) in the database folder, the tools chosen for sawing and milling,
+        /// a label template (as Sticker saves it) for every label setting, labels on.
+        /// </summary>
+        private void Configure(double millDiameter)
         {
-            ticket.CuttingListAdd(new CuttingLine(ticket, Mm(x0), Mm(y0), Mm(x1), Mm(y1), Mm(4.4), level));
+            string tool = "<Tool><Name>{0}</Name><SpindleNumber>{1}</SpindleNumber><Diameter>{2}</Diameter><Step>{3}</Step><RotationSpeed>{4}</RotationSpeed>" +
+                "<WorkingFeed>{5}</WorkingFeed><MillingTool>{6}</MillingTool><Guid>{7}</Guid></Tool>";
+            string tools = ("<Tools>" + string.Format(tool, "Saw", 1, 4.4, 20, 4000, 5000, "false", SawTool) +
+                string.Format(tool, "Mill", 2, millDiameter, 10, 18000, 3000, "true", MillTool) + "</Tools>").Replace("><", ">\n<");
+            foreach (string file in new[] { "NC_StudioTools.xml", "KdtLncTools.xml", "WoodTecTools.xml", "HoldLncTools.xml", "BaoyuanTools.xml", "BeaverTools.xml", "NanxingTools.xml", "SyntecTools.xml" })
+                File.WriteAllText(Path.Combine(_folder, file), tools);
+            string template = Path.Combine(_folder, "label.xml");
+            using (Stream stream = File.Create(template))
+                new CyteRel.WinApp.Label.Label().WriteXml(stream);
+            foreach (System.Configuration.SettingsProperty property in ServerSettings.Default.Properties)
+            {
+                string name = property.Name;
+                if (property.PropertyType == typeof(bool) && (name.EndsWith("Labels") || name.EndsWith("LabelFolder")))
+                    ServerSettings.Default[name] = name.EndsWith("Labels");
+                else if (name.EndsWith("Xsawcut"))
+                    ServerSettings.Default[name] = SawTool.ToString();
+                else if (property.PropertyType == typeof(string) && (name.EndsWith("Milling") || name.EndsWith("Slot")))
+                    ServerSettings.Default[name] = MillTool.ToString();
+                else if (name.EndsWith("Template"))
+                    ServerSettings.Default[name] = template;
+            }
+        }
+
+        private static DetailSet<ISawing, CuttingDetail> Detail(ISawing sawing, uint number, string code, double length, double width, uint count)
+        {
+            CuttingDetail detail = new CuttingDetail();
+            detail.Billet = sawing.Billet;
+            detail.DetailNumber = number;
+            detail.Length = Mm(length);
+            detail.Width = Mm(width);
+            detail.LengthAllowance = detail.WidthAllowance = Mm(0);
+            detail.Code = code;
+            detail.CanRotate = true;
+            DetailSet<ISawing, CuttingDetail> set = sawing.DetailSchedule.AddDetail(detail, count, false);
+            set.State = SetState.Included;
+            return set;
         }
 
         private static void Place(CuttingTicket ticket, DetailSet<ISawing, CuttingDetail> set, double x, double y)
@@ -138,129 +177,91 @@ namespace CyteRel.Tests
             ticket.BlockList.Add(new DetailBlock(ticket, detail, 0, 1, 1));
         }
 
-        private static void Scrap(CuttingTicket ticket, double x, double y, double length, double width)
-        {
-            ticket.ScrapList.Add(new Scrap(ticket, Mm(x), Mm(y), Mm(length), Mm(width)));
-        }
-
-        private static DetailSet<ISawing, CuttingDetail> Detail(ISawing sawing, uint number, string name, string code, double length, double width, uint count)
-        {
-            CuttingDetail detail = new CuttingDetail();
-            detail.Billet = sawing.Billet;
-            detail.DetailNumber = number;
-            detail.Length = Mm(length);
-            detail.Width = Mm(width);
-            detail.SetName(name);
-            detail.Code = code;
-            detail.CanRotate = true;
-            detail.LengthAllowance = detail.WidthAllowance = Mm(0);
-            DetailSet<ISawing, CuttingDetail> set = sawing.DetailSchedule.AddDetail(detail, count, false);
-            set.State = 1;
-            return set;
-        }
-
         /// <summary>
-        /// A task with one sawing on the configured saw, laid out on one map as bCUT's optimiser
-        /// writes it: a strip 600 wide with two details 1000 x 600 (number 1) and a strip 400 wide
-        /// with one detail 500 x 400 (number 2), the rest as scraps.
+        /// The task, its map written as bCUT's optimiser writes one: cuts by level (a horizontal
+        /// cut at the upper edge of its kerf, a vertical one at the left edge), one-detail blocks,
+        /// scraps.
         /// </summary>
-        private static ManufacturingTask LaidOutTask(ICommunicator communicator, Guid billet, Guid saw)
+        private ManufacturingTask LaidOutTask(Guid generator, string code = "A-1")
         {
+            CreateAssets(Start().Context, generator, out Guid billet, out Guid saw);
+            ICommunicator communicator = Start();
             ManufacturingTask task = new ManufacturingTask();
             ISawing sawing = (ISawing)task.ScheduleOperation<ISawing>().Operation;
             sawing.Billet = communicator.Context.GetObject<ISheetBillet>(billet);
             sawing.Machine = communicator.Context.GetObject<ISawMachine>(saw);
             communicator.CreateNewTask(task, "Task");
-            DetailSet<ISawing, CuttingDetail> a = Detail(sawing, 1, "Side", "A-1", 1000, 600, 2);
-            DetailSet<ISawing, CuttingDetail> b = Detail(sawing, 2, "Shelf", "B-2", 500, 400, 1);
-
+            DetailSet<ISawing, CuttingDetail> a = Detail(sawing, 1, code, 1000, 600, 2);
             uint group = sawing.BeginTicketGroup();
             CuttingTicket ticket = new CuttingTicket(sawing, group, sawing.Billet);
-            Cut(ticket, 0, 604.4, 2800, 604.4, 0);
-            Cut(ticket, 0, 1008.8, 2800, 1008.8, 0);
-            Cut(ticket, 1000, 0, 1000, 600, 1);
-            Cut(ticket, 2004.4, 0, 2004.4, 600, 1);
-            Cut(ticket, 500, 604.4, 500, 1004.4, 1);
+            foreach (double[] c in new[] { new[] { 0d, 604.4, 2800, 604.4, 0 }, new[] { 0d, 1008.8, 2800, 1008.8, 0 },
+                new[] { 1000d, 0, 1000, 600, 1 }, new[] { 2004.4, 0d, 2004.4, 600, 1 }, new[] { 500d, 604.4, 500, 1004.4, 1 } })
+                ticket.CuttingListAdd(new CuttingLine(ticket, Mm(c[0]), Mm(c[1]), Mm(c[2]), Mm(c[3]), Mm(4.4), (uint)c[4]));
             Place(ticket, a, 0, 0);
             Place(ticket, a, 1004.4, 0);
-            Place(ticket, Detail(sawing, 3, "Top", "C-3", 791.2, 600, 1), 2008.8, 0);
-            Place(ticket, b, 0, 604.4);
-            Scrap(ticket, 504.4, 604.4, 2295.6, 400);
-            Scrap(ticket, 0, 1008.8, 2800, 1061.2);
-            ticket.MapNumber = 1;
-            ticket.ProgramNumber = 1;
-            ticket.Amount = 1;
+            Place(ticket, Detail(sawing, 3, "C-3", 791.2, 600, 1), 2008.8, 0);
+            Place(ticket, Detail(sawing, 2, "B-2", 500, 400, 1), 0, 604.4);
+            ticket.ScrapList.Add(new Scrap(ticket, Mm(504.4), Mm(604.4), Mm(2295.6), Mm(400)));
+            ticket.ScrapList.Add(new Scrap(ticket, Mm(0), Mm(1008.8), Mm(2800), Mm(1061.2)));
+            ticket.MapNumber = ticket.ProgramNumber = ticket.Amount = 1;
             sawing.AddTicket(ticket, group);
             sawing.AddTicketDetail(ticket);
             return task;
         }
 
         /// <summary>
-        /// OnConfirmTask's steps for the task's sawing, behind the licence check; returns the
-        /// folder the generator writes into. Dialogs the generator opens are confirmed.
+        /// OnConfirmTask's steps for the task's sawing behind the licence check, confirming the
+        /// dialogs the generator opens; returns the folder the label file goes to.
         /// </summary>
         private string Run(ManufacturingTask task)
         {
-            System.Windows.Forms.Timer timer = new System.Windows.Forms.Timer { Interval = 50 };
+            Timer timer = new Timer { Interval = 50 };
             timer.Tick += (s, e) =>
             {
-                System.Windows.Forms.Form form = System.Windows.Forms.Application.OpenForms.Cast<System.Windows.Forms.Form>().LastOrDefault(f => f.Modal);
-                if (form == null) return;
-                _out.WriteLine("dialog " + form.GetType().Name + " " + form.Text + ": " + string.Join(" | ", form.Controls.Cast<System.Windows.Forms.Control>().Select(c => c.Text)) + " " + string.Join(" | ", form.GetType().GetFields(System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).Where(f => f.FieldType == typeof(string)).Select(f => f.GetValue(form))));
-                System.Windows.Forms.IButtonControl ok = form.AcceptButton ?? form.Controls.OfType<System.Windows.Forms.Button>().First();
-                ok.PerformClick();
+                Form form = Application.OpenForms.Cast<Form>().LastOrDefault(f => f.Modal);
+                if (form == null)
+                    return;
+                _dialogs.Add(form.Text + ": " + string.Join(" ", form.GetType().GetFields(System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance)
+                    .Where(f => f.FieldType == typeof(string)).Select(f => f.GetValue(form))));
+                (form.AcceptButton ?? form.Controls.OfType<Button>().First()).PerformClick();
             };
             timer.Start();
             try
             {
-            ISawing sawing = (ISawing)task.GetOperation<ISawing>(0).Operation;
-            IModuleConfiguration module = sawing.Machine.CAMModule;
-            ICAMProgramGenerator generator = module.Generator;
-            generator.Config = module;
-            _out.WriteLine("min size: " + generator.TestMachineMinDetailSize(sawing));
-            foreach (DetailCodePair pair in generator.TestDetailCodeForUnacceptable(sawing))
-                _out.WriteLine("unacceptable: " + pair._number + " " + pair._code);
-            string path = generator.OutputPath();
-            Assert.True(Directory.Exists(path), path);
-            string maps = string.Empty;
-            if (module.isKappa550)
-            {
-                path = path + "//" + string.Format("{0:D4}-{1}", 1, task.Name);
-                ServerSettings.Default.KappaTaskFolder = path;
-                Directory.CreateDirectory(path);
-                path += "//ARDIS";
-                maps = path + "//Schnittbilder";
-                foreach (string sub in new[] { "\\ARDIS", "//Auftrag", "//Schnittbilder", "//SchnittListen" })
-                    Directory.CreateDirectory(path + sub);
-            }
-            else if (module.isArtCam)
-            {
-                path = path + "//" + string.Format("{0:D4}", 1) + "-" + task.Name;
-                ServerSettings.Default.ArtCamTaskFolder = path;
-                Directory.CreateDirectory(path);
-            }
-            generator.PrepareModule(module, task);
-            generator.GenerateProgram(module, sawing, 0);
-            if (generator.GenerateMaps)
-            {
-                foreach (CuttingTicket ticket in sawing.TicketGroups().SelectMany(g => g))
+                ISawing sawing = (ISawing)task.GetOperation<ISawing>(0).Operation;
+                IModuleConfiguration module = sawing.Machine.CAMModule;
+                ICAMProgramGenerator generator = module.Generator;
+                generator.Config = module;
+                string path = generator.OutputPath();
+                Assert.True(Directory.Exists(path));
+                string maps = string.Empty;
+                if (module.isKappa550)
                 {
-                    if (module.isKappa550)
+                    ServerSettings.Default.KappaTaskFolder = path = Path.Combine(path, "0001-" + task.Name);
+                    path = Path.Combine(path, "ARDIS");
+                    maps = Path.Combine(path, "Schnittbilder");
+                    foreach (string sub in new[] { "Auftrag", "Schnittbilder", "SchnittListen" })
+                        Directory.CreateDirectory(Path.Combine(path, sub));
+                }
+                else if (module.isArtCam)
+                    Directory.CreateDirectory(ServerSettings.Default.ArtCamTaskFolder = path = Path.Combine(path, "0001-" + task.Name));
+                generator.PrepareModule(module, task);
+                generator.GenerateProgram(module, sawing, 0);
+                foreach (CuttingTicket ticket in generator.GenerateMaps ? sawing.TicketGroups().SelectMany(g => g) : new CuttingTicket[0])
+                {
+                    bool nc = module.isNC && ServerSettings.Default.NC_GenerateLabels && !ServerSettings.Default.NC_LabelFolder;
+                    foreach (bool small in new[] { false, true })
                     {
-                        new CyteRel.bCUT.Controls.DrawMap(784, 405, ticket, generator.RipFence, generator.LeftFenceMin, generator.LeftFenceMax, generator.LWRatio, generator.WWRatio).MapDraw(task.Name, task.Number, maps, false, false);
-                        new CyteRel.bCUT.Controls.DrawMap(478, 263, ticket, generator.RipFence, generator.LeftFenceMin, generator.LeftFenceMax, generator.LWRatio, generator.WWRatio).MapDraw(task.Name, task.Number, maps, true, false);
-                    }
-                    else if (module.isNC && ServerSettings.Default.NC_GenerateLabels && !ServerSettings.Default.NC_LabelFolder)
-                    {
-                        new CyteRel.bCUT.Controls.DrawMap(1222, 612, ticket, generator.RipFence, generator.LeftFenceMin, generator.LeftFenceMax, generator.LWRatio, generator.WWRatio).MapDraw(ServerSettings.Default.NC_Preview + "001_01", task.Number, ServerSettings.Default.NC_SaveFolder, false, true);
-                        new CyteRel.bCUT.Controls.DrawMap(246, 124, ticket, generator.RipFence, generator.LeftFenceMin, generator.LeftFenceMax, generator.LWRatio, generator.WWRatio).MapDraw(ServerSettings.Default.NC_Preview + "001_01", task.Number, ServerSettings.Default.NC_SaveFolder, true, true);
+                        if (module.isKappa550)
+                            new DrawMap(small ? 478 : 784, small ? 263 : 405, ticket, generator.RipFence, generator.LeftFenceMin, generator.LeftFenceMax, generator.LWRatio, generator.WWRatio).MapDraw(task.Name, task.Number, maps, small, false);
+                        else if (nc)
+                            new DrawMap(small ? 246 : 1222, small ? 124 : 612, ticket, 0, 0, 0, 0, 0).MapDraw(ServerSettings.Default.NC_Preview + "001_01", task.Number, ServerSettings.Default.NC_SaveFolder, small, true);
                     }
                 }
-            }
-            if (generator.CreateLabelFile)
-                new CyteRel.bCUT.LabelImageFile().CreateLabelFile(path, 0, task);
-            generator.GenerateList();
-            return path;
+                if (generator.CreateLabelFile)
+                    new LabelImageFile().CreateLabelFile(path, 0, task);
+                generator.GenerateList();
+                return path;
             }
             finally
             {
@@ -268,70 +269,116 @@ namespace CyteRel.Tests
             }
         }
 
-        /// <summary>
-        /// The tool table the manager's configuration page of a G-code generator writes into the
-        /// database folder: a saw blade and a 4 mm mill.
-        /// </summary>
-        private void WriteTools(string file)
+        /// <summary>The one file written whose name matches pattern, label programs left out.</summary>
+        private string Written(string pattern)
         {
-            string tool = "<Tool><Name>{0}</Name><SpindleNumber>{1}</SpindleNumber><Diameter>{2}</Diameter><Step>{3}</Step><RotationSpeed>{4}</RotationSpeed>" +
-                "<WorkingFeed>{5}</WorkingFeed><MillingTool>{6}</MillingTool><Guid>{7}</Guid></Tool>";
-            File.WriteAllText(Path.Combine(_folder, file), ("<Tools>" + string.Format(tool, "Saw", 1, 4.4, 20, 4000, 5000, "false", SawTool) +
-                string.Format(tool, "Mill", 2, 4, 10, 18000, 3000, "true", MillTool) + "</Tools>").Replace("><", ">\n<"));
+            return File.ReadAllText(Assert.Single(Directory.GetFiles(Path.Combine(_folder, "programs"), pattern, SearchOption.AllDirectories), f => !Path.GetFileName(f).StartsWith("Label")));
         }
 
-        private static readonly Guid SawTool = new Guid("11111111-2222-3333-4444-555555555555");
-        private static readonly Guid MillTool = new Guid("66666666-7777-8888-9999-000000000000");
-
-        public static IEnumerable<object[]> Generators()
+        private int Images(string pattern)
         {
-            foreach (string id in new[] { "DF8B5442-CD0E-46e0-A6BD-C6A7F69DA0BC", "11D5CBDE-4792-4270-AF6F-E61B0C8FC74D", "160FC3CF-115F-4D56-B4C2-75A9E0F919A3",
-                "65F7C287-06E0-4afe-AA23-2AB9FF7B6362", "6676C9B2-DADD-4e86-8225-E880250C6744", "63F6AA8F-4D38-4EF9-B1E9-497195005F59",
-                "02CD944F-06FE-4AAC-90BE-A0141DA77257", "D6F641E9-5065-420a-A085-D8F85652431C", "0FB0BA14-6A40-4A26-84B3-C78DA3504EC2",
-                "A58C7572-60B5-4C24-BEC0-274F804666CF", "21E87398-9200-4689-AC71-6B41CDB5359B", "AA85188B-599A-41DA-97D1-2D8A93FA89BC",
-                "73E56F5E-2B05-453E-891F-2294D721CF7F", "8604BB93-A8C0-41F4-9B8F-8A54441F5791", "550F52F2-5BFE-440A-B649-5FBA2F5C353B",
-                "E0DF84AA-4E01-4922-84F7-FB752AA2FE21", "15802271-A010-4793-AB02-FA3FB3F3B22B", "FEEB16D3-E5C2-4B7E-8F2F-14A2EED07813" })
-                yield return new object[] { id };
+            return Directory.GetFiles(Path.Combine(_folder, "programs"), pattern, SearchOption.AllDirectories).Count(f => !Path.GetFileName(f).Contains('\\'));
         }
 
         [Theory]
-        [MemberData(nameof(Generators))]
-        public void Explore(string id)
+        [InlineData("DF8B5442-CD0E-46e0-A6BD-C6A7F69DA0BC", "*.saw", "ACUT (2;5;=1,1,3;1 Left part finished;*600;1795.6*600*16;1;1000;600;", "LINE (0;2;2800;1008.8;0;1008.8;", 0)]
+        [InlineData("65F7C287-06E0-4afe-AA23-2AB9FF7B6362", "*.sl4", "A1:W600:S4;A2:W16:S2;A3:W0:S1;A4:W1465.6:S2;", "A1:W791.2:S2;A2:W16:S2;A3:W0:S1;A4:W1000:S4;", 10)]
+        public void Fence_saw_programs_cut_the_map_strip_by_strip(string generator, string pattern, string first, string last, int maps)
         {
-            ICommunicator communicator = Start();
-            string programs = Path.Combine(_folder, "programs");
-            CreateAssets(communicator.Context, new Guid(id), programs, out Guid billet, out Guid saw);
-            foreach (string file in new[] { "NC_StudioTools.xml", "KdtLncTools.xml", "WoodTecTools.xml", "HoldLncTools.xml", "BaoyuanTools.xml", "BeaverTools.xml", "NanxingTools.xml", "SyntecTools.xml" })
-                WriteTools(file);
-            string template = Path.Combine(_folder, "label.xml");
-            CyteRel.WinApp.Label.Label label = new CyteRel.WinApp.Label.Label();
-            label._dimension = new SquareDimension(60, 40, MeasureSystem.Millimeter);
-            using (Stream stream = File.Create(template))
-                label.WriteXml(stream);
-            foreach (System.Configuration.SettingsProperty property in ServerSettings.Default.Properties)
-            {
-                if (property.PropertyType == typeof(bool) && (property.Name.EndsWith("GenerateLabels") || property.Name.EndsWith("Labels")))
-                    ServerSettings.Default[property.Name] = true;
-                if (property.PropertyType == typeof(bool) && property.Name.EndsWith("LabelFolder"))
-                    ServerSettings.Default[property.Name] = false;
-                if (property.PropertyType != typeof(string)) continue;
-                if (property.Name.EndsWith("Xsawcut")) ServerSettings.Default[property.Name] = SawTool.ToString();
-                else if (property.Name.EndsWith("Milling") || property.Name.EndsWith("Slot")) ServerSettings.Default[property.Name] = MillTool.ToString();
-                else if (property.Name.EndsWith("Template")) ServerSettings.Default[property.Name] = template;
-            }
-            communicator = Start();
-            ManufacturingTask task = LaidOutTask(communicator, billet, saw);
+            ManufacturingTask task = LaidOutTask(new Guid(generator));
+
             string path = Run(task);
-            _out.WriteLine("path " + path);
-            string dump = "/tmp/camdump/" + id;
-            if (Directory.Exists(dump)) Directory.Delete(dump, true);
-            Directory.CreateDirectory(dump);
-            foreach (string file in Directory.GetFiles(_folder, "*", SearchOption.AllDirectories))
-            {
-                _out.WriteLine(file.Substring(_folder.Length) + " " + new FileInfo(file).Length);
-                if (!file.Contains("documents") && !file.EndsWith(".data") && !file.Substring(_folder.Length).Contains("\\"))
-                    File.Copy(file, Path.Combine(dump, file.Substring(_folder.Length + 1).Replace('/', '_')));
-            }
+
+            string program = Written(pattern);
+            Assert.Contains(first, program);
+            Assert.Contains(last, program);
+            Assert.Equal(maps, Images("*.png"));
+            Assert.True(File.Exists(Path.Combine(path, string.Format("{0:D4}.1.labels.xml", task.Number))));
+        }
+
+        [Theory]
+        [InlineData("21E87398-9200-4689-AC71-6B41CDB5359B", "*.emf")]
+        [InlineData("AA85188B-599A-41DA-97D1-2D8A93FA89BC", "*.emf")]
+        [InlineData("550F52F2-5BFE-440A-B649-5FBA2F5C353B", "*.emf")]
+        public void Saw_xml_programs_nest_strips_and_details_with_their_labels(string generator, string labels)
+        {
+            Configure(4);
+            Run(LaidOutTask(new Guid(generator)));
+
+            string program = Written("*.xml");
+            Assert.Contains("<part cut=\"791.2\" type=\"1\" id=\"8\" code=\"Label\\label3\" />", program);
+            Assert.Contains("<no.7 l=\"791.2\" w=\"600\" x=\"2008.8\" y=\"0\" trim=\"0\" layer=\"3\" id=\"8\" />", program);
+            Assert.Contains("<no.9 l=\"1000\" w=\"600\" x=\"0\" y=\"0\" trim=\"0\" layer=\"3\" id=\"6\" />", program);
+            Assert.DoesNotContain("no.10", program);
+            Assert.Contains("<part cut=\"2295.6\" type=\"3\" id=\"5\" code=\"Label\\label1-1\" />", program);
+            Assert.Equal(5, Images(labels));
+        }
+
+        [Theory]
+        [InlineData("160FC3CF-115F-4D56-B4C2-75A9E0F919A3", "*.fdt", "XANGINF = 2008800\r\nYANGINF = 0\r\nXANGSUP = 2800000\r\nYANGSUP = 600000")]
+        [InlineData("11D5CBDE-4792-4270-AF6F-E61B0C8FC74D", "*_0001", "791.2 600.0 1 0 0 0 0 C-3")]
+        [InlineData("63F6AA8F-4D38-4EF9-B1E9-497195005F59", "*.dxf", "No 3[791.2 x 600]")]
+        [InlineData("02CD944F-06FE-4AAC-90BE-A0141DA77257", "*.cut", "<Part X=\"791.2\" Y=\"600\" Px=\"2008.8\" Py=\"0\" UID=\"2\" BID=\"0\" />")]
+        [InlineData("6676C9B2-DADD-4e86-8225-E880250C6744", "*.tcn", "W#89{ ::WTs #8015=0 #1=2008.8 #2=0 #3=-16 #50=1  }W")]
+        public void Layout_programs_place_every_detail_of_the_map(string generator, string pattern, string detail3)
+        {
+            Configure(4);
+            Run(LaidOutTask(new Guid(generator)));
+
+            Assert.Contains(detail3, Written(pattern).Replace("\r\n", "\n").Replace("\n", "\r\n"));
+        }
+
+        [Theory]
+        [InlineData("D6F641E9-5065-420a-A085-D8F85652431C", "*.cnc", "G01 X2006.800 Y2070.000", 3)]
+        [InlineData("0FB0BA14-6A40-4A26-84B3-C78DA3504EC2", "*.nc", "G01 X2006.800 Y2070.000", 3)]
+        [InlineData("A58C7572-60B5-4C24-BEC0-274F804666CF", "*.tap", "G01 X2006.800 Y2070.000", 3)]
+        [InlineData("73E56F5E-2B05-453E-891F-2294D721CF7F", "*.nc", "G01 X2006.800 Y0.000", 3)]
+        [InlineData("8604BB93-A8C0-41F4-9B8F-8A54441F5791", "*.nc", "G01 X2006.800 Y2070.000", 6)]
+        [InlineData("E0DF84AA-4E01-4922-84F7-FB752AA2FE21", "*.cnc", "G01 X2006.800 Y2070.000", 3)]
+        [InlineData("15802271-A010-4793-AB02-FA3FB3F3B22B", "*.nc", "G1 X2006.8 Y1480.0 Z7.8 F6", 4)]
+        [InlineData("FEEB16D3-E5C2-4B7E-8F2F-14A2EED07813", "*.nc", "G01 X2006.800 Y2070.000", 4)]
+        public void Gcode_programs_mill_each_detail_out_with_the_tool_of_their_table(string generator, string pattern, string contour3, int labels)
+        {
+            Configure(4);
+            Run(LaidOutTask(new Guid(generator)));
+
+            string program = Written(pattern);
+            Assert.Contains(contour3, program);
+            Assert.Contains("Z-0.500 F3000.0", program);
+            Assert.Equal(labels, Images("*.bmp"));
+        }
+
+        [Fact]
+        public void Maestro_checks_the_machine_size_and_the_codes_and_transliterates_them()
+        {
+            ManufacturingTask task = LaidOutTask(new Guid("11D5CBDE-4792-4270-AF6F-E61B0C8FC74D"), "Шкаф-1");
+            ISawing sawing = (ISawing)task.GetOperation<ISawing>(0).Operation;
+            ICAMProgramGenerator generator = sawing.Machine.CAMModule.Generator;
+
+            Assert.Contains("30 mm", generator.TestMachineMinDetailSize(sawing));
+            ServerSettings.Default.MaestroMinDetailSize = 30;
+            Assert.Equal(string.Empty, generator.TestMachineMinDetailSize(sawing));
+            DetailCodePair pair = Assert.Single(generator.TestDetailCodeForUnacceptable(sawing));
+            Assert.Equal(1u, pair._number);
+            Run(task);
+            Assert.Contains("1000.0 600.0 2 0 0 0 0 Shkaf-1", Written("*_0001"));
+        }
+
+        [Fact]
+        public void Gcode_programs_take_the_mill_of_the_current_table_and_skip_details_without_a_fitting_one()
+        {
+            Guid nc = new Guid("8604BB93-A8C0-41F4-9B8F-8A54441F5791");
+            Configure(4);
+            Run(LaidOutTask(nc));
+            Configure(5);
+            ManufacturingTask task = LaidOutTask(nc);
+            Run(task);
+            Assert.Contains(_dialogs, d => d.Contains(CyteRel.Works.Server.Properties.Strings.MillingToolLarge));
+            Assert.DoesNotContain("F3000", Written(task.Number + "_*.nc"));
+
+            ServerSettings.Default.NC_OutsideMilling = Guid.NewGuid().ToString();
+            Run(LaidOutTask(nc));
+            Assert.Contains(_dialogs, d => d.Contains(CyteRel.Works.Server.Properties.Strings.MillingToolNotFind));
         }
     }
 }

@@ -46,6 +46,7 @@ namespace CyteRel.Works.Manufacturing.CAM
         {
             _task = task;
             databaseFolder = Core.SystemConfiguration.GetDatabaseDirectory();
+            _toolList.Clear();
             readToolList();
         }
 

@@ -47,6 +47,7 @@ namespace CyteRel.Works.Manufacturing.CAM
         {
             _task = task;
             databaseFolder = SystemConfiguration.GetDatabaseDirectory();
+            _toolList.Clear();
             readToolList();
         }
 

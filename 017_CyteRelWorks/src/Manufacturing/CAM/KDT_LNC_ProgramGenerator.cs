@@ -60,6 +60,7 @@ partial class KDT_LNC_ProgramGenerator : SawingGenerator
 	{
 		_task = task;
 		databaseFolder = SystemConfiguration.GetDatabaseDirectory();
+		_toolList.Clear();
 		readToolList();
 	}
 

@@ -48,6 +48,7 @@ namespace CyteRel.Works.Manufacturing.CAM
     {
       _task = task;
       databaseFolder = CyteRel.Works.Core.SystemConfiguration.GetDatabaseDirectory();
+      _toolList.Clear();
       readToolList();
     }
 

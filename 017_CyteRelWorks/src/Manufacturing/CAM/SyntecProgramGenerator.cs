@@ -27,6 +27,7 @@ namespace CyteRel.Works.Manufacturing.CAM {
 		public override void PrepareModule(IModuleConfiguration config, CyteRel.Works.Workflow.IManufacturingTask task) {
 			_task = task;
 			databaseFolder = SystemConfiguration.GetDatabaseDirectory();
+			_toolList.Clear();
 			readToolList();
 		}
 

@@ -58,6 +58,7 @@ namespace CyteRel.Works.Manufacturing.CAM
 		{
 			_task = task;
 			databaseFolder = SystemConfiguration.GetDatabaseDirectory();
+			_toolList.Clear();
 			readToolList();
 		}
 
