@@ -245,6 +245,8 @@ namespace CyteRel.bCUT.Printing
                // The confirmed printer is kept for later prints and previews.
                _printerSettings = _dialogPrint.PrinterSettings;
                _printDocument.PrinterSettings = _printerSettings;
+               // A preview under Mono leaves its preview controller on the shared document.
+               _printDocument.PrintController = new StandardPrintController();
                _printDocument.Print();
             }
         }
@@ -261,6 +263,9 @@ namespace CyteRel.bCUT.Printing
             {
                 while (dr == DialogResult.Retry)
                 {
+                    // Mono's preview control keeps a controller it finds on the document, even one
+                    // left by an earlier preview, so each preview starts without one.
+                    _printDocument.PrintController = null;
                     PrintLabelForm frm = new PrintLabelForm();
                     // A saved size is used only when both width and height are nonzero.
                     if (WinApp.Properties.Settings.Default.LabelPreviewSize.Width != 0 && WinApp.Properties.Settings.Default.LabelPreviewSize.Height != 0)
@@ -286,6 +291,7 @@ namespace CyteRel.bCUT.Printing
 
             while (dr == DialogResult.Retry)
             {
+                _printDocument.PrintController = null;
                 PrintPreviewForm frm = new PrintPreviewForm();
                 frm.Document = _printDocument;
                 frm._printableDocument = _printDocument._printableDocument;
@@ -331,6 +337,13 @@ namespace CyteRel.bCUT.Printing
             RectangleF marginF = new RectangleF(margin.X, margin.Y, margin.Width, margin.Height);
 
             e.Graphics.TranslateTransform(marginF.X, marginF.Y, System.Drawing.Drawing2D.MatrixOrder.Append);
+            // libgdiplus (Mono) draws text on a printer page in points whatever the page unit; in
+            // points scaled to 1/100 inch, text and lines keep the layout the preview shows.
+            if (Type.GetType("Mono.Runtime") != null && !_printDocument.PrintController.IsPreview)
+            {
+                e.Graphics.PageUnit = GraphicsUnit.Point;
+                e.Graphics.ScaleTransform(0.72f, 0.72f, System.Drawing.Drawing2D.MatrixOrder.Append);
+            }
 
             DrawingContext context = new DrawingContext( new Rectangle(Point.Empty, e.MarginBounds.Size), e.Graphics );
  
