@@ -143,8 +143,8 @@ namespace CyteRel.Tests
             foreach (System.Configuration.SettingsProperty property in ServerSettings.Default.Properties)
             {
                 string name = property.Name;
-                if (property.PropertyType == typeof(bool) && (name.EndsWith("Labels") || name.EndsWith("LabelFolder")))
-                    ServerSettings.Default[name] = name.EndsWith("Labels");
+                if (property.PropertyType == typeof(bool) && (name.EndsWith("Labels") || name.EndsWith("OutZigzag") || name.EndsWith("LabelFolder")))
+                    ServerSettings.Default[name] = !name.EndsWith("LabelFolder");
                 else if (name.EndsWith("Xsawcut"))
                     ServerSettings.Default[name] = SawTool.ToString();
                 else if (property.PropertyType == typeof(string) && (name.EndsWith("Milling") || name.EndsWith("Slot")))
@@ -329,21 +329,22 @@ namespace CyteRel.Tests
         }
 
         [Theory]
-        [InlineData("D6F641E9-5065-420a-A085-D8F85652431C", "*.cnc", "G01 X2006.800 Y2070.000", 3)]
-        [InlineData("0FB0BA14-6A40-4A26-84B3-C78DA3504EC2", "*.nc", "G01 X2006.800 Y2070.000", 3)]
-        [InlineData("A58C7572-60B5-4C24-BEC0-274F804666CF", "*.tap", "G01 X2006.800 Y2070.000", 3)]
-        [InlineData("73E56F5E-2B05-453E-891F-2294D721CF7F", "*.nc", "G01 X2006.800 Y0.000", 3)]
-        [InlineData("8604BB93-A8C0-41F4-9B8F-8A54441F5791", "*.nc", "G01 X2006.800 Y2070.000", 6)]
-        [InlineData("E0DF84AA-4E01-4922-84F7-FB752AA2FE21", "*.cnc", "G01 X2006.800 Y2070.000", 3)]
-        [InlineData("15802271-A010-4793-AB02-FA3FB3F3B22B", "*.nc", "G1 X2006.8 Y1480.0 Z7.8 F6", 4)]
-        [InlineData("FEEB16D3-E5C2-4B7E-8F2F-14A2EED07813", "*.nc", "G01 X2006.800 Y2070.000", 4)]
-        public void Gcode_programs_mill_each_detail_out_with_the_tool_of_their_table(string generator, string pattern, string contour3, int labels)
+        [InlineData("D6F641E9-5065-420a-A085-D8F85652431C", "*.cnc", 3, "G01 X2006.800 Y2070.000", "G02 X2008.800 Y2072.000 R2.000")]
+        [InlineData("0FB0BA14-6A40-4A26-84B3-C78DA3504EC2", "*.nc", 3, "G01 X2006.800 Y1470.000", "G03 X2006.800 Y2070.000 R2.000")]
+        [InlineData("A58C7572-60B5-4C24-BEC0-274F804666CF", "*.tap", 3, "G1 X2018.800 Y1468.000 Z7.750 F3000", "G03 X2006.800 Y2070.000 R2.000")]
+        [InlineData("73E56F5E-2B05-453E-891F-2294D721CF7F", "*.nc", 3, "G01 X2018.800 Y-602.000 Z7.750 F3000", "G03 X2006.800 Y0.000 R2.000")]
+        [InlineData("8604BB93-A8C0-41F4-9B8F-8A54441F5791", "*.nc", 6, "G1 X2018.800 Y1468.000 Z7.750 F3000", "G03 X2006.800 Y2070.000 R2.000")]
+        [InlineData("E0DF84AA-4E01-4922-84F7-FB752AA2FE21", "*.cnc", 3, "G01 X2018.800 Y1468.000 Z7.750 F3000", "G03 X2006.800 Y2070.000 R2.000")]
+        [InlineData("15802271-A010-4793-AB02-FA3FB3F3B22B", "*.nc", 4, "G1 X2018.8 Y1468.0 Z7.8 F6", "G03 X2006.800 Y2070.000 R2.000")]
+        [InlineData("FEEB16D3-E5C2-4B7E-8F2F-14A2EED07813", "*.nc", 4, "G01 X2018.800 Y1468.000 Z7.750 F3000", "G03 X2006.800 Y2070.000 R2.000")]
+        public void Gcode_programs_mill_each_detail_out_with_the_tool_of_their_table(string generator, string pattern, int labels, params string[] detail3)
         {
             Configure(4);
             Run(LaidOutTask(new Guid(generator)));
 
             string program = Written(pattern);
-            Assert.Contains(contour3, program);
+            foreach (string line in detail3)
+                Assert.Contains(line, program);
             Assert.Contains("Z-0.500 F3000.0", program);
             Assert.Equal(labels, Images("*.bmp"));
         }

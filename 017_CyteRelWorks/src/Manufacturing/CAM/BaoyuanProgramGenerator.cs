@@ -1567,15 +1567,17 @@ namespace CyteRel.Works.Manufacturing.CAM
         /// <summary>
         /// One depth pass of the tool around a contour: side -1 outside it, 1 inside it, 0 along
         /// it to the depth given as thickness (a groove). Through cuts go down to the bottom of
-        /// pass stepZ of steps, ramping down with WriteZigzag; the first pass comes down from
+        /// pass stepZ of steps (zigzagging down where set); the first pass comes down from
         /// the lifting height over the start, the last goes back up to it.
         /// </summary>
         private void WriteContour(StreamWriter stream, CM.DetailContour contour, DetailBlock.DetailPlacement block, double thickness, int rotated, Server.GcodeTool tool, int side, int stepZ, ref int strNum, int steps, double lastStep)
         {
-            CM.DetailContour path = CommonGcode.ToolPath(contour, tool._diameter, side);
+            Func<CM.Point2D, CM.Point2D> place = p => { CM.DetailPreprocessing.TicketTurn(ref p, true, block, _ticket, _ticketRotated, _style); return p; };
+            bool outside = side < 0;
+            double zigzag = outside ? _settings.BaoyuanZigzagOut : _settings.BaoyuanZigzagInner;
+            CM.DetailContour path = CommonGcode.ToolPath(contour, tool._diameter, side, outside ? _settings.BaoyuanOutAllowance : _settings.BaoyuanInAllowance, _settings.BaoyuanRoundContour, side == 0 ? (bool?)null : outside ? _settings.BaoyuanClockwiseOut : _settings.BaoyuanClockwiseIn, zigzag, place);
             if (path._listContour.Count == 0)
                 return;
-            Func<CM.Point2D, CM.Point2D> place = p => { CM.DetailPreprocessing.TicketTurn(ref p, true, block, _ticket, _ticketRotated, _style); return p; };
             CM.Point2D start = place(new CM.Point2D(path._listContour[0].StartPoint()));
             double lift = _settings.BaoyuanLifting;
             if (lift < _thickness)
@@ -1591,10 +1593,10 @@ namespace CyteRel.Works.Manufacturing.CAM
                 CommonGcode.newString(stream, ref strNum, string.Format("G00 Z{0:F3}", lift));
                 CommonGcode.newString(stream, ref strNum, string.Format("G00 X{0:F3} Y{1:F3}", start.X, start.Y));
             }
-            if (side != 0)
-                WriteZigzag(stream, path, rotated, Math.Max(tool._diameter * 2, 10), block, thickness, tool, true, ref strNum, stepZ, steps, lastStep);
+            if (side != 0 && (outside ? _settings.BaoyuanOutZigzag : _settings.BaoyuanInZigzag))
+                WriteZigzag(stream, path, rotated, zigzag, block, thickness, tool, true, ref strNum, stepZ, steps, lastStep);
             CommonGcode.newString(stream, ref strNum, string.Format("G01 Z{0:F3} F{1:F1}", bottom, tool._workingFeed));
-            CommonGcode.WriteMoves(stream, ref strNum, path, place, true);
+            CommonGcode.WriteMoves(stream, ref strNum, path, place);
             if (stepZ == steps)
                 CommonGcode.newString(stream, ref strNum, string.Format("G00 Z{0:F3}", lift));
         }

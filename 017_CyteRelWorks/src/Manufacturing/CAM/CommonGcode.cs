@@ -370,21 +370,28 @@ namespace CyteRel.Works.Manufacturing.CAM
 
         /// <summary>
         /// The path a tool of the given diameter follows around a contour: side -1 outside it, 1
-        /// inside it (offset by the tool radius and closed again), 0 along it. The path starts at
-        /// an item long enough for the ramp the writers' zigzag makes (twice the diameter, at
-        /// least 10 mm).
+        /// inside it (offset by the tool radius plus the allowance and closed again, the outer
+        /// corners rounded or, without round, met as lines), 0 along it. A path around the
+        /// contour runs clockwise or counterclockwise as the machine sees it, its points put onto
+        /// the sheet by place. The path starts at an item long enough for the ramp of the
+        /// writers' zigzag (zigzag long, or twice the diameter and at least 10 mm).
         /// </summary>
-        public static DetailContour ToolPath(DetailContour contour, double diameter, int side)
+        public static DetailContour ToolPath(DetailContour contour, double diameter, int side, double allowance, bool round, bool? clockwise, double zigzag, Func<Point2D, Point2D> place)
         {
             DetailContour path = new DetailContour(contour);
             if (side != 0)
             {
-                path = contour.CalcShiftContour(side > 0, diameter / 2);
+                path = contour.CalcShiftContour(side > 0, diameter / 2 + allowance);
                 path.ReOrder();
-                path.LockContour(diameter / 2, side < 0);
+                path.LockContour(diameter / 2 + allowance, side < 0 && round);
+                // The placing may mirror the sheet, which turns the direction round.
+                Point2D o = place(new Point2D(0, 0)), x = place(new Point2D(1, 0)), y = place(new Point2D(0, 1));
+                bool mirrored = (x.X - o.X) * (y.Y - o.Y) - (x.Y - o.Y) * (y.X - o.X) < 0;
+                if (clockwise.HasValue && path._listContour.Count > 0 && (path.ClockWise() != mirrored) != clockwise)
+                    path.ReverseListContour();
             }
             if (path._listContour.Count > 0)
-                path.FindZigzagItem(Math.Max(diameter * 2, 10));
+                path.FindZigzagItem(zigzag > 0 ? zigzag : Math.Max(diameter * 2, 10));
             return path;
         }
 
@@ -404,10 +411,10 @@ namespace CyteRel.Works.Manufacturing.CAM
         /// <summary>
         /// The feed moves along a tool path, each point put onto the sheet by place: G01 to the end
         /// of each line and along elliptic arcs, G02/G03 with the radius for circular arcs (a full
-        /// circle in two halves, a negative radius beyond a half turn). Clockwise arcs are G02
-        /// when clockwiseG02 is set, G03 otherwise, as in the writer's own zigzag.
+        /// circle in two halves, a negative radius beyond a half turn), G02 where the arc turns
+        /// clockwise on the sheet and G03 where it turns counterclockwise.
         /// </summary>
-        public static void WriteMoves(StreamWriter stream, ref int num, DetailContour path, Func<Point2D, Point2D> place, bool clockwiseG02)
+        public static void WriteMoves(StreamWriter stream, ref int num, DetailContour path, Func<Point2D, Point2D> place)
         {
             foreach (ContourItem item in path._listContour)
             {
@@ -427,7 +434,9 @@ namespace CyteRel.Works.Manufacturing.CAM
                 }
                 else
                 {
-                    string g = arc.ClockWise() == clockwiseG02 ? "G02" : "G03";
+                    int n = arc._points.Count;
+                    Point2D a = place(new Point2D(arc._points[0])), b = place(new Point2D(arc._points[n / 3])), c = place(new Point2D(arc._points[2 * n / 3]));
+                    string g = (b.X - a.X) * (c.Y - b.Y) - (b.Y - a.Y) * (c.X - b.X) < 0 ? "G02" : "G03";
                     double r = Math.Abs(arc.rX);
                     Point2D end = place(new Point2D(arc.EndPoint()));
                     if (arc.isComplete())

@@ -1991,15 +1991,17 @@ partial class KDT_LNC_ProgramGenerator : SawingGenerator
 	/// <summary>
 	/// One depth pass of the tool around a contour: side -1 outside it, 1 inside it, 0 along
 	/// it to the depth given as thickness (a groove). Through cuts go down to the bottom of
-	/// pass stepZ of steps, ramping down with WriteZigzag; the first pass comes down from
+	/// pass stepZ of steps (zigzagging down where set); the first pass comes down from
 	/// the lifting height over the start, the last goes back up to it.
 	/// </summary>
 	private void WriteContour(StreamWriter stream, DetailContour contour, DetailBlock.DetailPlacement block, double thickness, int rotated, GcodeTool tool, int side, int stepZ, ref int strNum, int steps, double lastStep)
 	{
-		DetailContour path = CommonGcode.ToolPath(contour, tool._diameter, side);
+		Func<Point2D, Point2D> place = p => { Manufacturing.Model.DetailPreprocessing.TicketTurn(ref p, true, block, _ticket, _ticketRotated, _style); OnShift(ref p); return p; };
+		bool outside = side < 0;
+		double zigzag = outside ? _settings.KdtLncZigzagOut : _settings.KdtLncZigzagInner;
+		DetailContour path = CommonGcode.ToolPath(contour, tool._diameter, side, outside ? _settings.KdtLncOutAllowance : _settings.KdtLncInAllowance, _settings.KdtLncRoundContour, side == 0 ? (bool?)null : outside ? _settings.KdtLncClockwiseOut : _settings.KdtLncClockwiseIn, zigzag, place);
 		if (path._listContour.Count == 0)
 			return;
-		Func<Point2D, Point2D> place = p => { Manufacturing.Model.DetailPreprocessing.TicketTurn(ref p, true, block, _ticket, _ticketRotated, _style); OnShift(ref p); return p; };
 		Point2D start = place(new Point2D(path._listContour[0].StartPoint()));
 		double lift = _settings.KdtLncLifting;
 		if (lift < _thickness)
@@ -2015,10 +2017,10 @@ partial class KDT_LNC_ProgramGenerator : SawingGenerator
 			CommonGcode.newString(stream, ref strNum, string.Format("G00 Z{0:F3}", lift));
 			CommonGcode.newString(stream, ref strNum, string.Format("G00 X{0:F3} Y{1:F3}", start.X, start.Y));
 		}
-		if (side != 0)
-			WriteZigzag(stream, path, rotated, Math.Max(tool._diameter * 2, 10), block, tool, true, ref strNum, stepZ, steps, lastStep);
+		if (side != 0 && (outside ? _settings.KdtLncOutZigzag : _settings.KdtLncInZigzag))
+			WriteZigzag(stream, path, rotated, zigzag, block, tool, true, ref strNum, stepZ, steps, lastStep);
 		CommonGcode.newString(stream, ref strNum, string.Format("G01 Z{0:F3} F{1:F1}", bottom, tool._workingFeed));
-		CommonGcode.WriteMoves(stream, ref strNum, path, place, false);
+		CommonGcode.WriteMoves(stream, ref strNum, path, place);
 		if (stepZ == steps)
 			CommonGcode.newString(stream, ref strNum, string.Format("G00 Z{0:F3}", lift));
 	}

@@ -1955,15 +1955,17 @@ namespace CyteRel.Works.Manufacturing.CAM
 		/// <summary>
 		/// One depth pass of the tool around a contour: side -1 outside it, 1 inside it, 0 along
 		/// it to the depth given as thickness (a groove). Through cuts go down to the bottom of
-		/// pass stepZ of steps, ramping down with WriteZigzag; the first pass comes down from
+		/// pass stepZ of steps (zigzagging down where set); the first pass comes down from
 		/// the lifting height over the start, the last goes back up to it.
 		/// </summary>
 		private void WriteContour(StreamWriter stream, DetailContour contour, DetailBlock.DetailPlacement block, double thickness, int rotated, GcodeTool tool, int side, int stepZ, int steps, double lastStep)
 		{
-			DetailContour path = CommonGcode.ToolPath(contour, tool._diameter, side);
+			Func<Point2D, Point2D> place = p => { DetailPreprocessing.TicketTurn(ref p, true, block, _ticket, _ticketRotated, _style); return p; };
+			bool outside = side < 0;
+			double zigzag = outside ? _settings.NC_ZigzagOut : _settings.NC_ZigzagInner;
+			DetailContour path = CommonGcode.ToolPath(contour, tool._diameter, side, outside ? _settings.NC_OutAllowance : _settings.NC_InAllowance, _settings.NC_RoundContour, side == 0 ? (bool?)null : outside ? _settings.NC_ClockwiseOut : _settings.NC_ClockwiseIn, zigzag, place);
 			if (path._listContour.Count == 0)
 				return;
-			Func<Point2D, Point2D> place = p => { DetailPreprocessing.TicketTurn(ref p, true, block, _ticket, _ticketRotated, _style); return p; };
 			Point2D start = place(new Point2D(path._listContour[0].StartPoint()));
 			double lift = _settings.NC_Lifting;
 			if (lift < _thickness)
@@ -1980,10 +1982,10 @@ namespace CyteRel.Works.Manufacturing.CAM
 				CommonGcode.newString(stream, ref num, string.Format("G00 Z{0:F3}", lift));
 				CommonGcode.newString(stream, ref num, string.Format("G00 X{0:F3} Y{1:F3}", start.X, start.Y));
 			}
-			if (side != 0)
-				WriteZigzag(stream, path, rotated, Math.Max(tool._diameter * 2, 10), block, _ticketW, _settings.NC_AdditionalDepth, tool, _settings.NC_FrontSide, stepZ, steps, lastStep, ref start);
+			if (side != 0 && (outside ? _settings.NC_OutZigzag : _settings.NC_InnerZigzag))
+				WriteZigzag(stream, path, rotated, zigzag, block, _ticketW, _settings.NC_AdditionalDepth, tool, _settings.NC_FrontSide, stepZ, steps, lastStep, ref start);
 			CommonGcode.newString(stream, ref num, string.Format("G01 Z{0:F3} F{1:F1}", bottom, tool._workingFeed));
-			CommonGcode.WriteMoves(stream, ref num, path, place, false);
+			CommonGcode.WriteMoves(stream, ref num, path, place);
 			if (stepZ == steps)
 				CommonGcode.newString(stream, ref num, string.Format("G00 Z{0:F3}", lift));
 		}

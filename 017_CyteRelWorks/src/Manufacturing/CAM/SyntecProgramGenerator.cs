@@ -1649,10 +1649,10 @@ namespace CyteRel.Works.Manufacturing.CAM {
 		/// </summary>
 		private void WriteContour(StreamWriter stream, DetailContour contour, CyteRel.Works.Manufacturing.DetailBlock.DetailPlacement block, double depth, int rotated, ref int strNum, CyteRel.Works.Server.GcodeTool tool, int side, int stepZ, int steps, double lastStep = 0)
 		{
-			DetailContour path = CommonGcode.ToolPath(contour, tool._diameter, side);
+			Func<Point2D, Point2D> place = p => { DetailPreprocessing.TicketTurn(ref p, true, block, _ticket, _ticketRotated, _style); return p; };
+			DetailContour path = CommonGcode.ToolPath(contour, tool._diameter, side, 0, true, null, 0, place);
 			if (path._listContour.Count == 0)
 				return;
-			Func<Point2D, Point2D> place = p => { DetailPreprocessing.TicketTurn(ref p, true, block, _ticket, _ticketRotated, _style); return p; };
 			Point2D start = place(new Point2D(path._listContour[0].StartPoint()));
 			double lift = _settings.SyntecLifting;
 			if (lift < _thickness)
@@ -1671,7 +1671,7 @@ namespace CyteRel.Works.Manufacturing.CAM {
 			if (side != 0)
 				WriteZigzag(stream, path, block, rotated, Math.Max(tool._diameter * 2, 10), _ticketW, _settings.SyntecAdditionalDepth, tool, _settings.SyntecFrontSide, ref strNum, stepZ, steps, lastStep);
 			CommonGcode.newString(stream, ref strNum, string.Format("G01 Z{0:F3} F{1:F1}", bottom, tool._workingFeed));
-			CommonGcode.WriteMoves(stream, ref strNum, path, place, true);
+			CommonGcode.WriteMoves(stream, ref strNum, path, place);
 			if (stepZ == steps)
 				CommonGcode.newString(stream, ref strNum, string.Format("G00 Z{0:F3}", lift));
 		}

@@ -1206,10 +1206,12 @@ namespace CyteRel.Works.Manufacturing.CAM
 		/// </summary>
 		private void WriteContour(StreamWriter stream, DetailContour contour, DetailBlock.DetailPlacement block, double thickness, int rotated, ref int strNum, GcodeTool tool, int side, int stepZ, int steps, double lastStep)
 		{
-			DetailContour path = CommonGcode.ToolPath(contour, tool._diameter, side);
+			Func<Point2D, Point2D> place = p => { DetailPreprocessing.TicketTurn(ref p, true, block, _ticket, _ticketRotated, _style); return p; };
+			bool outside = side < 0;
+			double zigzag = outside ? _settings.WoodtecZigzagOut : _settings.WoodtecZigzagInner;
+			DetailContour path = CommonGcode.ToolPath(contour, tool._diameter, side, outside ? _settings.WoodtecOutAllowance : _settings.WoodtecInAllowance, _settings.WoodtecRoundContour, side == 0 ? (bool?)null : outside ? _settings.WoodtecClockwiseOut : _settings.WoodtecClockwiseIn, zigzag, place);
 			if (path._listContour.Count == 0)
 				return;
-			Func<Point2D, Point2D> place = p => { DetailPreprocessing.TicketTurn(ref p, true, block, _ticket, _ticketRotated, _style); return p; };
 			Point2D start = place(new Point2D(path._listContour[0].StartPoint()));
 			double lift = _settings.WoodtecLifting;
 			if (lift < _thickness)
@@ -1226,7 +1228,7 @@ namespace CyteRel.Works.Manufacturing.CAM
 				CommonGcode.newString(stream, ref strNum, string.Format("G00 X{0:F3} Y{1:F3}", start.X, start.Y));
 			}
 			CommonGcode.newString(stream, ref strNum, string.Format("G01 Z{0:F3} F{1:F1}", bottom, tool._workingFeed));
-			CommonGcode.WriteMoves(stream, ref strNum, path, place, true);
+			CommonGcode.WriteMoves(stream, ref strNum, path, place);
 			if (stepZ == steps)
 				CommonGcode.newString(stream, ref strNum, string.Format("G00 Z{0:F3}", lift));
 		}
