@@ -223,7 +223,8 @@ namespace CyteRel.bCUT.Controls
 
 		/// <summary>
 		/// Writes a row into its detail set, making the set for a new row. A row with errors is
-		/// written as excluded.
+		/// written as excluded; its check box keeps the user's choice, which counts again once
+		/// the errors are mended.
 		/// </summary>
 		private void WriteRow(DataGridViewRow row)
 		{
@@ -243,10 +244,6 @@ namespace CyteRel.bCUT.Controls
 			if (GetRowState(row) == Settings.DetailState.Error)
 				_builder._included = false;
 			_builder.WriteSchedule(set, la, wa);
-			bool loading = _loading;
-			_loading = true;
-			row.Cells[CuttingDetailsGridIndex.Included].Value = set.State != SetState.Excluded;
-			_loading = loading;
 		}
 
 		private AllowanceValidator GetAllowance(DataGridViewRow row, int column)
@@ -750,6 +747,8 @@ namespace CyteRel.bCUT.Controls
 					continue;
 				CuttingDetail detail = new CuttingDetail(source.Template, Guid.NewGuid());
 				detail.Billet = _manager.Billet;
+				// Numbers match maps to details: the taken detail gets a number of this schedule.
+				detail.DetailNumber = NextDetailNumber();
 				DetailSet<ISawing, CuttingDetail> set = Schedule.AddDetail(detail, source.UnprocessedCount, false);
 				set.State = SetState.Included;
 			}

@@ -106,13 +106,14 @@ namespace CyteRel.bCUT.Controls
 
         /// <summary>
         /// .NET parses an edit through the grid's CellParsing and Mono through this method alone:
-        /// both reach the grid's parsing (PropertiesGridView).
+        /// both reach the grid's parsing (PropertiesGridView). The first value of the new row is
+        /// stored as typed: the grid checks a row once it holds a value.
         /// </summary>
         public override object ParseFormattedValue(object formattedValue, DataGridViewCellStyle cellStyle,
             System.ComponentModel.TypeConverter formattedValueTypeConverter, System.ComponentModel.TypeConverter valueTypeConverter)
         {
             PropertiesGridView grid = DataGridView as PropertiesGridView;
-            if (grid == null)
+            if (grid == null || OwningRow.IsNewRow)
                 return base.ParseFormattedValue(formattedValue, cellStyle, formattedValueTypeConverter, valueTypeConverter);
             return grid.ParseCellValue(this, formattedValue, cellStyle);
         }
