@@ -1243,6 +1243,9 @@ namespace CyteRel.bCUT.Controls
 			_detailsGrid.RowHeadersDefaultCellStyle = dataGridViewCellStyle1;
 			_detailsGrid.RowHeadersVisible = false;
 			_detailsGrid.CellMouseClick += detailsGrid_CellMouseClick;
+			// .NET raises CellMouseClick for a header cell too, Mono only ColumnHeaderMouseClick.
+			if (Type.GetType("Mono.Runtime") != null)
+				_detailsGrid.ColumnHeaderMouseClick += detailsGrid_CellMouseClick;
 			_detailsGrid.SelectionChanged += DetailGridSelectionChanged;
 			// 
 			// allowanceMenuStrip
