@@ -268,6 +268,8 @@ namespace CyteRel.bCUT
                 stream.Seek(0, SeekOrigin.Begin);
                 ((IPersistent)sawing.InfoDocument).Load(stream);
                 operation.ResolveReferences(Program.Context.AssetManager());
+                // The maps of the file are cut from the operation's sheet or from sheets of their own size.
+                TestTickets(sawing);
             }
             // The task is numbered as a new one (see OnBeginEdit).
             if (Program.Communicator.Net)

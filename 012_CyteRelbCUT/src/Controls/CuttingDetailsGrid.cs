@@ -931,15 +931,19 @@ namespace CyteRel.bCUT.Controls
 
 		/// <summary>
 		/// A detail of the schedule not yet on maps that differs from the given one in nothing
-		/// but its number and pieces.
+		/// but its number and pieces; automatic allowances are compared by their being automatic
+		/// (the grid works them out anew).
 		/// </summary>
 		private DetailSet<ISawing, CuttingDetail> FindEqual(CuttingDetail detail)
 		{
 			foreach (DetailSet<ISawing, CuttingDetail> set in Sets)
 			{
 				CuttingDetail other = set.Template;
-				if (!set.HasProcessed && other.Length == detail.Length && other.Width == detail.Width
-					&& other.LengthAllowance == detail.LengthAllowance && other.WidthAllowance == detail.WidthAllowance
+				if (!set.HasProcessed && other.Length - other.LengthAllowance == detail.Length - detail.LengthAllowance
+					&& other.Width - other.WidthAllowance == detail.Width - detail.WidthAllowance
+					&& other.LengthAllowanceAuto == detail.LengthAllowanceAuto && other.WidthAllowanceAuto == detail.WidthAllowanceAuto
+					&& (other.LengthAllowanceAuto || other.LengthAllowance == detail.LengthAllowance)
+					&& (other.WidthAllowanceAuto || other.WidthAllowance == detail.WidthAllowance)
 					&& other.EdgeLen == detail.EdgeLen && other.EdgeHig == detail.EdgeHig && other.Name == detail.Name
 					&& other.Code == detail.Code && other.Comment == detail.Comment && other.CanRotate == detail.CanRotate)
 					return set;
