@@ -223,7 +223,8 @@ namespace CyteRel.bCUT.Controls
 
 		/// <summary>
 		/// Writes a row into its detail set, making the set for a new row. A row with errors is
-		/// written as excluded.
+		/// written as excluded; its check box keeps the user's choice, which counts again once
+		/// the errors are mended.
 		/// </summary>
 		private void WriteRow(DataGridViewRow row)
 		{
@@ -243,10 +244,6 @@ namespace CyteRel.bCUT.Controls
 			if (GetRowState(row) == Settings.DetailState.Error)
 				_builder._included = false;
 			_builder.WriteSchedule(set, la, wa);
-			bool loading = _loading;
-			_loading = true;
-			row.Cells[CuttingDetailsGridIndex.Included].Value = set.State != SetState.Excluded;
-			_loading = loading;
 		}
 
 		private AllowanceValidator GetAllowance(DataGridViewRow row, int column)
@@ -750,6 +747,8 @@ namespace CyteRel.bCUT.Controls
 					continue;
 				CuttingDetail detail = new CuttingDetail(source.Template, Guid.NewGuid());
 				detail.Billet = _manager.Billet;
+				// Numbers match maps to details: the taken detail gets a number of this schedule.
+				detail.DetailNumber = NextDetailNumber();
 				DetailSet<ISawing, CuttingDetail> set = Schedule.AddDetail(detail, source.UnprocessedCount, false);
 				set.State = SetState.Included;
 			}
@@ -932,15 +931,19 @@ namespace CyteRel.bCUT.Controls
 
 		/// <summary>
 		/// A detail of the schedule not yet on maps that differs from the given one in nothing
-		/// but its number and pieces.
+		/// but its number and pieces; automatic allowances are compared by their being automatic
+		/// (the grid works them out anew).
 		/// </summary>
 		private DetailSet<ISawing, CuttingDetail> FindEqual(CuttingDetail detail)
 		{
 			foreach (DetailSet<ISawing, CuttingDetail> set in Sets)
 			{
 				CuttingDetail other = set.Template;
-				if (!set.HasProcessed && other.Length == detail.Length && other.Width == detail.Width
-					&& other.LengthAllowance == detail.LengthAllowance && other.WidthAllowance == detail.WidthAllowance
+				if (!set.HasProcessed && other.Length - other.LengthAllowance == detail.Length - detail.LengthAllowance
+					&& other.Width - other.WidthAllowance == detail.Width - detail.WidthAllowance
+					&& other.LengthAllowanceAuto == detail.LengthAllowanceAuto && other.WidthAllowanceAuto == detail.WidthAllowanceAuto
+					&& (other.LengthAllowanceAuto || other.LengthAllowance == detail.LengthAllowance)
+					&& (other.WidthAllowanceAuto || other.WidthAllowance == detail.WidthAllowance)
 					&& other.EdgeLen == detail.EdgeLen && other.EdgeHig == detail.EdgeHig && other.Name == detail.Name
 					&& other.Code == detail.Code && other.Comment == detail.Comment && other.CanRotate == detail.CanRotate)
 					return set;
