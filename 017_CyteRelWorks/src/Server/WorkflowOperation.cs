@@ -31,7 +31,7 @@ namespace CyteRel.Works.Server
 
 		/// <summary>
 		/// Points to the technological operation; its object may be created lazily on first access
-		/// through Operation.
+		/// through Operation. Its type ID is the operation's kind, which GetFileLost creates anew.
 		/// </summary>
 		private WC.GuidPtr<ITechnologicalOperation> _operationPtr;
 		
@@ -39,7 +39,7 @@ namespace CyteRel.Works.Server
 		{
 			_task = task;
 			_workplacePtr = new WC.GuidPtr<Workplace>(AssetManager.DefaultWorkplace);
-			_operationPtr = new WC.GuidPtr<ITechnologicalOperation>(WorksOperationManager.NewInstance(operationKindID));
+			_operationPtr = new WC.GuidPtr<ITechnologicalOperation>(Guid.Empty, operationKindID) { Object = WorksOperationManager.NewInstance(operationKindID) };
 		}
 
 		public WorkflowOperation(ManufacturingTask task, Guid operationKindID, WorkflowOperation copy)
@@ -49,7 +49,7 @@ namespace CyteRel.Works.Server
 			_workplacePtr = new WC.GuidPtr<Workplace>(copy._workplacePtr);
 			_task = task;
 			_workplacePtr = new WC.GuidPtr<Workplace>(AssetManager.DefaultWorkplace);
-			_operationPtr = new WC.GuidPtr<ITechnologicalOperation>(WorksOperationManager.NewInstance(operationKindID));
+			_operationPtr = new WC.GuidPtr<ITechnologicalOperation>(Guid.Empty, operationKindID) { Object = WorksOperationManager.NewInstance(operationKindID) };
 		}
 
 
@@ -66,7 +66,7 @@ namespace CyteRel.Works.Server
 
 			// The clone, not the source operation, becomes owned by this operation.
 			ITechnologicalOperation operationNative = (ITechnologicalOperation)op.Clone();
-			_operationPtr = new WC.GuidPtr<ITechnologicalOperation>(operationNative);
+			_operationPtr = new WC.GuidPtr<ITechnologicalOperation>(Guid.Empty, copy._operationPtr.TypeID) { Object = operationNative };
 	   }
 
 
