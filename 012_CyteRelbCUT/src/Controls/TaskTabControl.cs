@@ -76,7 +76,12 @@ namespace CyteRel.bCUT.Controls
                 //current task was removed
                 Manager.EdgeCoveringManager.CurrentOperation = null;
 
+            // Mono paints the tabs while a page is taken out, before it moves the selection off
+            // a removed last page, and fails: hidden meanwhile.
+            bool visible = Visible;
+            Visible = false;
             Controls.Remove(page);
+            Visible = visible;
             page.CuttingTaskControl = null; // to prevent it from disposing
             page.Dispose();
         }

@@ -154,6 +154,29 @@ namespace CyteRel.Tests
             Assert.Equal(600, sets[0].Template.Length.ToMillimeter, 3);
             Assert.False(sets[1].Template.LengthAllowanceAuto);
             Assert.Equal(605, sets[1].Template.Length.ToMillimeter, 3);
+
+            // The same detail imported again joins the one whose allowance the grid worked out.
+            page.Grid.AddDetails(new List<object[]> { Row("600", "400", 2, edges: "BB") }, false, true, page.Sawing.Billet, 1);
+            Assert.Equal(new uint[] { 3, 1 }, Sets(page).Select(s => s.UnprocessedCount).ToArray());
+        }
+
+        /// <summary>A detail typed into the grid's new row, as the grid parses a typed cell.</summary>
+        [Fact]
+        public void A_typed_detail_takes_the_next_number_stays_included_and_its_typed_edges_give_the_allowance()
+        {
+            Page page = Open();
+            page.Grid.AddDetails(new List<object[]> { Row("600", "400", 1) }, false, false, page.Sawing.Billet, 1);
+            DataGridViewRow row = page.Grid.Rows[page.Grid.Rows.Add()];
+            foreach (int column in new[] { CuttingDetailsGridIndex.Length, CuttingDetailsGridIndex.Width, CuttingDetailsGridIndex.EdgeLen })
+            {
+                DataGridViewCell cell = row.Cells[column];
+                cell.Value = cell.ParseFormattedValue(column == CuttingDetailsGridIndex.EdgeLen ? "BB" : "300", cell.InheritedStyle, null, null);
+            }
+
+            DetailSet<ISawing, CuttingDetail> set = Sets(page)[1];
+            Assert.Equal(2u, set.Template.DetailNumber);
+            Assert.Equal(SetState.Included, set.State);
+            Assert.Equal(302, set.Template.Width.ToMillimeter, 3);
         }
 
         [Fact]

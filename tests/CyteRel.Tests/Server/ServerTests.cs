@@ -81,7 +81,7 @@ namespace CyteRel.Tests
         }
 
         /// <summary>A sheet material with a billet and a panel saw, made as the manager makes them.</summary>
-        private static void CreateAssets(IUserContext context, out Guid material, out Guid billet, out Guid saw)
+        internal static void CreateAssets(IUserContext context, out Guid material, out Guid billet, out Guid saw)
         {
             IAppearance appearance = (IAppearance)Create(context, new AppearanceBuilder(), b =>
             {

@@ -1,0 +1,231 @@
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Linq;
+using System.Reflection;
+using System.Windows.Forms;
+using Communicator;
+using CyteRel.bCUT;
+using CyteRel.bCUT.Controls;
+using CyteRel.Works.Communication;
+using CyteRel.Works.Core;
+using CyteRel.Works.Server;
+using Xunit;
+using BCutProgram = CyteRel.bCUT.Program;
+
+namespace CyteRel.Tests
+{
+    /// <summary>
+    /// bCUT as a user drives it: the server and catalogues started as its Main starts them, its
+    /// main window on a database folder of its own, dialogs answered as they open.
+    /// </summary>
+    [Collection("server")]
+    public class BCutTests : IDisposable
+    {
+        private readonly string _folder = Path.Combine(Path.GetTempPath(), "bcut-" + Guid.NewGuid().ToString("N"));
+        private readonly string _previous = SystemConfiguration.GetDatabaseDirectory();
+        private readonly Modal _modal = new Modal();
+        private MainForm _form;
+
+        public BCutTests()
+        {
+            Directory.CreateDirectory(_folder);
+            SystemConfiguration.SetDatabaseDirectory(_folder);
+        }
+
+        public void Dispose()
+        {
+            try
+            {
+                if (_form != null)
+                    _form.Dispose();
+                Assert.Empty(_modal.Unexpected);
+            }
+            finally
+            {
+                _modal.Dispose();
+                SystemConfiguration.SetDatabaseDirectory(_previous);
+                Directory.Delete(_folder, true);
+            }
+        }
+
+        /// <summary>The steps of Program.Main up to its main window.</summary>
+        private static IUserContext Start()
+        {
+            ICommunicator communicator = CommunicatorManager.CreateCommunicator(false);
+            Assert.True(communicator.Connect());
+            communicator.AssetStream();
+            ConnectionManager.StartServer("en");
+            ConnectionManager.RestartServer();
+            BCutProgram._communicator = communicator;
+            communicator.Context = ConnectionManager.CreateConnection(new ProgramCredential("bCUT"));
+            Type program = typeof(BCutProgram);
+            program.GetField("_nameResolver", BindingFlags.NonPublic | BindingFlags.Static)
+                .SetValue(null, Activator.CreateInstance(program.GetNestedType("NameResolverImpl", BindingFlags.NonPublic), true));
+            ConnectionManager.Login(communicator.Context);
+            Assert.Null(communicator.Context.LastError);
+            communicator.SetIsServer();
+            foreach (string step in new[] { "CreateCatalogues", "ConfigureTemplates" })
+                program.GetMethod(step, BindingFlags.NonPublic | BindingFlags.Static).Invoke(null, null);
+            communicator.CreateTaskCatalogues();
+            return communicator.Context;
+        }
+
+        /// <summary>The server test's sheet material, billet and panel saw, and an edge bander.</summary>
+        private static void CreateAssets(IUserContext context)
+        {
+            ServerTests.CreateAssets(context, out Guid material, out Guid billet, out Guid saw);
+            ManufacturerBuilder maker = new ManufacturerBuilder();
+            ((IEntityCreator)maker).InitDefault();
+            maker.Name = "Banders Ltd";
+            maker.AddProductType(EdgeCoveringMachineType.Instanse);
+            IUnique manufacturer = ((IEntityCreator)maker).NewEntity();
+            context.CreateEntity(manufacturer);
+            EdgeCoveringMachineBuilder bander = new EdgeCoveringMachineBuilder();
+            bander.Name = bander.Model = "Edge bander";
+            bander.Manufacturer = (CyteRel.Works.Assets.IManufacturer)manufacturer;
+            bander.Overhang = bander.Productivity = new CyteRel.Works.Core.Measures.MeasuredValue(2, CyteRel.Works.Core.Measures.MeasureSystem.Millimeter);
+            context.CreateEntity(((IEntityCreator)bander).NewEntity());
+        }
+
+        private void Open(params string[] commandLine)
+        {
+            _form = new MainForm();
+            _form.CommandLine = commandLine;
+            _form.Show();
+            Application.DoEvents();
+        }
+
+        private T Find<T>(string name) where T : Control
+        {
+            return Modal.Find<T>(_form, name);
+        }
+
+        private void Click(string button)
+        {
+            Application.DoEvents();
+            Find<Button>(button).PerformClick();
+            Application.DoEvents();
+        }
+
+        private ManufacturingTaskControl Browser
+        {
+            get { return _form.Controls.OfType<ManufacturingTaskControl>().Single(); }
+        }
+
+        /// <summary>Details in the grid of the open task's first material.</summary>
+        private uint DetailsCount
+        {
+            get { return Descendants(_form).OfType<CuttingDetailsGrid>().First().DetailsCount; }
+        }
+
+        private static IEnumerable<Control> Descendants(Control control)
+        {
+            return control.Controls.Cast<Control>().SelectMany(c => new[] { c }.Concat(Descendants(c)));
+        }
+
+        private Guid Id(TreeNode node)
+        {
+            MethodInfo get = typeof(ManufacturingTaskControl).GetMethod("GetNodeTask", BindingFlags.NonPublic | BindingFlags.Instance);
+            return ((CyteRel.Works.Workflow.INodeTask)get.Invoke(Browser, new object[] { node })).Id;
+        }
+
+        private void Select(TreeNode node)
+        {
+            Find<TreeView>("manufacturingTaskTree").SelectedNode = node;
+            Application.DoEvents();
+        }
+
+        /// <summary>The task nodes of the tree: state, date, task.</summary>
+        private List<TreeNode> Tasks
+        {
+            get
+            {
+                TreeView tree = Find<TreeView>("manufacturingTaskTree");
+                return tree.Nodes[0].Nodes.Cast<TreeNode>().SelectMany(s => s.Nodes.Cast<TreeNode>())
+                    .SelectMany(d => d.Nodes.Cast<TreeNode>()).ToList();
+            }
+        }
+
+        [Fact]
+        public void Without_a_panel_saw_the_main_window_opens_and_new_tasks_are_refused()
+        {
+            Start();
+            _modal.Press("OK");
+            Open();
+
+            Assert.Single(Find<TreeView>("manufacturingTaskTree").Nodes);
+            Assert.False(Browser.btnNewTask.Enabled);
+            Assert.False(Browser.btnExcel.Enabled);
+            Assert.False(Browser.btnText.Enabled);
+        }
+
+        [Fact]
+        public void A_task_from_an_xml_file_is_saved_copied_deleted_and_opened_again()
+        {
+            CreateAssets(Start());
+            string file = Path.Combine(_folder, "cabinet.xml");
+            File.WriteAllText(file, "<material-export>\n<material>\n<name>Beech 18</name>\n<length>2800</length>\n<width>2070</width>\n"
+                + "<detail>\n<length>720</length>\n<width>560</width>\n<amount>2</amount>\n<name>Side</name>\n</detail>\n"
+                + "<detail>\n<length>564</length>\n<width>560</width>\n<amount>1</amount>\n</detail>\n</material>\n</material-export>");
+            _modal.Press("OK");
+            Open("/x", file);
+            Assert.Equal(2u, DetailsCount);
+
+            Click("btnSave");
+            _modal.Press("No");
+            Click("btnClose");
+            TreeNode task = Assert.Single(Tasks);
+            Assert.Equal("cabinet", task.Text);
+
+            Guid id = Id(task);
+
+            Select(task);
+            Browser.btnCopyTask.PerformClick();
+            Assert.Equal(2, Tasks.Count);
+            Select(Tasks.Single(t => Id(t) != id));
+            _modal.Press("OK");
+            Browser.btnDeleteTask.PerformClick();
+            Select(task = Assert.Single(Tasks));
+            Assert.Equal(id, Id(task));
+
+            Browser.btnEditTask.PerformClick();
+            Application.DoEvents();
+            Assert.Equal(2u, DetailsCount);
+        }
+
+        /// <summary>
+        /// The text import reads the rows from the first one asked, split by the chosen separator,
+        /// and refuses a line without it.
+        /// </summary>
+        [Fact]
+        public void Text_import_reads_the_detail_rows_and_refuses_a_line_without_separator()
+        {
+            CreateAssets(Start());
+            string file = Path.Combine(_folder, "kitchen.txt");
+            File.WriteAllText(file, "Kitchen\n600;400;2\n300;200;5\n\n");
+            Action<Form> settings = form =>
+            {
+                Modal.Find<ComboBox>(form, "cmbSeparator").SelectedIndex = 1;
+                Modal.Find<NumericUpDown>(form, "udRowFrom").Value = 2;
+                Modal.Find<Button>(form, "btnOK").PerformClick();
+            };
+            _modal.Then(settings);
+            Importer importer = new TextImporter(Importer.ImportMode.Create);
+            typeof(Importer).GetField("_fileName", BindingFlags.NonPublic | BindingFlags.Instance).SetValue(importer, file);
+
+            Assert.True(importer.DoImport());
+            List<object[]> rows = Assert.Single(importer.ImportedList)._detailsInfo;
+            Assert.Equal(new object[] { "600", "300" }, rows.Select(r => r[(int)DetailHeaders.H_LENGTH]));
+            Assert.Equal(new object[] { "400", "200" }, rows.Select(r => r[(int)DetailHeaders.H_STRINGMARK]));
+            Assert.Equal(new object[] { 2.0, 5.0 }, rows.Select(r => r[(int)DetailHeaders.H_AMOUNT]));
+
+            File.WriteAllText(file, "Kitchen\n600 400 2\n");
+            _modal.Then(settings);
+            _modal.Press("OK");
+            importer = new TextImporter(Importer.ImportMode.Create);
+            typeof(Importer).GetField("_fileName", BindingFlags.NonPublic | BindingFlags.Instance).SetValue(importer, file);
+            Assert.False(importer.DoImport());
+        }
+    }
+}
