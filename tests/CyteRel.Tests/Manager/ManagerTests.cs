@@ -271,11 +271,7 @@ namespace CyteRel.Tests
             Open();
             New("Textures", page =>
             {
-                _modal.Then(open =>
-                {
-                    open.Controls.OfType<ComboBox>().Single(c => c.GetType() == typeof(ComboBox) && !c.Text.Contains("*")).Text = image;
-                    Modal.Button(open, "Open").PerformClick();
-                });
+                _modal.File(image, "Open");
                 Modal.Find<Button>(page, "btnLoad").PerformClick();
             });
             NewMaterials();
@@ -519,11 +515,7 @@ namespace CyteRel.Tests
             Modal.Find<Button>(Select("Chipboard 16.0 MM"), "btnAddBillet").PerformClick();
             Click("btnSave");
 
-            _modal.Then(save =>
-            {
-                save.Controls.OfType<ComboBox>().Single(c => c.GetType() == typeof(ComboBox) && !c.Text.Contains("*")).Text = export;
-                Modal.Button(save, "Save").PerformClick();
-            });
+            _modal.File(export, "Save");
             Menu("materialStatisticsToolStripMenuItem");
             Assert.Contains("2800", File.ReadAllText(export));
             try

@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
+using System.Reflection;
 using System.Windows.Forms;
 
 namespace CyteRel.Tests
@@ -12,7 +13,7 @@ namespace CyteRel.Tests
     internal sealed class Modal : IDisposable
     {
         private readonly Queue<Action<Form>> _answers = new Queue<Action<Form>>();
-        private readonly HashSet<Form> _seen = new HashSet<Form>();
+        private readonly Dictionary<Form, DateTime> _seen = new Dictionary<Form, DateTime>();
         private Timer _timer;
         public readonly List<string> Unexpected = new List<string>();
 
@@ -30,6 +31,21 @@ namespace CyteRel.Tests
         public void Press(string button)
         {
             Then(form => Button(form, button).PerformClick());
+        }
+
+        /// <summary>
+        /// Answers a file dialog with the file, after going to the home folder in its places bar:
+        /// Mono's dialog refuses any name while the folder it shows (by default ~/Desktop) is missing.
+        /// </summary>
+        public void File(string path, string button)
+        {
+            Then(dialog =>
+            {
+                Control places = dialog.Controls.Cast<Control>().Single(c => c.GetType().Name == "PopupButtonPanel");
+                typeof(Control).GetMethod("OnClick", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(places.Controls.Cast<Control>().Single(c => c.Text == "Personal"), new object[] { EventArgs.Empty });
+                dialog.Controls.OfType<ComboBox>().Single(c => c.GetType() == typeof(ComboBox) && !c.Text.Contains("*")).Text = path;
+                Button(dialog, button).PerformClick();
+            });
         }
 
         public static Button Button(Control form, string text)
@@ -60,10 +76,21 @@ namespace CyteRel.Tests
 
         private void OnTick(object sender, EventArgs e)
         {
-            Form form = Application.OpenForms.Cast<Form>().LastOrDefault(f => f.Modal && f.Visible && !_seen.Contains(f));
+            foreach (Form closed in _seen.Keys.Where(f => !f.Visible).ToList())
+                _seen.Remove(closed);
+            Form form = Application.OpenForms.Cast<Form>().LastOrDefault(f => f.Modal && f.Visible);
             if (form == null)
                 return;
-            _seen.Add(form);
+            // A window that its answer left open would wait forever: it is given up and listed.
+            if (_seen.ContainsKey(form))
+            {
+                if (DateTime.Now - _seen[form] < TimeSpan.FromSeconds(20))
+                    return;
+                Unexpected.Add(form.GetType().Name + " '" + form.Text + "': left open by its answer");
+                form.DialogResult = DialogResult.Cancel;
+                return;
+            }
+            _seen.Add(form, DateTime.Now);
             _timer.Stop();
             Listen();
             Application.DoEvents();

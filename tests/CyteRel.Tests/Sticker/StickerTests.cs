@@ -69,11 +69,7 @@ namespace CyteRel.Tests
 
         private void Open(string file)
         {
-            _modal.Then(open =>
-            {
-                open.Controls.OfType<ComboBox>().Single(c => c.GetType() == typeof(ComboBox) && !c.Text.Contains("*")).Text = file;
-                Modal.Button(open, "Open").PerformClick();
-            });
+            _modal.File(file, "Open");
             Modal.Find<Button>(_editor, "btnLoad").PerformClick();
             Application.DoEvents();
         }
