@@ -212,9 +212,10 @@ namespace CyteRel.bCUT.Reporting
                 }
                 _edgesTable.RowsAsHeader = 2;
                 _edgesTable.Border = TablePen.DefaultPrintPen();
-                // The machine line may be null when no operation had a machine, yet it is still
-                // cast and added as a block.
-                Pagination.AddBlock((IPageBlock)_edgeUsageString);
+                // The machine line is null when no operation had a machine; a null block would
+                // end the layout of the document before the table.
+                if (_edgeUsageString != null)
+                    Pagination.AddBlock((IPageBlock)_edgeUsageString);
                 Pagination.AddBlock((IPageBlock)_edgesTable);
             }
             else

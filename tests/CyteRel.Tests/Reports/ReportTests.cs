@@ -42,7 +42,7 @@ namespace CyteRel.Tests
             Directory.CreateDirectory(_folder);
             _settings.PrintReport = _settings.PrintDetailsReports = _settings.PrintScrapsReports = _settings.AllowScraps = true;
             _settings.PrintMapsReport = _settings.PrintDetailsLayout = _settings.PrintMapLayout = true;
-            _settings.ReportCommonPrint = _settings.ReportCommonMaterialTablePrint = true;
+            _settings.ReportCommonPrint = _settings.ReportCommonMaterialTablePrint = _settings.PrintEdgesReport = _settings.ReportCommonEdges = true;
             _settings.CheckTurns = _settings.OnlyPack = false;
             _settings.PrintReportDetailQuantity = _settings.PrintReportDetailSquare = true;
         }
@@ -62,7 +62,18 @@ namespace CyteRel.Tests
             public ICuttingManager CuttingManager { get { return null; } }
             public IDetailListManager DetailsManager { get { return null; } }
             public ISawing Operation { get { return Sawing; } }
-            public EdgeCoveringOperation EdgeCoveringOperation { get { return new EdgeCoveringOperation(Sawing); } }
+            /// <summary>The edge usage as the page counts it: the placed pieces of each detail.</summary>
+            public EdgeCoveringOperation EdgeCoveringOperation
+            {
+                get
+                {
+                    EdgeCoveringOperation edges = new EdgeCoveringOperation(Sawing);
+                    IEnumerator<DetailSet<ISawing, CuttingDetail>> sets = Sawing.DetailSchedule.Details;
+                    while (sets.MoveNext())
+                        edges.AddDetail(sets.Current.Template, sets.Current.ProcessedCount);
+                    return edges;
+                }
+            }
             public IWorkflowOperation WorkflowOperation { get { return null; } }
             public ISheetBillet Billet { get { return Sawing.Billet; } }
             public DisplayMode ViewMode { get; set; }
@@ -128,6 +139,9 @@ namespace CyteRel.Tests
             saw._minCutOffset = Mm(0);
             sawing.Machine = (ISawMachine)((IEntityCreator)saw).NewEntity();
             sawing.BilletsCount = TicketViewControl.UnlimitedCount;
+            foreach (string alias in new[] { "A", "B", "C", "D" })
+                sawing.EdgeCovering.AddAlias(alias);
+            sawing.EdgeCovering.GetAlias(0).Material = new CustomShapeMaterial("PVC 22", Mm(22), Mm(2));
             foreach (double[] d in new[] { new double[] { 1, 600, 400, 12 }, new double[] { 2, 800, 300, 6 } })
             {
                 CuttingDetail detail = new CuttingDetail(new GuidPtr<ISheetBillet>(sheet));
@@ -136,6 +150,7 @@ namespace CyteRel.Tests
                 detail.Width = Mm(d[2]);
                 detail.CanRotate = true;
                 detail.LengthAllowance = detail.WidthAllowance = Mm(0);
+                detail.EdgeLen = d[0] == 1 ? "AA" : "";
                 sawing.DetailSchedule.AddDetail(detail, (uint)d[3], false).State = SetState.Included;
             }
             Page page = new Page { Sawing = sawing, ManufacturingTaskManager = task };
@@ -206,6 +221,10 @@ namespace CyteRel.Tests
             Assert.Matches(@"^4[.,]320", placed.Row(3).Cell(2).StringValue);
             // the tables fill the first page, the map of the one sheet takes the second
             Assert.Equal(2, Layout(report).PagesCount);
+            // the edges used, after the summary, though no edge-banding machine is chosen
+            Table edges = parts.OfType<EdgeReportDocument>().Single().Pagination.Blocks.OfType<Table>().Single();
+            Assert.Equal(2u, edges.RowsCount);
+            Assert.True(edges.Row(1).PagePosition.Y > 0);
             // the sign-off columns share the page width by their fill weights
             Assert.True(parts.OfType<OrderReportDocument>().Single()._documentRect.Width > 400);
 
