@@ -44,6 +44,7 @@ namespace CyteRel.Tests
 
         public void Dispose()
         {
+            ServerSettings.Default.Reset();
             SystemConfiguration.SetDatabaseDirectory(_previous);
             Directory.Delete(_folder, true);
         }
