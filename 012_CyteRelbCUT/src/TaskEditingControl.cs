@@ -1285,6 +1285,8 @@ namespace CyteRel.bCUT
                     // save happens once, after the task is marked Ready.
                     extraSave = (object.Equals(sender, btnConfirm) && CyteRel.PDM.Properties.Settings.Default.SaveTaskAsCheck && CyteRel.PDM.Properties.Settings.Default.SaveTaskDir.Length > 0);
                     SaveTask(Task, extraSave);
+                    // The saved task keeps its number: closing it unsaved later hands back none.
+                    _superNew = false;
                 }
             }
             catch (Exception ex)
@@ -2274,6 +2276,7 @@ namespace CyteRel.bCUT
             // The task is cleared before EndEdit is raised, so handlers see Editable as false.
             // EndEdit needs an attached handler.
             _editingTask = null;
+            _superNew = false;
             EndEdit(this, EventArgs.Empty);
         }
 
