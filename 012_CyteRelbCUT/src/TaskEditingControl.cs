@@ -2265,7 +2265,10 @@ namespace CyteRel.bCUT
             {
                 try
                 {
+                    // The page's views leave the database as when one operation is deleted.
+                    CuttingTaskControl page = ((OperationTabPage)operationsTab.Controls[0]).CuttingTaskControl;
                     operationsTab.DeleteTask(0);
+                    DetachPage(page);
                 }
                 catch (System.Exception ex)
                 {

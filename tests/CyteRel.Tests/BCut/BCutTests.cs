@@ -9,6 +9,7 @@ using CyteRel.bCUT;
 using CyteRel.bCUT.Controls;
 using CyteRel.Works.Communication;
 using CyteRel.Works.Core;
+using CyteRel.Works.Manufacturing;
 using CyteRel.Works.Server;
 using Xunit;
 using BCutProgram = CyteRel.bCUT.Program;
@@ -38,7 +39,15 @@ namespace CyteRel.Tests
             try
             {
                 if (_form != null)
+                {
+                    // an open task is closed unsaved, as the program does on exit: its views leave the server
+                    if (Field<TaskEditingControl>("_taskEditingControl").Editable)
+                    {
+                        _modal.Press("No");
+                        Click("btnClose");
+                    }
                     _form.Dispose();
+                }
                 Assert.Empty(_modal.Unexpected);
             }
             finally
@@ -72,7 +81,7 @@ namespace CyteRel.Tests
         }
 
         /// <summary>The server test's sheet material, billet and panel saw, and an edge bander.</summary>
-        private static void CreateAssets(IUserContext context)
+        private static Guid CreateAssets(IUserContext context)
         {
             ServerTests.CreateAssets(context, out Guid material, out Guid billet, out Guid saw);
             ManufacturerBuilder maker = new ManufacturerBuilder();
@@ -86,6 +95,18 @@ namespace CyteRel.Tests
             bander.Manufacturer = (CyteRel.Works.Assets.IManufacturer)manufacturer;
             bander.Overhang = bander.Productivity = new CyteRel.Works.Core.Measures.MeasuredValue(2, CyteRel.Works.Core.Measures.MeasureSystem.Millimeter);
             context.CreateEntity(((IEntityCreator)bander).NewEntity());
+            return billet;
+        }
+
+        /// <summary>A task of two details opened from an XML file given on the command line.</summary>
+        private void OpenCabinet()
+        {
+            string file = Path.Combine(_folder, "cabinet.xml");
+            File.WriteAllText(file, "<material-export>\n<material>\n<name>Beech 18</name>\n<length>2800</length>\n<width>2070</width>\n"
+                + "<detail>\n<length>720</length>\n<width>560</width>\n<amount>2</amount>\n<name>Side</name>\n</detail>\n"
+                + "<detail>\n<length>564</length>\n<width>560</width>\n<amount>1</amount>\n</detail>\n</material>\n</material-export>");
+            _modal.Press("OK");
+            Open("/x", file);
         }
 
         private void Open(params string[] commandLine)
@@ -163,18 +184,17 @@ namespace CyteRel.Tests
         [Fact]
         public void A_task_from_an_xml_file_is_saved_copied_deleted_and_opened_again()
         {
-            CreateAssets(Start());
-            string file = Path.Combine(_folder, "cabinet.xml");
-            File.WriteAllText(file, "<material-export>\n<material>\n<name>Beech 18</name>\n<length>2800</length>\n<width>2070</width>\n"
-                + "<detail>\n<length>720</length>\n<width>560</width>\n<amount>2</amount>\n<name>Side</name>\n</detail>\n"
-                + "<detail>\n<length>564</length>\n<width>560</width>\n<amount>1</amount>\n</detail>\n</material>\n</material-export>");
-            _modal.Press("OK");
-            Open("/x", file);
+            IUserContext context = Start();
+            CreateAssets(context);
+            uint number = context.TaskNumber;
+            OpenCabinet();
             Assert.Equal(2u, DetailsCount);
 
             Click("btnSave");
             _modal.Press("No");
             Click("btnClose");
+            // the saved task keeps its number
+            Assert.Equal(number + 1, context.TaskNumber);
             TreeNode task = Assert.Single(Tasks);
             Assert.Equal("cabinet", task.Text);
 
@@ -226,6 +246,157 @@ namespace CyteRel.Tests
             importer = new TextImporter(Importer.ImportMode.Create);
             typeof(Importer).GetField("_fileName", BindingFlags.NonPublic | BindingFlags.Instance).SetValue(importer, file);
             Assert.False(importer.DoImport());
+        }
+            [Fact]
+        public void Spreadsheet_import_reads_the_detail_rows_of_the_first_sheet()
+        {
+            CreateAssets(Start());
+            string file = Path.Combine(_folder, "wardrobe.xlsx");
+            using (ClosedXML.Excel.XLWorkbook book = new ClosedXML.Excel.XLWorkbook())
+            {
+                ClosedXML.Excel.IXLWorksheet sheet = book.AddWorksheet("Details");
+                sheet.Cell(1, 1).Value = "Length";
+                sheet.Cell(2, 1).Value = 800;
+                sheet.Cell(2, 2).Value = 300;
+                sheet.Cell(2, 3).Value = 4;
+                book.SaveAs(file);
+            }
+            _modal.Then(form =>
+            {
+                Modal.Find<NumericUpDown>(form, "udRowFrom").Value = 2;
+                Modal.Find<Button>(form, "btnOK").PerformClick();
+            });
+            Importer importer = new ExcelImporter(Importer.ImportMode.Create);
+            typeof(Importer).GetField("_fileName", BindingFlags.NonPublic | BindingFlags.Instance).SetValue(importer, file);
+
+            Assert.True(importer.DoImport());
+            object[] row = Assert.Single(Assert.Single(importer.ImportedList)._detailsInfo);
+            Assert.Equal("800", row[(int)DetailHeaders.H_LENGTH]);
+            Assert.Equal(4.0, row[(int)DetailHeaders.H_AMOUNT]);
+        }
+
+        [Fact]
+        public void Tasks_are_found_filtered_shown_again_and_merged_and_the_database_has_no_lost_files()
+        {
+            CreateAssets(Start());
+            OpenCabinet();
+            Click("btnSave");
+            _modal.Press("No");
+            Click("btnClose");
+            Select(Tasks.Single());
+            Browser.btnCopyTask.PerformClick();
+            Assert.Equal(2, Tasks.Count);
+
+            _modal.Then(form =>
+            {
+                Modal.Find<CheckBox>(form, "chkTaskName").Checked = true;
+                Modal.Find<TextBox>(form, "txtTaskName").Text = "cabinet";
+                Modal.Button(form, "OK").PerformClick();
+            });
+            Browser.btnFindTask.PerformClick();
+            Browser.btnFilterTasks.PerformClick();
+            Assert.Equal("cabinet", Assert.Single(Tasks).Text);
+            Browser.btnAllTasks.PerformClick();
+            Assert.Equal(2, Tasks.Count);
+
+            Select(Tasks.Single(t => t.Text == "cabinet"));
+            _modal.Then(form =>
+            {
+                Modal.Find<ListView>(form, "tasksView").Items[0].Checked = true;
+                Modal.Find<CheckBox>(form, "chkDeleteMergedTasks").Checked = true;
+                Modal.Button(form, "OK").PerformClick();
+            });
+            Browser.btnMergeTask.PerformClick();
+            Assert.Equal("cabinet", Assert.Single(Tasks).Text);
+
+            _modal.Press("OK");
+            Browser.btnTestOperationFiles.PerformClick();
+        }
+
+        /// <summary>
+        /// Offcuts checked in the material selector are locked for the user; unchecked in the
+        /// offcut picker they are unlocked again.
+        /// </summary>
+        [Fact]
+        public void Offcuts_picked_for_a_new_task_are_locked_and_unlocked_when_left_out()
+        {
+            IUserContext context = Start();
+            ISheetBillet billet = context.GetObject<ISheetBillet>(CreateAssets(context));
+            SheetScrapSetBuilder builder = new SheetScrapSetBuilder(billet, "Left over", 2, 0, DateTime.Now, Guid.Empty);
+            ((IEntityCreator)builder).InitDefault();
+            builder._dimension = new CyteRel.Works.Core.Measures.SquareDimension(1200, 800, CyteRel.Works.Core.Measures.MeasureSystem.Millimeter);
+            ISheetScrap scrap = (ISheetScrap)((IEntityCreator)builder).NewEntity();
+            context.CreateEntity(scrap);
+            Guid user = BCutProgram.Communicator.UserGuid;
+            Open();
+
+            _modal.Then(form =>
+            {
+                TreeView billets = Modal.Find<TreeView>(form, "billetsTree");
+                billets.SelectedNode = billets.Nodes[0].Nodes[0];
+                Application.DoEvents();
+                Modal.Button(form, "OK").PerformClick();
+            });
+            Browser.btnNewTask.PerformClick();
+            Application.DoEvents();
+            scrap = context.GetObject<ISheetScrap>(scrap.ID);
+            Assert.Equal(2, scrap.GetFreeQuantity(user));
+
+            _modal.Then(form =>
+            {
+                Modal.Find<Button>(form, "btnDeselectAll").PerformClick();
+                Modal.Button(form, "OK").PerformClick();
+            });
+            Click("btnAddScraps");
+            Assert.Equal(0, scrap.GetFreeQuantity(user));
+        }
+
+        /// <summary>
+        /// The program settings dialog saves what is changed in it; About, Help and the manager
+        /// open and close; a task's details go to a spreadsheet.
+        /// </summary>
+        [Fact]
+        public void Settings_are_saved_about_help_and_manager_open_and_details_are_exported_to_a_spreadsheet()
+        {
+            CyteRel.bCUT.Properties.Settings settings = CyteRel.bCUT.Properties.Settings.Default;
+            bool fill = settings.FillEmptyEdges;
+            string documents = Environment.GetFolderPath(Environment.SpecialFolder.MyDocuments);
+            string[] books = Directory.GetFiles(documents, "Book*.xlsx");
+            CreateAssets(Start());
+            OpenCabinet();
+            try
+            {
+                _modal.Then(form =>
+                {
+                    Modal.Find<CheckBox>(form, "chkFillEmptyEdges").Checked = !fill;
+                    Modal.Button(form, "OK").PerformClick();
+                });
+                Field<ToolStripButton>("btnAppSettings").PerformClick();
+                Assert.Equal(!fill, settings.FillEmptyEdges);
+                _modal.Press("Close");
+                Field<ToolStripButton>("btnInfo").PerformClick();
+                Field<ToolStripButton>("btnHelp").PerformClick();
+                _modal.Then(form => form.Close());
+                Field<ToolStripButton>("toolStripButton1").PerformClick();
+
+                _modal.Press("OK");
+                Descendants(_form).OfType<ToolStrip>().SelectMany(t => t.Items.OfType<ToolStripButton>())
+                    .Single(b => b.Name == "btnExcelExport").PerformClick();
+                string book = Directory.GetFiles(documents, "Book*.xlsx").Except(books).Single();
+                using (ClosedXML.Excel.XLWorkbook workbook = new ClosedXML.Excel.XLWorkbook(book))
+                    Assert.Contains(workbook.Worksheet(1).CellsUsed(), c => c.GetString() == "720");
+                File.Delete(book);
+            }
+            finally
+            {
+                settings.FillEmptyEdges = fill;
+                settings.Save();
+            }
+        }
+
+        private T Field<T>(string name)
+        {
+            return (T)typeof(MainForm).GetField(name, BindingFlags.NonPublic | BindingFlags.Instance).GetValue(_form);
         }
     }
 }
