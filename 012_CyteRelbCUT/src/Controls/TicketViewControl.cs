@@ -273,6 +273,7 @@ namespace CyteRel.bCUT.Controls
 			operation.AddTicket(ticket, ticketGroup);
 			DisplayDocument ddoc = new DisplayDocument(
 				Manager.ManufacturingTaskManager.Task, operation, ticketGroup, ticket, 1, (uint)(_displayDocuments.Count + 1));
+			ddoc.CreateTextFields(Properties.DisplayPreferences.Instance, ddoc.MapNumber, (uint)operation.InfoDocument.AllTicketsCount, ticket.PatternStyle, operation.Machine.LaserCut);
 			_displayDocuments.Add(ddoc);
 			OnNotify(NotifyCode.ReadProperties);
 			udDisplayedMap.Value = udDisplayedMap.Maximum;
@@ -1317,6 +1318,9 @@ namespace CyteRel.bCUT.Controls
 		}
 		public void ChangeActiveMap(MapDrawingPanel map)
 		{
+			// Mono makes a new window for a new border, and the pointer then enters it again.
+			if (this.activeMap == map)
+				return;
 			if (this.activeMap != null)
 			{
 				this.activeMap.BorderStyle = BorderStyle.None;
@@ -1787,6 +1791,7 @@ namespace CyteRel.bCUT.Controls
 				if (_displayDocuments.Count < 1)
 					return;
 				panel2.Visible = true;
+				panel2.BringToFront();
 				panel2.Refresh();
 				OnRecalcOverViewMaps();
 				int val = GetDisplayedMapLocationY();
