@@ -309,7 +309,7 @@ namespace CyteRel.Works.Core.Measures {
         }
         
         /// <summary>
-        ///   Looks up a localized string similar to сек.
+        ///   Looks up a localized string similar to ².
         /// </summary>
         public static string SecondDegree {
             get {
@@ -363,7 +363,7 @@ namespace CyteRel.Works.Core.Measures {
         }
         
         /// <summary>
-        ///   Looks up a localized string similar to град.
+        ///   Looks up a localized string similar to ³.
         /// </summary>
         public static string ThirdDegree {
             get {
