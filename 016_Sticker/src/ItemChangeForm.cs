@@ -17,6 +17,8 @@ namespace Sticker
 		public ItemChangeForm(string text)
 		{
 			_text = text;
+			// Sized first: the anchored list would grow over the buttons with a later resize.
+			ClientSize = new Size(324, 377);
 
 			listItems = new ListView();
 			listItems.View = View.List;
@@ -41,7 +43,6 @@ namespace Sticker
 			Controls.AddRange(new Control[] { listItems, btnOK, btnCancel });
 			AcceptButton = btnOK;
 			CancelButton = btnCancel;
-			ClientSize = new Size(324, 377);
 			MinimizeBox = false;
 			MaximizeBox = false;
 			ShowInTaskbar = false;

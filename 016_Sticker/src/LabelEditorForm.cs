@@ -613,6 +613,8 @@ namespace Sticker
 
 		private void ShowProperty()
 		{
+			edtItemLength.Show();
+			edtItemWidth.Show();
 			groupItemSize.Show();
 			edtItemLocation.Show();
 
@@ -665,6 +667,8 @@ namespace Sticker
 
 		private void ShowPropertyQR()
 		{
+			edtItemLength.Show();
+			edtItemWidth.Show();
 			groupItemSize.Show();
 			edtItemLocation.Show();
 

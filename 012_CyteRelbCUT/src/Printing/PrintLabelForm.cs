@@ -95,6 +95,8 @@ namespace CyteRel.bCUT.Printing
                 _printDialog.PrinterSettings.ToPage = (int)pageUpDown.Value;
             }
             printPreviewControl.Document.PrinterSettings = _printDialog.PrinterSettings;            
+            // Mono's preview control leaves its preview controller on the document.
+            printPreviewControl.Document.PrintController = new StandardPrintController();
             printPreviewControl.Document.Print();
         }
 

@@ -336,6 +336,8 @@ namespace CyteRel.bCUT.Printing
             Rectangle margin = e.MarginBounds;
             RectangleF marginF = new RectangleF(margin.X, margin.Y, margin.Width, margin.Height);
 
+            // Mono hands every page of a job the same Graphics, with the last page's transform.
+            e.Graphics.ResetTransform();
             e.Graphics.TranslateTransform(marginF.X, marginF.Y, System.Drawing.Drawing2D.MatrixOrder.Append);
             // libgdiplus (Mono) draws text on a printer page in points whatever the page unit; in
             // points scaled to 1/100 inch, text and lines keep the layout the preview shows.
