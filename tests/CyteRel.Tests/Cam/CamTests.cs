@@ -24,8 +24,8 @@ namespace CyteRel.Tests
     /// The CAM generators as bCUT's OnConfirmTask runs them behind its licence check, for a saw
     /// machine whose module the manager's saw page configured, and a task laid out on one map:
     /// a strip 600 wide with details 1, 1 (1000 x 600) and 3 (791.2 x 600) filling it, a strip
-    /// 400 wide with detail 2 (500 x 400) and a scrap, and a scrap above (sheet 2800 x 2070,
-    /// blades 4.4).
+    /// 400 wide with detail 2 (400 x 500, laid turned) and a scrap, and a scrap above (sheet
+    /// 2800 x 2070, blades 4.4).
     /// </summary>
     [Collection("server")]
     public class CamTests : IDisposable
@@ -170,12 +170,12 @@ namespace CyteRel.Tests
             return set;
         }
 
-        private static void Place(CuttingTicket ticket, DetailSet<ISawing, CuttingDetail> set, double x, double y)
+        private static void Place(CuttingTicket ticket, DetailSet<ISawing, CuttingDetail> set, double x, double y, int rotated = 0)
         {
             CuttingDetail detail = new CuttingDetail(set.Template, Guid.NewGuid());
             detail.OffsetX = Mm(x);
             detail.OffsetY = Mm(y);
-            ticket.BlockList.Add(new DetailBlock(ticket, detail, 0, 1, 1));
+            ticket.BlockList.Add(new DetailBlock(ticket, detail, rotated, 1, 1));
         }
 
         /// <summary>
@@ -201,7 +201,7 @@ namespace CyteRel.Tests
             Place(ticket, a, 0, 0);
             Place(ticket, a, 1004.4, 0);
             Place(ticket, Detail(sawing, 3, "C-3", 791.2, 600, 1), 2008.8, 0);
-            Place(ticket, Detail(sawing, 2, "B-2", 500, 400, 1), 0, 604.4);
+            Place(ticket, Detail(sawing, 2, "B-2", 400, 500, 1), 0, 604.4, 1);
             ticket.ScrapList.Add(new Scrap(ticket, Mm(504.4), Mm(604.4), Mm(2295.6), Mm(400)));
             ticket.ScrapList.Add(new Scrap(ticket, Mm(0), Mm(1008.8), Mm(2800), Mm(1061.2)));
             ticket.MapNumber = ticket.ProgramNumber = ticket.Amount = 1;
@@ -310,23 +310,26 @@ namespace CyteRel.Tests
             Assert.Contains("<part cut=\"791.2\" type=\"1\" id=\"8\" code=\"Label\\label3\" />", program);
             Assert.Contains("<no.7 l=\"791.2\" w=\"600\" x=\"2008.8\" y=\"0\" trim=\"0\" layer=\"3\" id=\"8\" />", program);
             Assert.Contains("<no.9 l=\"1000\" w=\"600\" x=\"0\" y=\"0\" trim=\"0\" layer=\"3\" id=\"6\" />", program);
+            Assert.Contains("<no.5 l=\"500\" w=\"400\" x=\"0\" y=\"604.4\" trim=\"0\" layer=\"3\" id=\"4\" />", program);
             Assert.DoesNotContain("no.10", program);
             Assert.Contains("<part cut=\"2295.6\" type=\"3\" id=\"5\" code=\"Label\\label1-1\" />", program);
             Assert.Equal(5, Images(labels));
         }
 
         [Theory]
-        [InlineData("160FC3CF-115F-4D56-B4C2-75A9E0F919A3", "*.fdt", "XANGINF = 2008800\r\nYANGINF = 0\r\nXANGSUP = 2800000\r\nYANGSUP = 600000")]
+        [InlineData("160FC3CF-115F-4D56-B4C2-75A9E0F919A3", "*.fdt", "XANGINF = 2008800\r\nYANGINF = 0\r\nXANGSUP = 2800000\r\nYANGSUP = 600000", "XANGINF = 0\r\nYANGINF = 604400\r\nXANGSUP = 500000\r\nYANGSUP = 1004400")]
         [InlineData("11D5CBDE-4792-4270-AF6F-E61B0C8FC74D", "*_0001", "791.2 600.0 1 0 0 0 0 C-3")]
-        [InlineData("63F6AA8F-4D38-4EF9-B1E9-497195005F59", "*.dxf", "No 3[791.2 x 600]")]
-        [InlineData("02CD944F-06FE-4AAC-90BE-A0141DA77257", "*.cut", "<Part X=\"791.2\" Y=\"600\" Px=\"2008.8\" Py=\"0\" UID=\"2\" BID=\"0\" />")]
-        [InlineData("6676C9B2-DADD-4e86-8225-E880250C6744", "*.tcn", "W#89{ ::WTs #8015=0 #1=2008.8 #2=0 #3=-16 #50=1  }W")]
-        public void Layout_programs_place_every_detail_of_the_map(string generator, string pattern, string detail3)
+        [InlineData("63F6AA8F-4D38-4EF9-B1E9-497195005F59", "*.dxf", "No 3[791.2 x 600]", "No 2[500 x 400]")]
+        [InlineData("02CD944F-06FE-4AAC-90BE-A0141DA77257", "*.cut", "<Part X=\"791.2\" Y=\"600\" Px=\"2008.8\" Py=\"0\" UID=\"2\" BID=\"0\" />", "<Part X=\"500\" Y=\"400\" Px=\"0\" Py=\"604.4\" UID=\"1\" BID=\"0\" />")]
+        [InlineData("6676C9B2-DADD-4e86-8225-E880250C6744", "*.tcn", "W#89{ ::WTs #8015=0 #1=2008.8 #2=0 #3=-16 #50=1  }W", "#8020=250 #8021=804 ")]
+        public void Layout_programs_place_every_detail_of_the_map(string generator, string pattern, params string[] details)
         {
             Configure(4);
             Run(LaidOutTask(new Guid(generator)));
 
-            Assert.Contains(detail3, Written(pattern).Replace("\r\n", "\n").Replace("\n", "\r\n"));
+            string program = Written(pattern).Replace("\r\n", "\n").Replace("\n", "\r\n");
+            foreach (string detail in details)
+                Assert.Contains(detail, program);
         }
 
         [Theory]

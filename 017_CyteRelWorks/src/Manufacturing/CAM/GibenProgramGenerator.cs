@@ -201,8 +201,8 @@ namespace CyteRel.Works.Manufacturing.CAM {
                     {
                         // Sizes are in thousandths of a unit, truncated toward zero; 600.25
                         // becomes 600250.
-                        int len = (int)(ticket.BlockList[j].dDetailL * 1000);
-                        int wid = (int)(ticket.BlockList[j].dDetailW * 1000);
+                        int len = (int)(ticket.BlockList[j].GetDetail(0, 0).Length.ToMillimeter * 1000);
+                        int wid = (int)(ticket.BlockList[j].GetDetail(0, 0).Width.ToMillimeter * 1000);
                         // Rotated tickets swap length and width so X and Y follow the machine's
                         // orientation.
                         if (turn) {
@@ -237,8 +237,8 @@ namespace CyteRel.Works.Manufacturing.CAM {
                     int pos = 0;
                     for (int i = 0; i < ticket.BlockList.Count; i++)
                     {
-                        int len = (int)(ticket.BlockList[i].dDetailL * 1000);
-                        int wid = (int)(ticket.BlockList[i].dDetailW * 1000);
+                        int len = (int)(ticket.BlockList[i].GetDetail(0, 0).Length.ToMillimeter * 1000);
+                        int wid = (int)(ticket.BlockList[i].GetDetail(0, 0).Width.ToMillimeter * 1000);
                         if (turn)
                         {
                             int temp = len;

@@ -235,8 +235,8 @@ namespace CyteRel.Works.Manufacturing.CAM
                     {
                         for (uint ny = 0; ny < curr.Ny; ++ny)
                         {
-                            double detW = curr.dDetailW;
-                            Point2D c2d = new CyteRel.Works.Manufacturing.Manufacturing.Model.Point2D(curr.dDetailL / 2, detW / 2);
+                            double detW = curr.GetDetail(nx, ny).Width.ToMillimeter;
+                            Point2D c2d = new CyteRel.Works.Manufacturing.Manufacturing.Model.Point2D(curr.GetDetail(nx, ny).Length.ToMillimeter / 2, detW / 2);
                             CuttingDetail detail = curr.GetDetail(nx, ny).Detail;
                             // Without preprocessing, the label sits at the centre of the detail.
                             bool labelDetected = true;

@@ -1,6 +1,7 @@
 using drarebex.ui;
 using System;
 using System.IO;
+using System.Linq;
 using System.Xml;
 
 namespace CyteRel.Works.Manufacturing.CAM
@@ -329,15 +330,20 @@ namespace CyteRel.Works.Manufacturing.CAM
             uint level = cut.Level + 1;
 
             double trim = 0;
-            double length = detail.Length.ToMillimeter;
-            double width = detail.Width.ToMillimeter;
+            // A detail laid turned on the map is written with its sizes as it lies there.
+            CuttingTicket ticket = detail.Document as CuttingTicket;
+            DetailBlock.DetailPlacement placed = ticket == null ? null : ticket.Blocks.SelectMany(b => b.Details).FirstOrDefault(p => p.Detail == detail);
+            var placedLength = placed == null ? detail.Length : placed.Length;
+            var placedWidth = placed == null ? detail.Width : placed.Width;
+            double length = placedLength.ToMillimeter;
+            double width = placedWidth.ToMillimeter;
             double dx = detail.OffsetX.ToMillimeter;
             double dy = detail.OffsetY.ToMillimeter;
 
             if (Horiz)
             {
-                width = detail.Length.ToMillimeter;
-                length = detail.Width.ToMillimeter;
+                width = placedLength.ToMillimeter;
+                length = placedWidth.ToMillimeter;
             }
 
             if (!_firstHoriz)
