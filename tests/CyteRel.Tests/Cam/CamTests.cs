@@ -320,7 +320,8 @@ namespace CyteRel.Tests
         [InlineData("160FC3CF-115F-4D56-B4C2-75A9E0F919A3", "*.fdt", "XANGINF = 2008800\r\nYANGINF = 0\r\nXANGSUP = 2800000\r\nYANGSUP = 600000", "XANGINF = 0\r\nYANGINF = 604400\r\nXANGSUP = 500000\r\nYANGSUP = 1004400")]
         [InlineData("11D5CBDE-4792-4270-AF6F-E61B0C8FC74D", "*_0001", "791.2 600.0 1 0 0 0 0 C-3")]
         [InlineData("63F6AA8F-4D38-4EF9-B1E9-497195005F59", "*.dxf", "No 3[791.2 x 600]", "No 2[500 x 400]")]
-        [InlineData("02CD944F-06FE-4AAC-90BE-A0141DA77257", "*.cut", "<Part X=\"791.2\" Y=\"600\" Px=\"2008.8\" Py=\"0\" UID=\"2\" BID=\"0\" />", "<Part X=\"500\" Y=\"400\" Px=\"0\" Py=\"604.4\" UID=\"1\" BID=\"0\" />")]
+        [InlineData("02CD944F-06FE-4AAC-90BE-A0141DA77257", "*.cut", "<Part X=\"791.2\" Y=\"600\" Px=\"2008.8\" Py=\"0\" UID=\"2\" BID=\"0\" />", "<Part X=\"500\" Y=\"400\" Px=\"0\" Py=\"604.4\" UID=\"1\" BID=\"0\" />",
+            "<Part X=\"2800\" Y=\"1061.2\" Px=\"0\" Py=\"1008.8\" UID=\"0\" Spare=\"True\" />")]
         [InlineData("6676C9B2-DADD-4e86-8225-E880250C6744", "*.tcn", "W#89{ ::WTs #8015=0 #1=2008.8 #2=0 #3=-16 #50=1  }W", "#8020=250 #8021=804 ")]
         public void Layout_programs_place_every_detail_of_the_map(string generator, string pattern, params string[] details)
         {

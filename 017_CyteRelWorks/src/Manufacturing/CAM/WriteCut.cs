@@ -423,11 +423,9 @@ namespace CyteRel.Works.Manufacturing.CAM {
                 x = sc.X.ToMillimeter + lW; 
                 writer.WriteAttributeString("Px", DoubleSupport.PatchDouble(x));
 
-                // The offcut sits at the top of the sheet, e.g. 2070 − 300 + 4.4 = 1774.4. At Y =
-                // 0 it starts at the bottom wane instead.
-                double yr = ticket.Billet.Dimension.Width.ToMillimeter- w+cut.Width.ToMillimeter;
-                if (sc.Y.ToMillimeter == 0.0)
-                    yr = bW;
+                // The offcut starts where the map puts it (above a horizontal cut its kerf is
+                // already below it), shifted by the bottom wane like the strips.
+                double yr = sc.Y.ToMillimeter + bW;
 
                 writer.WriteAttributeString("Py", DoubleSupport.PatchDouble(yr));
                 writer.WriteAttributeString("UID", "0");
@@ -655,13 +653,6 @@ namespace CyteRel.Works.Manufacturing.CAM {
                    
                         px = scrap.X.ToMillimeter + lW; 
                         py = scrap.Y.ToMillimeter + bW;
-
-                        // cut is the last cut here. Above a horizontal cut the offcut moves up by
-                        // the blade width.
-                        if (cut.IsHorizontal) {
-                            if( scrap.Y.ToMillimeter > 0.0 )
-                                py+=guilLotineWidth;
-                        }
 
                         writer.WriteAttributeString("Px", DoubleSupport.PatchDouble(px));
                         writer.WriteAttributeString("Py", DoubleSupport.PatchDouble(py));
