@@ -352,6 +352,8 @@ namespace CyteRel.Tests
                 Assert.Contains(line, program);
             Assert.Contains("Z-0.500 F3000.0", program);
             Assert.Equal(labels, Images("*.bmp"));
+            foreach (string file in Directory.GetFiles(Path.Combine(_folder, "programs"), "Label_*.nc", SearchOption.AllDirectories))
+                Assert.Contains("X250 Y804", File.ReadAllText(file));
         }
 
         [Fact]

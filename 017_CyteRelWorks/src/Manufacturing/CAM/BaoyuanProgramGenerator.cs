@@ -416,8 +416,8 @@ namespace CyteRel.Works.Manufacturing.CAM
                             {
                                 DetailBlock.DetailPlacement dpcc = block.GetDetail(i, j);
                                 CuttingDetail detail = dpcc.Detail;
-                                double tl = block.dDetailW;
-                                double tw = block.dDetailL;
+                                double tl = dpcc.Width.ToMillimeter;
+                                double tw = dpcc.Length.ToMillimeter;
                                 Mach.Model.Point2D p = new Mach.Model.Point2D(tw / 2, tl / 2);
                                 bool width = true;
                                 if(detail.Preprocessing != null)

@@ -545,8 +545,8 @@ partial class KDT_LNC_ProgramGenerator : SawingGenerator
 
 							string nametemplate = string.Format("label{0}.bmp", detail.Number);
 
-							double detailwidth = block.dDetailW;
-							double detaillen = block.dDetailL;
+							double detailwidth = curr.Width.ToMillimeter;
+							double detaillen = curr.Length.ToMillimeter;
 
 							if (!_settings.KdtLncOneLabel)
 							{

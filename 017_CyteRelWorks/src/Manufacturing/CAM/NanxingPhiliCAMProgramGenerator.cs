@@ -434,8 +434,8 @@ namespace CyteRel.Works.Manufacturing.CAM
                 {
                   // The label point starts at the centre of the detail and may be moved by the
                   // preprocessing. A false result leaves that detail without a label.
-                  double blockW = block.dDetailW;
-                  double blockL = block.dDetailL;
+                  double blockW = block.GetDetail(j, k).Width.ToMillimeter;
+                  double blockL = block.GetDetail(j, k).Length.ToMillimeter;
                   Point2D point = new Point2D(blockL / 2, blockW / 2);
                   CuttingDetail det = block.GetDetail(j, k).Detail;
                   bool labelFlag = true;

@@ -340,8 +340,8 @@ namespace CyteRel.Works.Manufacturing.CAM {
 
 						for (uint i = 0; i < block.Nx; i++) {
 							for (uint j = 0; j < block.Ny; j++) {
-								double wID = block.dDetailW;
-								double wLD = block.dDetailL;
+								double wID = block.GetDetail(i, j).Width.ToMillimeter;
+								double wLD = block.GetDetail(i, j).Length.ToMillimeter;
 
 								// The default label point is the centre of the detail.
 								// Preprocessing may move it, or return false to place no label.

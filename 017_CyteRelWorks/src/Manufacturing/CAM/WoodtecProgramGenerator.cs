@@ -365,8 +365,8 @@ namespace CyteRel.Works.Manufacturing.CAM
 					for (uint i = 0; i < block.Nx; i++)
 						for (uint j = 0; j < block.Ny; j++)
 						{
-							double blockL = block.dDetailL;
-							double blockW = block.dDetailW;
+							double blockL = block.GetDetail(i, j).Length.ToMillimeter;
+							double blockW = block.GetDetail(i, j).Width.ToMillimeter;
 							// The default label point is the centre of the placed part, before any
 							// contour correction.
 							Point2D point = new Point2D(blockL / 2, blockW / 2);
