@@ -2193,6 +2193,8 @@ namespace CyteRel.bCUT
                         cuttingTaskControl.CuttingManager.OnNotify(NotifyCode.SelectMachine);
                         ((CuttingDetailsGrid)cuttingTaskControl.DetailsManager).DetailChanged += OnCutAllEnable;
                         cuttingTaskControl.NotifyChanges(NotifyCode.ReadProperties);
+                        // The map pane shows the maps the operation was saved with.
+                        cuttingTaskControl.CuttingManager.OnNotify(NotifyCode.Initial);
                     }
                     catch (System.Exception ex)
                     {

@@ -189,6 +189,7 @@ namespace CyteRel.Tests
             uint number = context.TaskNumber;
             OpenCabinet();
             Assert.Equal(2u, DetailsCount);
+            Click("btnNewTicket");
 
             Click("btnSave");
             _modal.Press("No");
@@ -212,6 +213,9 @@ namespace CyteRel.Tests
             Browser.btnEditTask.PerformClick();
             Application.DoEvents();
             Assert.Equal(2u, DetailsCount);
+            // the map saved with it is shown
+            TicketViewControl maps = Descendants(_form).OfType<TicketViewControl>().First();
+            Assert.Single((System.Collections.IList)typeof(TicketViewControl).GetField("_displayDocuments", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(maps));
         }
 
         /// <summary>
