@@ -2271,6 +2271,7 @@ namespace CyteRel.bCUT
                     CuttingTaskControl page = ((OperationTabPage)operationsTab.Controls[0]).CuttingTaskControl;
                     operationsTab.DeleteTask(0);
                     DetachPage(page);
+                    page.Dispose();
                 }
                 catch (System.Exception ex)
                 {
