@@ -118,6 +118,27 @@ namespace CyteRel.Tests
             Assert.Empty(_modal.Unexpected);
         }
 
+        private void Click(LabelItem item)
+        {
+            RectangleF rect = Label._displayedLabel.CalcItemRect(item);
+            Raise(Label, "OnMouseClick", new MouseEventArgs(MouseButtons.Left, 1, (int)(rect.X + rect.Width / 2), (int)(rect.Y + rect.Height / 2), 0));
+        }
+
+        [Fact]
+        public void A_text_item_selected_after_a_horizontal_line_shows_both_its_sizes()
+        {
+            Place("Name", 60, 60);
+            Items.Add(new LabelItem("LineH", "", Rectangle.Empty, Items[0].Font, 0) { X = new MeasuredValue(5, MeasureSystem.Millimeter), Y = new MeasuredValue(20, MeasureSystem.Millimeter), Length = new MeasuredValue(50, MeasureSystem.Millimeter) });
+            Control width = Modal.Find<Control>(_editor, "edtItemWidth");
+
+            Click(Items[1]);
+            Assert.Equal("LineH", Label._selectItem.Name);
+            Assert.False(width.Visible);
+            Click(Items[0]);
+            Assert.Equal("Name", Label._selectItem.Name);
+            Assert.True(width.Visible);
+        }
+
         [Fact]
         public void Closing_with_changes_offers_to_save_them()
         {
