@@ -320,6 +320,8 @@ namespace CyteRel.bCUT.Printing
             _printPage = 0;
             _printLayout = null;
             _printDocument.PrinterSettings = _printerSettings;
+            // Mono turns the printed sheet by the document's default page settings only.
+            _printDocument.DefaultPageSettings.Landscape = _pageSettings.Landscape;
             if( _printDocument._customDocument != null )
                 _printDocument._customDocument.BeginPrint(_printDocument);
         }
