@@ -62,7 +62,7 @@ namespace CyteRel.Tests
         }
 
         [Fact]
-        public void A_label_from_a_template_carries_its_detail_and_prints_page_by_page_at_one_scale()
+        public void A_label_from_a_template_carries_its_detail_and_prints_page_by_page_at_one_scale_and_turn()
         {
             CustomSheetBillet sheet = new CustomSheetBillet();
             sheet._length = Mm(2800);
@@ -80,10 +80,10 @@ namespace CyteRel.Tests
             CyteRel.WinApp.Label.Label template = Template();
 
             LabelReportDocument document = new LabelReportDocument();
-            for (int i = 0; i < 12; i++)
+            for (int i = 0; i < 20; i++)
             {
                 CyteRel.WinApp.Label.Label label = new CyteRel.WinApp.Label.Label(template);
-                label.FillLabel(detail, sawing, 2, 12, 0);
+                label.FillLabel(detail, sawing, 2, 20, 0);
                 LabelDocument page = new LabelDocument();
                 page.AddLabel(new DisplayLabel(label));
                 document.AddLabelDocument(page);
@@ -97,6 +97,7 @@ namespace CyteRel.Tests
             if (PrinterSettings.InstalledPrinters.Count == 0)
                 return;
             PrintManager printer = new PrintManager();
+            printer._pageSettingsLabel.Landscape = true;
             printer.CopyPageSettings(printer._pageSettingsLabel);
             printer.SetPreviewDocument(document);
             OneGraphics pages = new OneGraphics();
@@ -104,6 +105,8 @@ namespace CyteRel.Tests
             printer._printDocument.Print();
             Assert.True(pages.Transforms.Count >= 2);
             Assert.All(pages.Transforms, t => Assert.Equal(pages.Transforms[0], t));
+            // the sheet Mono prints on is sized by the document's default page settings
+            Assert.True(printer._printDocument.DefaultPageSettings.Landscape);
         }
     }
 }
