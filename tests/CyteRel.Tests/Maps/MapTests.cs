@@ -11,6 +11,7 @@ using CyteRel.bCUT;
 using CyteRel.bCUT.Controls;
 using CyteRel.Geometry;
 using CyteRel.Render;
+using CyteRel.WinApp.Tables;
 using CyteRel.Works.Assets;
 using CyteRel.Works.Communication;
 using CyteRel.Works.Core;
@@ -356,7 +357,15 @@ namespace CyteRel.Tests
             Field<Button>(maps, "btnOverview").PerformClick();
             Panel overview = Field<Panel>(maps, "panel2");
             Assert.True(overview.Visible);
+            Assert.Equal(0, maps.Controls.GetChildIndex(overview));
             Assert.Equal((int)number.Maximum, overview.Controls.Count);
+            // The pointer on a picture marks it once: Mono makes a new window for a new border,
+            // which the pointer enters again.
+            MethodInfo enter = typeof(Control).GetMethod("OnMouseEnter", BindingFlags.Instance | BindingFlags.NonPublic);
+            enter.Invoke(overview.Controls[2], new object[] { EventArgs.Empty });
+            IntPtr window = overview.Controls[2].Handle;
+            enter.Invoke(overview.Controls[2], new object[] { EventArgs.Empty });
+            Assert.Equal(window, overview.Controls[2].Handle);
             Click((MapDrawingPanel)overview.Controls[2], new PointF(5, 5), MouseButtons.Left);
             Assert.Equal(3u, Shown(maps).MapNumber);
             Field<Button>(maps, "btnOverview").PerformClick();
@@ -364,6 +373,7 @@ namespace CyteRel.Tests
 
             Field<Button>(maps, "btnClipboardCopy").PerformClick();
             Assert.Contains("37", Clipboard.GetText());
+            Assert.Contains("²)", Clipboard.GetText());
 
             string shown = null;
             _modal.Then(form =>
@@ -387,6 +397,8 @@ namespace CyteRel.Tests
             Assert.Equal(3u, maps.Manager.Operation.DetailSchedule.Count);
             Cut(maps);
             ISawingInfoDoc info = maps.Manager.Operation.InfoDocument;
+            Choose(maps, new PointF(2, 2), "_cmdCopy2", "_copyMapMenu2");
+            Assert.True(Clipboard.ContainsImage());
             DetailBlock block;
             PointF at = Detail(maps, out block);
 
@@ -413,6 +425,8 @@ namespace CyteRel.Tests
             int count = (int)Field<NumericUpDown>(maps, "udDisplayedMap").Maximum;
             maps.AddEmptyDoc();
             Assert.Equal(count + 1, (int)Field<NumericUpDown>(maps, "udDisplayedMap").Maximum);
+            Screen(maps);
+            Assert.Contains((count + 1).ToString(), Field<string>(Field<StringRect>(Shown(maps), "_titleMap"), "_value"));
             _modal.Then(form =>
             {
                 Control cells = Modal.Find<Panel>(form, "blockPanel");
@@ -430,10 +444,39 @@ namespace CyteRel.Tests
             Assert.Equal(onMap - 2, Unplaced(maps));
             Assert.Equal(2u, info.TicketsInGroup(Shown(maps).Ticket.Group));
 
-            // Deleting a map returns its details.
+            // Deleting a map returns its details, deleting all maps all of them.
             Field<ToolStripMenuItem>(maps, "menuItemDeleteMap").PerformClick();
             Assert.Equal(onMap - 1, Unplaced(maps));
             Assert.Equal(count + 1, (int)Field<NumericUpDown>(maps, "udDisplayedMap").Maximum);
+            Field<ToolStripMenuItem>(maps, "menuItemDeleteAllMaps").PerformClick();
+            Assert.Equal(37u, Unplaced(maps));
+            Assert.Equal(0, (int)Field<NumericUpDown>(maps, "udDisplayedMap").Maximum);
+        }
+
+        [Fact]
+        public void Unplaced_details_move_to_a_new_operation()
+        {
+            TicketViewControl maps = Open(new[] { 600, 400, 20 }, new[] { 720, 560, 12 });
+            Field<CheckBox>(maps, "chkUnlimited").Checked = false;
+            Field<NumericUpDown>(maps, "udMaterialSheets").Value = 1;
+            Cut(maps);
+            uint unplaced = Unplaced(maps);
+            Assert.True(unplaced > 0);
+
+            // As TaskEditingControl.RefineUnplaced hands them to the page of a new operation.
+            ISawing first = maps.Manager.Operation;
+            IWorkflowOperation next = maps.Manager.ManufacturingTaskManager.Task.ScheduleOperation<ISawing>();
+            ((ISawing)next.Operation).Billet = first.Billet;
+            ((ISawing)next.Operation).Machine = first.Machine;
+            CuttingTaskControl page = new CuttingTaskControl(maps.Manager.ManufacturingTaskManager, next);
+            page.CuttingManager.MvcAttach();
+            page.DetailsManager.RefineUnplaced(maps.Manager.DetailsManager);
+            Assert.Equal(unplaced, ((ISawing)next.Operation).DetailSchedule.ScheduledCount);
+            page.CuttingManager.MvcDetach();
+            page.Detach();
+            page.Dispose();
+            Assert.Equal(0u, Unplaced(maps));
+            Assert.Equal(32u - unplaced, first.InfoDocument.TotalDetails);
         }
 
         [Fact]
