@@ -218,7 +218,7 @@ namespace CyteRel.Tests
             Table placed = parts.OfType<DetailReportDocument>().Single()._detailPlacedTable;
             Assert.Equal(4u, placed.RowsCount);
             Assert.Equal("18", placed.Row(3).Cell(1).StringValue);
-            Assert.Matches(@"^4[.,]320", placed.Row(3).Cell(2).StringValue);
+            Assert.Matches(@"^4[.,]320 \w+²$", placed.Row(3).Cell(2).StringValue);
             // the tables fill the first page, the map of the one sheet takes the second
             Assert.Equal(2, Layout(report).PagesCount);
             // the edges used, after the summary, though no edge-banding machine is chosen
@@ -231,30 +231,38 @@ namespace CyteRel.Tests
             _settings.PrintScrapsReports = false;
             Assert.DoesNotContain(Parts(Report(task)), p => p is ScrapReportDocument);
         }
-        /// <summary>A printer that draws the pages on bitmaps and keeps their page settings.</summary>
+        /// <summary>
+        /// A printer that draws all pages of a job on one bitmap, as Mono's CUPS printing draws
+        /// them on one Graphics, and keeps each page's settings and transform at its end.
+        /// </summary>
         private sealed class Pages : PrintController
         {
             public readonly List<PageSettings> Settings = new List<PageSettings>();
-            private Bitmap _page;
+            public readonly List<float[]> Transforms = new List<float[]>();
+            private readonly Bitmap _page = new Bitmap(1169, 1169);
+            private Graphics _graphics;
             public override Graphics OnStartPage(PrintDocument document, PrintPageEventArgs e)
             {
                 Settings.Add(e.PageSettings);
-                _page = new Bitmap(1169, 1169);
-                return Graphics.FromImage(_page);
+                return _graphics = _graphics ?? Graphics.FromImage(_page);
             }
             public override void OnEndPage(PrintDocument document, PrintPageEventArgs e)
             {
-                e.Graphics.Dispose();
+                Transforms.Add(e.Graphics.Transform.Elements);
+            }
+            public override void OnEndPrint(PrintDocument document, PrintEventArgs e)
+            {
+                _graphics?.Dispose();
                 _page.Dispose();
             }
         }
 
-        private static List<PageSettings> Print(PrintManager printer)
+        private static Pages Print(PrintManager printer)
         {
             Pages pages = new Pages();
             printer._printDocument.PrintController = pages;
             printer._printDocument.Print();
-            return pages.Settings;
+            return pages;
         }
 
         [Fact]
@@ -269,13 +277,15 @@ namespace CyteRel.Tests
             printer.CopyPageSettings(printer._pageSettingsReport);
             printer.SetPreviewDocument(Report(task));
 
-            List<PageSettings> pages = Print(printer);
-            Assert.True(pages.Count >= 2);
-            Assert.All(pages, p => Assert.True(p.Landscape));
+            Pages pages = Print(printer);
+            Assert.True(pages.Settings.Count >= 2);
+            Assert.All(pages.Settings, p => Assert.True(p.Landscape));
+            // every page is placed and scaled alike, whatever the pages before it did
+            Assert.All(pages.Transforms, t => Assert.Equal(pages.Transforms[0], t));
 
             printer._printerSettings.PrintRange = PrintRange.SomePages;
             printer._printerSettings.FromPage = printer._printerSettings.ToPage = 1;
-            Assert.Single(Print(printer));
+            Assert.Single(Print(printer).Settings);
         }
 
         [Fact]
