@@ -2193,6 +2193,7 @@ namespace CyteRel.bCUT
                         cuttingTaskControl.CuttingManager.OnNotify(NotifyCode.SelectMachine);
                         ((CuttingDetailsGrid)cuttingTaskControl.DetailsManager).DetailChanged += OnCutAllEnable;
                         cuttingTaskControl.NotifyChanges(NotifyCode.ReadProperties);
+                        cuttingTaskControl.NotifyChanges(NotifyCode.Initial);
                     }
                     catch (System.Exception ex)
                     {
