@@ -264,10 +264,11 @@ namespace Office.Host
 
         internal override IXLRange Area { get { return _sheet.Range(1, 1, 1, 1); } }
 
+        /// <summary>A name of blanks (the report export names its sheet " ") keeps the sheet's own: the package refuses it.</summary>
         public string Name
         {
             get { return _sheet.Name; }
-            set { _sheet.Name = value; }
+            set { if (!string.IsNullOrWhiteSpace(value)) _sheet.Name = value; }
         }
 
         [IndexerName("Range")]
