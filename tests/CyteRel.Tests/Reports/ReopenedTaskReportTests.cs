@@ -60,6 +60,25 @@ namespace CyteRel.Tests
             Application.DoEvents();
         }
 
+        /// <summary>
+        /// Closes the task, its pages let go first as TaskEditingControl.DetachPage does (closing
+        /// leaves their views on the server, where the next test's server restart reaches them).
+        /// </summary>
+        private void CloseTask()
+        {
+            foreach (CuttingTaskControl page in Descendants(_form).OfType<CuttingTaskControl>().ToList())
+            {
+                page.CuttingManager.MvcDetach();
+                page.Detach();
+            }
+            Click("btnClose");
+        }
+
+        private static IEnumerable<Control> Descendants(Control control)
+        {
+            return control.Controls.Cast<Control>().SelectMany(c => new[] { c }.Concat(Descendants(c)));
+        }
+
         private TicketViewControl Maps
         {
             get { return (TicketViewControl)_form.Controls.Find("_cuttingControl", true).Single(); }
@@ -83,7 +102,7 @@ namespace CyteRel.Tests
                 Application.DoEvents();
             Click("btnSave");
             _modal.Press("No");
-            Click("btnClose");
+            CloseTask();
 
             ManufacturingTaskControl browser = _form.Controls.OfType<ManufacturingTaskControl>().Single();
             TreeView tree = (TreeView)_form.Controls.Find("manufacturingTaskTree", true).Single();
@@ -100,6 +119,8 @@ namespace CyteRel.Tests
             });
             Click("btnReport");
             Assert.Equal(1, parts.OfType<TicketsReportDocument>().Single().Counter);
+            _modal.Press("No");
+            CloseTask();
         }
     }
 }
