@@ -320,6 +320,8 @@ namespace CyteRel.bCUT.Printing
             _printPage = 0;
             _printLayout = null;
             _printDocument.PrinterSettings = _printerSettings;
+            // Mono makes the printer's page (size, orientation) from the default page settings.
+            _printDocument.DefaultPageSettings = _pageSettings;
             if( _printDocument._customDocument != null )
                 _printDocument._customDocument.BeginPrint(_printDocument);
         }

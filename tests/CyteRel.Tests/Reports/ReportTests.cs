@@ -239,8 +239,14 @@ namespace CyteRel.Tests
         {
             public readonly List<PageSettings> Settings = new List<PageSettings>();
             public readonly List<float[]> Transforms = new List<float[]>();
+            public bool Landscape;
             private readonly Bitmap _page = new Bitmap(1169, 1169);
             private Graphics _graphics;
+            /// <summary>Mono makes the printer's page from the document's default page settings here.</summary>
+            public override void OnStartPrint(PrintDocument document, PrintEventArgs e)
+            {
+                Landscape = document.DefaultPageSettings.Landscape;
+            }
             public override Graphics OnStartPage(PrintDocument document, PrintPageEventArgs e)
             {
                 Settings.Add(e.PageSettings);
@@ -279,6 +285,7 @@ namespace CyteRel.Tests
 
             Pages pages = Print(printer);
             Assert.True(pages.Settings.Count >= 2);
+            Assert.True(pages.Landscape);
             Assert.All(pages.Settings, p => Assert.True(p.Landscape));
             // every page is placed and scaled alike, whatever the pages before it did
             Assert.All(pages.Transforms, t => Assert.Equal(pages.Transforms[0], t));
