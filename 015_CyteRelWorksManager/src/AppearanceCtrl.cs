@@ -25,6 +25,7 @@ namespace CyteRel.Works.Manager
 
 		public AppearanceCtrl()
 		{
+			Size = new Size(216, 48);
 			imageView = new PictureBox();
 			imageView.BorderStyle = BorderStyle.FixedSingle;
 			imageView.SizeMode = PictureBoxSizeMode.StretchImage;
@@ -42,7 +43,6 @@ namespace CyteRel.Works.Manager
 			new ToolTip().SetToolTip(cmbAppearance, Properties.Strings.PickAppearance);
 			Controls.Add(imageView);
 			Controls.Add(cmbAppearance);
-			Size = new Size(216, 48);
 		}
 
 		/// <summary>

@@ -170,7 +170,7 @@ namespace CyteRel.Works.Manager
 
         _comment = modifier.Comment;
 
-        if (_comment != null)
+        if (_comment != null && _comment.Content != null)
           // Show the edited manufacturer.
           txtComment.Lines = _comment.Content;
         else

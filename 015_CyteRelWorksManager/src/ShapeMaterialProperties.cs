@@ -193,8 +193,8 @@ namespace CyteRel.Works.Manager
 			btnDeleteBillet.Enabled = IsEditing;
 			btnBilletProperties.Enabled = IsEditing;
 
-			// This block runs after the IsEditing block and sets the billet controls again, so
-			// their final Enabled state follows GetEnable, not IsEditing.
+			// The rights decide the fields; the billet controls also need a material that exists
+			// (a new one has none to hang a billet on yet).
 			bool enable = GetEnable();
 
 			chkThicknessInName.Enabled = enable;
@@ -204,10 +204,10 @@ namespace CyteRel.Works.Manager
 			edtScrapLength.Enabled = enable;
 			chkFlexible.Enabled = enable;
 
-			billetView.Enabled = enable;
-			btnAddBillet.Enabled = enable;
-			btnDeleteBillet.Enabled = enable;
-			btnBilletProperties.Enabled = enable;
+			billetView.Enabled = enable && IsEditing;
+			btnAddBillet.Enabled = enable && IsEditing;
+			btnDeleteBillet.Enabled = enable && IsEditing;
+			btnBilletProperties.Enabled = enable && IsEditing;
 		}
 
 		protected override void ApplyChanges()

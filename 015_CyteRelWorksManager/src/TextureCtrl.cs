@@ -28,6 +28,7 @@ namespace CyteRel.Works.Manager
 
 		public TextureCtrl()
 		{
+			Size = new Size(214, 237);
 			imageView = new PictureBox();
 			imageView.BorderStyle = BorderStyle.FixedSingle;
 			imageView.SizeMode = PictureBoxSizeMode.Zoom;
@@ -54,7 +55,6 @@ namespace CyteRel.Works.Manager
 			btnPick.Click += OnPickTexture;
 
 			Controls.AddRange(new Control[] { imageView, txtName, btnLoad, btnPick });
-			Size = new Size(214, 237);
 		}
 
 		public void AttachView(IUserContext context)
