@@ -870,7 +870,7 @@ namespace CyteRel.Works.Manager
             SaveFileDialog dialog = new SaveFileDialog();
             dialog.InitialDirectory = "c:\\\\";
             dialog.Filter = Strings.XmlOnlyDialogFilter;
-            dialog.FileName = Strings.SaveMaterialsDefaultName + " " + DateTime.Now.Date.ToShortDateString();
+            dialog.FileName = Strings.SaveMaterialsDefaultName + " " + DateTime.Now.Date.ToShortDateString().Replace('/', '.');
             dialog.AddExtension = true;
             dialog.RestoreDirectory = true;
             dialog.CreatePrompt = false;

@@ -744,7 +744,7 @@ namespace CyteRel.Works.Server
 					error = ex.Message;
 				return true;
 			}
-			catch (PDMException ex) { error = ex.Message; }
+			catch (ErrorException ex) { error = ex.Message; }
 			return false;
 		}
 		

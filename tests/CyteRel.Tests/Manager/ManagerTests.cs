@@ -241,6 +241,9 @@ namespace CyteRel.Tests
             Tree.OnRemoveEntity(new ToolStripMenuItem { Tag = Node(Tree, "Sheet materials").Nodes[1] }, EventArgs.Empty);
             Click("btnSave");
             Assert.Equal(1, Node(Tree, "Sheet materials").Nodes.Count);
+            _modal.Press("OK");
+            Tree.OnRemoveEntity(new ToolStripMenuItem { Tag = Node(Tree, "Oak") }, EventArgs.Empty);
+            Assert.Equal(1, Node(Tree, "Appearances").Nodes.Count);
 
             New("Manufacturers", page => Produces(page, "Saws", "Machines"));
             New("Panel saws", page => Modal.Find<TextBox>(page, "edtName").Text = "Saw");
@@ -272,7 +275,9 @@ namespace CyteRel.Tests
             New("Textures", page =>
             {
                 _modal.File(image, "Open");
-                Modal.Find<Button>(page, "btnLoad").PerformClick();
+                Button load = Modal.Find<Button>(page, "btnLoad");
+                Assert.True(page.RectangleToClient(load.RectangleToScreen(load.ClientRectangle)).Bottom <= page.ClientSize.Height);
+                load.PerformClick();
             });
             NewMaterials();
             Select("oak.png");
@@ -360,6 +365,9 @@ namespace CyteRel.Tests
 
             IManufacturer made = Reopen().GetObject<IManufacturer>(cutters);
             Assert.True(made.Produce(SawMachineType.Instanse));
+            _manager = new DatabaseManager();
+            _manager.Show();
+            Assert.Equal("Saws", Modal.Find<TextBox>(Select("Saws"), "edtName").Text);
             Assert.Empty(_modal.Unexpected);
         }
 
