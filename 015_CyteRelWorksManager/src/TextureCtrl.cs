@@ -12,7 +12,7 @@ namespace CyteRel.Works.Manager
 {
 	/// <summary>
 	/// Shows a texture image with its name. Load takes an image file into a new texture; Pick
-	/// chooses a texture of the database. _textureChanged is called after either.
+	/// chooses a texture of the database. _textureChanged is called whenever the texture shown changes.
 	/// </summary>
 	[System.Reflection.Obfuscation(Exclude = true, ApplyToMembers = false)]
 	internal class TextureCtrl : UserControl
@@ -72,6 +72,7 @@ namespace CyteRel.Works.Manager
 				_texture = value;
 				AppearanceImage = value != null ? value._image : null;
 				TextureName = value != null ? value.Name : string.Empty;
+				OnTextureChanged();
 			}
 		}
 
@@ -131,7 +132,6 @@ namespace CyteRel.Works.Manager
 			texture.FullName = dialog.FileName;
 			texture.Name = Path.GetFileName(dialog.FileName);
 			Texture = texture;
-			OnTextureChanged();
 		}
 
 		private void OnPickTexture(object sender, EventArgs e)
@@ -144,7 +144,6 @@ namespace CyteRel.Works.Manager
 				return;
 
 			Texture = (Texture)dialog.selectedTexture;
-			OnTextureChanged();
 		}
 
 		private void OnTextureChanged()

@@ -280,7 +280,7 @@ namespace CyteRel.Tests
                 load.PerformClick();
             });
             NewMaterials();
-            Select("oak.png");
+            Assert.True(Modal.Find<Button>(Select("oak.png"), "btnSaveImage").Enabled);
             Click("btnSave");
             Guid texture = Id("oak.png"), physical = Id("Chipboard");
 
