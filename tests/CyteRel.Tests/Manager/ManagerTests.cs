@@ -297,7 +297,7 @@ namespace CyteRel.Tests
         {
             Open();
             NewMaterials();
-            New("Edge materials", page => { });
+            New("Edge materials", page => Assert.False(page.Controls["btnAddBillet"].Enabled));
             Assert.Equal("Chipboard 1.0 MM×16.0 MM", Node(Tree, "Edge materials").Nodes[0].Text);
 
             Control sheet = Select("Chipboard 16.0 MM");
