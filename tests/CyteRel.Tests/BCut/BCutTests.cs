@@ -59,7 +59,7 @@ namespace CyteRel.Tests
         }
 
         /// <summary>The steps of Program.Main up to its main window.</summary>
-        private static IUserContext Start()
+        internal static IUserContext Start()
         {
             ICommunicator communicator = CommunicatorManager.CreateCommunicator(false);
             Assert.True(communicator.Connect());
@@ -81,7 +81,7 @@ namespace CyteRel.Tests
         }
 
         /// <summary>The server test's sheet material, billet and panel saw, and an edge bander.</summary>
-        private static Guid CreateAssets(IUserContext context)
+        internal static Guid CreateAssets(IUserContext context)
         {
             ServerTests.CreateAssets(context, out Guid material, out Guid billet, out Guid saw);
             ManufacturerBuilder maker = new ManufacturerBuilder();

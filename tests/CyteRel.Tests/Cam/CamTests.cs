@@ -1,13 +1,11 @@
 using System;
 using System.Collections.Generic;
-using System.Drawing;
 using System.IO;
 using System.Linq;
 using System.Windows.Forms;
 using Communicator;
 using CyteRel.bCUT;
 using CyteRel.bCUT.Controls;
-using CyteRel.Render;
 using CyteRel.Works.Assets;
 using CyteRel.Works.Communication;
 using CyteRel.Works.Core;
@@ -68,57 +66,13 @@ namespace CyteRel.Tests
             return communicator;
         }
 
-        private static IUnique Create<B>(IUserContext context, B builder, Action<B> set) where B : IEntityCreator
-        {
-            builder.InitDefault();
-            set(builder);
-            IUnique entity = builder.NewEntity();
-            context.CreateEntity(entity);
-            return entity;
-        }
-
         /// <summary>
         /// A billet of 16 mm board and a panel saw whose CAM module is the generator, writing
         /// into the program folder, set as the manager's saw page sets it.
         /// </summary>
         private void CreateAssets(IUserContext context, Guid generator, out Guid billet, out Guid saw)
         {
-            IPhysicalMaterial chipboard = (IPhysicalMaterial)Create(context, new PhysicalMaterialBuilder(), b =>
-            {
-                b.Name = "Chipboard";
-                b.FaceAppearance = (IAppearance)Create(context, new AppearanceBuilder(), a => { a.Name = "Oak"; a.RenderMaterial = new SolidFillMaterial(Color.Peru); });
-                b.Density = MeasureSystem.Density.CreateDefault(650);
-            });
-            IManufacturer maker = (IManufacturer)Create(context, new ManufacturerBuilder(), b =>
-            {
-                b.Name = "Boards";
-                b.AddProductType(SheetMaterialType.Instanse);
-                b.AddProductType(SawMachineType.Instanse);
-            });
-            ISheetMaterial sheet = (ISheetMaterial)Create(context, new SheetMaterialBuilder(), b =>
-            {
-                b.Name = "Oak 16";
-                b.BodyMaterial = chipboard;
-                b.Manufacturer = maker;
-                b.Thickness = Mm(16);
-                b.ScrapSize = new SquareDimension(200, 100, MeasureSystem.Millimeter);
-            });
-            billet = Create(context, new SheetBilletBuilder(), b =>
-            {
-                b._material = sheet;
-                b._dimension = new SquareDimension(2800, 2070, MeasureSystem.Millimeter);
-            }).ID;
-            saw = Create(context, new SawMachineBuilder(), b =>
-            {
-                b.Name = "Saw";
-                b.Model = "PS";
-                b.Manufacturer = maker;
-                b._cutLength = b._crosscutLength = Mm(3200);
-                b._cutDepth = Mm(60);
-                b._cutBladeWidth = b._crosscutBladeWidth = Mm(4.4);
-                b._detailLength = b._detailWidth = Mm(30);
-                b._minCutOffset = Mm(0);
-            }).ID;
+            ServerTests.CreateAssets(context, out Guid _, out billet, out saw);
             SawMachineModifier modifier = new SawMachineModifier(context, saw);
             modifier._camGenerator = generator;
             modifier._programFolder = Path.Combine(_folder, "programs");

@@ -48,11 +48,6 @@ namespace CyteRel.Tests
             }
         }
 
-        private static object Helper(string name, params object[] args)
-        {
-            return typeof(BCutTests).GetMethod(name, BindingFlags.NonPublic | BindingFlags.Static).Invoke(null, args);
-        }
-
         private void Click(string button)
         {
             Application.DoEvents();
@@ -87,7 +82,7 @@ namespace CyteRel.Tests
         [Fact]
         public void A_reopened_laid_out_task_shows_its_maps_and_reports_them()
         {
-            Helper("CreateAssets", (IUserContext)Helper("Start"));
+            BCutTests.CreateAssets(BCutTests.Start());
             string file = Path.Combine(_folder, "shelf.xml");
             File.WriteAllText(file, "<material-export>\n<material>\n<name>Beech 18</name>\n<length>2800</length>\n<width>2070</width>\n"
                 + "<detail>\n<length>720</length>\n<width>560</width>\n<amount>4</amount>\n</detail>\n</material>\n</material-export>");
