@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Drawing.Printing;
 using System.IO;
 using System.Linq;
 using System.Reflection;
@@ -86,7 +87,6 @@ namespace CyteRel.Tests
             string file = Path.Combine(_folder, "shelf.xml");
             File.WriteAllText(file, "<material-export>\n<material>\n<name>Beech 18</name>\n<length>2800</length>\n<width>2070</width>\n"
                 + "<detail>\n<length>720</length>\n<width>560</width>\n<amount>4</amount>\n</detail>\n</material>\n</material-export>");
-            typeof(Program).GetField("_printManager", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, new PrintManager());
             _modal.Press("OK");
             _form = new MainForm();
             _form.CommandLine = new[] { "/x", file };
@@ -106,14 +106,19 @@ namespace CyteRel.Tests
             Application.DoEvents();
             Assert.True(Maps.MapsNotEmpty());
 
-            List<PrintableDocument> parts = new List<PrintableDocument>();
-            _modal.Then(preview =>
+            // the report's page settings exist only with a printer installed (CUPS here)
+            if (PrinterSettings.InstalledPrinters.Count > 0)
             {
-                ((PrintPreviewForm)preview)._printableDocument.EnlistDocuments(parts);
-                preview.DialogResult = DialogResult.Cancel;
-            });
-            Click("btnReport");
-            Assert.Equal(1, parts.OfType<TicketsReportDocument>().Single().Counter);
+                typeof(Program).GetField("_printManager", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, new PrintManager());
+                List<PrintableDocument> parts = new List<PrintableDocument>();
+                _modal.Then(preview =>
+                {
+                    ((PrintPreviewForm)preview)._printableDocument.EnlistDocuments(parts);
+                    preview.DialogResult = DialogResult.Cancel;
+                });
+                Click("btnReport");
+                Assert.Equal(1, parts.OfType<TicketsReportDocument>().Single().Counter);
+            }
             _modal.Press("No");
             CloseTask();
         }
