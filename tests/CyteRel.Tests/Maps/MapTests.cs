@@ -116,15 +116,6 @@ namespace CyteRel.Tests
             return new MeasuredValue(value, MeasureSystem.Millimeter);
         }
 
-        private static T Make<T, B>(IUserContext context, B builder, Action<B> set) where B : IEntityCreator where T : class, IUnique
-        {
-            builder.InitDefault();
-            set(builder);
-            IUnique entity = builder.NewEntity();
-            context.CreateEntity(entity);
-            return context.GetObject<T>(entity.ID);
-        }
-
         private static T Field<T>(object owner, string name)
         {
             return (T)owner.GetType().GetField(name, BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.Public).GetValue(owner);
@@ -147,44 +138,12 @@ namespace CyteRel.Tests
             ConnectionManager.Login(context);
             communicator.SetIsServer();
 
-            IManufacturer maker = Make<IManufacturer, ManufacturerBuilder>(context, new ManufacturerBuilder(), b =>
-            {
-                b.Name = "Boards Ltd";
-                b.AddProductType(SheetMaterialType.Instanse);
-                b.AddProductType(SawMachineType.Instanse);
-            });
-            ISheetMaterial material = Make<ISheetMaterial, SheetMaterialBuilder>(context, new SheetMaterialBuilder(), b =>
-            {
-                b.Name = "Oak 16";
-                b.BodyMaterial = Make<IPhysicalMaterial, PhysicalMaterialBuilder>(context, new PhysicalMaterialBuilder(), p =>
-                {
-                    p.Name = "Chipboard";
-                    p.FaceAppearance = Make<IAppearance, AppearanceBuilder>(context, new AppearanceBuilder(), a => a.Name = "Oak");
-                    p.Density = MeasureSystem.Density.CreateDefault(650);
-                });
-                b.Manufacturer = maker;
-                b.Thickness = Mm(16);
-                b.ScrapSize = new SquareDimension(200, 100, MeasureSystem.Millimeter);
-            });
+            ServerTests.CreateAssets(context, out Guid _, out Guid billet, out Guid saw);
             ManufacturingTask task = new ManufacturingTask();
             IWorkflowOperation page = task.ScheduleOperation<ISawing>();
             ISawing sawing = (ISawing)page.Operation;
-            sawing.Billet = Make<ISheetBillet, SheetBilletBuilder>(context, new SheetBilletBuilder(), b =>
-            {
-                b._material = material;
-                b._dimension = new SquareDimension(2800, 2070, MeasureSystem.Millimeter);
-            });
-            sawing.Machine = Make<ISawMachine, SawMachineBuilder>(context, new SawMachineBuilder(), b =>
-            {
-                b.Name = "Panel saw";
-                b.Model = "PS 3200";
-                b.Manufacturer = maker;
-                b._cutLength = b._crosscutLength = Mm(3200);
-                b._cutDepth = Mm(60);
-                b._cutBladeWidth = b._crosscutBladeWidth = Mm(4.4);
-                b._detailLength = b._detailWidth = Mm(30);
-                b._minCutOffset = Mm(0);
-            });
+            sawing.Billet = context.GetObject<ISheetBillet>(billet);
+            sawing.Machine = context.GetObject<ISawMachine>(saw);
             sawing.BilletsCount = TicketViewControl.UnlimitedCount;
             uint number = 1;
             foreach (int[] d in details)
