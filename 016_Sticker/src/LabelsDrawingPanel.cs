@@ -403,6 +403,8 @@ namespace Sticker
         {
             if (_displayedLabel.Template._labelItemsList.Count == 0)
                 return;
+            if (_selectItem != null && SelectItemIndex >= 0)
+                _displayedLabel.Template._labelItemsList[SelectItemIndex] = _selectItem;
             if (SelectItemIndex < 0 || SelectItemIndex >= _displayedLabel.Template._labelItemsList.Count)
             {
                 SelectItemIndex = 0;
@@ -416,8 +418,8 @@ namespace Sticker
                 SelectItemIndex = 0;
             }
             // The selection is a new LabelItem built from the list entry. Edits go to it and are
-            // written back at SelectItemIndex when another item is picked or the selection is
-            // cleared by a click.
+            // written back at SelectItemIndex when another item is picked (by a click, Tab or a
+            // newly placed item) or the selection is cleared by a click.
             _selectItem = new LabelItem(_displayedLabel.Template._labelItemsList[SelectItemIndex]);
             _ctrl.Select(_selectItem, true);
             Refresh();
@@ -665,6 +667,8 @@ namespace Sticker
             // The item object itself goes into the list. Selection then gets a new LabelItem built
             // from it, and _insertItem is cleared so later mouse moves do not keep editing the
             // stored entry.
+            if (_selectItem != null && SelectItemIndex >= 0)
+                _displayedLabel.Template._labelItemsList[SelectItemIndex] = _selectItem;
             _displayedLabel.Template._labelItemsList.Add(_insertItem);
             int i = _displayedLabel.Template._labelItemsList.IndexOf(_insertItem);
 

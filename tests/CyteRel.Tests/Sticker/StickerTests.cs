@@ -140,6 +140,26 @@ namespace CyteRel.Tests
         }
 
         [Fact]
+        public void An_edit_to_the_selected_item_is_kept_when_Tab_or_a_new_item_selects_another()
+        {
+            string file = Path.Combine(_folder, "edited.xml");
+            NamedValueEditor length = Modal.Find<NamedValueEditor>(_editor, "edtItemLength");
+            Place("Name", 60, 60);
+            Place("Text", 150, 150);
+            length.Value = new MeasuredValue(25, MeasureSystem.Millimeter);
+            Raise(Label, "OnKeyDown", new KeyEventArgs(Keys.Tab));
+            Assert.Equal("Name", Label._selectItem.Name);
+            length.Value = new MeasuredValue(30, MeasureSystem.Millimeter);
+            Place("Number", 60, 250);
+
+            Modal.Find<Control>(_editor, "nameFile").Text = file;
+            Modal.Find<Button>(_editor, "btnSave").PerformClick();
+            Items.Clear();
+            Open(file);
+            Assert.Equal(new[] { 30d, 25d }, Items.Take(2).Select(i => Math.Round(i.Length.ToMillimeter, 3)));
+        }
+
+        [Fact]
         public void Closing_with_changes_offers_to_save_them()
         {
             string file = Path.Combine(_folder, "scrap.xml");
