@@ -20,12 +20,20 @@ namespace CyteRel.Works.Manager
 		private readonly Dictionary<string, Control> _fields = new Dictionary<string, Control>();
 
 		protected CAMSettingsForm(string title, params string[] prefixes)
+			: this(title, prefixes, new string[0])
+		{
+		}
+
+		/// <summary>
+		/// The settings named in own get no field here: the subclass shows and writes them itself.
+		/// </summary>
+		protected CAMSettingsForm(string title, string[] prefixes, ICollection<string> own)
 		{
 			ServerSettings settings = ServerSettings.Default;
 			List<string> names = new List<string>();
 			foreach (SettingsProperty property in settings.Properties)
 				foreach (string prefix in prefixes)
-					if (property.Name.StartsWith(prefix, StringComparison.Ordinal))
+					if (property.Name.StartsWith(prefix, StringComparison.Ordinal) && !own.Contains(property.Name))
 						names.Add(property.Name);
 			names.Sort(StringComparer.Ordinal);
 
@@ -102,7 +110,7 @@ namespace CyteRel.Works.Manager
 			set { edtProgramFolder.Text = value; }
 		}
 
-		private static Label NewLabel(string text)
+		protected static Label NewLabel(string text)
 		{
 			Label label = new Label();
 			label.Text = text;
@@ -149,8 +157,14 @@ namespace CyteRel.Works.Manager
 			}
 			foreach (KeyValuePair<string, object> value in values)
 				settings[value.Key] = value.Value;
+			OnSaving(settings);
 			settings.Save();
 			DialogResult = DialogResult.OK;
+		}
+
+		/// <summary>Writes what the subclass keeps itself, before the settings are saved.</summary>
+		protected virtual void OnSaving(ServerSettings settings)
+		{
 		}
 	}
 }

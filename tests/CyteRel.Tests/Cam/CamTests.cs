@@ -10,6 +10,7 @@ using CyteRel.Works.Assets;
 using CyteRel.Works.Communication;
 using CyteRel.Works.Core;
 using CyteRel.Works.Core.Measures;
+using CyteRel.Works.Manager;
 using CyteRel.Works.Manufacturing;
 using CyteRel.Works.Manufacturing.CAM;
 using CyteRel.Works.Server;
@@ -308,6 +309,54 @@ namespace CyteRel.Tests
             Assert.Equal(labels, Images("*.bmp"));
             foreach (string file in Directory.GetFiles(Path.Combine(_folder, "programs"), "Label_*.nc", SearchOption.AllDirectories))
                 Assert.Contains("X250 Y804", File.ReadAllText(file));
+        }
+
+        private static void AddTool(Modal modal, Form form, string name, double diameter, double feed)
+        {
+            modal.Then(dialog =>
+            {
+                SyntecToolForm tool = (SyntecToolForm)dialog;
+                tool.SpindleNumber = 1;
+                tool.Diameter = diameter;
+                tool.RotationSpeed = 18000;
+                tool.WorkingFeed = feed;
+                tool.ToolName = name;
+                Modal.Find<CheckBox>(tool, "chkMilling").Checked = true;
+                ((Button)tool.AcceptButton).PerformClick();
+            });
+            Modal.Find<Button>(form, "btnAdd").PerformClick();
+        }
+
+        [Fact]
+        public void Syntec_mills_with_the_tool_chosen_from_the_table_of_its_configuration_form()
+        {
+            using (Modal modal = new Modal())
+            {
+                modal.Then(form =>
+                {
+                    AddTool(modal, form, "Mill 3", 3, 2500);
+                    AddTool(modal, form, "Mill 4", 4, 3000);
+                    ComboBox outside = Modal.Find<ComboBox>(form, "SyntecOutsideMilling");
+                    outside.SelectedIndex = outside.Items.IndexOf("Mill 3");
+                    ((Button)form.AcceptButton).PerformClick();
+                });
+                Assert.Equal(DialogResult.OK, new SyntecCAMConfigurationForm(Mm(4.4)).ShowDialog());
+                ServerSettings.Default.Reload();
+                modal.Then(form =>
+                {
+                    Assert.Equal(new[] { "Mill 3", "Mill 4" }, Modal.Find<ListView>(form, "ToolList").Items.Cast<ListViewItem>().Select(i => i.Text));
+                    Assert.Equal("Mill 3", Modal.Find<ComboBox>(form, "SyntecOutsideMilling").Text);
+                    ((Button)form.CancelButton).PerformClick();
+                });
+                new SyntecCAMConfigurationForm(Mm(4.4)).ShowDialog();
+                Assert.Empty(modal.Unexpected);
+            }
+
+            Run(LaidOutTask(new Guid("D6F641E9-5065-420a-A085-D8F85652431C")));
+
+            string program = Written("*.cnc");
+            Assert.Contains("G01 X2007.300 Y2070.000", program);
+            Assert.Contains("Z-0.500 F2500.0", program);
         }
 
         [Fact]
