@@ -664,11 +664,11 @@ namespace Sticker
                     _insertItem.X -= _insertItem.Length;
                 }
             }
+            if (_selectItem != null && SelectItemIndex >= 0)
+                _displayedLabel.Template._labelItemsList[SelectItemIndex] = _selectItem;
             // The item object itself goes into the list. Selection then gets a new LabelItem built
             // from it, and _insertItem is cleared so later mouse moves do not keep editing the
             // stored entry.
-            if (_selectItem != null && SelectItemIndex >= 0)
-                _displayedLabel.Template._labelItemsList[SelectItemIndex] = _selectItem;
             _displayedLabel.Template._labelItemsList.Add(_insertItem);
             int i = _displayedLabel.Template._labelItemsList.IndexOf(_insertItem);
 
