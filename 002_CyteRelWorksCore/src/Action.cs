@@ -117,12 +117,14 @@ namespace CyteRel.Works.Core
                     _state = State.Performed;
 
                     for (int i = 0; i < _childs.Count; i++)
-                        _childs[i].Execute();
+                        if (!_childs[i].Execute())
+                            return false;
                 }
                 else
                 {
                     for (int i = 0; i < _childs.Count; i++)
-                        _childs[i].Execute();
+                        if (!_childs[i].Execute())
+                            return false;
 
                     Perform();
                     _state = State.Performed;
@@ -145,7 +147,7 @@ namespace CyteRel.Works.Core
                 // only those that reached Performed.
                 for (int i = 0; i < _childs.Count; i++)
                     if (_childs[i]._state == State.Performed)
-                        _childs[i].Rollback();
+                        _childs[i].RollbackTree();
 
                 if (_state == State.Performed)
                 {
@@ -161,7 +163,7 @@ namespace CyteRel.Works.Core
                 throw ex;
             }
 
-            if (_parent != null)
+            if (_parent != null || !isExecuted)
                 return isExecuted;
 
             try
@@ -170,7 +172,7 @@ namespace CyteRel.Works.Core
 
                 // Children commit before their parent whatever the ExecuteOrder.
                 for (int i = 0; i < _childs.Count; i++)
-                    _childs[i].Commit();
+                    _childs[i].CommitTree();
 
                 Commit();
                 _state = State.Committed;
@@ -184,6 +186,27 @@ namespace CyteRel.Works.Core
         }
 
         public virtual void Commit() { }
+
+        private void RollbackTree()
+        {
+            for (int i = 0; i < _childs.Count; i++)
+                _childs[i].RollbackTree();
+
+            if (_state == State.Performed)
+            {
+                Rollback();
+                _state = State.Cancelled;
+            }
+        }
+
+        private void CommitTree()
+        {
+            for (int i = 0; i < _childs.Count; i++)
+                _childs[i].CommitTree();
+
+            Commit();
+            _state = State.Committed;
+        }
 
         public virtual string Name { get { return Properties.Messages.UnnamedAction; } }
 
