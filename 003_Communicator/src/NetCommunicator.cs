@@ -35,7 +35,7 @@ namespace Communicator
 
         public bool Connect()
         {
-            return _listener.Connect;
+            return _listener != null && _listener.Connect;
         }
 
         public NetCommunicator()
