@@ -97,7 +97,6 @@ namespace CyteRel.WinApp
 			if (e.KeyCode == Keys.Space) {
 				_drawPressed = false;
 				Refresh();
-				PerformClick();
 			}
 			base.OnKeyUp(e);
 		}
