@@ -220,10 +220,7 @@ namespace CyteRel.WinApp.Controls.Grid
 					if(!Double.IsNaN(value))
 						_result.Add(value);
 				}
-				if (_result.Count > 0)
-				{
-					result = _result.ToArray();
-				}
+				result = _result.ToArray();
 			}
 			return result;
 		}
