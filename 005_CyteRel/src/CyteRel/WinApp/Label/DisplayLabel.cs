@@ -185,9 +185,10 @@ namespace CyteRel.WinApp.Label
                     QRCodeErrorCorrect = QRCodeEncoder.ERROR_CORRECTION.H,
                     QRCodeVersion = Settings.Default.QR_Quality
                 };
-                System.Drawing.Image qrCode = encoder.Encode(codedString, Encoding.UTF8);
-
-                context.Graphics.DrawImage(qrCode, new Rectangle((int)rect.X, (int)rect.Y, (int)rect.Width, (int)rect.Height));
+                using (System.Drawing.Image qrCode = encoder.Encode(codedString, Encoding.UTF8))
+                {
+                    context.Graphics.DrawImage(qrCode, new Rectangle((int)rect.X, (int)rect.Y, (int)rect.Width, (int)rect.Height));
+                }
 
                 return;
             }
