@@ -738,7 +738,7 @@ namespace CyteRel.WinApp.Label
 				}
 				else if( li.Name == "EdgeRight" )
 				{
-					if( _detail.EdgeHig.Length > 0 )
+					if( _detail.EdgeHig.Length > 1 )
 					{
 						li.Text = _detail.EdgeHig[1].ToString();
 					}
@@ -766,14 +766,14 @@ namespace CyteRel.WinApp.Label
 				}
 				else if( li.Name == "EdgeLineRight" )
 				{
-					if( _detail.EdgeHig.Length > 0 )
+					if( _detail.EdgeHig.Length > 1 )
 					{
 						li.pen = _operation.GetUnderlinePen(_detail.EdgeHig[1].ToString(), true);
 					}
 				}
 				else if( li.Name == "EdgeLineBottom" )
 				{
-					if( _detail.EdgeLen.Length > 0 )
+					if( _detail.EdgeLen.Length > 1 )
 					{
 						li.pen = _operation.GetUnderlinePen(_detail.EdgeLen[1].ToString(), true);
 					}
@@ -801,7 +801,7 @@ namespace CyteRel.WinApp.Label
 				}
 				else if( li.Name == "EdgeMaterialBottom" )
 				{
-					if( _detail.EdgeLen.Length > 0 )
+					if( _detail.EdgeLen.Length > 1 )
 					{
 						li.Text = _operation.MaterialEdges(_detail.EdgeLen[1].ToString(), Settings.Default.ShortNamesLabels);
 					}
@@ -833,7 +833,7 @@ namespace CyteRel.WinApp.Label
 				}
 				else if( li.Name == "EdgeThicknessBottom" )
 				{
-					if( _detail.EdgeLen.Length > 0 )
+					if( _detail.EdgeLen.Length > 1 )
 					{
 						li.Text = _operation.edgeTiskness(
 							_detail.EdgeLen[1].ToString(),
@@ -858,7 +858,7 @@ namespace CyteRel.WinApp.Label
 				}
 				else if( li.Name == "EdgeSignBottom" )
 				{
-					if( _detail.EdgeLen.Length > 0 )
+					if( _detail.EdgeLen.Length > 1 )
 					{
 						li.Text = _detail.EdgeLen[1].ToString();
 					}
@@ -900,7 +900,7 @@ namespace CyteRel.WinApp.Label
 				}
 				else if( li.Name == "EdgeAllowanceBottom" )
 				{
-					if( _detail.EdgeLen.Length > 0 )
+					if( _detail.EdgeLen.Length > 1 )
 					{
 						li.Text = _operation.edgeAllowanceText(_detail.EdgeLen[1].ToString());
 					}
