@@ -324,9 +324,9 @@ namespace CyteRel.WinApp.MvcControls
       {
         // A TreeNode can belong to one collection only, so it is detached from the old parent
         // before being added to the new one.
-        if (_node.Parent != null && _node.Parent != parent)
+        if ((_node.Parent != null || _node.TreeView != null) && _node.Parent != parent)
         {
-          _node.Parent.Nodes.Remove(_node);
+          _node.Remove();
         }
 
         CatalogueTree cat = (CatalogueTree)MvcView;
@@ -391,7 +391,7 @@ namespace CyteRel.WinApp.MvcControls
 
         if (retNodes.Length == 0)
         {
-          rootNodes.Add(index);
+          rootNodes.Add(index, index);
           retNodes = rootNodes.Find(index, false);
         }
 
