@@ -236,15 +236,17 @@ namespace CyteRel.WinApp.MvcControls
 			node.EnsureVisible();
 			if(mark)
 			{
-				// Unmarking a single node leaves it in the list; only unmarkAll empties it.
+				// A node is listed once, however often it is marked.
 				if(!_markList.Contains(node))
 					_markList.Add(node);
 			}
+			else
+				_markList.Remove(node);
 		}
         public void unmarkAll()
         {
             BeginUpdate();
-            for (int i = 0; i < _markList.Count; i++) markNode(_markList[i], false);
+            for (int i = _markList.Count - 1; i >= 0; i--) markNode(_markList[i], false);
             _markList.Clear();
             EndUpdate();
 
