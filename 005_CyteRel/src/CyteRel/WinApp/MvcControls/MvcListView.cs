@@ -102,6 +102,7 @@ namespace CyteRel.WinApp.MvcControls
 				MvcListView view = (MvcListView)base.MvcView;
 				bool def = false, lck = false;
 				_item = new ListViewItem(ItemColumns(ref def, ref lck));
+				_item.ImageIndex = (def ? 1 : 0) + (lck ? 2 : 0);
 				_item.Tag = this;
 				view.Items.Add(_item);
 			}
