@@ -59,10 +59,9 @@ namespace CyteRel.WinApp.MvcControls
 		#region Функция поиска
 		public int FindObjectIndex(Guid id)
 		{
-			// Items are cast to ComboBoxObserver here, while GetSelectedObject casts to
-			// ToolStripComboBoxObserver.
+			// Items are cast to ToolStripComboBoxObserver here, as in GetSelectedObject.
 			for(int i = 0; i < this.Items.Count; i++)
-				if(((UniqueObject)((ComboBoxObserver)Items[i]).ModelObject).ID == id) return i;
+				if(((UniqueObject)((ToolStripComboBoxObserver)Items[i]).ModelObject).ID == id) return i;
 			return -1;
 		}
 		#endregion
