@@ -193,7 +193,7 @@ namespace CyteRel.WinApp.Tables
                 }
                 else
                 {
-                    height += block.Size.Height + block.TopMargin.Height;
+                    height += block.Size.Height;
                     if (height >= docOffset)
                     {
                         return true;
@@ -235,7 +235,7 @@ namespace CyteRel.WinApp.Tables
                     // orphaned.
                     if (tableIndex == 0 && table.RowsAsHeader > 0)
                     {
-                        float rowH = height;
+                        float rowH = 0;
                         uint rowsAsHeader = (table.RowsAsHeader > table.RowsCount)
                             ? table.RowsCount : table.RowsAsHeader;
                         for (int i = 0; i < rowsAsHeader; i++)
