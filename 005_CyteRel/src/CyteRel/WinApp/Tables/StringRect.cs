@@ -224,12 +224,13 @@ namespace CyteRel.WinApp.Tables
                 return result;
             }
             List<string> words = Disassemble(_value);
+            Font font = Font ?? context.DefaultTextFont;
             int i = 0;
             while (i < words.Count)
             {
                 int startPhrase = i;
                 string phrase = words[i];
-                SizeF size = context.Graphics.MeasureString(phrase, Font);
+                SizeF size = context.Graphics.MeasureString(phrase, font);
                 string lastfull = String.Copy(phrase);
                 // Words are added until the phrase reaches the width. lastfull keeps the longest
                 // phrase that was still narrower.
@@ -238,7 +239,7 @@ namespace CyteRel.WinApp.Tables
                     i++;
                     lastfull = String.Copy(phrase);
                     phrase += words[i];
-                    size = context.Graphics.MeasureString(phrase, Font);
+                    size = context.Graphics.MeasureString(phrase, font);
                 }
                 StringRect strinRect;
                 if (size.Width < width)
@@ -254,7 +255,7 @@ namespace CyteRel.WinApp.Tables
                 // stall. That word is emitted as its own line.
                 if (startPhrase == i)
                     i++;
-                strinRect.RecalcSize(context.Graphics);
+                strinRect.RecalcSize(context.Graphics, font);
                 result.Add(strinRect);
             }
             return result;
@@ -331,7 +332,7 @@ namespace CyteRel.WinApp.Tables
 
         public void DrawVerticalUp(IPrintContext cntx)
         {
-            DrawVertical(cntx.Graphics, _font, _pagePos, true);
+            DrawVertical(cntx.Graphics, _font ?? cntx.DefaultTextFont, _pagePos, true);
         }
 
         public void DrawVertical(Graphics graphics, Font font, PointF pos, bool up)
@@ -358,7 +359,7 @@ namespace CyteRel.WinApp.Tables
 
         public void DrawVerticalDown(IPrintContext cntx)
         {
-            DrawVertical(cntx.Graphics, _font, _pagePos, false);
+            DrawVertical(cntx.Graphics, _font ?? cntx.DefaultTextFont, _pagePos, false);
         }
 
         internal void Draw(Graphics graphics, Font font, Brush brush, PointF pos)
