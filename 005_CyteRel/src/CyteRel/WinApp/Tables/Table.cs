@@ -296,12 +296,11 @@ namespace CyteRel.WinApp.Tables
                     for (int k = 0; k < list.Count; k++)
                     {
                         RowSpanPos q = list[k];
-                        // Rows covered by a span from an earlier row have their starting column
-                        // shifted by one per such span.
+                        // Rows covered by a span from an earlier row have the cells from the span's
+                        // column on shifted by one per such span.
                         if ((q._row < r) && (q._row + q._num) > r)
                         {
-                            if (start > q._col)
-                                start = q._col;
+                            start = SpanStart(list, k, (uint)r);
                             for (uint i = start; i < rowTableSpan.Length; i++)
                                 rowTableSpan[i]++;
                         }
@@ -310,6 +309,8 @@ namespace CyteRel.WinApp.Tables
                 int column = (rowTableSpan.Length == 0) ? 0 : rowTableSpan[0];
                 for (uint i = 0; i < _rows[r].CellCount; i++)
                 {
+                    if (i > 0)
+                        column += rowTableSpan[i] - rowTableSpan[i - 1];
                     TableCell cell = _rows[r].Cell(i);
                     float width = cell.Size.Width;
 
@@ -357,8 +358,7 @@ namespace CyteRel.WinApp.Tables
                         RowSpanPos q = list[k];
                         if ((q._row < r) && ((q._row + q._num) > r))
                         {
-                            if (start > q._col)
-                                start = q._col;
+                            start = SpanStart(list, k, (uint)r);
                             for (uint i = start; i < rowTableSpan.Length; i++)
                                 rowTableSpan[i]++;
                         }
@@ -367,6 +367,8 @@ namespace CyteRel.WinApp.Tables
                 int column = (rowTableSpan.Length == 0) ? 0 : rowTableSpan[0];
                 for (uint i = 0; i < _rows[r].CellCount; i++)
                 {
+                    if (i > 0)
+                        column += rowTableSpan[i] - rowTableSpan[i - 1];
                     TableCell cell = _rows[r].Cell(i);
                     float width = 0;
                     if (cell.ColSpan > 1)
@@ -400,10 +402,9 @@ namespace CyteRel.WinApp.Tables
                 {
                     RowSpanPos q = list[k];
                     float addHeight = 0;
-                    for (uint x = q._row + 1; (x < q._num) && ((q._row + x) < _rows.Count); x++)
+                    for (uint x = q._row + 1; (x < q._row + q._num) && (x < _rows.Count); x++)
                     {
-                        if (start > q._col)
-                            start = q._col;
+                        start = SpanStart(list, k, x);
                         pos.Width = _columnWidth[(int)q._col];
                         TableRow row = _rows[(int)x];
 
@@ -421,6 +422,20 @@ namespace CyteRel.WinApp.Tables
                     row1.Cell(q._col).Size = new SizeF(w, h + addHeight);
                 }
             }
+        }
+
+        /// <summary>
+        /// The first cell of covered row r that lies right of span k: the span's cell index less
+        /// the spans left of it in its own row that cover r too, whose cells r lacks as well.
+        /// </summary>
+        private static uint SpanStart(List<RowSpanPos> list, int k, uint r)
+        {
+            RowSpanPos q = list[k];
+            uint start = q._col;
+            for (int j = 0; j < k; j++)
+                if ((list[j]._row == q._row) && ((list[j]._row + list[j]._num) > r))
+                    start--;
+            return start;
         }
     }
 
