@@ -42,6 +42,8 @@ namespace drarebex.ui
         {
             InitializeComponent();
            
+            _value = new TDV<double>();
+            edtValue.TDE = _value;
             _unit = unit;
         }
 
