@@ -38,7 +38,11 @@ namespace drarebex.ui {
                     _error = string.Empty;
                     try {
                         result = ParseExpression();
+                        if (_pos < _source.Length) {
+                            throw new ArithmeticException(string.Format(CyteRel.WinApp.Properties.Strings.InvalidExpressionError, _pos));
+                        }
                     } catch (ArithmeticException ex) {
+                        result = Double.NaN;
                         _error = ex.Message;
                     }
                 }
