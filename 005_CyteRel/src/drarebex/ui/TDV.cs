@@ -139,7 +139,7 @@ namespace drarebex.ui {
         /// </summary>
         static CNumberTDV() {
             _impls = new Dictionary<Type, object>();
-            _impls.Add(typeof(sbyte), new helpersi<byte>(byte.Parse));
+            _impls.Add(typeof(sbyte), new helpersi<sbyte>(sbyte.Parse));
             _impls.Add(typeof(short), new helpersi<Int16>(Int16.Parse));
             _impls.Add(typeof(int), new helpersi<Int32>(Int32.Parse));
             _impls.Add(typeof(long), new helpersi<Int64>(Int64.Parse));
