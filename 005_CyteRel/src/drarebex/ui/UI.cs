@@ -45,7 +45,7 @@ namespace drarebex.ui {
         /// </summary>
         public static void InitDimensionEditor(DimentionEditor editor, double current0, double current1, EV_MODE ev, double min) {
             editor.Unit = DefaultLengthUnit;
-            editor.Initialize(CreateFromMillimeter(current0), CreateFromMillimeter(current1), EV_MODE.EVINF_GE, CreateFromMillimeter(min));
+            editor.Initialize(CreateFromMillimeter(current0), CreateFromMillimeter(current1), ev, CreateFromMillimeter(min));
         }
 
     }
