@@ -182,10 +182,13 @@ namespace drarebex.geom.g2D
 			// (R1 - R2) / d, а синус, соответственно, равен:
 			// √(1 - ((R1 - R2) / d)²) = √(d² - (R1 - R2)²) / d
 			var dRelBig_R_DivSmallD = (R1 - R2) / d;
+			if (Math.Abs(dRelBig_R_DivSmallD) > 1) // одна окружность внутри другой - решений нет
+			{
+				return 0;
+			}
 			// Cosine times the unit direction plus sine times the perpendicular gives the unit
-			// normal from each centre to its tangent point. If |R1 - R2| exceeds d, the argument
-			// goes negative and Math.Sqrt returns NaN, so both lines get NaN coordinates while 2
-			// is still returned.
+			// normal from each centre to its tangent point. If |R1 - R2| exceeds d, there is no
+			// outer tangent and 0 is returned above.
 			var dSqrtOfOneMinusSquareOf_dRelBig_R_DivSmallD = Math.Sqrt(1 - dRelBig_R_DivSmallD * dRelBig_R_DivSmallD);
 			
 			var v1 = new PVector(0, 0);
