@@ -236,12 +236,32 @@ namespace drarebex.geom.g2D {
         /// <summary> Функция, возвращающая расстояние между точкой pntA и эллипсом, а так же ближайшую к ней точку pntNearest</summary>
         public virtual double Distance(PVector pntA, PVector pntNearest) {
             // The search starts at the midpoint between pntA and the centre. If it does not
-            // converge, the method returns 0, which cannot be told apart from a point lying on the
-            // ellipse.
+            // converge, the nearest of 80 sampled points on the ellipse is taken and the search
+            // is repeated from there.
             pntNearest.ReInit((pntA.x + center_Renamed_Field.x) / 2.0, (pntA.y + center_Renamed_Field.y) / 2.0);
             if (Perpendicular(pntA, pntNearest))
                 return Util.Distance(pntA, pntNearest);
-            return 0;
+            int n = 80;
+            double bestT = 0.0;
+            double bestD = -1.0;
+            for (int i = 0; i < n; i++) {
+                double t = 2.0 * Math.PI * i / n;
+                double dx = x_prim0(t) - pntA.x;
+                double dy = y_prim0(t) - pntA.y;
+                double d = dx * dx + dy * dy;
+                if (bestD < 0.0 || d < bestD) {
+                    bestD = d;
+                    bestT = t;
+                }
+            }
+            pntNearest.ReInit(x_prim0(bestT), y_prim0(bestT));
+            double dist = Util.Distance(pntA, pntNearest);
+            PVector pntLoc = new PVector(pntNearest.x, pntNearest.y);
+            if (Perpendicular(pntA, pntLoc) && Util.Distance(pntA, pntLoc) <= dist) {
+                pntNearest.ReInit(pntLoc);
+                return Util.Distance(pntA, pntLoc);
+            }
+            return dist;
         }
         
         /// <summary> Функция, возвращающая параметр точки пересечения кривой curve и эллипса, соответствующий областям, определяемым параметрами param1 и param2</summary>
