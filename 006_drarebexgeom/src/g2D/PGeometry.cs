@@ -261,8 +261,8 @@ namespace drarebex.geom.g2D {
             PVector b = new PVector(v1.x - a.x, v1.y - a.y);
             double norm2 = b.Length();
             // If the centre lies on the line (norm2 = 0), e1 falls back to the line direction
-            // turned 90 degrees. That vector is not normalised here.
-            PVector e1 = new PVector(- v2.y, v2.x);
+            // turned 90 degrees. That vector is built from the unit vector E.
+            PVector e1 = new PVector(- E.y, E.x);
             if (norm2 > 0)
                 e1.ReInit(b.x / norm2, b.y / norm2);
             double H = 0.0;
@@ -308,7 +308,7 @@ namespace drarebex.geom.g2D {
             }
             // When R > R1 there is also the internal tangency, where the given circle lies inside
             // the new one. The centre distance is then R - R1.
-            if (norm2 > R1 && R > R1) {
+            if (norm2 > R1 && R > R1 && R >= (norm2 + R1) / 2.0) {
                 if (R >= norm2) {
                     // C-случай
                     L21 = Math.Sqrt((R - R1) * (R - R1) - (R - norm2) * (R - norm2));
