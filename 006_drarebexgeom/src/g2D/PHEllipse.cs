@@ -131,7 +131,7 @@ namespace drarebex.geom.g2D {
             double norm2_p1 = norm_p1 * norm_p1;
             double norm_p2 = length_norm_prim2(t);
 
-            return sA + h * (cB / norm3 - sB * norm_p2 / norm2 - 2 * cA * norm_p1 / norm2 + 2 * sB * norm2_p1 / norm3);
+            return sA + h * (cB / norm - sB * norm_p2 / norm2 - 2 * cA * norm_p1 / norm2 + 2 * sB * norm2_p1 / norm3);
         }
         public override double y_arg_prim2(double t) {
             double cos = System.Math.Cos(t);
@@ -149,7 +149,7 @@ namespace drarebex.geom.g2D {
             double norm2_p1 = norm_p1 * norm_p1;
             double norm_p2 = length_norm_prim2(t);
 
-            return sA + h * (cB / norm3 - sB * norm_p2 / norm2 - 2 * cA * norm_p1 / norm2 + 2 * sB * norm2_p1 / norm3);
+            return sA + h * (cB / norm - sB * norm_p2 / norm2 - 2 * cA * norm_p1 / norm2 + 2 * sB * norm2_p1 / norm3);
         }
         /// <summary>
         /// Finds the parameter where the ray from the center toward pntA crosses the curve. It
