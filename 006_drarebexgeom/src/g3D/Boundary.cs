@@ -683,12 +683,12 @@ namespace drarebex.geom.g3D
 			Point p = new Point();
 			foreach (Point pt in pSet)
 			{
-				// Set for every point, so any non-empty set returns true.
-				isBound = true;
+				// Set only for points on or inside the boundary.
 				pt.CopyTo(p);
 				p.ApplyTform(pSet.LocalCS,false);
 				if (LocateInInclusive(p))
 				{
+					isBound = true;
 					temp.X = IndentX(p);
 					temp.Y = IndentY(p);
 					temp.Z = IndentZ(p);
@@ -724,6 +724,12 @@ namespace drarebex.geom.g3D
 					}
 				}
 
+			}
+
+			if (isBound)
+			{
+				offs.Add(lowOffs);
+				offs.Add(highOffs);
 			}
 
 			return isBound;
