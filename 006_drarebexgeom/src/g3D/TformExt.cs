@@ -304,6 +304,10 @@ namespace drarebex.geom.g3D
 			tf.tformVector(xdir, xdir, false);
 			tf.tformVector(ydir, ydir, false);
 			tf.tformVector(zdir, zdir, false);
+			xdir = Triplets3D.sub(xdir, start);
+			ydir = Triplets3D.sub(ydir, start);
+			zdir = Triplets3D.sub(zdir, start);
+			start = new double[]{0.0, 0.0, 0.0};
 			
 			if (Math.Abs(start[1]-zdir[1])<1e-07 && Math.Abs(start[0]-zdir[0])<1e-07) {
 				if (xdir[0]>0 && Math.Abs(xdir[0]-ydir[1])<1e-07) 
