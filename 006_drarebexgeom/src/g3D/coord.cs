@@ -34,9 +34,9 @@ namespace drarebex.geom.g3D
 		public Point Origin
 		{
 			get { return m_Origin; }
-			// Replaces the origin object, but m_points still holds the old one, so later
-			// ApplyTform calls move the old origin instead of the new one.
-			set { m_Origin = value; RefreshTform(); }
+			// Copies the value into the existing origin object, which m_points also holds, so later
+			// ApplyTform calls move the current origin.
+			set { value.CopyTo(m_Origin); RefreshTform(); }
 		}
 		public Point OX 
 		{
