@@ -344,9 +344,9 @@ namespace drarebex.geom.g3D
                 this.m_BasePointLCS.CopyTo(this.m_BasePointWCS);    // из ЛСК в ГСК
                 if (this.m_LocalCS != null)
                 {
-                    // The inverse transform of the current set's coordinate system takes the point
+                    // The forward transform of the current set's coordinate system takes the point
                     // from local to global coordinates.
-                    this.m_BasePointWCS.ApplyTform(this.m_LocalCS, true);
+                    this.m_BasePointWCS.ApplyTform(this.m_LocalCS, false);
                 }
                 return this.m_BasePointWCS;
             }
@@ -680,7 +680,7 @@ namespace drarebex.geom.g3D
         public virtual void ApplyTformToPoints(Tform tf, bool invers)
         {
             foreach (PointsSetLCS pst in this)
-                pst.ApplyTform(tf, invers);
+                pst.ApplyTformToPoints(tf, invers);
         }
         //------------------------
         // Является ли data в том числе элементом какого-либо набора
