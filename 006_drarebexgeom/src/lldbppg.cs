@@ -71,10 +71,10 @@ namespace drarebex.geom
 		public static bool IntervalIndent(double low, double high, double value,
 																			ref double lowOvr, ref double highOvr )
 		{
-			// Both outputs are filled independently, and the method returns true if either side is
-			// kept. Example with low 0, high 10, value 3: lowOvr is 3, highOvr is -7, and the
+			// Both outputs are filled independently, and the method returns true only if both sides
+			// are kept. Example with low 0, high 10, value 3: lowOvr is 3, highOvr is -7, and the
 			// result is true. Example with value 12: lowOvr is 12, highOvr is zeroed, and the
-			// result is still true.
+			// result is false.
 			bool bind = false;
 
 			lowOvr = value - low;
@@ -91,11 +91,12 @@ namespace drarebex.geom
 
 			if (highOvr < Tolerances.ToleranceDistance)
 			{
-				bind = true;
+				// bind keeps the result of the lower bound check
 			}
 			else
 			{
 				highOvr = 0;
+				bind = false;
 			}
 			return bind;
 		}
