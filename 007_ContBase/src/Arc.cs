@@ -129,6 +129,7 @@ namespace ContBase
                 // radA=5 and radB=3 give 1-9/25 = 0.64. The value is only computed for ellipses;
                 // for a circle it keeps its earlier value and is never read.
                 m_epsilon_2 = 1 - m_radB * m_radB / m_radA / m_radA;
+                m_type &= ~1;
             }
 
             getTform();
@@ -973,8 +974,8 @@ namespace ContBase
                 }
                 else
                 {
-                    ang1 = Math.PI * 2.0 - ang1 - ang3;
-                    ang2 = Math.PI * 2.0 - ang2 - ang3;
+                    ang1 = Math.PI * 2.0 - ang1 + ang3;
+                    ang2 = Math.PI * 2.0 - ang2 + ang3;
                 }
 
                 arc = new Arc(center, x_axis, y_axis, ang1, ang2, _arcStep);
@@ -1175,7 +1176,7 @@ namespace ContBase
                 _p[2] = 0.0;
                 if (isComplete)
                 {
-                    dist = Vectmatr.vectDist3(m_center, _p);
+                    dist = Math.Abs(Vectmatr.vectLength(_p) - m_radA);
                 }
                 else
                 {

@@ -628,6 +628,7 @@ namespace CyteRel.Works.Manufacturing.Manufacturing.Model
                     else if (reader.Name == "PERIMETER")
                     {
                         _perimeter = CyteRel.PDM.XMLUtil.ReadElementAsNamedValue(reader, MeasureSystem.Millimeter);
+                        advanced = true;
                     }
                     else if (reader.Name == "EDGE_SIMPLE")
                     {
@@ -636,14 +637,17 @@ namespace CyteRel.Works.Manufacturing.Manufacturing.Model
                     else if (reader.Name == "C")
                     {
                         C.ReadPoint3(reader);
+                        advanced = reader.NodeType == XmlNodeType.Element;
                     }
                     else if (reader.Name == "X")
                     {
                         X.ReadPoint3(reader);
+                        advanced = reader.NodeType == XmlNodeType.Element;
                     }
                     else if (reader.Name == "Y")
                     {
                         Y.ReadPoint3(reader);
+                        advanced = reader.NodeType == XmlNodeType.Element;
                     }
                     else if (reader.Name == "RX")
                     {
