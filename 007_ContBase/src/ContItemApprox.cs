@@ -309,7 +309,7 @@ namespace ContBase
 			int qty = PGeometry.Intersection(hq, hm, res);
 			// More than two intersections means the circles are not in general position, so no
 			// single point N can be picked.
-			if (qty > 2)
+			if (qty != 2)
 				return null;
 
 			// Of the two intersections, the one with the larger x is taken.
