@@ -1,5 +1,6 @@
 using System;
 using System.Collections;
+using System.Linq;
 using Matrix;
 
 namespace ContBase
@@ -539,14 +540,13 @@ namespace ContBase
                 ymin[i] = getMin(vertex[i], 1);
                 zmin[i] = getMin(vertex[i], 2);
 			}
-			// The per-shape extremes are packed one per slot, so index 0 with stride 3 reads only
-			// every third shape; with four shapes, entries 0 and 3 are compared.
-			low[0] = getMin(xmin, 0);
-			low[1] = getMin(ymin, 0);
-			low[2] = getMin(zmin, 0);
-			high[0] = getMax(xmax, 0);
-			high[1] = getMax(ymax, 0);
-			high[2] = getMax(zmax, 0);
+			// The per-shape extremes are packed one per slot, so every entry is compared.
+			low[0] = xmin.Min();
+			low[1] = ymin.Min();
+			low[2] = zmin.Min();
+			high[0] = xmax.Max();
+			high[1] = ymax.Max();
+			high[2] = zmax.Max();
 		}
 
 		public static double getPerimeter(double[] shape)
@@ -944,7 +944,7 @@ namespace ContBase
             // Angle between the bisector of the two tangents and dir, folded into [0,π].
             double ang = ang1 - ang2;
             if (ang < 0)
-                return Math.PI + ang;
+                ang += (ang < -Math.PI) ? 2 * Math.PI : Math.PI;
             if (ang > Math.PI)
                 return ang - Math.PI;
             return ang;
