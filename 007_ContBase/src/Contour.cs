@@ -95,6 +95,8 @@ namespace ContBase
 			Name = cont._name;
 			ObjType = cont.m_type;
 			m_fromStart = cont.m_fromStart;
+			m_mirror_X = cont.m_mirror_X;
+			m_mirror_Y = cont.m_mirror_Y;
 			StartPoint = cont._startPoint;
 			if (cont.m_mainContour != null)
 				m_mainContour = new ContPath(cont.m_mainContour);
