@@ -500,8 +500,8 @@ namespace ContBase
 
                         ContItem ci = item.m_item.createItem(shape);
                         item.m_item = ci;
-                        lastP = ci.LastPoint;
-                        res.Add(item);
+                        res.Insert(0, item);
+                        beginP = res.BeginPoint;
                         path.Remove(item);
                         break;
                     }
