@@ -302,7 +302,7 @@ namespace ContBase
                 else
                 {
                     //полилиния
-                    for (index = 0; index < curS.Length; index += 3)
+                    for (index = 3; index < curS.Length; index += 3)
                     {
                         Vectmatr.vectCopy(t, curS, 0, index);
                         ret = getLineLineInd(t, p2, p1);
