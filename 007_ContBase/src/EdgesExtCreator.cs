@@ -832,7 +832,7 @@ namespace ContBase
 					{
 						e1.StartVertPtr.reInitTexture(
 							e1.StartVertPtr.tX,
-							(float) (e1.StartVertPtr.tY - (rub * (e1.EndVertPtr.tY - e1.StartVertPtr.tY))));
+							(float) (e1.StartVertPtr.tY + (rub * (e1.EndVertPtr.tY - e1.StartVertPtr.tY))));
 					}
                     
                     e2.StartVertPtr.reInitGeom(v0.x, v0.y, v0.z);
@@ -840,7 +840,7 @@ namespace ContBase
 					{
 						e2.StartVertPtr.reInitTexture(
 							e2.StartVertPtr.tX,
-							(float) (e2.StartVertPtr.tY - (rvb * (e2.EndVertPtr.tY - e2.StartVertPtr.tY))));
+							(float) (e2.StartVertPtr.tY + (rvb * (e2.EndVertPtr.tY - e2.StartVertPtr.tY))));
 					}
 
                     e1.updateBound();
@@ -923,7 +923,7 @@ namespace ContBase
 
                     double[] dist = new double[]{eV.x - sV.x, eV.y - sV.y, eV.z - sV.z};
                     float k = (float) (Vectmatr.vectLength(new double[]
-                    {eV.x - V.x, eV.y - V.y, eV.z - V.z}) / Vectmatr.vectLength(dist));
+                    {V.x - sV.x, V.y - sV.y, V.z - sV.z}) / Vectmatr.vectLength(dist));
                     if (!float.IsNaN(sV.tX))
                     {
                         sV.reInitTexture(sV.tX, sV.tY + ((eV.tY - sV.tY) * k));
