@@ -393,10 +393,10 @@ namespace ContBase
             {
                 return Math.Abs(cos1 + 1) < 0.0000001;
             }
-            // Both cosines near ±1 with no coincident ends give false here, so the isInside call
-            // below can only see the remaining cases.
+            // Both cosines near ±1 with no coincident ends mean collinear segments, which overlap
+            // when an end of the first lies strictly inside the second.
             if (1.0d - Math.Abs(cos1) < 0.0000001 && 1.0d - Math.Abs(cos2) < 0.0000001)
-                return false;
+                return Math.Abs(cos1 + 1) < 0.0000001 || Math.Abs(cos2 + 1) < 0.0000001;
             return isInside(cos1, cos2);
         }
 
