@@ -92,7 +92,7 @@ namespace drarebex.util
 
             // The long part of -0.4 is 0 and prints without a sign, so the minus is added here;
             // values within err of zero stay unsigned.
-            if(valueRounded < 0 && integ == 0 && Math.Abs(valueRounded) > err) strRested = "-" + strRested;
+            if(valueRounded < 0 && integ == 0 && Math.Abs(valueRounded) >= 2 * err) strRested = "-" + strRested;
 
             return strRested;
         }
