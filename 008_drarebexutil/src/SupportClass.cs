@@ -2390,7 +2390,7 @@ namespace drarebex.util
 
 			public object Clone()
 			{
-				TextNumberFormat toRet = this;
+				TextNumberFormat toRet = (TextNumberFormat)this.MemberwiseClone();
 				return (object)toRet;
 			}
 			
