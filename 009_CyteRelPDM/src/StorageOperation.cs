@@ -168,9 +168,9 @@ namespace CyteRel.PDM
 
           IOAdapter adapter = IOAdapter.DeleteDocument(_changeList, depotFolder, docRow.DocumentID);
           AddAdapter(adapter);
-          db.Documents.Rows.Remove(docRow);
+          docRow.Delete();
         }
-        db.ConnectionMap.Rows.Remove(connectRow);
+        connectRow.Delete();
       }
     }
 
