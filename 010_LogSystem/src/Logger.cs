@@ -97,6 +97,8 @@ namespace LogSystem {
 					for (int i = 0; i < _streams[index].modifiedEntities.Count; i++) {
 						UnLockModifyEntity(_streams[index].modifiedEntities[i][0]);
 					}
+					_streams[index].lockedEntityID = Guid.Empty;
+					_streams[index].modifiedEntities.Clear();
 					// Deactivation stops here with the entry kept. Only removal deletes it, and it
 					// then returns at once because the index is no longer valid.
 					if (!remove) {
@@ -420,7 +422,7 @@ namespace LogSystem {
 						}
 						else {
 
-							if (billet2.Material != null && billet1.Material.ID == billet2.Material.ID && billet1.Dimension == billet2.Dimension && billet1.EffectiveDimension == billet2.EffectiveDimension && billet1.Material.Name == billet2.Material.Name) {
+							if (billet1 != null && billet2.Material != null && billet1.Material.ID == billet2.Material.ID && billet1.Dimension == billet2.Dimension && billet1.EffectiveDimension == billet2.EffectiveDimension && billet1.Material.Name == billet2.Material.Name) {
 								return sawing1;
 							}
 						}
@@ -686,7 +688,7 @@ namespace LogSystem {
 			uint opCount = _savingTask.GetOperationCount<CyteRel.Works.Manufacturing.ISawing>();
 			if (saveCheck) {
 				//Создание название файла
-				fileName = (_savingTask.ExecutingTime.GetDateTimeFormats()[58] + " " + _savingTask.Name);
+				fileName = (_savingTask.ExecutingTime.ToString("yyyy-MM-dd") + " " + _savingTask.Name);
 				//Создание строки с используемыми материалами
 				for (uint i = 0; i < opCount; i++) {
 					IWorkflowOperation op = _savingTask.GetOperation<CyteRel.Works.Manufacturing.ISawing>(i);
@@ -828,6 +830,7 @@ namespace LogSystem {
 			settings.ConformanceLevel = ConformanceLevel.Document;
 			XmlWriter writer = XmlWriter.Create(sb, settings);
 			node.WriteXml(writer);
+			writer.Close();
 			string str = new string('\x02', 1);
 			str += sb.ToString();
 			if (task.Lock) {
@@ -865,7 +868,8 @@ namespace LogSystem {
 			else {
 				scrapSet.UnLockFreeScraps(user);
 			}
-			LockEntity(user, scrapsID, EntitiesGuid.SheetScrapType, false);
+			if (islock)
+				LockEntity(user, scrapsID, EntitiesGuid.SheetScrapType, false);
 			NotifyClientsLock(4, scrapSet.ID.ToString());
 			return scrapSet._lockeds;
 		}
@@ -968,7 +972,7 @@ namespace LogSystem {
 						// This array is built but never stored.
 						Guid[] guids = new Guid[2] { oldID, default(Guid) };
 						guids[1] = _streams[index].lockedTypeID;
-						if (AddToModifyList(index, oldID, typeID)) {
+						if (AddToModifyList(index, oldID, _streams[index].lockedTypeID)) {
 							//нотификация клиентов о новой modify записи
 							string str = oldID.ToString();
 							str += " ";
