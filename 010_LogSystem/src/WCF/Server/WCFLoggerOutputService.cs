@@ -689,7 +689,7 @@ namespace LogSystem.WCF.Server
             }
             catch (Exception)
             {
-
+                throw;
             }
         }
 
@@ -705,7 +705,7 @@ namespace LogSystem.WCF.Server
             }
             catch (Exception)
             {
-
+                throw;
             }
             
         }
