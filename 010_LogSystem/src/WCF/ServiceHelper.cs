@@ -13,7 +13,7 @@ namespace LogSystem.WCF
             tcpBinding.CloseTimeout = new TimeSpan(1, 0, 0, 0);
             tcpBinding.ReceiveTimeout = new TimeSpan(1, 0, 0, 0);
             tcpBinding.OpenTimeout = new TimeSpan(1, 0, 0, 0);
-            tcpBinding.CloseTimeout = new TimeSpan(1, 0, 0, 0);
+            tcpBinding.SendTimeout = new TimeSpan(1, 0, 0, 0);
 
             return tcpBinding;
         }
