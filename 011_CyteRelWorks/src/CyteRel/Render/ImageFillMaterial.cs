@@ -1,5 +1,6 @@
 using System;
 using System.Drawing;
+using System.Drawing.Imaging;
 using System.Xml;
 using System.IO;
 using System.Runtime.InteropServices;
@@ -75,8 +76,8 @@ namespace CyteRel.Render
                         // The image is copied to a new Bitmap and that copy is what gets saved.
                         Image saveImage = new Bitmap(_image);
                         // The copy is saved in the format of the source image, so the stored bytes
-                        // keep that format.
-                        saveImage.Save(stream, _image.RawFormat);
+                        // keep that format; an in-memory bitmap has no encoder and is saved as PNG.
+                        saveImage.Save(stream, _image.RawFormat.Equals(ImageFormat.MemoryBmp) ? ImageFormat.Png : _image.RawFormat);
                     }
 
                     byte[] imgBytes = stream.ToArray();
@@ -122,10 +123,10 @@ namespace CyteRel.Render
                     reader.MoveToContent();
                     reader.ReadElementContentAsBinHex(rowBytes, 0, rowBytes.Length);
 
-                    using (MemoryStream stream = new MemoryStream(rowBytes))
+                    MemoryStream stream = new MemoryStream(rowBytes);
                     {
-                        // The Bitmap is made while the stream is still open, but the stream is
-                        // disposed straight afterwards.
+                        // The Bitmap is made from the stream, which stays open for the lifetime
+                        // of the Bitmap as GDI+ requires.
                         _image = new Bitmap(stream);
                     }
 
