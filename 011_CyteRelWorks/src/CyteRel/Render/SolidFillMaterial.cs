@@ -1,6 +1,7 @@
 using System;
 using System.Xml;
 using System.Drawing;
+using System.Globalization;
 using System.Runtime.InteropServices;
 
 namespace CyteRel.Render
@@ -136,7 +137,7 @@ namespace CyteRel.Render
                 
                 // A width that cannot be parsed is not caught: TryParse sets penWidth to 0, and
                 // the overwritten default of 1 is lost.
-                float.TryParse(reader.ReadContentAsString(), out penWidth);
+                float.TryParse(reader.ReadContentAsString(), NumberStyles.Float, CultureInfo.InvariantCulture, out penWidth);
 
                 pen.Width = penWidth;
 
