@@ -47,9 +47,13 @@ namespace CyteRel.Render
 
         public override bool Equals(IRenderMaterial other)
         {
-            // Both textures must be non-null here, because the comparison reads their ID; a
-            // material that was loaded but not yet resolved has no texture.
-            return base.Equals(other) && _texture.ID == ((TexturedMaterial)other)._texture.ID;
+            // A material that was loaded but not yet resolved has no texture, so its stored
+            // texture Guid is compared instead.
+            if (!base.Equals(other)) return false;
+            TexturedMaterial o = (TexturedMaterial)other;
+            Guid mine = _texture != null ? _texture.ID : _textureID;
+            Guid theirs = o._texture != null ? o._texture.ID : o._textureID;
+            return mine == theirs;
         }
 
         public ITexture Texture
@@ -115,8 +119,8 @@ namespace CyteRel.Render
                     string text = reader.ReadElementContentAsString().ToLower();
 
                     // An empty Guid element, which is what a material saved without a texture
-                    // produces, makes the Guid constructor throw a FormatException.
-                    _textureID = new Guid(text);
+                    // produces, is read as Guid.Empty.
+                    _textureID = text.Length == 0 ? Guid.Empty : new Guid(text);
                 }
             }
         }
