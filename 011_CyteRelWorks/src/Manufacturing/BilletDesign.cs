@@ -936,9 +936,8 @@ namespace CyteRel.Works.Manufacturing
         #region IBillet Members
 
         /// <summary>
-        /// Compares size, all four wane sides and the material. The material goes through
-        /// object.Equals, which CustomMaterial does not override, so it matches only the same
-        /// material instance.
+        /// Compares size, all four wane sides and the material. Two custom materials are compared
+        /// field by field; any other material goes through object.Equals.
         /// </summary>
         public bool Equals(IBillet billet)
         {
@@ -962,10 +961,20 @@ namespace CyteRel.Works.Manufacturing
                 return false;
             if (_wane.Bottom != sheet.Wane.Bottom)
                 return false;
-            if (!_material.Equals(sheet.Material))
+            if (!SameMaterial(_material, sheet.Material))
                 return false;
 
             return true;
+        }
+
+        private static bool SameMaterial(CustomMaterial material, ISheetMaterial other)
+        {
+            CustomMaterial custom = other as CustomMaterial;
+            if (material == null || custom == null)
+                return object.Equals(material, other);
+            return material._name == custom._name && material._code == custom._code
+                && material._isotropic == custom._isotropic && material._thickness == custom._thickness
+                && material._scrapLength == custom._scrapLength && material._scrapWidth == custom._scrapWidth;
         }
         /// <summary>
         /// Always null. A custom blank holds no sub-blanks.
