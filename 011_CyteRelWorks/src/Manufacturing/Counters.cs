@@ -46,9 +46,8 @@ namespace CyteRel.Works.Manufacturing
             }
             if (!hasSame)
             {
-                // A new entry starts at a count of 0 and only goes up when the same billet is seen
-                // again, so the reported count is the number of times the billet was seen minus
-                // one.
+                // A new entry starts at a count of 1 and goes up each time the same billet is seen
+                // again, so the reported count is the number of times the billet was seen.
                 BoardsCountItem item = new BoardsCountItem(ticket);
 
                 _boards.Add(item);
@@ -82,7 +81,7 @@ namespace CyteRel.Works.Manufacturing
             public BoardsCountItem(CuttingTicket ticket)
             {
                 _curr = ticket.Billet;
-                _count = 0;
+                _count = 1;
             }
 
         }
