@@ -754,11 +754,13 @@ namespace CyteRel.Works.Manufacturing
             var pre = new DetailPreprocessing();
 
             int Depth = reader.Depth;
+            bool reread = false;
 
             // Reads child nodes until the reader leaves the subtree it started in. Unknown
             // elements are skipped without error.
-            while (reader.Read() && reader.Depth > Depth)
+            while ((reread || reader.Read()) && reader.Depth > Depth)
             {
+                reread = false;
                 if (reader.NodeType == XmlNodeType.Element == false)
                     continue;
 
@@ -865,7 +867,7 @@ namespace CyteRel.Works.Manufacturing
                         // Legacy layout puts the short-edge text in the first two characters, then
                         // the long-edge text. A stored "__" stands for a blank short-edge text.
                         if (edgesText.Length > 0)
-                            EdgeHig = edgesText.Substring(0, 2);
+                            EdgeHig = edgesText.Substring(0, Math.Min(2, edgesText.Length));
                         // Four or more characters give a two-character long-edge text. Exactly
                         // three give a one-character one, and two or fewer leave it blank.
                         if (edgesText.Length > 3)
@@ -898,7 +900,13 @@ namespace CyteRel.Works.Manufacturing
                             EdgeHig = edgesText.Substring(2, 2);
                     }
                 }
+                else
+                    continue;
                 #endregion
+
+                // A handled element that left the reader on the next sibling element must not be
+                // passed over by the next Read.
+                reread = reader.NodeType == XmlNodeType.Element;
             }
 
             if (pre.NotEmpty(false) == true)
