@@ -65,7 +65,7 @@ namespace CyteRel.Works.Manufacturing
             _turns = 0;
 
 			_ticketNumber = operation.InfoDocument.TicketGroupsCount;
-			if (operation.Billet != null)
+			if (billet != null)
 			{
 				_billet = new GuidPtr<ISheetBillet>(billet);
 			}
