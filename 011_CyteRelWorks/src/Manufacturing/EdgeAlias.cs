@@ -237,13 +237,16 @@ namespace CyteRel.Works.Manufacturing
 			#region Read material and attributes
 			// Reads only descendants of the alias element; the loop ends at the first node back at
 			// the alias depth or shallower.
-			while (reader.Read() && (reader.Depth > depth))
+			bool advanced = false;
+			while ((advanced || reader.Read()) && (reader.Depth > depth))
 			{
+				advanced = false;
 				if (reader.NodeType == XmlNodeType.Element)
 				{
 					if (reader.Name == XML.Name)
 					{
 						_name = reader.ReadElementContentAsString();
+						advanced = true;
 					}
 					else
 						if (reader.Name == XML.Material)
@@ -260,8 +263,10 @@ namespace CyteRel.Works.Manufacturing
 						// Depth is taken while the reader sits on the id attribute, so child
 						// elements of material compare at or below it.
 						int materialDepth = reader.Depth;
-						while (reader.Read() && (reader.Depth >= materialDepth))
+						bool childAdvanced = false;
+						while ((childAdvanced || reader.Read()) && (reader.Depth >= materialDepth))
 						{
+							childAdvanced = false;
 							if (reader.NodeType == XmlNodeType.Element)
 							{
 								// Any child element, even an unknown one, marks the material as a
@@ -271,15 +276,18 @@ namespace CyteRel.Works.Manufacturing
 								if (reader.Name == XML.Name)
 								{
                                     customMaterial._name = StringToXML.ReadElementStringContent(reader);
+									childAdvanced = true;
 									
 								}
 								if (reader.Name == XML.Thickness)
 								{
 									customMaterial._thickness = CyteRel.PDM.XMLUtil.ReadElementAsNamedValue(reader, MeasureSystem.Length);
+									childAdvanced = true;
 								}
 								if (reader.Name == XML.Width)
 								{
 									customMaterial._width = CyteRel.PDM.XMLUtil.ReadElementAsNamedValue(reader, MeasureSystem.Length);
+									childAdvanced = true;
 								}
 							}
 						}
@@ -307,11 +315,13 @@ namespace CyteRel.Works.Manufacturing
 						if (reader.Name == XML.Allowance)
 					{
                         _allowance = CyteRel.PDM.XMLUtil.ReadElementAsNamedValue(reader, MeasureSystem.Length);
+                        advanced = true;
 					}
 					else
 						if (reader.Name == XML.Description)
 					{
                         _description = StringToXML.ReadElementStringContent(reader);
+                        advanced = true;
 					}
 				}
 			}
