@@ -133,9 +133,9 @@ namespace CyteRel.Works.Manufacturing.Manufacturing.Model
                 if (mirrorX)
                 {
                     // A single-axis mirror reverses the direction of travel, so the new start is
-                    // taken from the old end (start minus sweep), e.g. start 30, sweep 60 gives
-                    // 180 - (30 - 60) = 210.
-                    startAngle = 180 - (startAngle - sweepAngle);
+                    // taken from the old end (start plus sweep), e.g. start 30, sweep 60 gives
+                    // 180 - (30 + 60) = 90.
+                    startAngle = 180 - (startAngle + sweepAngle);
                     transformAngle = 180 - transformAngle;
                 }
                 else
@@ -170,19 +170,19 @@ namespace CyteRel.Works.Manufacturing.Manufacturing.Model
             poi = DetailPreprocessing.MirrorPoint(mirrorX, mirrorY, l, w, poi);
             this._center[0] = poi.X;
             this._center[1] = poi.Y;
-            this._center[0] = 0;
+            this._center[2] = 0;
 
             poi = new Point2D(arc._X_axis[0], arc._X_axis[1]);
             poi = DetailPreprocessing.MirrorPoint(mirrorX, mirrorY, l, w, poi);
             this._X_axis[0] = poi.X;
             this._X_axis[1] = poi.Y;
-            this._X_axis[0] = 0;
+            this._X_axis[2] = 0;
 
             poi = new Point2D(arc._Y_axis[0], arc._Y_axis[1]);
             poi = DetailPreprocessing.MirrorPoint(mirrorX, mirrorY, l, w, poi);
             this._Y_axis[0] = poi.X;
             this._Y_axis[1] = poi.Y;
-            this._Y_axis[0] = 0;
+            this._Y_axis[2] = 0;
         }
 
         /// <summary>
@@ -615,15 +615,18 @@ namespace CyteRel.Works.Manufacturing.Manufacturing.Model
         public void ReadArc(XmlReader reader)
         {
             int depth = reader.Depth;
+            bool advanced = false;
             // Reads only the children of the current element; unknown children are skipped so the
             // reader stays at the right depth.
-            while (reader.Read() && reader.Depth > depth)
+            while ((advanced || reader.Read()) && reader.Depth > depth)
             {
+                advanced = false;
                 if (reader.NodeType == XmlNodeType.Element)
                 {
                     if (reader.Name == "INDEX")
                     {
                         _index = reader.ReadElementContentAsInt();
+                        advanced = true;
                     }
                     else if (reader.Name == "PERIMETER")
                     {
@@ -653,25 +656,30 @@ namespace CyteRel.Works.Manufacturing.Manufacturing.Model
                     {
                         string str = reader.ReadElementContentAsString();
                         rX = Parser.ParseDouble(str);
+                        advanced = true;
                     }
                     else if (reader.Name == "RY")
                     {
                         string str = reader.ReadElementContentAsString();
                         rY = Parser.ParseDouble(str);
+                        advanced = true;
                     }
                     else if (reader.Name == "ANGLESTART")
                     {
                         string str = reader.ReadElementContentAsString();
                         angleStart = Parser.ParseDouble(str);
+                        advanced = true;
                     }
                     else if (reader.Name == "ANGLEEND")
                     {
                         string str = reader.ReadElementContentAsString();
                         angleEnd = Parser.ParseDouble(str);
+                        advanced = true;
                     }
                     else if (reader.Name == "ANGLESTEP")
                     {
                         string str = reader.ReadElementContentAsString();
+                        advanced = true;
                         // An empty ANGLESTEP keeps the previous step, so GetEllipseAprox may fall
                         // back to its 5 degree default.
                         if (!string.IsNullOrEmpty(str))
@@ -800,9 +808,15 @@ namespace CyteRel.Works.Manufacturing.Manufacturing.Model
         /// <param name="y">смещение по Y</param>
         public void Correct(MeasuredValue x, MeasuredValue y)
         {
-            // Only the centre is moved; C, X, Y and the drawing arrays keep their old positions.
+            // Only the centre and the drawing arrays are moved; C, X and Y keep their old positions.
             cX += x.ToMillimeter;
             cY += y.ToMillimeter;
+            _center[0] += x.ToMillimeter;
+            _center[1] += y.ToMillimeter;
+            _X_axis[0] += x.ToMillimeter;
+            _X_axis[1] += y.ToMillimeter;
+            _Y_axis[0] += x.ToMillimeter;
+            _Y_axis[1] += y.ToMillimeter;
             ReCalcArc(5);
             _ciAprox = GetEllipseAprox();
         }
