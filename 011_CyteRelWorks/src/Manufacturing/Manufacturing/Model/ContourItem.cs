@@ -104,8 +104,10 @@ namespace CyteRel.Works.Manufacturing.Manufacturing.Model
         {
             Point3 point = new Point3();
             int depth = reader.Depth;
-            while (reader.Read() && reader.Depth > depth)
+            bool advanced = false;
+            while ((advanced || reader.Read()) && reader.Depth > depth)
             {
+                advanced = false;
                 if (reader.NodeType == XmlNodeType.Element)
                 {
                     if (reader.Name == "INDEX")
@@ -113,18 +115,22 @@ namespace CyteRel.Works.Manufacturing.Manufacturing.Model
                         // The stored index is read and dropped; vertices keep the order in which
                         // they appear.
                         reader.ReadElementContentAsInt();
+                        advanced = true;
                     }
                     else if (reader.Name == "X")
                     {
                         point._x = CyteRel.PDM.XMLUtil.ReadElementAsNamedValue(reader, MeasureSystem.Millimeter);
+                        advanced = true;
                     }
                     else if (reader.Name == "Y")
                     {
                         point._y = CyteRel.PDM.XMLUtil.ReadElementAsNamedValue(reader, MeasureSystem.Millimeter);
+                        advanced = true;
                     }
                     else if (reader.Name == "Z")
                     {
                         point._z = CyteRel.PDM.XMLUtil.ReadElementAsNamedValue(reader, MeasureSystem.Millimeter);
+                        advanced = true;
                     }
                 }
             }
