@@ -1499,16 +1499,17 @@ namespace CyteRel.Works.Manufacturing.Manufacturing.Model
                                     P = Close(start0, p[0], p[1]);
 
                                 var C = new Point2D(arc0.cX, arc0.cY);
-                                if (DetailPreprocessing.RootOnArc(arc0.transformAngle, arc0.rX, arc0.rY, P) && DetailPreprocessing.RootInArc(C, end0, start0, P))
+                                var p2 = new Point2D(P.X - arc0.cX, P.Y - arc0.cY);
+                                if (DetailPreprocessing.RootOnArc(arc0.transformAngle, arc0.rX, arc0.rY, p2) && DetailPreprocessing.RootInArc(C, end0, start0, p2))
                                 {
                                     if (clockWise)
                                     {
-                                        var appliedAngle = FromRadToGrad(DetailPreprocessing.CorrectAngleEnd(C, start0, P));
+                                        var appliedAngle = FromRadToGrad(DetailPreprocessing.CorrectAngleEnd(C, start0, p2));
                                         arc0.sweepAngle -= appliedAngle;
                                     }
                                     else
                                     {
-                                        var appliedAngle = FromRadToGrad(DetailPreprocessing.CorrectAngleStart(C, end0, P));
+                                        var appliedAngle = FromRadToGrad(DetailPreprocessing.CorrectAngleStart(C, end0, p2));
                                         arc0.startAngle += appliedAngle;
                                         arc0.sweepAngle -= appliedAngle;
                                     }
@@ -1523,17 +1524,18 @@ namespace CyteRel.Works.Manufacturing.Manufacturing.Model
                                 end0 = clockWise ? new Point2D(arc1.StartPoint().X, arc1.StartPoint().Y) : new Point2D(arc1.EndPoint().X, arc1.EndPoint().Y);
 
                                 C = new Point2D(arc1.cX, arc1.cY);
-                                if (DetailPreprocessing.RootOnArc(arc1.transformAngle, arc1.rX, arc1.rY, P) && DetailPreprocessing.RootInArc(C, end0, start0, P))
+                                p2 = new Point2D(P.X - arc1.cX, P.Y - arc1.cY);
+                                if (DetailPreprocessing.RootOnArc(arc1.transformAngle, arc1.rX, arc1.rY, p2) && DetailPreprocessing.RootInArc(C, end0, start0, p2))
                                 {
                                     if (clockWise)
                                     {
-                                        var appliedAngle = FromRadToGrad(DetailPreprocessing.CorrectAngleStart(C, end0, P));
+                                        var appliedAngle = FromRadToGrad(DetailPreprocessing.CorrectAngleStart(C, end0, p2));
                                         arc1.startAngle += appliedAngle;
                                         arc1.sweepAngle -= appliedAngle;
                                     }
                                     else
                                     {
-                                        var appliedAngle = FromRadToGrad(DetailPreprocessing.CorrectAngleEnd(C, start0, P));
+                                        var appliedAngle = FromRadToGrad(DetailPreprocessing.CorrectAngleEnd(C, start0, p2));
                                         arc1.sweepAngle -= appliedAngle;
                                     }
                                     arc1.ReCalcArc(5);
@@ -1687,9 +1689,9 @@ namespace CyteRel.Works.Manufacturing.Manufacturing.Model
                 return result;
             }
 
-            // This slope is taken as dx/dy, so it is the inverse of the usual slope, while b1 is
-            // built as if it were dy/dx. Keep both consistent if this is touched.
-            var a1 = (a.X - b.X) / (a.Y - b.Y);
+            // The line is written as y = a1*x + b1, so a1 is the slope dy/dx. Keep both
+            // consistent if this is touched.
+            var a1 = (a.Y - b.Y) / (a.X - b.X);
             var b1 = a.Y - a1 * a.X;
 
             var A = 1 + a1 * a1;
@@ -1850,8 +1852,10 @@ namespace CyteRel.Works.Manufacturing.Manufacturing.Model
                 if (reader.NodeType == XmlNodeType.Element && reader.Name == "ITEMSEXT")
                 {
                     var depth1 = reader.Depth;
-                    while (reader.Read() && reader.Depth > depth1)
+                    var advanced = false;
+                    while ((advanced || reader.Read()) && reader.Depth > depth1)
                     {
+                        advanced = false;
                         if (reader.NodeType == XmlNodeType.Element)
                         {
                             if (reader.Name == "QTY")
@@ -1861,6 +1865,7 @@ namespace CyteRel.Works.Manufacturing.Manufacturing.Model
                             else if (reader.Name == "PERIMETER")
                             {
                                 _perimeter = CyteRel.PDM.XMLUtil.ReadElementAsNamedValue(reader, MeasureSystem.Millimeter);
+                                advanced = true;
                             }
                             else if (reader.Name == "CONTITEMARC")
                             {
@@ -2120,17 +2125,17 @@ namespace CyteRel.Works.Manufacturing.Manufacturing.Model
             else
                 _listContour = _contour;
 
-            // ClockWise recomputes and overwrites _clockWise from the geometry, so this branch
-            // only reverses when the measured winding disagrees with the value that was just
-            // stored.
+            // ClockWise recomputes and overwrites _clockWise from the geometry, so the wanted
+            // winding is saved first and the list is reversed when the measured one differs.
+            var clockWise = _clockWise;
             if (ClockWise() == false)
             {
-                if (_clockWise == true)
+                if (clockWise == true)
                     ReverseListContour();
             }
             else
             {
-                if (_clockWise == false)
+                if (clockWise == false)
                     ReverseListContour();
             }
         }
@@ -2324,8 +2329,7 @@ namespace CyteRel.Works.Manufacturing.Manufacturing.Model
             if (Math.Abs(x) < delt && Math.Abs(y) < delt)// округление
                 return;
 
-            // Atan gives only (-90°, 90°), so for x < 0 the direction is folded by 180°; a
-            // rotation that reaches exactly there then points the wrong way.
+            // Atan2 gives the full direction of the point, so every quadrant is kept.
             var grad = 0.0;
             if (Math.Abs(x) < delt)
             {
@@ -2334,7 +2338,7 @@ namespace CyteRel.Works.Manufacturing.Manufacturing.Model
                     grad = -Math.PI / 2;
             }
             else
-                grad = Math.Atan(y / x);
+                grad = Math.Atan2(y, x);
 
             var Ra = Math.Sqrt(x * x + y * y);
 
