@@ -278,7 +278,7 @@ namespace CyteRel.Works.Manufacturing.Manufacturing.Model
                 CreateContour(detail, schema, detail.EdgeLen, detail.EdgeHig);
             }
             ContourAllowanceByEdges();
-            _contourOutside = _contourAllowance.CalcShiftContour(false, d);
+            _contourOutside = FindDeatilContour().CalcShiftContour(false, d);
             _contourOutside.ReOrder();
             int fi = _contourOutside.GetFistPointItem();
             _contourOutside.ReBegin(fi);
@@ -418,7 +418,7 @@ namespace CyteRel.Works.Manufacturing.Manufacturing.Model
             {
                 ContourAllowanceByEdges();
             }
-            var Target = _contourAllowance;
+            var Target = FindDeatilContour();
             if (Target == null)
             {
                 Target = _contour;
@@ -1070,13 +1070,16 @@ namespace CyteRel.Works.Manufacturing.Manufacturing.Model
         public void ReadTextureRotate(XmlReader reader)
         {
             int depth = reader.Depth;
-            while (reader.Read() && reader.Depth > depth)
+            bool advanced = false;
+            while ((advanced || reader.Read()) && reader.Depth > depth)
             {
+                advanced = false;
                 if (reader.NodeType == XmlNodeType.Element)
                 {
                     if (reader.Name == "ANG")
                     {
                         string s = reader.ReadElementContentAsString();
+                        advanced = true;
                         if (!string.IsNullOrEmpty(s))
                         {
                             _textureAng = Parser.ParseDouble(s);
@@ -1085,6 +1088,7 @@ namespace CyteRel.Works.Manufacturing.Manufacturing.Model
                     else if (reader.Name == "SHIFTX")
                     {
                         string s = reader.ReadElementContentAsString();
+                        advanced = true;
                         if (!string.IsNullOrEmpty(s))
                         {
                             _shiftX = Parser.ParseDouble(s);
@@ -1093,6 +1097,7 @@ namespace CyteRel.Works.Manufacturing.Manufacturing.Model
                     else if (reader.Name == "SHIFTY")
                     {
                         string s = reader.ReadElementContentAsString();
+                        advanced = true;
                         if (!string.IsNullOrEmpty(s))
                         {
                             _shiftY = Parser.ParseDouble(s);
