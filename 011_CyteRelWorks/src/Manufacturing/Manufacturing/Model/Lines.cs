@@ -91,7 +91,7 @@ namespace CyteRel.Works.Manufacturing.Manufacturing.Model
 
         public override Point2D AfterStartPoint()
         {
-            if (listLinePoints.Count > 0)
+            if (listLinePoints.Count > 1)
                 return new Point2D(listLinePoints[1]._x.ToMillimeter, listLinePoints[1]._y.ToMillimeter);
             return new Point2D();
         }
@@ -100,7 +100,7 @@ namespace CyteRel.Works.Manufacturing.Manufacturing.Model
         {
             int count = listLinePoints.Count;
             // Needs at least two points; with a single point the index count - 2 is -1.
-            if (count > 0)
+            if (count > 1)
                 return new Point2D(listLinePoints[count - 2]._x.ToMillimeter, listLinePoints[count - 2]._y.ToMillimeter);
             return new Point2D();
         }
@@ -148,17 +148,21 @@ namespace CyteRel.Works.Manufacturing.Manufacturing.Model
         public void ReadLine(XmlReader reader)
         {
             int depth = reader.Depth;
-            while (reader.Read() && reader.Depth > depth)
+            bool advanced = false;
+            while ((advanced || reader.Read()) && reader.Depth > depth)
             {
+                advanced = false;
                 if (reader.NodeType == XmlNodeType.Element)
                 {
                     if (reader.Name == "INDEX")
                     {
                         _index = reader.ReadElementContentAsInt();
+                        advanced = true;
                     }
                     else if (reader.Name == "PERIMETER")
                     {
                         _perimeter = CyteRel.PDM.XMLUtil.ReadElementAsNamedValue(reader, MeasureSystem.Millimeter);
+                        advanced = true;
                     }
                     else if (reader.Name == "EDGE_SIMPLE")
                     {
