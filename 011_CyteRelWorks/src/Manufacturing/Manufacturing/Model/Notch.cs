@@ -64,12 +64,15 @@ namespace CyteRel.Works.Manufacturing.Manufacturing.Model
             // Remembers the start element's depth so the loop stops at the first node that is not
             // inside it.
             int depth = reader.Depth;
-            while ((reader.Read()) && (reader.Depth > depth))
+            bool advance = true;
+            while ((!advance || reader.Read()) && (reader.Depth > depth))
             {
+                advance = true;
                 // Unknown elements are skipped whole, so new tags in the file do not break
                 // reading.
                 if (reader.NodeType == XmlNodeType.Element)
                 {
+                    int childDepth = reader.Depth;
                     if (reader.Name == "INDEX")
                         _index = reader.ReadElementContentAsInt();
                     else if (reader.Name == "POSX")
@@ -88,6 +91,9 @@ namespace CyteRel.Works.Manufacturing.Manufacturing.Model
                         _contour.ReadContour(reader);
                     else
                         DetailContour.Skip(reader);
+                    // Content readers may already leave the reader on the following node; only
+                    // move on when it still sits on the element's own end tag.
+                    advance = reader.NodeType == XmlNodeType.EndElement && reader.Depth == childDepth;
                 }
             }
         }
