@@ -28,9 +28,9 @@ namespace CyteRel.Works.Manufacturing.Manufacturing
 			double waneLeft = ticket.Billet.Wane.Left.ToMillimeter;
 			double waneBottom = ticket.Billet.Wane.Bottom.ToMillimeter;
 
-			// Sheet dimensions are interpolated without round(), so their decimal separator
-			// follows the current culture.
-			string str = $"::UNm DL={length} DH={width} DS={thickness}";
+			// Sheet dimensions are formatted with round(), so their decimal separator is always
+			// a point.
+			string str = $"::UNm DL={round(length, 2, '.', true)} DH={round(width, 2, '.', true)} DS={round(thickness, 2, '.', true)}";
 			stream.WriteLine(str);
 
 			stream.WriteLine("'tcn version=2.9.12");
@@ -674,7 +674,7 @@ namespace CyteRel.Works.Manufacturing.Manufacturing
 			}
 
 			// Minus zerro (-0.xxx)
-			if (valueRounded < 0 && roundL == 0 && Math.Abs(valueRounded) > trash)
+			if (valueRounded < 0 && roundL == 0 && Math.Abs(valueRounded) >= 2 * trash)
 				_result = "-" + _result;
 
 			return _result;
@@ -738,7 +738,7 @@ namespace CyteRel.Works.Manufacturing.Manufacturing
 								Detail.Preprocessing.Milling._listMilling[i]._geomForm._contour.GetContourMinMax(thickness, ref xmin, ref xmax, ref ymin, ref ymax);
 
 								var contour = Detail.Preprocessing.Milling._listMilling[i]._contour;
-								WriteContour(swDAC, contour, thickness, 0, 0, null, 0, false);
+								WriteContour(swDAC, contour, Detail.Preprocessing.Milling._listMilling[i].dy, 0, 0, null, 0, false);
 							}
 						}
 					}
@@ -778,7 +778,7 @@ namespace CyteRel.Works.Manufacturing.Manufacturing
 							Detail.Preprocessing.Milling._listMilling[i]._geomForm._contour.GetContourMinMax(thickness, ref xmin, ref xmax, ref ymin, ref ymax);
 
 							var contour = Detail.Preprocessing.Milling._listMilling[i]._contour;
-							WriteContour(swDAC, contour, thickness, 0, 0, null, 0, false);
+							WriteContour(swDAC, contour, Detail.Preprocessing.Milling._listMilling[i].dy, 0, 0, null, 0, false);
 						}
 					}
 				}
