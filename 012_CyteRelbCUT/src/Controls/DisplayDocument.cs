@@ -709,7 +709,7 @@ namespace CyteRel.bCUT.Controls {
 					if (childHeight >= blockRect.Size.Height) { break; }
 					rowCount = i;
 				}
-				if (rowCount < _detailsTable.Rows.Count) {
+				if (rowCount + 1 < _detailsTable.Rows.Count) {
 					PointF pt = new PointF ();
 					_childDocument = new Table (_detailsTable);
 					_childDocument.Border = _detailsTable.Border;
