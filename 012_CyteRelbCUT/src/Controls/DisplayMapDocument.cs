@@ -293,8 +293,8 @@ namespace CyteRel.bCUT.Controls
         }
 
         /// <summary>
-        /// Variant for the machine display. It always uses the Standard orientation whatever the
-        /// ticket style. It draws no scraps, no board size titles and no wane labels, although the
+        /// Variant for the machine display. It positions everything by the ticket style, as Draw
+        /// does. It draws no scraps, no board size titles and no wane labels, although the
         /// wane titles are still positioned. Part numbers are drawn rotated unless small is set.
         /// </summary>
         public void DrawNC(IPrintContext printContext, bool small)
@@ -339,18 +339,67 @@ namespace CyteRel.bCUT.Controls
                     pen.Width = lenght;
                 }
                 lenght /= 2;
-                // Always Standard positioning, so the shift below is positive on both axes.
-                var start = _view.CalcPositionStandard(cut.StartX, cut.StartY, true);
-                var end = _view.CalcPositionStandard(cut.EndX, cut.EndY, true);
-                if (cut.IsVertical)
+                // Positioned by the ticket style, so the lines match the parts and defects.
+                PointF start, end;
+                if (_ticket.PatternStyle == PatternDisplayStyle.AltendorStyle)
                 {
-                    start.X += lenght;
-                    end.X += lenght;
+                    start = _view.CalcPositionAltendorf(cut.StartX, cut.StartY, true);
+                    end = _view.CalcPositionAltendorf(cut.EndX, cut.EndY, true);
+                    if (cut.IsVertical)
+                    {
+                        start.X -= lenght;
+                        end.X -= lenght;
+                    }
+                    else
+                    {
+                        start.Y -= lenght;
+                        end.Y -= lenght;
+                    }
+                }
+                else if (_ticket.PatternStyle == PatternDisplayStyle.Standard)
+                {
+                    start = _view.CalcPositionStandard(cut.StartX, cut.StartY, true);
+                    end = _view.CalcPositionStandard(cut.EndX, cut.EndY, true);
+                    if (cut.IsVertical)
+                    {
+                        start.X += lenght;
+                        end.X += lenght;
+                    }
+                    else
+                    {
+                        start.Y += lenght;
+                        end.Y += lenght;
+                    }
+                }
+                else if (_ticket.PatternStyle == PatternDisplayStyle.RodaStyle)
+                {
+                    start = _view.CalcPositionHolzma(cut.StartX, cut.StartY, true);
+                    end = _view.CalcPositionHolzma(cut.EndX, cut.EndY, true);
+                    if (cut.IsVertical)
+                    {
+                        start.X += lenght;
+                        end.X += lenght;
+                    }
+                    else
+                    {
+                        start.Y -= lenght;
+                        end.Y -= lenght;
+                    }
                 }
                 else
                 {
-                    start.Y += lenght;
-                    end.Y += lenght;
+                    start = _view.CalcPositionRightDown(cut.StartX, cut.StartY, true);
+                    end = _view.CalcPositionRightDown(cut.EndX, cut.EndY, true);
+                    if (cut.IsVertical)
+                    {
+                        start.X -= lenght;
+                        end.X -= lenght;
+                    }
+                    else
+                    {
+                        start.Y += lenght;
+                        end.Y += lenght;
+                    }
                 }
                 context._graphics.DrawLine(pen, start, end);
             }
