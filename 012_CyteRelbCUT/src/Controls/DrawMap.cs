@@ -50,6 +50,9 @@ namespace CyteRel.bCUT.Controls
 					Bitmap bitmap;
 					Graphics graphics;
 					bitmap  = new Bitmap(_width, _height, System.Drawing.Imaging.PixelFormat.Format24bppRgb);
+					graphics = null;
+					try
+					{
 					graphics = Graphics.FromImage(bitmap);
 					
 					graphics.CompositingQuality = CompositingQuality.HighQuality;
@@ -57,6 +60,7 @@ namespace CyteRel.bCUT.Controls
 					Brush brush = new SolidBrush(Color.White);
 					// The bitmap starts black in 24bpp, so it is filled white first.
 					graphics.FillRectangle(brush, 0, 0, bitmap.Width, bitmap.Height);
+					brush.Dispose();
 					
 					IPrintContext pc = new DrawingMapContext(new Rectangle(System.Drawing.Point.Empty, bitmap.Size), graphics);
 					DisplayMapDocument dmd = new DisplayMapDocument(_ticket, _ticket.MapNumber);
@@ -70,6 +74,13 @@ namespace CyteRel.bCUT.Controls
 						szSmall, taskNumber, _ticket.ProgramNumber, i + 1, taskName);
 					szPath = System.IO.Path.Combine(path, szPath);
 					bitmap.Save(szPath, System.Drawing.Imaging.ImageFormat.Png);
+					}
+					finally
+					{
+						if (graphics != null)
+							graphics.Dispose();
+						bitmap.Dispose();
+					}
 				}
 			}
             else
