@@ -957,7 +957,7 @@ namespace CyteRel.bCUT.Controls {
                 param.billet = findForm._sheetBillet.ID;
             }
 
-            param.chkSheetMaterial = findForm.chkSheetMaterial.Checked;
+            param.chkShapeMaterial = findForm.chkShapeMaterial.Checked;
             if (findForm._shapeMaterial != null) {
                 param.shapeMaterial = findForm._shapeMaterial.ID;
             }
@@ -979,7 +979,7 @@ namespace CyteRel.bCUT.Controls {
             param.firstCut = findForm.cmbFirstCut.SelectedIndex;
 
             param.chkTurns = findForm.chkTurns.Checked;
-            param.turns = findForm.cmbFirstCut.SelectedIndex > 0;
+            param.turns = findForm.cmbTurns.SelectedIndex > 0;
 
             param.chkStripes = findForm.chkStripes.Checked;
             param.stripes = findForm.cmbStripes.SelectedIndex;
@@ -1019,8 +1019,8 @@ namespace CyteRel.bCUT.Controls {
                         INodeTask nodeTask = GetNodeTask(taskNode);
                         if (nodeTask != null) {
                             if (param.period &&
-                                (nodeTask.DateTask < param.dateFrom ||
-                                nodeTask.DateTask > param.dateTo))
+                                (nodeTask.DateTask.Date < param.dateFrom.Date ||
+                                nodeTask.DateTask.Date > param.dateTo.Date))
                                 continue;
 
                             if (Program.Communicator.TaskTesting(
