@@ -59,7 +59,7 @@ namespace CyteRel.bCUT.Controls
         {
             get 
             {
-                CatalogueObserver observer = SelectedNode.Tag as CatalogueObserver;
+                CatalogueObserver observer = SelectedNode != null ? SelectedNode.Tag as CatalogueObserver : null;
                 if (observer != null && observer.IsItem)
                     return (IManufacturingTask)observer.Item.Object;
 
@@ -209,10 +209,11 @@ namespace CyteRel.bCUT.Controls
         /// </summary>
         public void AddTaskNodeToCatalogTree(CatalogNode cat, TreeNode folderNode, bool selected)
         {
-            // Labels come from the date's own format list: entry 0 is the day label and entry 58
-            // the month label. Node Name is set to the label so FindNode can find the group again.
+            // Labels come from the date's own formats: entry 0 of the format list is the day label
+            // and the year-month pattern gives the month label. Node Name is set to the label so
+            // FindNode can find the group again.
             string[] formats = cat.date.GetDateTimeFormats();
-            string month = formats[58];
+            string month = cat.date.ToString("Y");
             string day = formats[0];
 
             int monthIndex = FindNode(month, folderNode.Nodes);
