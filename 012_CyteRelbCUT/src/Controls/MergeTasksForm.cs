@@ -113,8 +113,8 @@ namespace CyteRel.bCUT.Controls
                 else
                 {
                     INodeTask nodeTask = (INodeTask)allTasks[i].Tag;
-                    // Both bounds are inclusive and are compared as full date-times.
-                    if (nodeTask.DateTask >= dateFrom && nodeTask.DateTask <= dateTo)
+                    // Both bounds are inclusive and are compared by calendar day only.
+                    if (nodeTask.DateTask.Date >= dateFrom.Date && nodeTask.DateTask.Date <= dateTo.Date)
                     {
                         tasksView.Items.Add(allTasks[i]);
                     }
