@@ -205,6 +205,7 @@ namespace CyteRel.bCUT.Controls
             // trackDepth and numDepth are kept equal, so reading the track bar is enough. The same
             // holds for trackFilling below.
             _optimization.FixDepth = trackDepth.Value;
+            Settings.Default.FixDepth = trackDepth.Value;
 
             _optimization.BandsMode = (SawingSettings.SortBands)cmbStripesLayout.SelectedIndex;
             Settings.Default.FirstCutIndex = cmbFirstCut.SelectedIndex;
@@ -293,7 +294,8 @@ namespace CyteRel.bCUT.Controls
             int val = 1;
             if (sender == trackFilling)
             {
-                val = trackFilling.Value;
+                val = Math.Max(trackFilling.Value, 1);
+                if (trackFilling.Value != val) trackFilling.Value = val;
                 if ((int)numFilling.Value != val)
                 {
                     numFilling.Value = val;
