@@ -85,6 +85,7 @@ namespace CyteRel.bCUT.Controls
 				// The previous selection is kept even if the new machine lacks it; only the
 				// SelectedRegime setter checks it against the tree.
 				UpdateRegimeName();
+				btnOK.Enabled = regimesTree.SelectedNode != null && regimesTree.SelectedNode.Tag is SawingProcess;
 			}
 		}
 
