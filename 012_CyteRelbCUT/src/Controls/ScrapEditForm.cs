@@ -229,9 +229,8 @@ namespace CyteRel.bCUT.Controls
         private void TopWaneChanged(object sender, EventArgs e)
         {
             string error = string.Empty;
-            // Only reacts when the shared-value mode is on. Otherwise the top editor is checked
-            // like the other three borders, but that happens only through OnTextChanged if it is
-            // wired that way. Here it is wired to this handler instead.
+            // In the shared-value mode the value is copied to the other borders. Otherwise the top
+            // editor is checked like the other three borders, through OnTextChanged.
             if (edtWaneTop.Enabled && chkAllEqual.Checked)
             {
                 error = String.Empty;
@@ -259,6 +258,8 @@ namespace CyteRel.bCUT.Controls
                 }
                 OnInputError(sender, error);
             }
+            else
+                OnTextChanged(sender, e);
         }
 
         private void OnSetEqualWaneChanged(object sender, EventArgs e)
@@ -294,6 +295,13 @@ namespace CyteRel.bCUT.Controls
                         error = CyteRel.bCUT.Properties.Strings.LargeScrapSize;
                 }
                 OnInputError(sender, error);
+                if (error.Length == 0)
+                {
+                    OnTextChanged(edtWaneBottom, e);
+                    OnTextChanged(edtWaneLeft, e);
+                    OnTextChanged(edtWaneRight, e);
+                    OnTextChanged(edtWaneTop, e);
+                }
             }
 
             // Reset so that a size error reported above is not reported again for the wane
