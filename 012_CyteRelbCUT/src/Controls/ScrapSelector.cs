@@ -558,7 +558,7 @@ namespace CyteRel.bCUT.Controls
 
 				// In all-billets mode, an offcut matches any billet in Billet.Billets; if that
 				// list is null, only the billet itself matches.
-				if (_allBillets && _billet.Billets != null)
+				if (_allBillets && _billet != null && _billet.Billets != null)
 				{
 					for (int i = 0; i < _billet.Billets.Count; ++i)
 					{
