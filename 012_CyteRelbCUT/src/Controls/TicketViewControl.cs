@@ -612,7 +612,8 @@ namespace CyteRel.bCUT.Controls
 				if(Machine == null)
 				{
 					MvcAttach();
-					cmbPanelSawMachines.SelectObject(operation.Machine.ID);
+					if (operation.Machine != null)
+						cmbPanelSawMachines.SelectObject(operation.Machine.ID);
 				}
 				else
 				{
@@ -785,7 +786,7 @@ namespace CyteRel.bCUT.Controls
 					uint
 						map_id		= 1,
 						ticketGroups = infoDoc.TicketGroupsCount;
-					for (uint group = 0; group < ticketGroups; group++)
+					for (uint group = 0; group < infoDoc.TicketGroupsCount; group++)
 					{
 						if (Settings.Default.MapsViewSplit)
 						{
@@ -933,7 +934,7 @@ namespace CyteRel.bCUT.Controls
 
 			
 			DeleteAllDocuments();
-			if (operation.Machine != null && Machine.ID != operation.Machine.ID)
+			if (operation.Machine != null && (Machine == null || Machine.ID != operation.Machine.ID))
 				cmbPanelSawMachines.SelectObject(operation.Machine.ID);
 
 			OnNotify(NotifyCode.Update);
@@ -996,7 +997,7 @@ namespace CyteRel.bCUT.Controls
 				showScroller = docCount > 1;
 
 			bool
-				isLaserCut = Machine.LaserCut;
+				isLaserCut = Machine != null && Machine.LaserCut;
 			// A laser-cut machine keeps machine and regime selectable. Otherwise both lock once
 			// any map has cuts or the task is not editable.
 			cmbPanelSawMachines.Enabled = isLaserCut || (canEdit && Editable);
@@ -1228,7 +1229,8 @@ namespace CyteRel.bCUT.Controls
 			if (Machine == null)
 			{
 				MvcAttach();
-				cmbPanelSawMachines.SelectObject(Manager.Operation.Machine.ID);
+				if (Manager.Operation.Machine != null)
+					cmbPanelSawMachines.SelectObject(Manager.Operation.Machine.ID);
 				
 			}
 			else
@@ -1244,7 +1246,7 @@ namespace CyteRel.bCUT.Controls
 				Manager.NotifyChanges(NotifyCode.Update);
 				Manager.Operation.Machine = this.Machine;
 				regimeSelector.Machine = Machine;
-				if (Machine.UseInPackage && this._operationManager.Operation.Billet != null)
+				if (Machine != null && Machine.UseInPackage && this._operationManager.Operation.Billet != null)
 				{
 					int num = (int)(Machine.MaxCutDepth.BringToDefault / this._operationManager.Operation.Billet.MaterialThickness);
 					optimizationSelector.MaxNumPackage = num;
@@ -1346,12 +1348,12 @@ namespace CyteRel.bCUT.Controls
 
 		/// <summary>
 		/// Arrow keys and Enter are consumed (true) only when routed to the active map; everything
-		/// else returns false.
+		/// else goes to the base handling.
 		/// </summary>
 		protected override bool ProcessDialogKey(Keys keyData)
 		{
 			// Если выбран лазерный станок и режим добавления детали - производим перемещение мыши виртуально
-			if (Manager.Operation.Machine.LaserCut && this._insertDetail)
+			if (Manager.Operation.Machine != null && Manager.Operation.Machine.LaserCut && this._insertDetail)
 			{
 				if ((keyData & Keys.KeyCode) == Keys.Up || (keyData & Keys.KeyCode) == Keys.Down || (keyData & Keys.KeyCode) == Keys.Left || (keyData & Keys.KeyCode) == Keys.Right || (keyData & Keys.KeyCode) == Keys.Return)
 				{
@@ -1362,7 +1364,7 @@ namespace CyteRel.bCUT.Controls
 					}
 				}
 			}
-			return false;
+			return base.ProcessDialogKey(keyData);
 		}
 
 		/// <summary>
@@ -1631,9 +1633,9 @@ namespace CyteRel.bCUT.Controls
 		void WorkCompleted(object sender, RunWorkerCompletedEventArgs e)
 		{
 			// LayoutSucceeded is sent on every completion, including error and cancel. The result
-			// is copied only when the optimizer is not in the Stopped state.
+			// is copied only when there is no error and the optimizer is not in the Stopped state.
 			_optimizer._e				= e.Error;
-			if (_optimizer.CurrentState != NotifyCode.Stopped) 
+			if (e.Error == null && _optimizer.CurrentState != NotifyCode.Stopped) 
 				_optimizer._result		= (CuttingOptimizer.Result)e.Result;
 			Manager.NotifyChanges(NotifyCode.LayoutSucceeded);
 		}
