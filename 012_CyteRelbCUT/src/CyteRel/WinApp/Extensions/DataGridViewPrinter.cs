@@ -295,8 +295,8 @@ namespace CyteRel.WinApp.Extensions
 		/// </summary>
 		private void Calculate(Graphics graphics)
 		{
-			// Measuring runs only while _pageNumber is zero, and only PrintPageNumber advances it.
-			if (_pageNumber != 0) return;
+			// Measuring runs only once, before any sketch has been recorded.
+			if (mColumnPoints.Count != 0) return;
 
 			_gridViewWidth = 0;
 
@@ -563,16 +563,17 @@ namespace CyteRel.WinApp.Extensions
 			strFormat.FormatFlags = StringFormatFlags.NoWrap | StringFormatFlags.LineLimit;
 
 
-			Font f = _gridView.Rows[_currentRow].DefaultCellStyle.Font;
+			DataGridViewCellStyle rowStyle = _currentRow < _gridView.Rows.Count ? _gridView.Rows[_currentRow].DefaultCellStyle : _gridView.DefaultCellStyle;
+			Font f = rowStyle.Font;
 			if (f == null)
 				f = _gridView.DefaultCellStyle.Font;
 
-			Color ForeColor = _gridView.Rows[_currentRow].DefaultCellStyle.ForeColor;
+			Color ForeColor = rowStyle.ForeColor;
 			if (ForeColor.IsEmpty)
 				ForeColor = _gridView.DefaultCellStyle.ForeColor;
 			SolidBrush ForeColorBrush = new SolidBrush(ForeColor);
 
-			Color BackColor = _gridView.Rows[_currentRow].DefaultCellStyle.BackColor;
+			Color BackColor = rowStyle.BackColor;
 			SolidBrush SolidBrushEven;
 			SolidBrush SolidBrushOdd;
 			if (BackColor.IsEmpty)
@@ -587,6 +588,7 @@ namespace CyteRel.WinApp.Extensions
 			}
 
 			//Printing Cells
+			float rowsTop = currentY;
 			while (_currentRow < _gridView.Rows.Count)
 			{
 				// Ignore the non visible rows.
@@ -595,6 +597,10 @@ namespace CyteRel.WinApp.Extensions
 					_currentRow++;
 					continue;
 				}
+
+				//to print this Row on the next page.
+				if (currentY > rowsTop && (int)(currentY + RowsHeight[_currentRow]) > PageHeight - TopMargin - BottomMargin)
+					return true;
 
 				float x = LeftMargin;
 
@@ -678,14 +684,7 @@ namespace CyteRel.WinApp.Extensions
 
 				currentY += RowsHeight[_currentRow];
 
-				//to print the following Row on the next page.
-				if ((int)currentY > PageHeight - TopMargin - BottomMargin)
-				{
-					_currentRow++;
-					return true;
-				}
-				else
-					_currentRow++;
+				_currentRow++;
 			}
 
 			// This sketch is finished: rows rewind to 0 and the next page prints the next column
