@@ -89,7 +89,7 @@ namespace CyteRel.bCUT
 						for (int j = 0; j < changePair.Count; j++)
 						{
 							if (edge.Length > 0 && edge[0] == changePair[j].from[0])
-							{ boofer = changePair[j].to + boofer[1]; }
+							{ boofer = changePair[j].to + (edge.Length > 1 ? boofer[1].ToString() : ""); }
 							if (edge.Length > 1 && edge[1] == changePair[j].from[0])
 							{ boofer = boofer[0] + changePair[j].to; }
 						}
@@ -104,7 +104,7 @@ namespace CyteRel.bCUT
 						for (int j = 0; j < changePair.Count; j++)
 						{
 							if (edge.Length > 0 && edge[0] == changePair[j].from[0])
-							{ boofer = changePair[j].to + boofer[1]; }
+							{ boofer = changePair[j].to + (edge.Length > 1 ? boofer[1].ToString() : ""); }
 							if (edge.Length > 1 && edge[1] == changePair[j].from[0])
 							{ boofer = boofer[0] + changePair[j].to; }
 						}
