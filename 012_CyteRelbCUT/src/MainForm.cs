@@ -370,7 +370,7 @@ namespace CyteRel.bCUT
                 _taskEditingControl.OnClose(this, e);
 
             // The browser is detached only when a context exists, matching the attach in OnLoad.
-            if (Program.Context != null)
+            if (Program.Context != null && !e.Cancel)
                 _taskBrowserControl.MvcDetach();
 
             base.OnClosing(e);
@@ -417,8 +417,10 @@ namespace CyteRel.bCUT
         private void OnTimer(object sender, EventArgs e)
         {
             // The timer is stopped while the queue is drained, so no tick fires during a pass. It
-            // is started again after the queue is empty.
+            // is started again when the pass ends.
             _timer.Stop();
+            try
+            {
 
             // This drains every message queued since the last tick. Each check and each dequeue
             // takes the queue lock separately. Only this method dequeues, so a true result from
@@ -490,8 +492,11 @@ namespace CyteRel.bCUT
                                 int lockedCount = Parser.ParseInt(buf);
 
                                 SheetScrapSet ss = Program.Context.GetObject<SheetScrapSet>(id);
-                                ss.FreeQuantity = freeQ;
-                                ss.ReservedQuantity = lockedCount;
+                                if (ss != null)
+                                {
+                                    ss.FreeQuantity = freeQ;
+                                    ss.ReservedQuantity = lockedCount;
+                                }
                                 // After the quantities are applied, the list of users holding
                                 // locks on this set is fetched again from the server.
                                 GetScrapSetLockedList(id);
@@ -550,7 +555,11 @@ namespace CyteRel.bCUT
 
                 }
             }
-            _timer.Start();
+            }
+            finally
+            {
+                _timer.Start();
+            }
         }
 
         static bool ContainsLogs()
