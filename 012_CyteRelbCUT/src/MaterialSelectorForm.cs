@@ -533,12 +533,12 @@ namespace CyteRel.bCUT
 
 				if ( editor1 != null )
 				{
-					// The pair check overrides any error found above, so the result depends only
-					// on this comparison.
-					error = string.Empty;
+					// For a valid value the pair check overrides any error found above, so the
+					// result depends only on this comparison.
+					if ( editor.IsValid ) error = string.Empty;
 					if ( editor == edtLength || editor == edtWidth )
 					{
-						if ( editor.Value < editor1.Value && bigDelta( editor.Value, editor1.Value ) )
+						if ( error.Length == 0 && editor.Value < editor1.Value && bigDelta( editor.Value, editor1.Value ) )
 						{
 							editor.State = TDVR.TDVR_INVALID;
 							error = Properties.Strings.DimBilletLessScrap;
@@ -546,7 +546,7 @@ namespace CyteRel.bCUT
 					}
 					else
 					{
-						if ( editor.Value > editor1.Value && bigDelta( editor.Value, editor1.Value ) )
+						if ( error.Length == 0 && editor.Value > editor1.Value && bigDelta( editor.Value, editor1.Value ) )
 						{
 							editor.State = TDVR.TDVR_INVALID;
 							error = Properties.Strings.DimBilletLessScrap;
@@ -896,7 +896,7 @@ namespace CyteRel.bCUT
 							return;
 						}
 
-						btnOK.Enabled = !_billet.Equals( _selectedBillet ) || _sawMachine.ID != GetMachine().ID;
+						btnOK.Enabled = !_billet.Equals( _selectedBillet ) || _sawMachine == null || _sawMachine.ID != GetMachine().ID;
 					}
 					else
 						btnOK.Enabled = false;
