@@ -279,8 +279,10 @@ namespace CyteRel.bCUT.Printing
                     {
                         dr = frm.ShowDialog();
                     }
-                    catch (Exception)
+                    catch (Exception ex)
                     {
+                        dr = DialogResult.Abort;
+                        MessageBox.Show(ex.Message);
                     }
                     // The document is detached before the form is dropped.
                     frm.Document = null;
@@ -299,8 +301,10 @@ namespace CyteRel.bCUT.Printing
                 {
                     dr = frm.ShowDialog();
                 }
-                catch (Exception)
+                catch (Exception ex)
                 {
+                    dr = DialogResult.Abort;
+                    MessageBox.Show(ex.Message);
                 }
                 frm.Document = null;
                 frm = null;
@@ -363,8 +367,8 @@ namespace CyteRel.bCUT.Printing
                 context._lastPage = (uint)_printerSettings.ToPage - 1;
             } else if (context.Printing && _printerSettings.PrintRange == PrintRange.CurrentPage)
             {                   
-                context._fromPage = (uint)_printerSettings.FromPage - 1;
-                context._lastPage = (uint)_printerSettings.ToPage - 1;
+                context._fromPage = (uint)Math.Max(_printerSettings.FromPage - 1, 0);
+                context._lastPage = (uint)Math.Max(_printerSettings.ToPage - 1, 0);
             } else if (context.Printing && _printerSettings.PrintRange == PrintRange.Selection)
             {
                 // not implemented
