@@ -2552,6 +2552,7 @@ namespace CyteRel.bCUT
             resources.ApplyResources(this.edtScrapTableFont, "edtScrapTableFont");
             this.edtScrapTableFont.Name = "edtScrapTableFont";
             this.toolTip1.SetToolTip(this.edtScrapTableFont, resources.GetString("edtScrapTableFont.ToolTip"));
+            this.edtScrapTableFont.FontChanged += new System.EventHandler(this.OnUpdateFont);
             // 
             // btnScrapTableFont
             // 
@@ -2560,12 +2561,14 @@ namespace CyteRel.bCUT
             this.btnScrapTableFont.Name = "btnScrapTableFont";
             this.toolTip1.SetToolTip(this.btnScrapTableFont, resources.GetString("btnScrapTableFont.ToolTip"));
             this.btnScrapTableFont.UseVisualStyleBackColor = true;
+            this.btnScrapTableFont.Click += new System.EventHandler(this.OnChangeFont);
             // 
             // edtScrapHeaderFont
             // 
             resources.ApplyResources(this.edtScrapHeaderFont, "edtScrapHeaderFont");
             this.edtScrapHeaderFont.Name = "edtScrapHeaderFont";
             this.toolTip1.SetToolTip(this.edtScrapHeaderFont, resources.GetString("edtScrapHeaderFont.ToolTip"));
+            this.edtScrapHeaderFont.FontChanged += new System.EventHandler(this.OnUpdateFont);
             // 
             // btnScrapHeaderFont
             // 
@@ -2574,6 +2577,7 @@ namespace CyteRel.bCUT
             this.btnScrapHeaderFont.Name = "btnScrapHeaderFont";
             this.toolTip1.SetToolTip(this.btnScrapHeaderFont, resources.GetString("btnScrapHeaderFont.ToolTip"));
             this.btnScrapHeaderFont.UseVisualStyleBackColor = true;
+            this.btnScrapHeaderFont.Click += new System.EventHandler(this.OnChangeFont);
             // 
             // label6
             // 
