@@ -134,13 +134,12 @@ namespace CyteRel.bCUT.Reporting
                             header.AddCell(ReportTitles.AllQuantity, Layout.centered);
                     }
 
-                    // The edge header spans two columns, but data rows add two cells with edge
-                    // signs and four cells with edge names. The column count of the rows therefore
-                    // depends on PrintLayoutEdgeSign.
+                    // Data rows add two cells with edge signs and four cells with edge names, so
+                    // the edge header spans as many columns as PrintLayoutEdgeSign gives.
                     if (_settings.PrintLayoutEdges)
                     {
                         TableCell edgeCell=new TableCell (header, ReportTitles.Edges, Layout.centered);
-                        edgeCell.ColSpan = 2;
+                        edgeCell.ColSpan = _settings.PrintLayoutEdgeSign ? 2 : 4;
                         header.AddCell(edgeCell);
                     }
 
@@ -337,6 +336,11 @@ namespace CyteRel.bCUT.Reporting
                     {
                         all.AddCell(string.Empty);
                         all.AddCell(string.Empty);
+                        if (!_settings.PrintLayoutEdgeSign)
+                        {
+                            all.AddCell(string.Empty);
+                            all.AddCell(string.Empty);
+                        }
                     }
                     if (withMaterial)
                     {
