@@ -303,10 +303,10 @@ namespace CyteRel.bCUT.Reporting
 				bi.detailsArea	+= ticket.DetailsArea * ticketsCount;
 				bi.scrapsCount	+= ticket.ScrapsCount * ticketsCount;
 				bi.scrapsArea	+= ticket.ScrapsArea * ticketsCount;
-				// Usage is added once per group, not per sheet, yet it is later divided by the
-				// sheet count. For example, one group of 4 sheets with usage 0.8 ends at 0.2.
-				bi.usage		+= (double)((ticket.DetailsArea + ticket.RealScrapsArea) / ticket.BilletArea);
-				bi.detailsUsage	+= ticket.DetailsEffectiveUsage;
+				// Usage is added once per sheet, because it is later divided by the sheet count
+				// to give the average.
+				bi.usage		+= (double)((ticket.DetailsArea + ticket.RealScrapsArea) / ticket.BilletArea) * ticketsCount;
+				bi.detailsUsage	+= ticket.DetailsEffectiveUsage * ticketsCount;
 				if ( !found )
 				{
 					infos.Add( bi );
