@@ -136,10 +136,10 @@ namespace CyteRel.bCUT.Reporting
                 headerRow.AddCell(ReportTitles.Square, StringRect.TextAlignmentType.Center);
             if (_settings.PrintReportDetailEdges)
             {
-                // One header cell spans two columns, yet a data row adds two cells with signs on
-                // and four cells with names, so the header only lines up with the signs layout.
+                // One header cell spans as many columns as a data row adds: two cells with signs on
+                // and four cells with names.
                 TableCell edges = new TableCell(headerRow, ReportTitles.Edges, StringRect.TextAlignmentType.Center);
-                edges.ColSpan = 2;
+                edges.ColSpan = _settings.ReportDetailEdgeSigns ? 2 : 4;
 
                 headerRow.AddCell(edges);
             }
@@ -333,6 +333,11 @@ namespace CyteRel.bCUT.Reporting
             {
                 totalRow.AddCell(string.Empty);
                 totalRow.AddCell(string.Empty);
+                if (!_settings.ReportDetailEdgeSigns)
+                {
+                    totalRow.AddCell(string.Empty);
+                    totalRow.AddCell(string.Empty);
+                }
             }
             // No total cells are added after maps, so with name, article, comment or task columns
             // on, the total row is shorter than the header.
