@@ -65,7 +65,7 @@ namespace CyteRel.bCUT.Reporting
     public void WriteXml(string taskName)
     {
       string path = bCUT.Properties.Settings.Default.CommonReportDir.Trim();
-      if (string.IsNullOrEmpty(path))
+      if (string.IsNullOrEmpty(path) || _taskManager == null)
         return;
 
       System.IO.DirectoryInfo di = new System.IO.DirectoryInfo(path);
