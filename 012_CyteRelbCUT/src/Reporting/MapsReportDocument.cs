@@ -199,10 +199,16 @@ namespace CyteRel.bCUT.Reporting
                     MeasuredValue totalCutsLength = directCutsLength + crossCutsLength;
                     rowMap.AddCell(string.Format("{0} / ", directCuts + crossCuts) + totalCutsLength.ToString());
 
-                    // Totals grow only while cut columns are printed; with PrintMapsCuts off the
-                    // regime line reports 0 cuts and zero length.
+                    // Totals for the regime line; with PrintMapsCuts off they are summed below.
                     commonCuts += directCuts + crossCuts;
                     _commonCutsLength += totalCutsLength;
+                }
+                else
+                {
+                    commonCuts += (_mapsCounter.GetDirectCuts(i) + _mapsCounter.GetCrossCuts(i))*billetsCount;
+                    MeasuredValue directLength = _mapsCounter.GetDirectCutsLength(i)*billetsCount;
+                    MeasuredValue crossLength = _mapsCounter.GetCrossCutsLength(i)*billetsCount;
+                    _commonCutsLength += directLength + crossLength;
                 }
                 if (_settings.PrintMapsUsing)
                 {
