@@ -128,7 +128,7 @@ namespace CyteRel.bCUT.Reporting {
                     if (scrap.Material != null && scrap.Material.ID != Guid.Empty)
                         weight += scrap.Weight * qty;
                     else
-                        weight += scrap.scrapWeight(operation.Billet.Material);
+                        weight += scrap.scrapWeight(operation.Billet.Material) * qty;
                     row.AddCell(weight.FormatAs("T", MeasureSystem.Kilogram));
                     allWeight += weight;
                 }
