@@ -125,7 +125,7 @@ namespace CyteRel.bCUT
 			if ( fm.FirstEmpty )
 				_upperDetailRow = _lowerDetailRow + 1000u;
 			else
-				_upperDetailRow = fm.RawToValue - 1u;
+				_upperDetailRow = fm.RawToValue;
 
             // An inverted range collapses to an empty one, so no detail rows are read.
             if (_upperDetailRow < _lowerDetailRow)
