@@ -721,8 +721,8 @@ namespace CyteRel.bCUT
                 StraigtSawCut c = listCuts[i];
                 c._base1._x = new MeasuredValue(c._base1._x.ToMillimeter - left, MeasureSystem.Millimeter);
                 c._base1._y = new MeasuredValue(c._base1._y.ToMillimeter - bot, MeasureSystem.Millimeter);
-                c._base._x = new MeasuredValue(c._base1._x.ToMillimeter - left, MeasureSystem.Millimeter);
-                c._base._y = new MeasuredValue(c._base1._y.ToMillimeter - bot, MeasureSystem.Millimeter);
+                c._base._x = new MeasuredValue(c._base._x.ToMillimeter - left, MeasureSystem.Millimeter);
+                c._base._y = new MeasuredValue(c._base._y.ToMillimeter - bot, MeasureSystem.Millimeter);
             }
         }
 
@@ -1266,7 +1266,7 @@ namespace CyteRel.bCUT
                         string elementContentAsString = reader.ReadElementContentAsString();
                         if (!String.IsNullOrEmpty(elementContentAsString) && !bool.TryParse(elementContentAsString, out val))
                             throw new XmlException(String.Format("Invalid boolean value: {0} excected 'true' or 'false'", elementContentAsString));
-                        preRotate = false;
+                        preRotate = val;
                     }
                     if (reader.Name == XML.Rotate)
                     {
