@@ -49,8 +49,8 @@ namespace Office
 
         public void Save()
         {
-            // SaveAs with no arguments keeps the workbook's current name and location.
-            _workbook.GetType().InvokeMember("SaveAs", BindingFlags.InvokeMethod, null, _workbook, null);
+            // Save keeps the workbook's current name and location.
+            _workbook.GetType().InvokeMember("Save", BindingFlags.InvokeMethod, null, _workbook, null);
         }
 
         public void SaveAs(string fileName)
