@@ -36,7 +36,7 @@ namespace CyteRel.Geometry
     public static bool IsZeroAngle (double angle)
     {
       double ang = RangeAngle(angle);
-      return ang < _angEpsilon;
+      return ang < _angEpsilon || 2 * Math.PI - ang < _angEpsilon;
     }
 
     /// <summary>
