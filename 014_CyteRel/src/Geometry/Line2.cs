@@ -37,7 +37,7 @@ namespace CyteRel.Geometry
     /// </summary>
     public static Line2 NewLine (double[] coords)
     {
-      if (coords == null || coords.Length < 6)
+      if (coords == null || coords.Length < 4)
         throw (new ApplicationException());
       Vector2 v1 = new Vector2 (coords[0], coords[1]);
       Vector2 v2 = new Vector2 (coords[2], coords[3]);
