@@ -125,9 +125,13 @@ namespace CyteRel.Works.Core.Catalogue
 
 		public void ExcludeItem(IUnique item)
 		{
-			// Uses where the item would be inserted now, so an item whose grouping values changed
-			// since inclusion may not be found.
-			FindInsertDepot(item).ExcludeItem(item);
+			// Uses the list that currently stores the item, so grouping values changed since
+			// inclusion do not matter.
+			ItemList list = FindStoringDepot(item);
+			if (list != null)
+			{
+				list.ExcludeItem(item);
+			}
 		}
 
 		public virtual void Exclude(ItemDepot depot)
@@ -181,8 +185,7 @@ namespace CyteRel.Works.Core.Catalogue
 		private ItemList FindInsertDepot(IUnique item)
 		{
 			var name = string.Empty;
-			// No loop break, so when several templates suit the item the last one decides the
-			// name.
+			// The first suitable template with a non-empty name decides the name, as on inclusion.
 			for (int i = 0; i < _subgroupTemplates.Count; i++)
 			{
 				if (_subgroupTemplates[i].IsSuitable(item, false))
@@ -193,6 +196,10 @@ namespace CyteRel.Works.Core.Catalogue
 						resolver = ((IItemCatalogue)Catalogue).DefaultNameResolver;
 					}
 					name = _subgroupTemplates[i].GetNameFor(resolver, item);
+					if (name != string.Empty)
+					{
+						break;
+					}
 				}
 			}
 			// An empty name means no template applied, and the item belongs to this depot's own
