@@ -61,8 +61,8 @@ namespace CyteRel.Works.Core.Financial
 			// Scales by the ratio of dividers: with a new divider of 1000 and an old one of 1, a
 			// value of 2.5 becomes 2500.
 			_value = cost._value * (newUnit.Divider / oldUnit.Divider);
-			// The unit kept is the source cost's unit, not the unit passed in.
-			_unit = cost._unit;
+			// The unit kept is the unit passed in.
+			_unit = unit;
 			_currency = cost._currency;
 			_description = cost._description;
 		}
