@@ -71,7 +71,7 @@ namespace CyteRel.Works.Core.Measures
     {
       Unit prev = units[0];
       signBuilder.Append(prev.ShortName);
-      for(Int32 i = 1; i < units.Length; i++)
+      for(Int32 i = 1; i <= units.Length; i++)
       {
         Int32 occur = 1;
         while(i < units.Length)
@@ -91,13 +91,18 @@ namespace CyteRel.Works.Core.Measures
             signBuilder.Append(Measures.ThirdDegree);
             break;
         }
+        if(i < units.Length)
+        {
+          prev = units[i];
+          signBuilder.Append(prev.ShortName);
+        }
       }
     }
 
     /// <summary>
     /// Gets value indicating whether used measure is base or derived.
     /// </summary>
-    public bool IsBasic => true;
+    public bool IsBasic => false;
 
     /// <summary>
     /// Gets value's sign.
