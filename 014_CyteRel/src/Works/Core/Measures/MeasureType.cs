@@ -88,7 +88,7 @@ namespace CyteRel.Works.Core.Measures
       if(base.Equals((INamed)other))
         return true;
       if(IsBasic)
-        return other.IsBasic && _defaultUnit.IsCommensurableTo(other._defaultUnit);
+        return other.IsBasic ? _defaultUnit.IsCommensurableTo(other._defaultUnit) : (other._derivedUnit.Div.Length == 0) && (other._derivedUnit.Mult.Length == 1) && other._derivedUnit.Mult[0].IsCommensurableTo(_defaultUnit);
       else
         if(other.IsBasic)
           return (_derivedUnit.Div.Length == 0) && (_derivedUnit.Mult.Length == 1) && _derivedUnit.Mult[0].IsCommensurableTo(other._defaultUnit);
