@@ -113,6 +113,8 @@ namespace CyteRel.Works.Core.Measures
         {
             if (!MeasureTypeEquals(ref other))
                 return false;
+            if (Unnamed)
+                return _value.Equals(other._value);
             double v1 = _unit.BringToDefault(_value);
             double v2 = other._unit.BringToDefault(other._value);
             return Math.Abs(v1 - v2) < _unit.Standard.ComparisionDelta;
