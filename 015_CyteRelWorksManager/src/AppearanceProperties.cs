@@ -156,7 +156,7 @@ namespace CyteRel.Works.Manager
 				_roughness = appearance._roughness;
 				_transparensy = appearance._transparensy;
 				_selfillum = appearance._selfillum;
-				_reflection = appearance._refraction;
+				_reflection = appearance._reflection;
 				_randomness = appearance._randomness;
 				_refraction = appearance._refraction;
 				_textureAmount = appearance._textureAmount;
@@ -206,7 +206,7 @@ namespace CyteRel.Works.Manager
 			appearance._roughness = _roughness;
 			appearance._transparensy = _transparensy;
 			appearance._selfillum = _selfillum;
-			appearance._refraction = _reflection;
+			appearance._reflection = _reflection;
 			appearance._randomness = _randomness;
 			appearance._refraction = _refraction;
 			appearance._textureAmount = _textureAmount;
@@ -249,6 +249,7 @@ namespace CyteRel.Works.Manager
 
 		private void ClearTexture(object sender, EventArgs e)
 		{
+			_faceMaterial = new SolidFillMaterial(colorPicker.Color);
 			SetImage(null);
 		}
 
