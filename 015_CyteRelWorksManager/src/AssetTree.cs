@@ -287,14 +287,14 @@ namespace CyteRel.Works.Manager
         }
 
         /// <summary>
-        /// Only the selected node's editor is refreshed. This assumes the panel's first control is
-        /// an entity page whenever the node matches.
+        /// Only the selected node's editor is refreshed, and only when the panel holds an entity
+        /// page.
         /// </summary>
         public void SetUpdateEntity(Guid id)
         {
             TreeNode foundNode = FindNodeForItem(id);
             TreeNode selectedNode = this.SelectedNode;
-            if (foundNode == selectedNode)
+            if (foundNode != null && foundNode == selectedNode && Editing)
             {
                 ((EntityPropertyControl)_panel.Controls[0]).DropChanges();
             }
@@ -377,8 +377,8 @@ namespace CyteRel.Works.Manager
         }
 
         /// <summary>
-        /// Resets icons only for modified entities, not new ones. FindNodeForItem must return a
-        /// node for each entry.
+        /// Resets icons only for modified entities, not new ones. Entries without a node (deleted
+        /// since) are skipped.
         /// </summary>
         private void ClearNodesImage()
         {
@@ -387,7 +387,7 @@ namespace CyteRel.Works.Manager
                 Guid[] guidArr = (Guid[])_modifiedEntities[i];
                 Guid idEntity = guidArr[0];
                 TreeNode foundNode = FindNodeForItem(idEntity);
-
+                if (foundNode != null)
                 {
                     foundNode.ImageIndex = 1;
 
@@ -706,7 +706,9 @@ namespace CyteRel.Works.Manager
                     // with the objects itentity guid.
                     p.EntityId = id;
                 }
+            }
 
+            {
                 if (Program.Communicator.Net)
                 {
                     // Modified and new entities are merged into one list so each dependency pass
@@ -986,12 +988,12 @@ namespace CyteRel.Works.Manager
             {
                 return;
             }
-            // Each pass relies on the deleted child leaving the tree. A child whose deletion fails
-            // stays as FirstNode, and the loop repeats on it.
-            while (node.FirstNode != null)
+            // The children are copied first, so each child is visited once whether or not its
+            // deletion succeeds.
+            TreeNode[] subNodes = new TreeNode[node.Nodes.Count];
+            node.Nodes.CopyTo(subNodes, 0);
+            foreach (TreeNode subNode in subNodes)
             {
-                TreeNode subNode = node.FirstNode;
-
                 WinApp.MvcControls.CatalogueTree.CatalogueObserver subObserver = subNode.Tag as WinApp.MvcControls.CatalogueTree.CatalogueObserver;
                 if (subObserver == null)
                     return;
