@@ -841,6 +841,8 @@ namespace CyteRel.Works.Manager
 				_toolList.Add(tool);
 				updateList();
                 FillMillingComdo();
+                FillSawcutCombo();
+                FillSlotCombo();
             }
         }
 
@@ -912,6 +914,8 @@ namespace CyteRel.Works.Manager
 						_toolList[index] = tool;
 						updateList();
 						FillMillingComdo();
+						FillSawcutCombo();
+						FillSlotCombo();
 					}
 				}
 			}
@@ -936,6 +940,8 @@ namespace CyteRel.Works.Manager
 				_toolList.Remove(tool);
 				updateList();
                 FillMillingComdo();
+                FillSawcutCombo();
+                FillSlotCombo();
             }
 		}
 
@@ -1114,6 +1120,10 @@ namespace CyteRel.Works.Manager
 						{
 							error = Strings.CuttingWidthExceeded;
 						}
+					}
+					else
+					{
+						_outAllowance = value;
 					}
 				}
 				else if (sender == edtInAllowance)
