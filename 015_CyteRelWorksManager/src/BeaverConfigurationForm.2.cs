@@ -16,7 +16,7 @@ namespace CyteRel.Works.Manager
     {
         private void BrowseTemplate(object sender, EventArgs e)
         {
-            string newLabelTemplate = new CyteRel.WinApp.Label.Label().OpenXml(this._settings.NanxingLabelTemplate, true);
+            string newLabelTemplate = new CyteRel.WinApp.Label.Label().OpenXml(this._settings.BeaverLabelTemplate, true);
             // A cancelled or empty choice leaves the stored template unchanged.
             if (string.IsNullOrEmpty(newLabelTemplate))
                 return;
@@ -279,12 +279,14 @@ namespace CyteRel.Works.Manager
                             // The outside tool diameter plus the allowance must stay below the cut
                             // blade width. With a 6.0 tool and 0.5 allowance, the value is
                             // accepted only when _cutBladeWidth is above 6.5. If no outside tool
-                            // is chosen, the value is neither stored nor flagged.
+                            // is chosen, the value is stored unchecked.
                             if (this._outsideMillingTool._diameter + num < this._cutBladeWidth)
                                 this._outAllowance = num;
                             else
                                 error = Strings.CuttingWidthExceeded;
                         }
+                        else
+                            this._outAllowance = num;
                     }
                     else if (sender == this.edtInAllowance)
                     {
