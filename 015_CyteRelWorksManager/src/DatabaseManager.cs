@@ -970,8 +970,10 @@ namespace CyteRel.Works.Manager
         private void OnTimer(object sender, EventArgs args)
         {
             // The timer is stopped while the queue is drained so a long batch of messages cannot
-            // cause overlapping ticks; it is restarted at the end with a one-second interval.
+            // cause overlapping ticks; it is restarted when the pass ends with a one-second interval.
             _timer.Stop();
+            try
+            {
 
             while (ContainsLogs())
             {
@@ -1085,10 +1087,9 @@ namespace CyteRel.Works.Manager
                             int index = val.IndexOf(' ', 37);
                             if (index < 0)
                             {
-                                // A message without the space ends the whole tick here, and the
-                                // timer is never restarted, so no further queued messages are
-                                // handled until LaunchTimer is called.
-                                return;
+                                // A message without the space is skipped and the next queued
+                                // message is handled.
+                                continue;
                             }
 
                             sID = val.Substring(37, index - 37);
@@ -1103,9 +1104,13 @@ namespace CyteRel.Works.Manager
                                 reserved = 0;
                             }
 
-                            // GetObject may return null for an unknown id; the assignments below
-                            // assume the scrap set is already loaded in this context.
+                            // GetObject may return null for an unknown id; such a message is
+                            // skipped.
                             SheetScrapSet set = Program.Context.GetObject<SheetScrapSet>(id);
+                            if (set == null)
+                            {
+                                continue;
+                            }
 
                             set.FreeQuantity = free;
                             if (reserved < 0)
@@ -1133,8 +1138,12 @@ namespace CyteRel.Works.Manager
                     assetsTree.UpdateEntityView();
                 }
             }
-            _timer.Interval = 1000;
-            _timer.Start();
+            }
+            finally
+            {
+                _timer.Interval = 1000;
+                _timer.Start();
+            }
         }
         public void LaunchTimer()
         {
