@@ -81,6 +81,7 @@ namespace CyteRel.Works.Manager
 
     protected override void OnLoad(EventArgs e)
     {
+      base.OnLoad(e);
       _loaded = true;
       UpdateFields();
     }
