@@ -137,8 +137,8 @@ public class GibenCAMConfigurationForm : ErrorHandlingForm
 	}
 
 	/// <summary>
-	/// Only the five file-name checkboxes are written here before Save. The folder is left to the
-	/// caller through ProgramFolder.
+	/// The file-name checkboxes, name sizes and trim sides are written here before Save. The folder
+	/// is left to the caller through ProgramFolder.
 	/// </summary>
 	private void OnOK(object sender, EventArgs e)
 	{
@@ -147,6 +147,10 @@ public class GibenCAMConfigurationForm : ErrorHandlingForm
 		Server.Properties.ServerSettings.Default.GibenAddTaskDay = chkTaskDay.Checked;
 		Server.Properties.ServerSettings.Default.GibenAddTaskMonth = chkTaskMonth.Checked;
 		Server.Properties.ServerSettings.Default.GibenAddTaskYear = chkTaskYear.Checked;
+		Server.Properties.ServerSettings.Default.GibenTaskNameSize = (int)UDtaskSize.Value;
+		Server.Properties.ServerSettings.Default.GibenMaterialNameSize = (int)UDmaterialSize.Value;
+		Server.Properties.ServerSettings.Default.GibenMaterialLettersTrim = chkMaterialLettersTrim.Checked;
+		Server.Properties.ServerSettings.Default.GibenTaskLettersTrim = chkTaskLettersTrim.Checked;
 		
 		Server.Properties.ServerSettings.Default.Save();
 	}
@@ -308,6 +312,7 @@ public class GibenCAMConfigurationForm : ErrorHandlingForm
 			this.chkMaterialLettersTrim.Name = "chkMaterialLettersTrim";
 			this.toolTip.SetToolTip(this.chkMaterialLettersTrim, resources.GetString("chkMaterialLettersTrim.ToolTip"));
 			this.chkMaterialLettersTrim.UseVisualStyleBackColor = true;
+			this.chkMaterialLettersTrim.CheckedChanged += new System.EventHandler(this.OnTrimChanged);
 			// 
 			// chkTaskLettersTrim
 			// 
@@ -316,6 +321,7 @@ public class GibenCAMConfigurationForm : ErrorHandlingForm
 			this.chkTaskLettersTrim.Name = "chkTaskLettersTrim";
 			this.toolTip.SetToolTip(this.chkTaskLettersTrim, resources.GetString("chkTaskLettersTrim.ToolTip"));
 			this.chkTaskLettersTrim.UseVisualStyleBackColor = true;
+			this.chkTaskLettersTrim.CheckedChanged += new System.EventHandler(this.OnTrimChanged);
 			// 
 			// lblMaterialLetters
 			// 
@@ -368,6 +374,7 @@ public class GibenCAMConfigurationForm : ErrorHandlingForm
 			this.chkMaterialName.Name = "chkMaterialName";
 			this.toolTip.SetToolTip(this.chkMaterialName, resources.GetString("chkMaterialName.ToolTip"));
 			this.chkMaterialName.UseVisualStyleBackColor = true;
+			this.chkMaterialName.CheckedChanged += new System.EventHandler(this.chkMaterialNameCheckedChanged);
 			// 
 			// chkTaskName
 			// 
@@ -375,6 +382,7 @@ public class GibenCAMConfigurationForm : ErrorHandlingForm
 			this.chkTaskName.Name = "chkTaskName";
 			this.toolTip.SetToolTip(this.chkTaskName, resources.GetString("chkTaskName.ToolTip"));
 			this.chkTaskName.UseVisualStyleBackColor = true;
+			this.chkTaskName.CheckedChanged += new System.EventHandler(this.OnTaskNameChkChanged);
 			// 
 			// GibenCAMConfigurationForm
 			// 
