@@ -191,6 +191,8 @@ namespace CyteRel.Works.Manager
             updateList();
             // This rebuilds the tool combos so the new tool can be selected there.
             FillMillingComdo();
+            FillSawcutCombo();
+            FillSlotCombo();
         }
 
         /// <summary>
@@ -274,6 +276,8 @@ namespace CyteRel.Works.Manager
                     _toolList[num] = tool;
                     updateList();
                     FillMillingComdo();
+                    FillSawcutCombo();
+                    FillSlotCombo();
                 }
             }
         }
@@ -299,6 +303,8 @@ namespace CyteRel.Works.Manager
                 _toolList.Remove(tool);
                 updateList();
                 FillMillingComdo();
+                FillSawcutCombo();
+                FillSlotCombo();
             }
         }
 
@@ -453,8 +459,8 @@ namespace CyteRel.Works.Manager
                         error = Strings.Exceed_1;
                     else if (_outsideMillingTool != null)
                     {
-                        // The outside allowance is accepted only while an outside tool is chosen
-                        // and its diameter plus the allowance stays below _cutBladeWidth. For
+                        // While an outside tool is chosen, the outside allowance is accepted only
+                        // if its diameter plus the allowance stays below _cutBladeWidth. For
                         // example, with a 12 mm tool and a 12.5 mm blade width, 0.4 gives 12.4 and
                         // is kept, but 0.5 gives 12.5 and is rejected.
                         if (_outsideMillingTool._diameter + val < _cutBladeWidth)
@@ -462,6 +468,8 @@ namespace CyteRel.Works.Manager
                         else
                             error = Strings.CuttingWidthExceeded;
                     }
+                    else
+                        _outAllowance = val;
                 }
                 else if (sender == edtInAllowance)
                 {
