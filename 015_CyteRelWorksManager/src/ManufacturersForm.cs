@@ -101,6 +101,8 @@ namespace CyteRel.Works.Manager
 
         private void OnRemoveManufacturer(object sender, EventArgs e)
         {
+            if (manufacturerList.SelectedItems.Count == 0)
+                return;
             // Every row added by ListViewObserver carries a Pair in its Tag, and the manufacturer
             // is read from it.
             IManufacturer manufacturer = ((ManufacturerList.Pair)this.manufacturerList.SelectedItems[0].Tag)._manufacturer;
@@ -413,6 +415,10 @@ namespace CyteRel.Works.Manager
                                 item.Tag = new Pair(asset, manufacturer);
                                 _items.Add(item);
                                 list.Items.Add(item);
+                            }
+                            else
+                            {
+                                item.Text = manufacturer.Name;
                             }
                         }
                         else
