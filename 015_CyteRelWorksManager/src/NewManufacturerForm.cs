@@ -141,8 +141,23 @@ namespace CyteRel.Works.Manager
 		private void UpdateManufacturer(ManufacturerModifier modifier)
 		{
 			modifier.Name = edtName.Text;
-			// Productions are rebuilt from the checked items, so unchecked ones are removed.
+			// Productions of the shown category are rebuilt from the checked items, so unchecked
+			// ones are removed; productions of other categories are kept.
 			modifier.ClearProductions();
+			if (_manufacturer != null)
+			{
+				foreach (IAssetCategory category in cmbAssets.Items)
+				{
+					if (AssetCategory != null && category.ID == AssetCategory.ID)
+					{
+						continue;
+					}
+					foreach (IAsset production in _manufacturer.GetProductions(category))
+					{
+						modifier.AddProductType(production);
+					}
+				}
+			}
 			for (int index = 0; index < lstAssets.CheckedItems.Count; ++index)
 			{
 				IAsset asset = (IAsset)lstAssets.CheckedItems[index];
