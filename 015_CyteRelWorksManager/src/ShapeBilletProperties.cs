@@ -85,7 +85,7 @@ namespace CyteRel.Works.Manager
     {
       var error = string.Empty;
       // A change in either wane editor validates both, but the error is set only on the editor
-      // that changed.
+      // that changed. Once the values pass, errors left on the other editors are cleared.
       if (sender == edtWaneStart || sender == edtWaneEnd)
       {
         if (!edtWaneStart.IsValid || !edtWaneEnd.IsValid)
@@ -101,6 +101,16 @@ namespace CyteRel.Works.Manager
           error = Strings.BilletExists;
       }
       this.OnInputError(sender, error);
+      if (string.IsNullOrEmpty(error))
+      {
+        if (edtWaneStart.IsValid && edtWaneEnd.IsValid)
+        {
+          this.OnInputError(edtWaneStart, string.Empty);
+          this.OnInputError(edtWaneEnd, string.Empty);
+        }
+        if (edtLength.IsValid)
+          this.OnInputError(edtLength, string.Empty);
+      }
     }
 
     private void OnOk(object sender, EventArgs e)
