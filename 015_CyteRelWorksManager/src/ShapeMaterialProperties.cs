@@ -104,7 +104,7 @@ namespace CyteRel.Works.Manager
 		/// object is not a ShapeMaterial, the editors get the defaults of 1, 16 and 0 mm and the
 		/// other fields keep the designer values.
 		/// </summary>
-		public ShapeMaterialProperties(Works.Communication.IUserContext context, Guid user, TreeNode selected) : this(context, user)
+		public ShapeMaterialProperties(Works.Communication.IUserContext context, Guid user, TreeNode selected) : base(context, user)
 		{
 			InitializeComponent();
 
