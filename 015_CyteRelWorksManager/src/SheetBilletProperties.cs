@@ -50,16 +50,16 @@ namespace CyteRel.Works.Manager
         }
 
         /// <summary>
-        /// Fills the editors from an existing billet. The wane sides are set before the size, so
-        /// the size's change handler does not run against the defaults.
+        /// Fills the editors from an existing billet. The size is set before the wane sides, so
+        /// the wanes are checked against the real size rather than the defaults.
         /// </summary>
         public SheetBilletProperties(ISheetBillet billet ): this()
 		{
+            edtBilletSize.Dimension = billet.Dimension;
             edtWaneBottom.Value = billet.Wane.Bottom;
             edtWaneLeft.Value = billet.Wane.Left;
             edtWaneRight.Value = billet.Wane.Right;
             edtWaneTop.Value = billet.Wane.Top;
-            edtBilletSize.Dimension = billet.Dimension;
         }
 
         public SquareDimension Dimension { get { return edtBilletSize.Dimension; } }
@@ -107,8 +107,8 @@ namespace CyteRel.Works.Manager
         }
 
         /// <summary>
-        /// Runs only while "all equal" is checked. In that case the top value is copied to the
-        /// other three sides.
+        /// While "all equal" is checked, the top value is copied to the other three sides.
+        /// Otherwise the top value is checked like the other sides.
         /// </summary>
         private void TopWaneChanged(object sender, EventArgs e)
         {
@@ -138,10 +138,15 @@ namespace CyteRel.Works.Manager
                 }
                 else
                 {
+                    OnInputError(sender, msg);
                     edtWaneBottom.Value = topWane;
                     edtWaneLeft.Value = topWane;
                     edtWaneRight.Value = topWane;
                 }
+            }
+            else
+            {
+                OnTextChanged(sender, e);
             }
         }
 
@@ -181,6 +186,13 @@ namespace CyteRel.Works.Manager
                     msg = Strings.InvalidBilletSize;
                 }
                 OnInputError(sender, msg);
+                if (msg.Length == 0)
+                {
+                    OnTextChanged(edtWaneBottom, e);
+                    OnTextChanged(edtWaneLeft, e);
+                    OnTextChanged(edtWaneRight, e);
+                    OnTextChanged(edtWaneTop, e);
+                }
             }
             msg = String.Empty;
             if (sender == edtWaneBottom || sender == edtWaneLeft ||
