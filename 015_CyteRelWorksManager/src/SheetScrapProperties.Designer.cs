@@ -257,6 +257,10 @@ namespace CyteRel.Works.Manager
 				}
 				OnInputError(sender, msg);
 			}
+			else if (edtWaneTop.Enabled)
+			{
+				OnTextChanged(sender, e);
+			}
 		}
 
 		private void OnSetEqualWaneChanged(object sender, System.EventArgs e)
@@ -293,6 +297,13 @@ namespace CyteRel.Works.Manager
 					}
 				}
 				OnInputError(sender, msg);
+				if (msg.Length == 0)
+				{
+					OnTextChanged(edtWaneBottom, e);
+					OnTextChanged(edtWaneLeft, e);
+					OnTextChanged(edtWaneRight, e);
+					OnTextChanged(edtWaneTop, e);
+				}
 			}
 
 			msg = string.Empty;
