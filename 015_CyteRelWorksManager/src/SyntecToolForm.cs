@@ -127,8 +127,12 @@ namespace CyteRel.Works.Manager
 
 		private void OnOK(object sender, EventArgs e)
 		{
-			// Only the name and milling flag are taken here, because the numbers were already
-			// stored when their boxes were left.
+			// The numbers are stored when their boxes are left; a numeric box that still has the
+			// focus is stored here first. Then the name and milling flag are taken.
+			if (ActiveControl == edtSpindleNumber)
+				OnIntLeave(ActiveControl, e);
+			else if (ActiveControl == edtDiameter || ActiveControl == edtRotationSpeed || ActiveControl == edtWorkingFeed)
+				OnDoubleLeave(ActiveControl, e);
 			_tool._toolName = edtToolName.Text.Trim();
 			_tool._millingTool = chkMilling.Checked;
 
@@ -167,6 +171,13 @@ namespace CyteRel.Works.Manager
 				return;
 
 			string st = text.Text;
+			double current = sender == edtDiameter ? _tool._diameter
+					: sender == edtRotationSpeed ? _tool._rotationSpeed : _tool._workingFeed;
+			if (st == Round.round(current, 1, '.', true))
+			{
+				OnCheckOK();
+				return;
+			}
 			double value = parser.Parse(st);
 
 			if (value > 0.0)
