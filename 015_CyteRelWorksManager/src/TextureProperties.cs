@@ -418,6 +418,7 @@ namespace CyteRel.Works.Manager
       this.cmbCategory.FormattingEnabled = true;
       this.cmbCategory.Name = "cmbCategory";
       this.toolTip.SetToolTip(this.cmbCategory, resources.GetString("cmbCategory.ToolTip"));
+      this.cmbCategory.TextChanged += new EventHandler(this.OnTextChanged);
       // 
       // txtCategory
       // 
