@@ -326,6 +326,7 @@ namespace CyteRel.Works.Manager
 			updateList();
 			FillMillingComdo();
 			FillSawcutCombo();
+			FillSlotCombo();
 
 			chkPickUpTool.Checked = _settings.WoodtecPickUpTool;
 
@@ -723,7 +724,7 @@ namespace CyteRel.Works.Manager
 			_settings.WoodtecClockwiseOut = rbtClockwiseOut.Checked;
 			_settings.WoodtecClockwiseIn = rbtClockwiseIn.Checked;
 			_settings.WoodtecAdditionalDepth = _additionalDepth;
-			_settings.WoodtecFrontSide = true;
+			_settings.WoodtecFrontSide = rbtFronSide.Checked;
 			_settings.WoodtecLifting = _lifting;
 			_settings.WoodtecDlillingMovementDiameter = rbtDiameter.Checked;
 			_settings.WoodtecThroughDrillingFromFront = chkThroughFromFront.Checked;
@@ -782,7 +783,7 @@ namespace CyteRel.Works.Manager
 
 		private void BrowseTemplate(object sender, EventArgs e)
 		{
-			var template = new CyteRel.WinApp.Label.Label().OpenXml(_settings.NanxingLabelTemplate, true);
+			var template = new CyteRel.WinApp.Label.Label().OpenXml(_settings.WoodtecLabelTemplate, true);
 			if (string.IsNullOrEmpty(template))
 				return;
 
@@ -927,6 +928,8 @@ namespace CyteRel.Works.Manager
 		        _toolList.Remove(tool);
 				updateList();
 				FillMillingComdo();
+				FillSawcutCombo();
+				FillSlotCombo();
 		    }
 		}
 
@@ -1088,6 +1091,8 @@ namespace CyteRel.Works.Manager
 							strErrorMessage = Strings.CuttingWidthExceeded;
 						}
 					}
+					else
+						_outAllowance = val;
 				}
 				else if (sender == edtInAllowance)
 				{
@@ -1737,6 +1742,7 @@ namespace CyteRel.Works.Manager
 			errorProvider.SetIconPadding(edtMinScrap, ((int)(resources.GetObject("edtMinScrap.IconPadding"))));
 			edtMinScrap.Name = "edtMinScrap";
 			toolTip.SetToolTip(edtMinScrap, resources.GetString("edtMinScrap.ToolTip"));
+			edtMinScrap.Leave += new System.EventHandler(OnLeaveDouble);
 			// 
 			// chkRectScrap
 			// 
@@ -1786,6 +1792,7 @@ namespace CyteRel.Works.Manager
 			errorProvider.SetIconPadding(edtLifting, ((int)(resources.GetObject("edtLifting.IconPadding"))));
 			edtLifting.Name = "edtLifting";
 			toolTip.SetToolTip(edtLifting, resources.GetString("edtLifting.ToolTip"));
+			edtLifting.Leave += new System.EventHandler(OnLeaveDouble);
 			// 
 			// label38
 			// 
@@ -2895,6 +2902,7 @@ namespace CyteRel.Works.Manager
 			errorProvider.SetIconPadding(edtDrillingStep, ((int)(resources.GetObject("edtDrillingStep.IconPadding"))));
 			edtDrillingStep.Name = "edtDrillingStep";
 			toolTip.SetToolTip(edtDrillingStep, resources.GetString("edtDrillingStep.ToolTip"));
+			edtDrillingStep.Leave += new System.EventHandler(OnLeaveDouble);
 			// 
 			// labelMillStep
 			// 
@@ -3110,6 +3118,7 @@ namespace CyteRel.Works.Manager
 			errorProvider.SetIconPadding(cmbSlot, ((int)(resources.GetObject("cmbSlot.IconPadding"))));
 			cmbSlot.Name = "cmbSlot";
 			toolTip.SetToolTip(cmbSlot, resources.GetString("cmbSlot.ToolTip"));
+			cmbSlot.SelectedIndexChanged += new System.EventHandler(SlotToolChanged);
 			// 
 			// label3
 			// 
@@ -3188,6 +3197,7 @@ namespace CyteRel.Works.Manager
 			errorProvider.SetIconPadding(cmbSawcut, ((int)(resources.GetObject("cmbSawcut.IconPadding"))));
 			cmbSawcut.Name = "cmbSawcut";
 			toolTip.SetToolTip(cmbSawcut, resources.GetString("cmbSawcut.ToolTip"));
+			cmbSawcut.SelectedIndexChanged += new System.EventHandler(xSawcutToolChanged);
 			// 
 			// label34
 			// 
