@@ -14,6 +14,7 @@ namespace CyteRel.Works.Manufacturing.CAM
     {
         private uint numberClearCut = 0;
         private bool ClearCutsDone = false;
+        private bool clearCutsTopFirst = true;
 
         internal SawingModuleConfiguration _config;
 
@@ -113,7 +114,7 @@ namespace CyteRel.Works.Manufacturing.CAM
 
             // Trim lines follow the same edge order and conditions as WriteClearCuts, so LINE
             // numbering lines up with the CUT numbering.
-            if (GetVertical(stripe))
+            if (clearCutsTopFirst)
             {
                 if (stripe._ticket.Billet.Wane.Top != MeasuredValue.zero && stripe.Length < Sawer.MaxCutLength)
                 {
@@ -195,7 +196,10 @@ namespace CyteRel.Works.Manufacturing.CAM
                 numberClearCut = 0;
                 ClearCutsDone = false;
 
-                WriteLinesClearCuts(stripe, mirror_x, builder);
+                if (ServerSettings.Default.AltendorfTrimCut)
+                {
+                    WriteLinesClearCuts(stripe, mirror_x, builder);
+                }
                 WriteLines(stripe, ref blockNumber, ref cut_seq, mirror_x, builder);
 
                 CreateProgramFile(config, builder, ticket.ProgramNumber);
@@ -246,7 +250,8 @@ namespace CyteRel.Works.Manufacturing.CAM
             // match the top edge (index 1) is written before the right edge (index 2); when they
             // differ the right edge comes first. Only the first record of a pair gets the true
             // flag.
-            if (GetVertical(stripe) == ripFence)
+            clearCutsTopFirst = GetVertical(stripe) == ripFence;
+            if (clearCutsTopFirst)
             {
                 if (stripe._ticket.Billet.Wane.Top != MeasuredValue.zero && stripe.Length < Sawer.MaxCutLength)
                 {
