@@ -84,7 +84,8 @@ namespace CyteRel.Works.Manufacturing.CAM
                         {
                             Server.GcodeTool tool = new Server.GcodeTool();
                             int depth1 = reader.Depth;
-                            while (reader.Read() && reader.Depth > depth1)
+                            reader.Read();
+                            while (reader.Depth > depth1)
                             {
                                 if (reader.NodeType == System.Xml.XmlNodeType.Element)
                                 {
@@ -105,7 +106,7 @@ namespace CyteRel.Works.Manufacturing.CAM
                                     else if (reader.Name == "Guid")
                                     {
                                         string toolGuidStr = Core.StringToXML.ReadElementStringContent(reader);
-                                        Guid toolId = new Guid(toolGuidStr);
+                                        Guid toolId = string.IsNullOrEmpty(toolGuidStr) ? Guid.Empty : new Guid(toolGuidStr);
                                         // Tools with an empty identifier get a new random one, so
                                         // they can never match a stored tool setting.
                                         if (!Guid.Empty.Equals(toolId))
@@ -116,7 +117,11 @@ namespace CyteRel.Works.Manufacturing.CAM
                                             tool._guid = toolId;
                                         }
                                     }
+                                    else
+                                        reader.Skip();
                                 }
+                                else
+                                    reader.Read();
                             }
                             _toolList.Add(tool);
                         }
@@ -320,9 +325,9 @@ namespace CyteRel.Works.Manufacturing.CAM
                             list = dpc.Detail.Preprocessing.FaceDrilling;
                         else 
                             list = dpc.Detail.Preprocessing.BackDrilling;
-                        if (list != null)
+                        if (list != null || _settings.BaoyuanThroughDrillingFromFront)
                         {
-                            for (int p = 0; p < list.Count; ++p)
+                            for (int p = 0; list != null && p < list.Count; ++p)
                             {
                                 List<CM.Holes> listholes = list[p].listHoles;
                                 AddHoles(holes, listholes, dpc, false, thickness);
@@ -1160,15 +1165,15 @@ namespace CyteRel.Works.Manufacturing.CAM
                         {
                             double dy = curr.Detail.Preprocessing.Milling._listMilling[i].dy;
                             CM.DetailContour cntr = curr.Detail.Preprocessing.Milling._listMilling[i]._contour;
-                            // Grooves are cut once, to their own depth dy, with the outside mill
-                            // tool passed in after the slot tool change.
-                            WriteContour(stream, cntr, curr, dy, turn, milling, 0, 1, ref strNum, 1, 0d);
+                            // Grooves are cut once, to their own depth dy, with the slot tool
+                            // passed in after the slot tool change.
+                            WriteContour(stream, cntr, curr, dy, turn, slot, 0, 1, ref strNum, 1, 0d);
                         }
                         if (!_settings.BaoyuanFrontSide && curr.Detail.Preprocessing.Milling._listMilling[i].Hidden)
                         {
                             double dy = curr.Detail.Preprocessing.Milling._listMilling[i].dy;
                             CM.DetailContour cntr = curr.Detail.Preprocessing.Milling._listMilling[i]._contour;
-                            WriteContour(stream, cntr, curr, dy, turn, milling, 0, 1, ref strNum, 1, 0d);
+                            WriteContour(stream, cntr, curr, dy, turn, slot, 0, 1, ref strNum, 1, 0d);
                         }
                     }
                 }
@@ -1318,7 +1323,7 @@ namespace CyteRel.Works.Manufacturing.CAM
             CM.DetailPreprocessing.TicketTurn(ref p1, true, block, _ticket, _ticketRotated, _style);
             CM.DetailPreprocessing.TicketTurn(ref p2, true, block, _ticket, _ticketRotated, _style);
             // check turn
-            bool horz = Math.Abs((xx - l2x)) > Math.Abs((yy - l2y));
+            bool horz = Math.Abs(l2x) > Math.Abs(l2y);
             if (turn == 1 || turn == 3) horz = !horz;
             if (_ticketRotated == 1 || _ticketRotated == 3) horz = !horz;
             if (horz)
@@ -1469,7 +1474,7 @@ namespace CyteRel.Works.Manufacturing.CAM
             CM.DetailPreprocessing.TicketTurn(ref p1, true, block, _ticket, _ticketRotated, _style);
             CM.DetailPreprocessing.TicketTurn(ref p2, true, block, _ticket, _ticketRotated, _style);
             // check turn
-            bool horz = Math.Abs((xx - l2x)) > Math.Abs((yy - l2y));
+            bool horz = Math.Abs(l2x) > Math.Abs(l2y);
             if (turn == 1 || turn == 3) horz = !horz;
             if (_ticketRotated == 1 || _ticketRotated == 3) horz = !horz;
             if (horz)
