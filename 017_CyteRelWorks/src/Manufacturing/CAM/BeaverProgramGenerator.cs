@@ -125,7 +125,8 @@ namespace CyteRel.Works.Manufacturing.CAM
 
                                 int currentDepth = reader.Depth; // Tool
 
-                                while (reader.Read() && reader.Depth > currentDepth)
+                                reader.Read();
+                                while (reader.Depth > currentDepth)
                                 {
                                     if (reader.NodeType == XmlNodeType.Element)
                                     {
@@ -167,7 +168,7 @@ namespace CyteRel.Works.Manufacturing.CAM
                                             // An empty Guid is replaced with a new random one, so
                                             // no tool ever carries the empty Guid. That Guid then
                                             // changes on every load.
-                                            Guid g = new Guid(guid);
+                                            Guid g = string.IsNullOrEmpty(guid) ? Guid.Empty : new Guid(guid);
                                             if (g != Guid.Empty)
                                                 tool._guid = g;
                                             else
@@ -176,6 +177,14 @@ namespace CyteRel.Works.Manufacturing.CAM
                                                 tool._guid = g;
                                             }
                                         }
+                                        else
+                                        {
+                                            reader.Skip();
+                                        }
+                                    }
+                                    else
+                                    {
+                                        reader.Read();
                                     }
                                 }
 
@@ -714,9 +723,21 @@ namespace CyteRel.Works.Manufacturing.CAM
 				CommonGcode.newString(stream, "G80");	// отмена циклов сверления
 			}
 
-			// With milling off, the program ends after drilling, without the closing lift and M30.
+			// With milling off, the program ends after drilling, with the closing lift and M30.
 			if (!_settings.OnMilling)
+			{
+				double liftingEnd = _settings.BeaverLifting;
+				if (!_tableZero)
+					liftingEnd -= Thickness;
+				CommonGcode.newString(stream, @"G0 " + string.Format("Z{0:F1}", liftingEnd));  // выход из материала, ускоренная
+				CommonGcode.newString(stream, @"G80");    // отмена циклов сверления
+				CommonGcode.newString(stream, @"M05");    // остановка шпинделя
+				CommonGcode.newString(stream, @"G53 Z0"); // движение в рабочих координатах
+				CommonGcode.newString(stream, @"M30");    // прогр. завершена (возвр. на стр. 1, бесконечн. цикл)
+				CommonGcode.newString(stream, @";");
+				CommonGcode.newString(stream, @"%");
 				return;
+			}
 
 			//
 			// Распил на разноразмерной пиле
@@ -1068,6 +1089,10 @@ namespace CyteRel.Works.Manufacturing.CAM
 		private void DrillByMill(StreamWriter stream, double len, double thickness, GcodeTool tool)
 		{
 			var a = _settings.BeaverDrillingStep;
+			// The target arrives in sheet-top Z when table zero is off, so it is taken back to
+			// table Z here.
+			if (!_tableZero)
+				len += thickness;
 			var up = thickness + 1;
 			if (!_tableZero)
 				up -= thickness;
@@ -1354,7 +1379,7 @@ namespace CyteRel.Works.Manufacturing.CAM
 					// to the peck or spiral routines instead.
 					if (_settings.BeaverDrillingByDrill && !tool._millingTool)
 					{
-						str = String.Format("G1 Z{0:F1} F6", hole_len - up);
+						str = String.Format("G1 Z{0:F1} F6", hole_len);
 						CommonGcode.newString(stream, str);
 					}
 					else if (holeDrilling._diam >= tool._diameter)
@@ -1499,11 +1524,11 @@ namespace CyteRel.Works.Manufacturing.CAM
 							else
 								listDrillings = curr.Detail.Preprocessing.BackDrilling;
 
-							if( listDrillings != null )
+							if( listDrillings != null || _settings.BeaverThroughDrillingFromFront )
 							{
 								DetailBlock.DetailPlacement detPlace = block.GetDetail(nx, ny);
 
-								for (int j = 0; j < listDrillings.Count; j++)
+								for (int j = 0; listDrillings != null && j < listDrillings.Count; j++)
 								{
 									List<Holes> holes = listDrillings[j].listHoles;
 
@@ -1517,9 +1542,9 @@ namespace CyteRel.Works.Manufacturing.CAM
 									else
 										listDrillings = curr.Detail.Preprocessing.FaceDrilling;
 
-									// BackDrilling or FaceDrilling is read here without a null
-									// check. The side checked above was the current one, not this
-									// one.
+									// BackDrilling or FaceDrilling may be null here. The side
+									// checked above was the current one, not this one.
+									if (listDrillings != null)
 									for (int j = 0; j < listDrillings.Count; j++)
 									{
 										List<Holes> holes = listDrillings[j].listHoles;
