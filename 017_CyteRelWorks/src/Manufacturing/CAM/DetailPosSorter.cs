@@ -87,12 +87,12 @@ namespace CyteRel.Works.Manufacturing.CAM
                 DetailPlacement item = items[ i ];
                 double x = item.X.ToMillimeter;
                 double y = item.Y.ToMillimeter;
-                // detailStart already includes X and Y, so the position is counted twice here;
-                // distances from the start point therefore differ from distances between parts.
+                // detailStart already includes X and Y, so it replaces the position here;
+                // distances from the start point therefore match distances between parts.
                 if (item.Detail.Preprocessing != null) {
                     Point2D detailStart = this.detailStart(item);
-                    x += detailStart.X;
-                    y += detailStart.Y;
+                    x = detailStart.X;
+                    y = detailStart.Y;
                 }
                 x = Math.Abs( from.X - x );
                 y = Math.Abs( from.Y - y );
