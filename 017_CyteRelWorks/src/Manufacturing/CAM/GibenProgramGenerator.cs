@@ -83,6 +83,8 @@ namespace CyteRel.Works.Manufacturing.CAM {
         {
             // Dots, commas and both slash kinds become underscores so the name stays one file name
             // with a single extension; the numero sign is dropped outright.
+            foreach (char c in Path.GetInvalidFileNameChars())
+                str = str.Replace(c, '_');
             return str.Replace(".", "_").Replace(",", "_").Replace("/", "_").Replace("\\", "_").Replace("№", "");
         }
         private string patchString(string str, int maxLen,bool head)
@@ -381,9 +383,9 @@ namespace CyteRel.Works.Manufacturing.CAM {
         
         private void DatiPannelloFDTToStream(StreamWriter stream, uint group) {
             stream.WriteLine("[StartPannelloFDT" + ((group + 1).ToString()) + "]");
-            // Both counts give the total number of groups rather than this panel's own quantity.
-            stream.WriteLine("NUMEROPANNINIZ = " + InfoDocument.TicketGroupsCount);
-            stream.WriteLine("NUMEROPANN = " + InfoDocument.TicketGroupsCount);
+            // Both counts give the number of sheets in this panel's group.
+            stream.WriteLine("NUMEROPANNINIZ = " + InfoDocument.TicketsInGroup(group));
+            stream.WriteLine("NUMEROPANN = " + InfoDocument.TicketsInGroup(group));
             stream.WriteLine("[StartDatiPannelloFDT" + ((group + 1).ToString()) + "]");
             stream.WriteLine("NUOVO = -1");
             stream.WriteLine("SFRIDO = 0");
