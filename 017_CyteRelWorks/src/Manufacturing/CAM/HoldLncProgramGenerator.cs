@@ -93,15 +93,16 @@ namespace CyteRel.Works.Manufacturing.CAM
                     reader.MoveToContent();
                     int rootDepth = reader.Depth;
                     // The depth checks end each loop at the closing tag of its element.
-                    // ReadElementContent* already moves past the element, so the next Read may
-                    // skip a sibling if elements follow each other without whitespace.
+                    // ReadElementContent* already moves past the element, so inside a Tool the
+                    // reader moves on only for nodes that were not read.
                     while (reader.Read() && reader.Depth > rootDepth)
                     {
                         if (reader.NodeType == XmlNodeType.Element && reader.Name == "Tool")
                         {
                             GcodeTool tool = new GcodeTool();
                             int toolDepth = reader.Depth;
-                            while (reader.Read() && reader.Depth > toolDepth)
+                            reader.Read();
+                            while (reader.Depth > toolDepth)
                             {
                                 if (reader.NodeType == XmlNodeType.Element)
                                 {
@@ -136,7 +137,7 @@ namespace CyteRel.Works.Manufacturing.CAM
                                     else if (reader.Name == "Guid")
                                     {
                                         string guidText = StringToXML.ReadElementStringContent(reader);
-                                        Guid guid = new Guid(guidText);
+                                        Guid guid = string.IsNullOrEmpty(guidText) ? Guid.Empty : new Guid(guidText);
                                         if (guid != Guid.Empty)
                                         {
                                             tool._guid = guid;
@@ -147,6 +148,14 @@ namespace CyteRel.Works.Manufacturing.CAM
                                             tool._guid = guid;
                                         }
                                     }
+                                    else
+                                    {
+                                        reader.Skip();
+                                    }
+                                }
+                                else
+                                {
+                                    reader.Read();
                                 }
                             }
                             _toolList.Add(tool);
@@ -552,11 +561,11 @@ namespace CyteRel.Works.Manufacturing.CAM
                 // G80 cancels any canned drilling cycle before the milling moves follow.
                 CommonGcode.newString(stream, ref strNum, "G80");
             }
-            // With milling turned off the program ends right after drilling. The lift, spindle
-            // stop and M30 below are then not written.
+            // With milling turned off the program goes from drilling straight to the lift,
+            // spindle stop and M30 below.
             if (!_settings.OnMilling)
             {
-                return;
+                goto EndProgram;
             }
             if (_settings.HoldLncSawCut && _settings.HoldLncSawCatsFirst)
             {
@@ -699,6 +708,7 @@ namespace CyteRel.Works.Manufacturing.CAM
             }
             // The final lift is relative to the table; with the zero on the sheet top it is moved
             // down by the thickness.
+            EndProgram:
             double lifting = _settings.HoldLncLifting;
             if (!_tableZero)
             {
@@ -895,6 +905,12 @@ namespace CyteRel.Works.Manufacturing.CAM
         private void DrillByMill(StreamWriter stream, double len, GcodeTool tool, ref int strNum)
         {
             double step = _settings.HoldLncDrillingStep;
+            // The caller has already shifted len for a sheet-top zero; it is taken back to table
+            // Z here and shifted once at the end.
+            if (!_tableZero)
+            {
+                len += _thickness;
+            }
             double safeZ = _thickness + 1d;
             if (!_tableZero)
             {
@@ -917,7 +933,7 @@ namespace CyteRel.Works.Manufacturing.CAM
                 {
                     for (int i = 0; i < stepCount; i++)
                     {
-                        line = string.Format("G01 Z{0:F3} F{1}", z, tool._rotationSpeed);
+                        line = string.Format("G01 Z{0:F3} F{1}", z, tool._workingFeed);
                         CommonGcode.newString(stream, ref strNum, line);
                         CommonGcode.newString(stream, ref strNum, safeLine);
                         z -= step;
@@ -928,7 +944,7 @@ namespace CyteRel.Works.Manufacturing.CAM
             {
                 len -= _thickness;
             }
-            line = string.Format("G01 Z{0:F3} F{1}", len, tool._rotationSpeed);
+            line = string.Format("G01 Z{0:F3} F{1}", len, tool._workingFeed);
             CommonGcode.newString(stream, ref strNum, line);
         }
 
@@ -947,6 +963,12 @@ namespace CyteRel.Works.Manufacturing.CAM
             double feed = tool._workingFeed;
             double holeDiameter = hole._diam;
             double step = _settings.HoldLncDrillingStep;
+            // The caller has already shifted len for a sheet-top zero; it is taken back to table
+            // Z here and shifted once where it is written.
+            if (!_tableZero)
+            {
+                len += _thickness;
+            }
             double safeZ = _thickness + 1d;
             if (!_tableZero)
             {
@@ -956,13 +978,12 @@ namespace CyteRel.Works.Manufacturing.CAM
             CommonGcode.newString(stream, ref strNum, safeLine);
             string line;
             // A hole within 0.01 mm of the tool diameter is plunged straight down, in pecks of
-            // HoldLncDrillingStep when drilling by steps is enabled. Note that len here already
-            // has the sheet-top offset applied by the caller.
+            // HoldLncDrillingStep when drilling by steps is enabled.
             if (Math.Abs(tool._diameter - holeDiameter) < 0.01)
             {
                 if (_settings.HoldLncDrillingBySteps)
                 {
-                    int stepCount = (int)(len / step);
+                    int stepCount = (int)((_thickness - len) / step);
                     double z = _thickness - step;
                     if (!_tableZero)
                     {
@@ -1318,10 +1339,10 @@ namespace CyteRel.Works.Manufacturing.CAM
                             {
                                 drillings = placement.Detail.Preprocessing.BackDrilling;
                             }
-                            if (drillings != null)
+                            if (drillings != null || _settings.HoldLncThroughDrillingFromFront)
                             {
                                 DetailBlock.DetailPlacement current = block.GetDetail(ix, iy);
-                                for (int k = 0; k < drillings.Count; k++)
+                                for (int k = 0; drillings != null && k < drillings.Count; k++)
                                 {
                                     List<Holes> holes = drillings[k].listHoles;
                                     AddHoles(collected, holes, current, false, materialThickness);
@@ -1509,15 +1530,15 @@ namespace CyteRel.Works.Manufacturing.CAM
                         {
                             double depth = curr.Detail.Preprocessing.Milling._listMilling[i].dy;
                             DetailContour contour = curr.Detail.Preprocessing.Milling._listMilling[i]._contour;
-                            // Slots are cut with the slot tool loaded above, but outsideTool is
-                            // passed for the geometry. The slot depth comes from dy.
-                            WriteContour(stream, contour, curr, depth, rotated, outsideTool, 0, 1, 1, 0d, ref strNum);
+                            // Slots are cut with the slot tool loaded above. The slot depth comes
+                            // from dy.
+                            WriteContour(stream, contour, curr, depth, rotated, slotTool, 0, 1, 1, 0d, ref strNum);
                         }
                         if (!_settings.HoldLncFrontSide && curr.Detail.Preprocessing.Milling._listMilling[i].Hidden)
                         {
                             double depth = curr.Detail.Preprocessing.Milling._listMilling[i].dy;
                             DetailContour contour = curr.Detail.Preprocessing.Milling._listMilling[i]._contour;
-                            WriteContour(stream, contour, curr, depth, rotated, outsideTool, 0, 1, 1, 0d, ref strNum);
+                            WriteContour(stream, contour, curr, depth, rotated, slotTool, 0, 1, 1, 0d, ref strNum);
                         }
                     }
                 }
@@ -1715,9 +1736,7 @@ namespace CyteRel.Works.Manufacturing.CAM
             {
                 CommonGcode.newString(stream, ref strNum, string.Format("G00 Z{0:F3}", lifting));
                 CommonGcode.newString(stream, ref strNum, string.Format("G00 X{0:F3} Y{1:F3}", start.X, start.Y));
-                // In this branch the plunge feed is taken from the tool's rotation speed, and only
-                // the cutting move uses the working feed.
-                CommonGcode.newString(stream, ref strNum, string.Format("G01 Z{0:F3} F{1:F1}", cutZ, tool._rotationSpeed));
+                CommonGcode.newString(stream, ref strNum, string.Format("G01 Z{0:F3} F{1:F1}", cutZ, tool._workingFeed));
                 string line = string.Format("G01 X{0:F3} Y{1:F3} F{2}", end.X, end.Y, tool._workingFeed);
                 CommonGcode.newString(stream, line);
                 CommonGcode.newString(stream, ref strNum, string.Format("G00 Z{0:F3}", lifting));
@@ -1729,7 +1748,7 @@ namespace CyteRel.Works.Manufacturing.CAM
                 bool forward = true;
                 CommonGcode.newString(stream, ref strNum, string.Format("G00 Z{0:F3}", lifting));
                 CommonGcode.newString(stream, ref strNum, string.Format("G00 X{0:F3} Y{1:F3}", start.X, start.Y));
-                CommonGcode.newString(stream, ref strNum, string.Format("G01 Z{0:F3} F{1}", cutZ, tool._rotationSpeed));
+                CommonGcode.newString(stream, ref strNum, string.Format("G01 Z{0:F3} F{1}", cutZ, tool._workingFeed));
                 for (int pass = 0; pass < passCount; pass++)
                 {
                     if (forward)
@@ -2108,13 +2127,8 @@ namespace CyteRel.Works.Manufacturing.CAM
                 {
                     zStep /= 2d;
                 }
-                // Only this arc path subtracts the thickness again here. topZ has already been
-                // shifted for a sheet-top zero above.
+                // topZ has already been shifted for a sheet-top zero above.
                 double z = Math.Round(topZ - zStep, 3);
-                if (!_tableZero)
-                {
-                    z -= _thickness;
-                }
                 // The arc is followed in its own direction. For an open arc the return move runs
                 // the opposite way, so the tool goes back and forth over the same arc.
                 bool clockWise = arcCopy.ClockWise();
