@@ -122,7 +122,7 @@ namespace CyteRel.Works.Manufacturing.CAM
 
             if (ServerSettings.Default.HoldSawAddTaskName)
             {
-                onlyName += _task.Name + "_";
+                onlyName += PatchString(_task.Name) + "_";
             }
             else
             {
