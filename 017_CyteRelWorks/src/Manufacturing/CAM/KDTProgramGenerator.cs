@@ -93,10 +93,10 @@ namespace CyteRel.Works.Manufacturing.CAM
             var sopNum = String.Format("{0}", operationNumber + 1);
             String dir = String.Empty;
 
-            // The task name goes in unpatched, so a slash or dot in it reaches the path as is. The
+            // The task name is patched so it stays one path segment. The
             // task number is padded to four digits, so task 7 gives "0007_".
             if (ServerSettings.Default.KDTAddTaskName)
-                dir += _task.Name + "_";
+                dir += PatchString(_task.Name).Replace(":", "_") + "_";
             else
                 dir += string.Format("{0:D4}_", _task.Number);
             dir += string.Format("{0:D2}", operationNumber + 1);
