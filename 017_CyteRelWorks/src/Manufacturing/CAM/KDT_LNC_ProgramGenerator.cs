@@ -120,7 +120,8 @@ partial class KDT_LNC_ProgramGenerator : SawingGenerator
 
 						int toolDepth = reader.Depth;
 
-						while (reader.Read() && reader.Depth > toolDepth)
+						reader.Read();
+						while (reader.Depth > toolDepth)
 						{
 							if (reader.NodeType == XmlNodeType.Element)
 							{
@@ -143,7 +144,7 @@ partial class KDT_LNC_ProgramGenerator : SawingGenerator
 									string guidtext = StringToXML.ReadElementStringContent(reader);
 									// An empty or zero GUID gets a new random one, which changes
 									// on every run and cannot match a saved tool setting.
-									Guid guid = new Guid(guidtext);
+									Guid guid = string.IsNullOrEmpty(guidtext) ? Guid.Empty : new Guid(guidtext);
 									if (guid != Guid.Empty)
 										tool._guid = guid;
 									else
@@ -152,7 +153,11 @@ partial class KDT_LNC_ProgramGenerator : SawingGenerator
 										tool._guid = guid;
 									}
 								}
+								else
+									reader.Skip();
 							}
+							else
+								reader.Read();
 						}
 						_toolList.Add(tool);
 					}
@@ -351,7 +356,7 @@ partial class KDT_LNC_ProgramGenerator : SawingGenerator
 					if (_settings.KdtLncEndToEndNumeration)
 						fileName += saveDir + "\\" + dirName + "_" + currentDetailIndex +  extension;
 					else
-						fileName += saveDir + "\\" + dirName + operationNumber.ToString() + group.ToString() + (instance + 1).ToString() + extension;
+						fileName += saveDir + "\\" + dirName + "_" + operationNumber.ToString() + "_" + group.ToString() + "_" + (instance + 1).ToString() + extension;
 				}
 				else
 				{
@@ -362,11 +367,10 @@ partial class KDT_LNC_ProgramGenerator : SawingGenerator
 					}
 					else
 					{
-						// Without separators these numbers can run together, so group 1 copy 12
-						// and group 11 copy 2 give the same name and the later file overwrites the
-						// earlier one.
-						fileName += saveDir + "\\" + operationNumber.ToString() + group.ToString() + (instance + 1).ToString() + extension;
-						labelNames = saveDir + "\\" + operationNumber.ToString() + group.ToString() + (instance + 1).ToString(); 
+						// Underscores separate these numbers, so group 1 copy 12 and group 11
+						// copy 2 get different names.
+						fileName += saveDir + "\\" + operationNumber.ToString() + "_" + group.ToString() + "_" + (instance + 1).ToString() + extension;
+						labelNames = saveDir + "\\" + operationNumber.ToString() + "_" + group.ToString() + "_" + (instance + 1).ToString(); 
 					}
 				}
 	
@@ -418,19 +422,19 @@ partial class KDT_LNC_ProgramGenerator : SawingGenerator
 								List<Manufacturing.Model.Holes> listholes = drillings[dindex].listHoles;
 								AddHoles(commonHoles, listholes, curr, false);
 							}
+						}
 
-							if (_settings.KdtLncThroughDrillingFromFront)
+						if (_settings.KdtLncThroughDrillingFromFront)
+						{
+							if (front)
+								drillings = curr.Detail.Preprocessing.BackDrilling;
+							else
+								drillings = curr.Detail.Preprocessing.FaceDrilling;
+
+							for (int dindex = 0; drillings != null && dindex < drillings.Count; ++dindex)
 							{
-								if (front)
-									drillings = curr.Detail.Preprocessing.BackDrilling;
-								else
-									drillings = curr.Detail.Preprocessing.FaceDrilling;
-
-								for (int dindex = 0; drillings != null && dindex < drillings.Count; ++dindex)
-								{
-									List<Manufacturing.Model.Holes> listholes = drillings[dindex].listHoles;
-									AddHoles(commonHoles, listholes, curr, true);
-								}
+								List<Manufacturing.Model.Holes> listholes = drillings[dindex].listHoles;
+								AddHoles(commonHoles, listholes, curr, true);
 							}
 						}
 					}
@@ -611,12 +615,9 @@ partial class KDT_LNC_ProgramGenerator : SawingGenerator
 			}
 		}
 
-		if (!_settings.OnMilling)
-			return;
-
 		// With KdtLncSawCatsFirst, grooves of all parts are cut in one run with one tool, sorted
 		// from the working side's corner, before any contour milling.
-		if (_settings.KdtLncSawCut && _settings.KdtLncSawCatsFirst)
+		if (_settings.OnMilling && _settings.KdtLncSawCut && _settings.KdtLncSawCatsFirst)
 		{
 			List<DetailBlock.DetailPlacement> sawcats = CommonGcode.CollectSawCatDetails(ticket, _settings.KdtLncFrontSide);
 			if (sawcats != null && sawcats.Count > 0)
@@ -1001,7 +1002,7 @@ partial class KDT_LNC_ProgramGenerator : SawingGenerator
 		double round3 = Math.Round(tool._diameter, 3);
 
 		//если диаметр сверла больше диаметра отверстия
-		if (Math.Round(hole._diam, 3) < round3)
+		if (Math.Round(hole._diam, 3) < round3 && Math.Abs(tool._diameter - hole._diam) > 0.1)
 			return;
 
 		double feed = tool._workingFeed;
@@ -1017,9 +1018,9 @@ partial class KDT_LNC_ProgramGenerator : SawingGenerator
 		str = string.Format("G00 Z{0:F3}", lift);
 		CommonGcode.newString(stream, ref strNum, str);
 
-		// A tool within 0.01 of the hole diameter plunges straight down. Otherwise the hole is
-		// helically interpolated by milling.
-		if (Math.Abs(tool._diameter - diam) < 0.01)
+		// A tool within 0.01 of the hole diameter, or slightly larger than the hole, plunges
+		// straight down. Otherwise the hole is helically interpolated by milling.
+		if (Math.Abs(tool._diameter - diam) < 0.01 || tool._diameter > diam)
 		{
 			//глубина сверления в случае сверления по шагам
 			if (_settings.KdtLncDrillingBySteps)
@@ -1456,14 +1457,14 @@ partial class KDT_LNC_ProgramGenerator : SawingGenerator
 				{
 					double thickness1 = curr.Detail.Preprocessing.Milling._listMilling[indmill].dy;
 					DetailContour help1 = curr.Detail.Preprocessing.Milling._listMilling[indmill]._contour;
-					WriteContour(stream, help1, curr, thickness1, turn, tool, 0, 1, ref strNum, 1, 0);
+					WriteContour(stream, help1, curr, thickness1, turn, mtool, 0, 1, ref strNum, 1, 0);
 				}
 
 				if (!_settings.KdtLncFrontSide && curr.Detail.Preprocessing.Milling._listMilling[indmill].Hidden)
 				{
 					double thickness1 = curr.Detail.Preprocessing.Milling._listMilling[indmill].dy;
 					DetailContour help1 = curr.Detail.Preprocessing.Milling._listMilling[indmill]._contour;
-					WriteContour(stream, help1, curr, thickness1, turn, tool, 0, 1, ref strNum, 1, 0);
+					WriteContour(stream, help1, curr, thickness1, turn, mtool, 0, 1, ref strNum, 1, 0);
 				}
 			}
 		}	
@@ -2128,9 +2129,6 @@ partial class KDT_LNC_ProgramGenerator : SawingGenerator
 
 
 			double height = Math.Round(start - stepdepth, 3);
-
-			if (!_tableZero)
-				height -= _thickness;
 
 			bool flag = false; //флаг изменения направлений окружности
 
