@@ -15,8 +15,8 @@ namespace CyteRel.Works.Manufacturing.CAM
 {
     /// <summary>
     /// Writes panel-saw pattern files for one sawing operation; the sheet material and billet are
-    /// taken from the operation's first ticket, so every file of a run carries that material's
-    /// thickness.
+    /// taken from the operation's first ticket, while each file carries the thickness of its own
+    /// billet's material.
     /// </summary>
     class MaestroPatternProgramGenerator : SawingGenerator
     {
@@ -292,7 +292,7 @@ namespace CyteRel.Works.Manufacturing.CAM
                 task = Patch(task, 50);
                 // Numbers are formatted with the current culture, so each numeric line then has
                 // ',' replaced with '.' to keep a decimal point.
-                string f1 = string.Format("F1 {0:F3} 0.000 0.000 0.000 {1}", _material.Thickness.ToMillimeter, task);
+                string f1 = string.Format("F1 {0:F3} 0.000 0.000 0.000 {1}", ((ISheetMaterial)billet.Material).Thickness.ToMillimeter, task);
                 f1 = f1.Replace(',', '.');
                 writer.WriteLine(f1);
                 writer.WriteLine();
@@ -436,7 +436,7 @@ namespace CyteRel.Works.Manufacturing.CAM
                     MessageBox.Show(string.Format("{0} > {1}", Strings.DetailsOnMAp, MaxDetailStrings), Strings.CriticalError, MessageBoxButtons.OK, MessageBoxIcon.Error);
 
                 // Каждый заготовок на отдельную карту
-                if (ServerSettings.Default.MaestroSimilarMapPerFile)
+                if (ServerSettings.Default.MaestroSimilarMapPerFile && counter.AllDetails <= MaxDetailStrings)
                 {
                     for (uint i = 1; i < ts; i++)
                     {
