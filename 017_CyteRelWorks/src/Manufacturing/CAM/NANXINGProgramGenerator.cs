@@ -69,11 +69,11 @@ namespace CyteRel.Works.Manufacturing.CAM
 
             if(CyteRel.Works.Server.Properties.ServerSettings.Default.NanxingAddTaskName)
             {
-                string nameTask = this._task.Name;
+                string nameTask = PatchString(this._task.Name);
                 path += nameTask;
                 path += "_";
 
-                vpath += this._task.Name;
+                vpath += nameTask;
                 vpath += "_";
             }
             else
