@@ -129,7 +129,8 @@ namespace CyteRel.Works.Manufacturing.CAM
 							{
 								GcodeTool tool = new GcodeTool();
 								int toolNodeDepth = reader.Depth;
-								while (reader.Read() && (reader.Depth > toolNodeDepth))
+								reader.Read();
+								while (reader.Depth > toolNodeDepth)
 								{
 									if (reader.NodeType == XmlNodeType.Element)
 									{
@@ -168,7 +169,7 @@ namespace CyteRel.Works.Manufacturing.CAM
 											// load, so a stored setting can never select that
 											// tool.
 											string toolGuidStr = StringToXML.ReadElementStringContent(reader);
-											Guid tooGuid = new Guid(toolGuidStr);
+											Guid tooGuid = string.IsNullOrEmpty(toolGuidStr) ? Guid.Empty : new Guid(toolGuidStr);
 											if(tooGuid != Guid.Empty)
 											{
 												tool._guid = tooGuid;
@@ -178,7 +179,11 @@ namespace CyteRel.Works.Manufacturing.CAM
 												tool._guid = tooGuid;
 											}
 										}
+										else
+											reader.Skip();
 									}
+									else
+										reader.Read();
 								}
 								_toolList.Add(tool);
 							}
@@ -664,7 +669,7 @@ namespace CyteRel.Works.Manufacturing.CAM
 				CommonGcode.newString(stream, "G80");
 			}
 			if (!_settings.OnMilling)
-				return;
+				goto programEnd;
 			//////////////// set cat sawcuttings
 			if (_settings.NC_SawCut && _settings.NC_SawCatsFirst)
 			{
@@ -805,6 +810,7 @@ namespace CyteRel.Works.Manufacturing.CAM
 
 			// Program end: lift, return to X0 Y0 at the safe height, stop the spindle (M05) and
 			// end the program (M02).
+		programEnd:
 			double lift = _settings.NC_Lifting;
 			if (!_tableZero)
 				lift -= _thickness;
@@ -971,6 +977,9 @@ namespace CyteRel.Works.Manufacturing.CAM
 		}
 		private void DrillByMill(StreamWriter stream, double len, GcodeTool tool)
 		{
+			// The target Z arrives in machine coordinates; it is taken back to table coordinates here.
+			if (!_tableZero)
+				len += _thickness;
 			double step = _settings.NC_DrillingStep;
 			// Clearance is 1 mm above the panel top.
 			double lift = _thickness + 1;
@@ -991,7 +1000,7 @@ namespace CyteRel.Works.Manufacturing.CAM
 				{
 					for (int j = 0; j < total; j++)
 					{
-						line = String.Format("G1 Z{0:F3} F{1}", hole_S, tool._rotationSpeed);
+						line = String.Format("G1 Z{0:F3} F{1}", hole_S, tool._workingFeed);
 						CommonGcode.newString(stream, line);
 						CommonGcode.newString(stream, liftLine);
 						hole_S -= step;
@@ -1000,7 +1009,7 @@ namespace CyteRel.Works.Manufacturing.CAM
 			}
 			if (!_tableZero)
 				len -= _thickness;
-			line = String.Format("G1 Z{0:F3} F{1}", len, tool._rotationSpeed);
+			line = String.Format("G1 Z{0:F3} F{1}", len, tool._workingFeed);
 			CommonGcode.newString(stream, line);
 		}
 		private void DrillBigByMill(StreamWriter stream, double len, GcodeTool tool, Hole hole)
@@ -1011,6 +1020,9 @@ namespace CyteRel.Works.Manufacturing.CAM
 				return;
 			double speed = tool._workingFeed;
 			double holeD = hole._diam;
+			// The target Z arrives in machine coordinates; it is taken back to table coordinates here.
+			if (!_tableZero)
+				len += _thickness;
 			double step = _settings.NC_DrillingStep;
 			double lift = _thickness + 1;
 			if (!_tableZero)
@@ -1024,7 +1036,7 @@ namespace CyteRel.Works.Manufacturing.CAM
 			{
 				if (_settings.NC_DrillingBySteps)
 				{
-					int total = (int)(len / step);
+					int total = (int)((_thickness - len) / step);
 					double hole_S = _thickness - step;
 					if (!_tableZero)
 						hole_S -= _thickness;
@@ -1351,10 +1363,10 @@ namespace CyteRel.Works.Manufacturing.CAM
 								drillings = place.Detail.Preprocessing.FaceDrilling;
 							else
 								drillings = place.Detail.Preprocessing.BackDrilling;
-							if (drillings != null)
+							if (drillings != null || _settings.NC_ThroughDrillingFromFront)
 							{
 								DetailBlock.DetailPlacement detailplace = block.GetDetail(x, y);
-								for (int d = 0; d < drillings.Count; d++)
+								for (int d = 0; drillings != null && d < drillings.Count; d++)
 								{
 									List<Holes> listholes = drillings[d].listHoles;
 									AddHoles(commonHoles, listholes, detailplace, false, materialThickness);
@@ -1530,13 +1542,13 @@ namespace CyteRel.Works.Manufacturing.CAM
 						{
 							double MillD = curr.Detail.Preprocessing.Milling._listMilling[count].dy;
 							DetailContour MillingContour = curr.Detail.Preprocessing.Milling._listMilling[count]._contour;
-							WriteContour(stream, MillingContour, curr, MillD, rotated, _millTool, 0, 1, 1, 0);
+							WriteContour(stream, MillingContour, curr, MillD, rotated, _slotTool, 0, 1, 1, 0);
 						}
 						if (!_settings.NC_FrontSide && curr.Detail.Preprocessing.Milling._listMilling[count].Hidden)
 						{
 							double MillD = curr.Detail.Preprocessing.Milling._listMilling[count].dy;
 							DetailContour MillingContour = curr.Detail.Preprocessing.Milling._listMilling[count]._contour;
-							WriteContour(stream, MillingContour, curr, MillD, rotated, _millTool, 0, 1, 1, 0);
+							WriteContour(stream, MillingContour, curr, MillD, rotated, _slotTool, 0, 1, 1, 0);
 						}
 					}
 				}
@@ -1726,7 +1738,7 @@ namespace CyteRel.Works.Manufacturing.CAM
 			{
 				CommonGcode.newString(stream, String.Format("G0 Z{0:F3}", lift));
 				CommonGcode.newString(stream, String.Format("G0 X{0:F3} Y{1:F3}", start.X, start.Y));
-				CommonGcode.newString(stream, String.Format("G1 Z{0:F3} F{1:F1}", depth, _sawTool._rotationSpeed));
+				CommonGcode.newString(stream, String.Format("G1 Z{0:F3} F{1:F1}", depth, _sawTool._workingFeed));
 				string line = String.Format("G1 X{0:F3} Y{1:F3} F{2}", end.X, end.Y, _sawTool._workingFeed);
 				CommonGcode.newString(stream, line);
 				CommonGcode.newString(stream, String.Format("G0 Z{0:F3}", lift));
@@ -1741,7 +1753,7 @@ namespace CyteRel.Works.Manufacturing.CAM
 				bool forward = true; // сначала вперед по пильному пропилу
 				CommonGcode.newString(stream, String.Format("G0 Z{0:F3}", lift));
 				CommonGcode.newString(stream, String.Format("G0 X{0:F3} Y{1:F3}", start.X, start.Y));
-				CommonGcode.newString(stream, String.Format("G1 Z{0:F3} F{1}", depth, _sawTool._rotationSpeed));
+				CommonGcode.newString(stream, String.Format("G1 Z{0:F3} F{1}", depth, _sawTool._workingFeed));
 				for (int countStep = 0; countStep < countSteps; countStep++)
 				{
 					if (forward == true)
@@ -2069,7 +2081,7 @@ namespace CyteRel.Works.Manufacturing.CAM
 				if (!detailCompleteArc && rad < 5)
 					arcStep /= 2;
 
-				double lvl = Math.Round(deepStart - arcStep, 3);
+				double lvl = Math.Round((_tableZero ? deepStart : deepStart + _thickness) - arcStep, 3);
 
 				if (!_tableZero) lvl -= _thickness;
 				bool clockWise = arc.ClockWise();
