@@ -33,10 +33,10 @@ namespace CyteRel.Works.Manufacturing.CAM
 			// Required for Windows Form Designer support
 			//
 			InitializeComponent();
-            // Both flags are set to true on every opening. They reach disk only through Save in
+            // Both boxes start from the saved flags. They reach disk only through Save in
             // OnOK, so Cancel leaves the saved file as it was.
-            ServerSettings.Default.OnDrilling = true;
-            ServerSettings.Default.OnMilling = true;
+            chkDrilling.Checked = ServerSettings.Default.OnDrilling;
+            chkMilling.Checked = ServerSettings.Default.OnMilling;
 			
 			// 
             // chkDrilling
