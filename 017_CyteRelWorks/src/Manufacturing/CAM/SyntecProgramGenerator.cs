@@ -76,7 +76,8 @@ namespace CyteRel.Works.Manufacturing.CAM {
 						if (reader.NodeType == XmlNodeType.Element && reader.Name == "Tool") {
 							CyteRel.Works.Server.GcodeTool _tool = new CyteRel.Works.Server.GcodeTool();
 							int toolDepth = reader.Depth;
-							while (reader.Read() && reader.Depth > toolDepth) {
+							reader.Read();
+							while (reader.Depth > toolDepth) {
 								if (reader.NodeType == XmlNodeType.Element) {
 									if (reader.Name == "Name") {
 										_tool._toolName = StringToXML.ReadElementStringContent(reader);
@@ -94,7 +95,7 @@ namespace CyteRel.Works.Manufacturing.CAM {
 										_tool._millingTool = reader.ReadElementContentAsBoolean();
 									} else if (reader.Name == "Guid") {
 										String gidString = StringToXML.ReadElementStringContent(reader);
-										Guid gid = new Guid(gidString);
+										Guid gid = string.IsNullOrEmpty(gidString) ? Guid.Empty : new Guid(gidString);
 										// An empty guid is replaced with a fresh one so findTool
 										// can still tell the tools apart, although such a tool can
 										// never match a saved setting.
@@ -104,7 +105,11 @@ namespace CyteRel.Works.Manufacturing.CAM {
 											gid = Guid.NewGuid();
 											_tool._guid = gid;
 										}
+									} else {
+										reader.Skip();
 									}
+								} else {
+									reader.Read();
 								}
 							}
 							_toolList.Add(_tool);
@@ -402,7 +407,7 @@ namespace CyteRel.Works.Manufacturing.CAM {
 			}
 
 			if (!_settings.OnMilling)
-				return;
+				goto programEnd;
 
 			// Saw cuts can run for the whole sheet before any outline, so parts are still held
 			// while being grooved.
@@ -526,6 +531,7 @@ namespace CyteRel.Works.Manufacturing.CAM {
 				CalcScrapCut(stream, ticket, detailList, ref strNum);
 			}
 
+		programEnd:
 			double lifting = _settings.SyntecLifting;
 			// With the table as Z zero, heights are above the table; otherwise they are shifted so
 			// the sheet top is Z0.
@@ -696,8 +702,9 @@ namespace CyteRel.Works.Manufacturing.CAM {
 
 				// n full pecks of dstep, then one partial peck when a remainder is left. For
 				// example, len 10 with step 4 gives 2 pecks and a remainder of 2.
-				int n = (int)(len / dstep);
-				double hlen = _thickness - (len - n * dstep);
+				double hdepth = (_tableZero ? _thickness : 0) - len;
+				int n = (int)(hdepth / dstep);
+				double hlen = _thickness - (hdepth - n * dstep);
 				double pz = _thickness - dstep;
 				if (!_tableZero) {
 					pz -= _thickness;
@@ -744,7 +751,7 @@ namespace CyteRel.Works.Manufacturing.CAM {
 			if (Math.Abs(tool._diameter - hdiam) < 0.01) {
 				CommonGcode.newString(stream, ref strNum, str);
 				if (_settings.SyntecDrillingBySteps) {
-					int n = (int)(Math.Abs(len) / dstep);
+					int n = (int)(Math.Abs((_tableZero ? _thickness : 0) - len) / dstep);
 					double pzs = _thickness - dstep;
 					if (!_tableZero)
 						pzs -= _thickness;
@@ -989,7 +996,7 @@ namespace CyteRel.Works.Manufacturing.CAM {
 						CommonGcode.newString(stream, ref num, sendToPos);
 						pDepth -= stepDr;
 					}
-					if (pDepth > depth) {
+					if (pDepth + stepDr > depth) {
 						str1 = String.Format(@"G1 Z{0:F3} F{1:F1}", depth, tool._workingFeed);
 						CommonGcode.newString(stream, ref num, str1);
 						CommonGcode.newString(stream, ref num, sendToPos);
@@ -1111,16 +1118,16 @@ namespace CyteRel.Works.Manufacturing.CAM {
 								List<Holes> listholes = drillings[k1].listHoles;
 								AddHoles(tmpHoles, listholes, curr, false);
 							}
-							if (_settings.SyntecThroughDrillingFromFront) {
-								if (front)
-									drillings = curr.Detail.Preprocessing.BackDrilling;
-								else
-									drillings = curr.Detail.Preprocessing.FaceDrilling;
-								if (drillings != null) {
-									for (int k2 = 0; k2 < drillings.Count; k2++) {
-										List<Holes> listholes = drillings[k2].listHoles;
-										AddHoles(tmpHoles, listholes, curr, true);
-									}
+						}
+						if (_settings.SyntecThroughDrillingFromFront) {
+							if (front)
+								drillings = curr.Detail.Preprocessing.BackDrilling;
+							else
+								drillings = curr.Detail.Preprocessing.FaceDrilling;
+							if (drillings != null) {
+								for (int k2 = 0; k2 < drillings.Count; k2++) {
+									List<Holes> listholes = drillings[k2].listHoles;
+									AddHoles(tmpHoles, listholes, curr, true);
 								}
 							}
 						}
@@ -1253,13 +1260,13 @@ namespace CyteRel.Works.Manufacturing.CAM {
 						if (_settings.SyntecFrontSide && !curr.Detail.Preprocessing.Milling._listMilling[i].Hidden) {
 							double posy = curr.Detail.Preprocessing.Milling._listMilling[i].dy;
 							DetailContour MillingContour = curr.Detail.Preprocessing.Milling._listMilling[i]._contour;
-							WriteContour(stream, MillingContour, curr, posy, rotated, ref strNum, tool, 0, 1, 1);
+							WriteContour(stream, MillingContour, curr, posy, rotated, ref strNum, millTool, 0, 1, 1);
 						}
 
 						if (!_settings.SyntecFrontSide && curr.Detail.Preprocessing.Milling._listMilling[i].Hidden) {
 							double posy = curr.Detail.Preprocessing.Milling._listMilling[i].dy;
 							DetailContour MillingContour = curr.Detail.Preprocessing.Milling._listMilling[i]._contour;
-							WriteContour(stream, MillingContour, curr, posy, rotated, ref strNum, tool, 0, 1, 1);
+							WriteContour(stream, MillingContour, curr, posy, rotated, ref strNum, millTool, 0, 1, 1);
 						}
 					}
 				}
