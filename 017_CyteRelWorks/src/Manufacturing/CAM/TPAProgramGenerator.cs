@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.Text;
+using System.Globalization;
 using System.IO;
 using System.Windows.Forms;
 
@@ -71,7 +72,7 @@ namespace CyteRel.Works.Manufacturing.CAM
             // 0 and year only give "0007_01_2024".
             if (Properties.ServerSettings.Default.TPAAddTaskName)
             {
-                string taskName = _task.Name;
+                string taskName = PatchString(_task.Name);
                 PathProgram = PathProgram + taskName + "_";
             }
             else
@@ -164,7 +165,7 @@ namespace CyteRel.Works.Manufacturing.CAM
             double waneLeft = ticket.Billet.Wane.Left.ToMillimeter;
             double waneBottom = ticket.Billet.Wane.Bottom.ToMillimeter;
 
-            string str1 = string.Format("::UNm DL={0} DH={1} DS={2}", billetL, billetW, thickness);
+            string str1 = string.Format(CultureInfo.InvariantCulture, "::UNm DL={0} DH={1} DS={2}", billetL, billetW, thickness);
             stream.WriteLine(str1);
 
             stream.WriteLine("'tcn version=2.9.12");
