@@ -128,7 +128,8 @@ namespace CyteRel.Works.Manufacturing.CAM
 							// Child elements of a Tool are matched by name. Unknown children are
 							// ignored and missing ones leave the GcodeTool defaults in place.
 							int sd2 = reader.Depth;
-							while (reader.Read() && reader.Depth > sd2)
+							reader.Read();
+							while (reader.Depth > sd2)
 							{
 								if (reader.NodeType == XmlNodeType.Element)
 								{
@@ -151,7 +152,7 @@ namespace CyteRel.Works.Manufacturing.CAM
 										String nameStr = StringToXML.ReadElementStringContent(reader);
 										// A text that is not a valid GUID throws here and stops
 										// the whole tool list from loading.
-										Guid  guid = new Guid(nameStr);
+										Guid  guid = string.IsNullOrEmpty(nameStr) ? Guid.Empty : new Guid(nameStr);
 										if (guid != Guid.Empty)
 											tool._guid = guid;
 										else
@@ -164,7 +165,11 @@ namespace CyteRel.Works.Manufacturing.CAM
 											tool._guid = guid;
 										}
 									}
+									else
+										reader.Skip();
 								}
+								else
+									reader.Read();
 							}
 							// Tools keep file order, which matters for lookups that return the
 							// first match.
@@ -391,9 +396,8 @@ namespace CyteRel.Works.Manufacturing.CAM
 			}
 			#endregion
 			#region milling
-			// With milling off, the file ends after drilling without the final lift, home move and
-			// M30.
-			if (!_settings.OnMilling) return;
+			// With milling off, the file goes from drilling to the final lift, home move and M30.
+			if (_settings.OnMilling)
 			for (int index = 0; index < ticket.BlockList.Count; index++)
 			{
 				DetailBlock block = ticket.BlockList[index];
@@ -493,6 +497,8 @@ namespace CyteRel.Works.Manufacturing.CAM
 						// Hole positions are turned into sheet coordinates using the part
 						// placement, ticket rotation and style.
 						DetailPreprocessing.TicketTurn(ref point, true, block, _ticket, _ticketRotated, _style);
+						hole._x = point.X;
+						hole._y = point.Y;
 	
 						// The hole direction is flipped and its start is set on the top surface,
 						// because every hole here is drilled from the front.
@@ -568,7 +574,7 @@ namespace CyteRel.Works.Manufacturing.CAM
 								detailW = curr.Detail.Length.ToMillimeter;
 							}
 							List<Drilling> drillings = curr.Detail.Preprocessing.FaceDrilling;
-							for (int k = 0; k < drillings.Count; k++)
+							for (int k = 0; drillings != null && k < drillings.Count; k++)
 							{
 								List<Holes> listholes = drillings[k].listHoles;
 								AddHoles(commonHoles, listholes, curr, offsetX, offsetY, detailL, detailW, false, ticket.Billet.Material.Thickness.ToMillimeter);
@@ -576,7 +582,7 @@ namespace CyteRel.Works.Manufacturing.CAM
 							if (_settings.WoodtecThroughDrillingFromFront)
 							{
 								drillings = curr.Detail.Preprocessing.BackDrilling;
-								for (int k = 0; k < drillings.Count; k++)
+								for (int k = 0; drillings != null && k < drillings.Count; k++)
 								{
 									List<Holes> listholes = drillings[k].listHoles;
 									AddHoles(commonHoles, listholes, curr, offsetX, offsetY, detailL, detailW, true, ticket.Billet.Material.Thickness.ToMillimeter);
@@ -880,6 +886,7 @@ namespace CyteRel.Works.Manufacturing.CAM
 			// The cut bottom is the thickness less the profile depth range. For an 18 mm sheet and
 			// a 4 mm range, Z is 14.
 			double cutZFinish = thickness - Math.Abs(maxStrikeDepth - minStrikeDepth);
+			if (!_tableZero) cutZFinish -= thickness;
 			double cutWidth = Math.Abs(cuttingUpperboundary - cuttingLowerboundary);
 			double baseX = sawcut._base1._x.ToMillimeter;
 			double baseY = sawcut._base1._y.ToMillimeter;
@@ -887,7 +894,7 @@ namespace CyteRel.Works.Manufacturing.CAM
 			double dx = sawcut._dir._x * len;
 			double dy = sawcut._dir._y * len;
 			// The cut runs along X when its direction has the larger X part. Quarter-turned parts
-			// swap this before the turn and swap it back after.
+			// swap this, and a quarter-turned ticket swaps it again after the turn.
 			bool dir = Math.Abs(sawcut._dir._x) > Math.Abs(sawcut._dir._y);
 			if (rotated == 1 || rotated == 3) dir = !dir;
 			GcodeTool tool = findTool(_settings.WoodtecXsawcut);
@@ -896,6 +903,7 @@ namespace CyteRel.Works.Manufacturing.CAM
 			if ((cutWidth < tool._diameter) && (Math.Abs(cutWidth-tool._diameter) > 0.1)) return;
 			// The spindle is stopped and the tool is always changed here, even if it is already
 			// loaded.
+			currTool = tool;
 			newString(stream, ref strNum, "M05");
 			newString(stream,ref strNum, "M06 T" + tool._spindleNumber.ToString());
 			newString(stream, ref strNum, "M03 S" + tool._rotationSpeed.ToString());
@@ -904,7 +912,7 @@ namespace CyteRel.Works.Manufacturing.CAM
 			Point2D endPoint = new Point2D(baseX + dx, baseY + dy);
 			DetailPreprocessing.TicketTurn(ref basePoint, true, block, _ticket, _ticketRotated, _style);
 			DetailPreprocessing.TicketTurn(ref endPoint, true, block, _ticket, _ticketRotated, _style);
-			if (rotated == 1 || rotated == 3) dir = !dir;
+			if (_ticketRotated == 1 || _ticketRotated == 3) dir = !dir;
 			if (dir)
 			{
 				if (Math.Abs(cutWidth - tool._diameter) > 0.1)
@@ -937,7 +945,7 @@ namespace CyteRel.Works.Manufacturing.CAM
 				newString(stream,ref strNum, "G0 Z" + th.ToString());
 				s = String.Format("G0 X{0:F1} Y{1:F1}", basePoint.Y, basePoint.X);
 				newString(stream, ref strNum, s);
-				s = String.Format("G1 Z{0:F1} F{1}", cutZFinish, tool._rotationSpeed);
+				s = String.Format("G1 Z{0:F1} F{1:F1}", cutZFinish, tool._workingFeed);
 				newString(stream, ref strNum, s);
 				s = String.Format("G1 X{0:F1} Y{1:F1} F{2:F1}", endPoint.Y, endPoint.X, tool._workingFeed);
 				newString(stream, ref strNum, s);
@@ -956,7 +964,7 @@ namespace CyteRel.Works.Manufacturing.CAM
 				{
 					s = String.Format("G0 X{0:F1} Y{1:F1}", basePoint.Y, basePoint.X);
 					newString(stream, ref strNum, s);
-					s = String.Format("G1 Z{0:F1} F{1}", cutZFinish, tool._rotationSpeed);
+					s = String.Format("G1 Z{0:F1} F{1:F1}", cutZFinish, tool._workingFeed);
 					newString(stream, ref strNum, s);
 					s = String.Format("G1 X{0:F1} Y{1:F1} F{2:F1}", endPoint.Y, endPoint.X, tool._workingFeed);
 					newString(stream, ref strNum, s);
@@ -965,7 +973,7 @@ namespace CyteRel.Works.Manufacturing.CAM
 				{
 					s = String.Format("G0 X{0:F1} Y{1:F1}", basePoint.Y, basePoint.X);
 					newString(stream, ref strNum, s);
-					s = String.Format("G1 Z{0:F1} F{1}", cutZFinish, tool._rotationSpeed);
+					s = String.Format("G1 Z{0:F1} F{1:F1}", cutZFinish, tool._workingFeed);
 					newString(stream, ref strNum, s);
 					s = String.Format("G1 X{0:F1} Y{1:F1} F{2:F1}", endPoint.Y, endPoint.X, tool._workingFeed);
 					newString(stream, ref strNum, s);
@@ -1002,7 +1010,7 @@ namespace CyteRel.Works.Manufacturing.CAM
 				{
 					s = String.Format("G0 X{0:F1} Y{1:F1}", basePoint.Y, basePoint.X);
 					newString(stream, ref strNum, s);
-					s = String.Format("G1 Z{0:F1} F{1}", cutZFinish, tool._rotationSpeed);
+					s = String.Format("G1 Z{0:F1} F{1:F1}", cutZFinish, tool._workingFeed);
 					newString(stream, ref strNum, s);
 					s = String.Format("G1 X{0:F1} Y{1:F1} F{2:F1}", endPoint.Y, endPoint.X, tool._workingFeed);
 					newString(stream, ref strNum, s);
@@ -1011,7 +1019,7 @@ namespace CyteRel.Works.Manufacturing.CAM
 				{
 					s = String.Format("G0 X{0:F1} Y{1:F1}", endPoint.Y, endPoint.X);
 					newString(stream, ref strNum, s);
-					s = String.Format("G1 Z{0:F1} F{1}", cutZFinish, tool._rotationSpeed);
+					s = String.Format("G1 Z{0:F1} F{1:F1}", cutZFinish, tool._workingFeed);
 					newString(stream, ref strNum, s);
 					s = String.Format("G1 X{0:F1} Y{1:F1} F{2:F1}", basePoint.Y, basePoint.X, tool._workingFeed);
 					newString(stream, ref strNum, s);
