@@ -37,7 +37,7 @@ namespace CyteRel.Works.Manufacturing.CAM {
 
         // write file
         public void WrtiteCutFile(IManufacturingTask task, CuttingTicket ticket) {
-            // Any exception ends the export without a report to the caller, and the file may be
+            // Any exception ends the export and is passed on to the caller, and the file may be
             // left partly written.
             try {
                 FileStream stream = File.Create(saveFile);
@@ -112,6 +112,7 @@ namespace CyteRel.Works.Manufacturing.CAM {
             }
             // catch 
             catch (Exception) {
+                throw;
             }
         }
 
@@ -542,15 +543,15 @@ namespace CyteRel.Works.Manufacturing.CAM {
             double rW = stripe._ticket.Billet.Wane.Right.ToMillimeter;
             double bW = stripe._ticket.Billet.Wane.Bottom.ToMillimeter;
             double tW = stripe._ticket.Billet.Wane.Top.ToMillimeter; ;
-            CuttingLine cut = stripe._cuts[0];
+            CuttingLine cut = stripe._cuts.Count > 0 ? stripe._cuts[0] : null;
 
             // write stripe
             writer.WriteStartElement("Part");
           
             // Only top-level stripes grow by the wanes on both sides across their cut direction.
             // For example, 600 + 10 + 10 = 620.
-            double addHeigth = cut.IsVertical && level==0 ? lW + rW : 0.0;
-            double addWidth = cut.IsHorizontal && level==0 ? bW + tW : 0.0;
+            double addHeigth = cut != null && cut.IsVertical && level==0 ? lW + rW : 0.0;
+            double addWidth = cut != null && cut.IsHorizontal && level==0 ? bW + tW : 0.0;
             writer.WriteAttributeString("X", DoubleSupport.PatchDouble(stripe.Length.ToMillimeter+addHeigth));
             writer.WriteAttributeString("Y", DoubleSupport.PatchDouble(stripe.Width.ToMillimeter+addWidth));
 
@@ -622,7 +623,7 @@ namespace CyteRel.Works.Manufacturing.CAM {
                             writer.WriteAttributeString("BID", "0"); 
                             writer.WriteEndElement();
 
-                            py = cut.StartY.ToMillimeter + tW;   
+                            py = cut.StartY.ToMillimeter + bW;   
                         }
                     }
                     }
