@@ -155,7 +155,7 @@ namespace CyteRel.Works.Server
 			// Texture sizes are not compared, so appearances differing only in size compare equal.
 			return	otherA._isotropic == _isotropic &&
 					otherA._category == _category &&
-					otherA._renderMaterial.Equals(_renderMaterial) &&
+					object.Equals(otherA._renderMaterial, _renderMaterial) &&
 
 					otherA._R == _R &&
 					otherA._G == _G &&
