@@ -23,8 +23,8 @@ namespace CyteRel.Works.Server.Data
                 lock (image)
                 {
                     // The copy is saved in the source image's own format.
-                    var bmp = new Bitmap(image);
-                    bmp.Save(stream, image.RawFormat);
+                    using (var bmp = new Bitmap(image))
+                        bmp.Save(stream, image.RawFormat);
                 }
                 // This gives uppercase hex pairs joined by hyphens. For example, 3 bytes become
                 // "0A-1B-2C", which is 8 characters.
