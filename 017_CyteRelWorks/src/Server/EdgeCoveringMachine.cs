@@ -93,9 +93,9 @@ namespace CyteRel.Works.Server
 			writer.WriteAttributeString("minEdgeLength", _minEdgeLength.ToMillimeter.ToString());
 			writer.WriteAttributeString("minThickness", _minThickness.ToMillimeter.ToString());
 			writer.WriteAttributeString("overhang", _overhang.ToMillimeter.ToString());
-			// Productivity is always written as "0", whatever the field holds, so a save followed
-			// by a load gives a productivity of 0 mm.
-			writer.WriteAttributeString("productivity", "0");
+			// Productivity is written in millimetres like the other limits; an unset productivity
+			// (no unit, as after loading from the file database) is written as "0".
+			writer.WriteAttributeString("productivity", _productivity.Unnamed ? "0" : _productivity.ToMillimeter.ToString());
 			writer.WriteAttributeString("radius", _radius.ToMillimeter.ToString());
 			writer.WriteAttributeString("rectilinear", _rectilinear.ToString());
 
@@ -154,8 +154,7 @@ namespace CyteRel.Works.Server
 					size = Parser.ParseDouble(reader.Value.Trim().ToLower());
 					_overhang = new MeasuredValue(size, unit);
 
-					// Productivity is required like the other attributes, even though WriteXml
-					// only ever stores zero for it.
+					// Productivity is required like the other attributes.
 					if (!reader.MoveToAttribute("productivity"))
 						throw new XmlException("EdgeCoveringMachine productivity is undefined in source xml.");
 					size = Parser.ParseDouble(reader.Value.Trim().ToLower());
