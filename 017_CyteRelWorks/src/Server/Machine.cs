@@ -153,6 +153,8 @@ namespace CyteRel.Works.Server
             Machine copy = (Machine)editObject;
             Swap.swap(ref _model, ref copy._model);
             Swap.swap(ref _name, ref copy._name);
+            this._fullName = string.Format("{0} {1}", _name, _model);
+            copy._fullName = string.Format("{0} {1}", copy._name, copy._model);
         }
         [System.Reflection.Obfuscation(Exclude = true)]
         public bool Equals(IModifiable other)
