@@ -121,9 +121,20 @@ namespace CyteRel.Works.Server
             _reservedQuantity = copy._reservedQuantity;
             _supplyID = copy._supplyID;
             _date = copy._date;
-            _defects = copy._defects;
+            _defects = new Defects();
+            _defects.DefectList = new List<IDefect>(copy._defects.DefectList);
             // Action is not copied here, so a clone starts with 0.
-            _lockeds = copy._lockeds;
+            _lockeds = null;
+            if (copy._lockeds != null)
+            {
+                _lockeds = new List<LockedByUser>();
+                foreach (LockedByUser l in copy._lockeds)
+                {
+                    LockedByUser c = new LockedByUser(l._user, 0);
+                    c._freescraps = l._freescraps;
+                    _lockeds.Add(c);
+                }
+            }
         }
 
         #endregion ctor
