@@ -88,7 +88,8 @@ namespace CyteRel.Works.Server
 			if (!_productions[asset.AssetCategory].Contains(asset))
 				throw new ErrorException("NOLOC:Absent asset.");
 			_productions[asset.AssetCategory].Remove(asset);
-
+			if (_productions[asset.AssetCategory].Count == 0)
+				_productions.Remove(asset.AssetCategory);
 		}
 		#endregion
 
@@ -293,6 +294,9 @@ namespace CyteRel.Works.Server
 										if (!reader.MoveToAttribute("category_name"))
 											throw new XmlException("Manufacturer category_name is undefined in source xml.");
 										string category = reader.Value;
+										reader.MoveToElement();
+										if (reader.IsEmptyElement)
+											continue;
 
 										while (reader.Read() && reader.Depth >= rootDepth)
 										{
