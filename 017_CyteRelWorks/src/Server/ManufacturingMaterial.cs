@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.Drawing;
+using System.Globalization;
 using System.Xml;
 using System.Xml.Serialization;
 using System.Xml.Schema;
@@ -103,7 +104,7 @@ namespace CyteRel.Works.Server
 
             writer.WriteAttributeString("name", _name);
             // The colour is stored by name and read back with Color.FromName. A colour without a
-            // known name comes back as the colour of that name string, not the same ARGB value.
+            // known name is stored as its ARGB hex text and parsed back from that text.
             writer.WriteAttributeString("color", _colorCode.Name);
             writer.WriteAttributeString("description", _description);
             writer.WriteAttributeString("compositeDensity", _compositeDensity.ToString());
@@ -173,6 +174,11 @@ namespace CyteRel.Works.Server
                         throw new XmlException("ManufacturingMaterial color is undefined in source xml.");
                     }
                     _colorCode = Color.FromName(reader.Value);
+                    int argb;
+                    if (!_colorCode.IsKnownColor && int.TryParse(reader.Value, NumberStyles.HexNumber, CultureInfo.InvariantCulture, out argb))
+                    {
+                        _colorCode = Color.FromArgb(argb);
+                    }
 
                     if (!reader.MoveToAttribute("description"))
                     {
