@@ -603,9 +603,8 @@ namespace CyteRel.Works.Server
                 if (tecOp is ISawing)
                 {
                     ISawing sawing = (ISawing)tecOp;
-                    // EdgeCovering.Machine is read without a null check, so a sawing with no edge
-                    // covering machine throws.
-                    if (sawing.EdgeCovering.Machine.ID == machineID)
+                    // A sawing with no edge covering machine does not match.
+                    if ((null != sawing.EdgeCovering.Machine) && (sawing.EdgeCovering.Machine.ID == machineID))
                     {
                         return true;
                     }
@@ -896,14 +895,13 @@ namespace CyteRel.Works.Server
                         ISheetBillet opSheet = op.Billet;
                         if ((null != sheet) && (sheet.ID != System.Guid.Empty))
                         {
-                            // op.Billet is read without a null check on this branch, so a null
-                            // billet in op throws here.
-                            if (sheet.ID == opSheet.ID)
+                            // A null billet in op does not match on this branch.
+                            if ((null != opSheet) && (sheet.ID == opSheet.ID))
                             {
                                 return sawing;
                             }
                         }
-                        else if ((null != opSheet) && (null != opSheet.Material) &&
+                        else if ((null != sheet) && (null != opSheet) && (null != opSheet.Material) &&
                             sheet.Material.ID == opSheet.Material.ID &&
                             (sheet.Dimension == opSheet.Dimension) &&
                             (sheet.EffectiveDimension == opSheet.EffectiveDimension) &&
