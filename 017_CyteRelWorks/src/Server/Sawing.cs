@@ -62,7 +62,7 @@ namespace CyteRel.Works.Server
 			// on either task affects both.
 			_scrapLocker = copy._scrapLocker;
 			TaskDate = copy.TaskDate;
-			TaskName = copy.Name;
+			TaskName = copy.TaskName;
 			TaskNumber = copy.TaskNumber;
 			// The comment is written both to the local description and to the info document so the
 			// two agree after copying.
