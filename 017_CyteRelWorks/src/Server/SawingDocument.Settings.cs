@@ -310,7 +310,7 @@ namespace CyteRel.Works.Server
             writer.WriteEndElement();
 
             // Complect is element content rather than an attribute, so ReadXml reads it with
-            // ReadElementContentAsInt.
+            // ReadString.
             writer.WriteElementString(XML.Complect, _complect.ToString());
 
             writer.WriteStartElement(XML.Settings);
@@ -380,10 +380,10 @@ namespace CyteRel.Works.Server
 
                 else if (reader.Name == XML.Complect)
                 {
-                    // ReadElementContentAsInt leaves the reader on the node after the element, and
-                    // the following Read then moves one node further. A negative value turns into
+                    // ReadString leaves the reader on the end tag of the element, so the following
+                    // Read moves to the next sibling. A negative value turns into
                     // a large unsigned count through the cast.
-                    this._complect = (uint) reader.ReadElementContentAsInt();
+                    this._complect = (uint) XmlConvert.ToInt32(reader.ReadString());
                 }
 
                 else if (reader.Name == XML.Settings)
@@ -589,7 +589,7 @@ namespace CyteRel.Works.Server
 
                                         if (reader.NodeType == XmlNodeType.Element && reader.Name == XML.Detail)
                                         {
-                                            ids.AddLast(reader.ReadElementContentAsString());
+                                            ids.AddLast(reader.ReadString());
                                         }
                                     }
                                     // Details are scheduled into the parent operation's schedule,
