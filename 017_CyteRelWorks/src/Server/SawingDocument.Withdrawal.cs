@@ -222,8 +222,10 @@ namespace CyteRel.Works.Server
         void IXmlSerializable.ReadXml(XmlReader reader)
         {
             int depth = reader.Depth;
-            while (reader.Read())
+            bool advanced = false;
+            while (advanced || reader.Read())
             {
+                advanced = false;
                 if (reader.Depth <= depth)
                     break;
 
@@ -244,11 +246,13 @@ namespace CyteRel.Works.Server
                     CustomSheetBillet	billetCache = ReadBillet(reader);
 
                     SetBillet(billetCache, id);
+                    advanced = true;
                 }
                 else if (reader.Name == XML.BilletsCount)
                 {
                     // A negative stored value turns into a large unsigned count through the cast.
                     this.BilletsCount = (UInt32)reader.ReadElementContentAsInt();
+                    advanced = true;
                 }
             }
         }
@@ -268,8 +272,10 @@ namespace CyteRel.Works.Server
             MeasuredValue waneTop = new MeasuredValue(0, MeasureSystem.Meter);
 
             int depth = reader.Depth;
-            while (reader.Read())
+            bool advanced = false;
+            while (advanced || reader.Read())
             {
+                advanced = false;
                 if (reader.Depth <= depth)
                     break;
 
@@ -278,60 +284,71 @@ namespace CyteRel.Works.Server
                     if (reader.Name == XML.BilletName)
                     {
                         result._material._name = StringToXML.ReadElementStringContent(reader);
+                        advanced = true;
                     }
                     
                     if (reader.Name == XML.BilletLength)
                     {
                         result._length = XMLUtil.ReadElementAsNamedValue(reader, MeasureSystem.Length);
+                        advanced = true;
                     }
 
                     
                     if (reader.Name == XML.BilletWidth)
                     {
                         result._width = XMLUtil.ReadElementAsNamedValue(reader, MeasureSystem.Length);
+                        advanced = true;
                     }
                     
                     if (reader.Name == XML.WaneLeft)
                     {
                         waneLeft = XMLUtil.ReadElementAsNamedValue(reader, MeasureSystem.Length);
+                        advanced = true;
                     }
                     
                     if (reader.Name == XML.WaneRight)
                     {
                         waneRight = XMLUtil.ReadElementAsNamedValue(reader, MeasureSystem.Length);
+                        advanced = true;
                     }
 
                     
                     if (reader.Name == XML.WaneTop)
                     {
                         waneTop = XMLUtil.ReadElementAsNamedValue(reader, MeasureSystem.Length);
+                        advanced = true;
                     }
 
                     
                     if (reader.Name == XML.WaneBottom)
                     {
                         waneBottom = XMLUtil.ReadElementAsNamedValue(reader, MeasureSystem.Length);
+                        advanced = true;
                     }
 
                     
                     if (reader.Name == XML.BilletThickness)
                     {
                         result._material._thickness = XMLUtil.ReadElementAsNamedValue(reader, MeasureSystem.Length);
+                        advanced = true;
                     }
                     
                     if (reader.Name == XML.ScrapLength)
                     {
                         result._material._scrapLength = XMLUtil.ReadElementAsNamedValue(reader, MeasureSystem.Length);
+                        advanced = true;
                     }
                     
                     if (reader.Name == XML.ScrapWidth)
                     {
                         result._material._scrapWidth = XMLUtil.ReadElementAsNamedValue(reader, MeasureSystem.Length);
+                        advanced = true;
                     }
 
                     if (reader.Name == XML.Isotropic)
                     {
                         result._material._isotropic = XMLUtil.ReadElementAsBool(reader);
+                        advanced = true;
                     }
 
                 }
