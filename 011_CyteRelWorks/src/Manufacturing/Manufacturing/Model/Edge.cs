@@ -35,8 +35,10 @@ namespace CyteRel.Works.Manufacturing.Manufacturing.Model
         {
             // Reads only MATERIAL_NAME and THICKNESS; anything else inside is skipped.
             int depth = reader.Depth;
-            while ((reader.Read()) && (reader.Depth > depth))
+            bool advanced = false;
+            while ((advanced || reader.Read()) && (reader.Depth > depth))
             {
+                advanced = false;
                 if (reader.NodeType == XmlNodeType.Element)
                 {
                     if (reader.Name == "MATERIAL_NAME")
@@ -45,6 +47,7 @@ namespace CyteRel.Works.Manufacturing.Manufacturing.Model
                         // continue is needed because ReadElementContent has already moved the
                         // reader past the element; without it the next node would be checked
                         // against the remaining branches and skipped.
+                        advanced = true;
                         continue;
                     }
                     if (reader.Name == "THICKNESS")
@@ -53,6 +56,7 @@ namespace CyteRel.Works.Manufacturing.Manufacturing.Model
                         // Thickness goes through Parser.ParseDouble rather than the reader's typed
                         // read.
                         _thickness = Parser.ParseDouble(s);
+                        advanced = true;
                         continue;
                     }
                     DetailContour.Skip(reader);
@@ -102,13 +106,16 @@ namespace CyteRel.Works.Manufacturing.Manufacturing.Model
             int depth = reader.Depth;
             // The loop ends at the first node not deeper than the EDGE start element, that is, at
             // its end tag.
-            while ((reader.Read()) && (reader.Depth > depth))
+            bool advanced = false;
+            while ((advanced || reader.Read()) && (reader.Depth > depth))
             {
+                advanced = false;
                 if (reader.NodeType == XmlNodeType.Element)
                 {
                     if (reader.Name == "INDEX")
                     {
                         _index = reader.ReadElementContentAsInt();
+                        advanced = true;
                         continue;
                     }
                     if (reader.Name == "GUID")
@@ -117,16 +124,19 @@ namespace CyteRel.Works.Manufacturing.Manufacturing.Model
                         // Throws FormatException if GUID is not a valid Guid string; the read is
                         // then abandoned partway.
                         _id = new Guid(s);
+                        advanced = true;
                         continue;
                     }
                     if (reader.Name == "NAME")
                     {
                         _name = StringToXML.ReadElementStringContent(reader);
+                        advanced = true;
                         continue;
                     }
                     if (reader.Name == "MATERIALTYPE")
                     {
                         _materialType = StringToXML.ReadElementStringContent(reader);
+                        advanced = true;
                         continue;
                     }
                     if (reader.Name == "TEXTUREANG")
@@ -134,6 +144,7 @@ namespace CyteRel.Works.Manufacturing.Manufacturing.Model
                         string s = reader.ReadElementContentAsString();
                         // Reads back the culture-sensitive double.ToString written by WriteEdge.
                         _textureAngle = Parser.ParseDouble(s);  
+                        advanced = true;
                         continue;
                     }
                     if (reader.Name == "ROTATE")
@@ -141,6 +152,7 @@ namespace CyteRel.Works.Manufacturing.Manufacturing.Model
                         // ReadElementContentAsBoolean takes XML booleans only ("true", "false",
                         // "1", "0"), which is why WriteEdge writes the value in lower case.
                         _rotate = reader.ReadElementContentAsBoolean();
+                        advanced = true;
                         continue;
                     }
                     DetailContour.Skip(reader);
