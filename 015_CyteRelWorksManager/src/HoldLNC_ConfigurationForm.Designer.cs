@@ -1344,6 +1344,7 @@ public partial class HoldLNC_ConfigurationForm : CyteRel.WinApp.ErrorHandlingFor
 		this.errorProvider.SetIconPadding(this.edtDrillinStep, (int)resources.GetObject("edtDrillinStep.IconPadding"));
 		this.edtDrillinStep.Name = "edtDrillinStep";
 		this.toolTip.SetToolTip(this.edtDrillinStep, resources.GetString("edtDrillinStep.ToolTip"));
+		this.edtDrillinStep.Leave += new System.EventHandler(OnLeaveDouble);
 		resources.ApplyResources(this.labelMillStep, "labelMillStep");
 		this.errorProvider.SetError(this.labelMillStep, resources.GetString("labelMillStep.Error"));
 		this.errorProvider.SetIconAlignment(this.labelMillStep, (System.Windows.Forms.ErrorIconAlignment)resources.GetObject("labelMillStep.IconAlignment"));
