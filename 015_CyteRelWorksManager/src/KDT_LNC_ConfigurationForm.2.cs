@@ -19,7 +19,7 @@ namespace CyteRel.Works.Manager
 		{
             // An empty result means the dialog was cancelled, and the stored template stays
             // unchanged.
-            string file = new CyteRel.WinApp.Label.Label().OpenXml(_settings.NanxingLabelTemplate, true);
+            string file = new CyteRel.WinApp.Label.Label().OpenXml(_settings.KdtLncLabelTemplate, true);
 			if (String.IsNullOrEmpty(file))
 				return;
             _settings.KdtLncLabelTemplate = file;
@@ -63,6 +63,8 @@ namespace CyteRel.Works.Manager
                 // The milling combos are rebuilt after the tool list changes, so their indices
                 // keep matching _millingList.
                 FillMillingComdo();
+                FillSawcutCombo();
+                FillSlotCombo();
             }
         }
 
@@ -129,6 +131,8 @@ namespace CyteRel.Works.Manager
 						_toolList[idx] = tool;
 						updateList();
                         FillMillingComdo();
+                        FillSawcutCombo();
+                        FillSlotCombo();
 					}
 				}
 			}
@@ -148,6 +152,8 @@ namespace CyteRel.Works.Manager
 				_toolList.Remove(gt);
 				updateList();
                 FillMillingComdo();
+                FillSawcutCombo();
+                FillSlotCombo();
             }
         }
 
@@ -276,6 +282,8 @@ namespace CyteRel.Works.Manager
 							else
 								error = Strings.CuttingWidthExceeded;
 						}
+						else
+							_outAllowance = val;
 					}
 					else if (sender == edtInAllowance)
 					{
