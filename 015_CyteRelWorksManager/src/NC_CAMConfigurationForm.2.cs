@@ -114,7 +114,7 @@ namespace CyteRel.Works.Manager
 		{
 			// The template is saved as soon as it is picked, so it persists even if the dialog is
 			// later cancelled.
-			string file = new CyteRel.WinApp.Label.Label().OpenXml(_settings.NanxingLabelTemplate, true);
+			string file = new CyteRel.WinApp.Label.Label().OpenXml(_settings.NC_LabelTemplate, true);
 			if (string.IsNullOrEmpty(file))
 				return;
 			_settings.NC_LabelTemplate = file;
@@ -397,6 +397,8 @@ namespace CyteRel.Works.Manager
 							else
 								msg = Strings.CuttingWidthExceeded;
 						}
+						else
+							_outAllowance = transmeter;
 					}
 					else if (sender == edtInAllowance)
 					{
