@@ -817,7 +817,7 @@ namespace CyteRel.Works.Manager
       CyteRel.WinApp.Label.Label label = new CyteRel.WinApp.Label.Label();
 
       // A null or empty return means no file was chosen, and nothing changes.
-      string fileName = label.OpenXml(_settings.NanxingLabelTemplate, true);
+      string fileName = label.OpenXml(_settings.PhiliCamLabelTemplate, true);
 
       if (string.IsNullOrEmpty(fileName))
       {
@@ -1163,6 +1163,10 @@ namespace CyteRel.Works.Manager
             {
               error = Strings.CuttingWidthExceeded;
             }
+          }
+          else
+          {
+            _outAllowance = value;
           }
         }
         else if (sender == edtInAllowance)
