@@ -116,15 +116,20 @@ namespace CyteRel.Works.Manager
     // Apply changes to the edited header.
     protected override void ApplyChanges()
     {
-      // Productions are rebuilt from the checked items on every apply, so unchecking an item
-      // removes it.
+      // Productions of the category shown are rebuilt from the checked items on every apply, so
+      // unchecking an item removes it.
       ManufacturerModifier modifier = (ManufacturerModifier)_modifier;
 
       modifier.Name = edtName.Text;
 
+      // Productions under the other categories are kept.
+      List<IAsset> kept = new List<IAsset>();
+      foreach (IAssetCategory category in cmbAssets.Items)
+        if (AssetCategory == null || category.ID != AssetCategory.ID)
+          kept.AddRange(modifier.GetProductions(category));
       modifier.ClearProductions();
-      // Only subtypes of the category currently shown are saved; productions under other
-      // categories are cleared.
+      foreach (IAsset asset in kept)
+        modifier.AddProductType(asset);
       for (int i = 0; i < assetSubtypesList.CheckedItems.Count; i++)
         modifier.AddProductType((IAsset)assetSubtypesList.CheckedItems[i]);
 
