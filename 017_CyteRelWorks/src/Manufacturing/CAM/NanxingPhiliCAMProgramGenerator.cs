@@ -107,7 +107,8 @@ namespace CyteRel.Works.Manufacturing.CAM
               {
                 GcodeTool tool = new GcodeTool();
                 int startDepth = reader.Depth;
-                while (reader.Read() && reader.Depth > startDepth)
+                reader.Read();
+                while (reader.Depth > startDepth)
                 {
                   if (reader.NodeType == XmlNodeType.Element)
                   {
@@ -130,7 +131,7 @@ namespace CyteRel.Works.Manufacturing.CAM
                       // A malformed Guid text throws here. An all-empty Guid gets a fresh one, so
                       // tool-change checks that compare Guids still tell tools apart.
                       string id = StringToXML.ReadElementStringContent(reader);
-                      Guid guid = new Guid(id);
+                      Guid guid = string.IsNullOrEmpty(id) ? Guid.Empty : new Guid(id);
                       if (guid != Guid.Empty)
                         tool._guid = guid;
                       else
@@ -139,7 +140,11 @@ namespace CyteRel.Works.Manufacturing.CAM
                         tool._guid = guid;
                       }
                     }
+                    else
+                      reader.Skip();
                   }
+                  else
+                    reader.Read();
                 }
                 _toolList.Add(tool);
               }
@@ -337,9 +342,9 @@ namespace CyteRel.Works.Manufacturing.CAM
             else
               drillings = curr.Detail.Preprocessing.BackDrilling;
 
-            if (drillings != null)
+            if (drillings != null || _settings.PhiliCamThroughDrillingFromFront)
             {
-              for (int m = 0; m < drillings.Count; m++)
+              for (int m = 0; drillings != null && m < drillings.Count; m++)
               {
                 List<Holes> listholes = drillings[m].listHoles;
                 AddHoles(holes_list, listholes, curr, false, materialThickness);
@@ -483,10 +488,7 @@ namespace CyteRel.Works.Manufacturing.CAM
           }
         }
 
-      // With milling off, the program ends after drilling without the closing lift, home move and
-      // M30.
-      if (!CyteRel.Works.Server.Properties.ServerSettings.Default.OnMilling)
-        return;
+      // With milling off, the program goes from drilling to the closing lift, home move and M30.
       List<DetailBlock.DetailPlacement> details = new List<DetailBlock.DetailPlacement>();
       if (CyteRel.Works.Server.Properties.ServerSettings.Default.OnMilling)
       {
@@ -725,7 +727,7 @@ namespace CyteRel.Works.Manufacturing.CAM
           // The number of pecks is truncated, so a 20 mm depth with a 6 mm step gives 3 pecks, and
           // the final plunge below covers the remainder.
           int stepCount = (int)(len / step);
-          double szLz = this._tableZero ? this._thickness - step : -step;
+          double szLz = this._thickness - step;
           if (!CyteRel.Works.Server.Properties.ServerSettings.Default.TableZero)
             szLz -= this._thickness;
 
@@ -895,8 +897,7 @@ namespace CyteRel.Works.Manufacturing.CAM
 
           if (this._settings.PhiliCamDrillingByDrill && !drillingTool._millingTool)
           {
-            double szL0 = (_tableZero) ? _thickness : 0;
-            String st = String.Format("G1 Z{0:F3} F{1}", str_depth - szL0, drillingTool._workingFeed);
+            String st = String.Format("G1 Z{0:F3} F{1}", str_depth, drillingTool._workingFeed);
             CommonGcode.newString(stream, st);
           }
           else
@@ -1271,7 +1272,7 @@ namespace CyteRel.Works.Manufacturing.CAM
       {
         CommonGcode.newString(stream, string.Format("G0 Z{0:F3}", hh));
         CommonGcode.newString(stream, string.Format("G0 X{0:F3} Y{1:F3}", p1.X, p1.Y));
-        CommonGcode.newString(stream, string.Format("G1 Z{0:F3} F{1:F1}", shift, tool._rotationSpeed));
+        CommonGcode.newString(stream, string.Format("G1 Z{0:F3} F{1:F1}", shift, tool._workingFeed));
         string strL12 = string.Format("G1 X{0:F3} Y{1:F3} F{2:F1}", p2.X, p2.Y, tool._workingFeed);
         CommonGcode.newString(stream, strL12);
         CommonGcode.newString(stream, string.Format("G0 Z{0:F3}", hh));
@@ -1289,7 +1290,7 @@ namespace CyteRel.Works.Manufacturing.CAM
 
         CommonGcode.newString(stream, string.Format("G0 Z{0:F3}", hh));
         CommonGcode.newString(stream, string.Format("G0 X{0:F3} Y{1:F3}", p1.X, p1.Y));
-        CommonGcode.newString(stream, string.Format("G1 Z{0:F3} F{1}", shift, tool._rotationSpeed));
+        CommonGcode.newString(stream, string.Format("G1 Z{0:F3} F{1}", shift, tool._workingFeed));
         for (int i = 0; i < count; i++)
         {
           if (curr_pos)
