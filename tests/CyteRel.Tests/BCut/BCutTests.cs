@@ -244,6 +244,19 @@ namespace CyteRel.Tests
             Assert.Equal(new object[] { "400", "200" }, rows.Select(r => r[(int)DetailHeaders.H_STRINGMARK]));
             Assert.Equal(new object[] { 2.0, 5.0 }, rows.Select(r => r[(int)DetailHeaders.H_AMOUNT]));
 
+            // a range with its last row given reads that row too
+            _modal.Then(form =>
+            {
+                Modal.Find<CheckBox>(form, "chkFirstEmpty").Checked = false;
+                Modal.Find<NumericUpDown>(form, "udRowTo").Value = 3;
+                settings(form);
+            });
+            importer = new TextImporter(Importer.ImportMode.Create);
+            typeof(Importer).GetField("_fileName", BindingFlags.NonPublic | BindingFlags.Instance).SetValue(importer, file);
+            Assert.True(importer.DoImport());
+            rows = Assert.Single(importer.ImportedList)._detailsInfo;
+            Assert.Equal(new object[] { "600", "300" }, rows.Select(r => r[(int)DetailHeaders.H_LENGTH]));
+
             File.WriteAllText(file, "Kitchen\n600 400 2\n");
             _modal.Then(settings);
             _modal.Press("OK");

@@ -300,7 +300,8 @@ namespace CyteRel.Tests
         public void Gcode_programs_mill_each_detail_out_with_the_tool_of_their_table(string generator, string pattern, int labels, params string[] detail3)
         {
             Configure(4);
-            Run(LaidOutTask(new Guid(generator)));
+            ManufacturingTask task = LaidOutTask(new Guid(generator));
+            Run(task);
 
             string program = Written(pattern);
             foreach (string line in detail3)
@@ -309,6 +310,13 @@ namespace CyteRel.Tests
             Assert.Equal(labels, Images("*.bmp"));
             foreach (string file in Directory.GetFiles(Path.Combine(_folder, "programs"), "Label_*.nc", SearchOption.AllDirectories))
                 Assert.Contains("X250 Y804", File.ReadAllText(file));
+
+            // drilling only: the program still ends
+            ServerSettings.Default.OnMilling = false;
+            foreach (string file in Directory.GetFiles(Path.Combine(_folder, "programs"), "*", SearchOption.AllDirectories))
+                File.Delete(file);
+            Run(task);
+            Assert.Contains(pattern == "*.nc" && labels == 6 ? "M02" : "M30", Written(pattern));
         }
 
         private static void AddTool(Modal modal, Form form, string name, double diameter, double feed)

@@ -412,6 +412,7 @@ namespace CyteRel.Tests
         public void Each_CAM_generator_is_configured_from_the_saw_page_and_tool_tables_are_written()
         {
             double ripFence = ServerSettings.Default.KappaRipFence;
+            int nameSize = ServerSettings.Default.GibenTaskNameSize;
             string programs = Path.Combine(_folder, "programs");
             Open();
             New("Manufacturers", page => Produces(page, "Saws", "Machines"));
@@ -430,6 +431,10 @@ namespace CyteRel.Tests
                         Modal.Find<TextBox>(dialog, "edtProgramFolder").Text = programs;
                         if (module.Name == "Kappa550")
                             Modal.Find<TextBox>(dialog, "KappaRipFence").Text = "1234.5";
+                        if (module.Name == "WoodTec(*.cnc)")
+                            Modal.Find<RadioButton>(dialog, "rbtBackSide").Checked = true;
+                        if (module.Name == "Giben")
+                            Modal.Find<NumericUpDown>(dialog, "UDtaskSize").Value = 5;
                         if (module.Name == "Baoyuan LNC")
                         {
                             _modal.Then(form =>
@@ -450,10 +455,14 @@ namespace CyteRel.Tests
                     Application.DoEvents();
                 }
                 Assert.Equal(1234.5, ServerSettings.Default.KappaRipFence);
+                Assert.False(ServerSettings.Default.WoodtecFrontSide);
+                Assert.Equal(5, ServerSettings.Default.GibenTaskNameSize);
             }
             finally
             {
                 ServerSettings.Default.KappaRipFence = ripFence;
+                ServerSettings.Default.WoodtecFrontSide = true;
+                ServerSettings.Default.GibenTaskNameSize = nameSize;
                 ServerSettings.Default.Save();
             }
             Assert.Contains("Mill 8", File.ReadAllText(Path.Combine(_folder, "BaoyuanTools.xml")));

@@ -93,6 +93,13 @@ namespace CyteRel.Tests
             Assert.Equal(new[] { "Text", "Shelf", "600 x 400", "A100", "2", "Door", "A100" }, items.Select(i => i.Text));
             Assert.Equal("Name", template._labelItemsList[1].Text);
 
+            // edge codes that name one side only (as older task files keep them) fill the label too
+            detail.EdgeHig = detail.EdgeLen = "A";
+            CyteRel.WinApp.Label.Label edged = new CyteRel.WinApp.Label.Label(template);
+            edged._labelItemsList.AddRange(new[] { Item("EdgeRight", 2), Item("EdgeSignBottom", 2) });
+            edged.FillLabel(detail, sawing, 2, 20, 0);
+            Assert.Equal(new[] { "", "" }, edged._labelItemsList.Skip(7).Select(i => i.Text));
+
             // page settings exist only with a printer installed (CUPS here)
             if (PrinterSettings.InstalledPrinters.Count == 0)
                 return;
