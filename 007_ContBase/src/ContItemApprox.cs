@@ -307,8 +307,8 @@ namespace ContBase
 				res[i] = new PVector();
 
 			int qty = PGeometry.Intersection(hq, hm, res);
-			// More than two intersections means the circles are not in general position, so no
-			// single point N can be picked.
+			// Anything but two intersections (none, a touch, or circles not in general position)
+			// leaves no single point N to pick.
 			if (qty != 2)
 				return null;
 

@@ -311,12 +311,12 @@ namespace CyteRel.Tests
             foreach (string file in Directory.GetFiles(Path.Combine(_folder, "programs"), "Label_*.nc", SearchOption.AllDirectories))
                 Assert.Contains("X250 Y804", File.ReadAllText(file));
 
-            // drilling only: the program still ends
+            // drilling only: the program still ends (NC_Studio's with M02, the others' with M30)
             ServerSettings.Default.OnMilling = false;
             foreach (string file in Directory.GetFiles(Path.Combine(_folder, "programs"), "*", SearchOption.AllDirectories))
                 File.Delete(file);
             Run(task);
-            Assert.Contains(pattern == "*.nc" && labels == 6 ? "M02" : "M30", Written(pattern));
+            Assert.Contains(generator.StartsWith("8604BB93") ? "M02" : "M30", Written(pattern));
         }
 
         private static void AddTool(Modal modal, Form form, string name, double diameter, double feed)

@@ -123,12 +123,10 @@ namespace CyteRel.Render
                     reader.MoveToContent();
                     reader.ReadElementContentAsBinHex(rowBytes, 0, rowBytes.Length);
 
+                    // The Bitmap is made from the stream, which stays open for the lifetime of the
+                    // Bitmap as GDI+ requires.
                     MemoryStream stream = new MemoryStream(rowBytes);
-                    {
-                        // The Bitmap is made from the stream, which stays open for the lifetime
-                        // of the Bitmap as GDI+ requires.
-                        _image = new Bitmap(stream);
-                    }
+                    _image = new Bitmap(stream);
 
                     rowBytes = null;
                 }

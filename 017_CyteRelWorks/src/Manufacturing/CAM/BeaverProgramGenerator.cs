@@ -725,19 +725,7 @@ namespace CyteRel.Works.Manufacturing.CAM
 
 			// With milling off, the program ends after drilling, with the closing lift and M30.
 			if (!_settings.OnMilling)
-			{
-				double liftingEnd = _settings.BeaverLifting;
-				if (!_tableZero)
-					liftingEnd -= Thickness;
-				CommonGcode.newString(stream, @"G0 " + string.Format("Z{0:F1}", liftingEnd));  // выход из материала, ускоренная
-				CommonGcode.newString(stream, @"G80");    // отмена циклов сверления
-				CommonGcode.newString(stream, @"M05");    // остановка шпинделя
-				CommonGcode.newString(stream, @"G53 Z0"); // движение в рабочих координатах
-				CommonGcode.newString(stream, @"M30");    // прогр. завершена (возвр. на стр. 1, бесконечн. цикл)
-				CommonGcode.newString(stream, @";");
-				CommonGcode.newString(stream, @"%");
-				return;
-			}
+				goto programEnd;
 
 			//
 			// Распил на разноразмерной пиле
@@ -897,6 +885,7 @@ namespace CyteRel.Works.Manufacturing.CAM
 			if (_settings.BeaverCutScrap && _settings.OnMilling )
 				CalcScrapCut( stream, ticket, listDetails );
 
+		programEnd:
 			double lifting = _settings.BeaverLifting;
 			// Without table zero, Z is measured from the sheet top, so the lift is reduced by the
 			// thickness.
