@@ -621,7 +621,7 @@ namespace CyteRel.Works.Server
 				MeasuredValue totalArea = MeasureSystem.Square.CreateDefault(0);
 				for (int i = 0; i < _tickets.Count; i++)
 				{
-					if (_tickets[i].Count > 0)
+					if (_tickets[i].Count > 0 && !_tickets[i][0].Billet.IsScrap)
 					{
 						CuttingTicket gi = _tickets[i][0];
 						totalArea += (gi.Billet.Dimension.Value*GetSheetsInGroup((uint) i));	
