@@ -28,17 +28,18 @@ namespace CyteRel.Works.Server
 			XPathNodeIterator children = config.SelectChildren("server", String.Empty);
 			while (children.MoveNext())
 			{
-					// MoveToAttribute moves the iterator's current navigator onto the attribute,
+					// MoveToAttribute moves a clone of the iterator's current navigator onto the attribute,
 					// so Value below is the name attribute's text.
-					if (!children.Current.MoveToAttribute("name", String.Empty))
+					XPathNavigator current = children.Current.Clone();
+					if (!current.MoveToAttribute("name", String.Empty))
 						throw new XmlException("Invalid server configuragtion. Missed name attribute.");
 
-                    if (children.Current.Value == "asset-manager")
+                    if (current.Value == "asset-manager")
                     { 
-					    IServer server = CreateServer(children.Current.Value);
+					    IServer server = CreateServer(current.Value);
 					    // Configure receives the navigator positioned on the name attribute, not
 					    // on the server element.
-					    server.Configure(children.Current);
+					    server.Configure(current);
 					    return server;
                     }
 			}
