@@ -141,7 +141,10 @@ namespace CyteRel.Works.Server.Service
 				if ( _servers [ i ] is IDocumentStorage )
 				{
 					WorksOperationManager.Instance.Pdm = null;
-					_bank.BindToDocumentsServer ( null );
+					if ( _bank != null )
+					{
+						_bank.BindToDocumentsServer ( null );
+					}
 				}
 				_servers [ i ].Stop ( );
 			}
@@ -153,12 +156,13 @@ namespace CyteRel.Works.Server.Service
 			{
 				// Each server element needs a name attribute, which picks the server type through
 				// ServerConfiguration.
-				if ( !servers.Current.MoveToAttribute ( "name", string.Empty ) )
+				XPathNavigator current = servers.Current.Clone ( );
+				if ( !current.MoveToAttribute ( "name", string.Empty ) )
 				{
 					throw new System.Xml.XmlException ( "Invalid server configuragtion. Missed name attribute." );
 				}
-				IServer server = ServerConfiguration.CreateServer ( servers.Current.Value );
-				server.Configure ( servers.Current );
+				IServer server = ServerConfiguration.CreateServer ( current.Value );
+				server.Configure ( current );
 				_servers.Add ( server );
 			}
 		}
