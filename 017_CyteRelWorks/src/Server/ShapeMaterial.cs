@@ -60,6 +60,7 @@ namespace CyteRel.Works.Server
             _thickness = copy._thickness;
             _ignoreThickness = copy._ignoreThickness;
             _thicknessInName = copy._thicknessInName;
+            _mappingName = copy._mappingName;
             _scrapLength = copy._scrapLength;
             _width = copy._width;
             _flexible = copy._flexible;
