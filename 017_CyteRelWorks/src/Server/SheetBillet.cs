@@ -97,12 +97,13 @@ namespace CyteRel.Works.Server
         }
         
         /// <summary>
-        /// The copy does not set _billetID, so it keeps Guid.Empty and reports IsScrap. It also
+        /// The copy takes the source's billet ID. It also
         /// shares the source's wane object.
         /// </summary>
         private SheetBillet(SheetBillet copy)
             : base(copy)
         {
+            _billetID = copy._billetID;
             _dimension = copy._dimension;
             _material = copy._material;
             _wane = copy.Wane;
