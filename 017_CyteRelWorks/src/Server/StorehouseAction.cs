@@ -86,12 +86,12 @@ namespace CyteRel.Works.Server
         {
         }
         /// <summary>
-        /// Use takes directly from available, not from reserved; reserving 5 then using 5 leaves
-        /// available down by 10.
+        /// Use takes from reserved, not from available; reserving 5 then using 5 leaves
+        /// available down by 5.
         /// </summary>
         public override void Apply(ref ConsignmentSummary summary)
         {
-            summary._available -= _value;
+            summary._reserved -= _value;
             summary._used += _value;
         }
 
