@@ -277,12 +277,10 @@ namespace CyteRel.Works.Server
                         byte[] dataBytes = new byte[length];
                         reader.MoveToContent();
                         reader.ReadElementContentAsBinHex(dataBytes, 0, dataBytes.Length);
-                        using (MemoryStream buffer = new MemoryStream(dataBytes))
-                        {
-                            // The bitmap is built from a stream that is disposed right after; it
-                            // relies on GDI+ not reading the stream again later.
-                            _image = new Bitmap(buffer);
-                        }
+                        // The bitmap is built from a stream that stays open for the bitmap's
+                        // lifetime, since GDI+ may read the stream again later.
+                        MemoryStream buffer = new MemoryStream(dataBytes);
+                        _image = new Bitmap(buffer);
                         dataBytes = null;
                     }
                 }
