@@ -275,7 +275,7 @@ namespace CyteRel.Works.Server
 				if (obj is ISheetScrap)
 				{
 					ISheetScrap scrap = (ISheetScrap)obj;
-					if (scrap.FreeQuantity == 0)
+					if (scrap.FreeQuantity == 0 && scrap.ReservedQuantity <= 0)
 					{
 						string error = string.Empty;
 						_context.DeleteEntity(scrap, out error);
