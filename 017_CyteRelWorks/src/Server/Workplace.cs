@@ -19,15 +19,15 @@ namespace CyteRel.Works.Server
         /// </summary>
         private Workplace()
 		{
-            // Only this constructor creates the machine list; the named constructor leaves it
-            // null, so Machines and ResolveReference throw on such an instance until the list is
-            // filled by other means.
+            // Both constructors create the machine list.
             _machines = new List<WC.GuidPtr<IMachine>>();
 		}
 
 		public Workplace(string name, Guid id)
 			: base(name, id)
-		{}
+		{
+            _machines = new List<WC.GuidPtr<IMachine>>();
+		}
 
         public void ResolveReference(WC.IReferenceResolver resolver)
         {
