@@ -97,8 +97,7 @@ namespace CyteRel.Works.Server
         }
         
         /// <summary>
-        /// The copy takes the source's billet ID. It also
-        /// shares the source's wane object.
+        /// The copy takes the source's billet ID and shares the source's wane object.
         /// </summary>
         private SheetBillet(SheetBillet copy)
             : base(copy)
