@@ -203,10 +203,10 @@ namespace Communicator
             {
                 // The stored object is a clone with its scrap maps removed, so the copy does not
                 // claim the source task's offcuts.
-                IManufacturingTask obj = (IManufacturingTask)task.Clone();
+                IManufacturingTask clone = (IManufacturingTask)task.Clone();
                 List<ISheetScrap> delScraps = new List<ISheetScrap>();
-                noLinks = obj.DelScrapMaps(delScraps);
-                _context.CreateEntity(obj);
+                noLinks = clone.DelScrapMaps(delScraps);
+                _context.CreateEntity(clone);
                 _context.UpdateScraps(delScraps);
             }
             return noLinks;
@@ -401,14 +401,14 @@ namespace Communicator
             {
                 return false;
             }
-            ILocked obj = _context.GetObject<ILocked>(ID);
-            if (obj == null)
+            ILocked entity = _context.GetObject<ILocked>(ID);
+            if (entity == null)
             {
                 return false;
             }
             // Only claims an unowned object; an object already locked by another user keeps its
             // owner.
-            if (obj.LockUser == Guid.Empty) obj.LockUser = _userGuid;
+            if (entity.LockUser == Guid.Empty) entity.LockUser = _userGuid;
             return true;
         }
 
