@@ -72,9 +72,9 @@ namespace Communicator
                 }
                 catch
                 {
-                    string caption = Strings.NotConnect + endPointAddress;
-                    string text = Strings.ConnectFailed;
-                    MessageBox.Show(caption, text, MessageBoxButtons.OK, MessageBoxIcon.Hand);
+                    string text = Strings.NotConnect + endPointAddress;
+                    string caption = Strings.ConnectFailed;
+                    MessageBox.Show(text, caption, MessageBoxButtons.OK, MessageBoxIcon.Hand);
                     return;
                 }
             }
