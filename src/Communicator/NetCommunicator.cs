@@ -351,11 +351,11 @@ namespace Communicator
             uint tcount = task.GetOperationCount<ISawing>();
             for (uint it = 0; it < tcount; it++)
             {
-                ITechnologicalOperation o = task.GetOperation<ISawing>(it).Operation;
-                if (o is ISawing)
+                ITechnologicalOperation operation = task.GetOperation<ISawing>(it).Operation;
+                if (operation is ISawing)
                 {
                     {
-                        ISawing sawing = (ISawing)o;
+                        ISawing sawing = (ISawing)operation;
                         if (sawing.ListScrapSet != null)
                         {
                             for (int i = 0; i < sawing.ListScrapSet.Count; i++)
@@ -465,10 +465,10 @@ namespace Communicator
                     Guid[] modified = modifieds[i];
                     if (_context.ObjectExist<ILocked>(modified[0]))
                     {
-                        ILocked m = _context.GetObject<ILocked>(modified[0]);
-                        if (m != null)
+                        ILocked entity = _context.GetObject<ILocked>(modified[0]);
+                        if (entity != null)
                         {
-                            m.LockUser = modified[1];
+                            entity.LockUser = modified[1];
                         }
                     }
                 }
