@@ -179,9 +179,9 @@ namespace LogSystem {
 				else {//Запись будет модифицированной
 					//Типизированный идентификатор сущности
 					string str1 = modifyEntity[0].ToString() + " " + modifyEntity[1].ToString();
-					NotifyClientsLock(8, str1);
+					NotifyClientsLock(Common.Command.UPDATE_ENTITY, str1);
 					string str = modifyEntity[0].ToString() + " " + Guid.Empty.ToString();
-					NotifyClientsLock(7, str);
+					NotifyClientsLock(Common.Command.UPDATE_MODIFY_ENTITY, str);
 					UnLockModifyEntity(modifyEntity[0]);
 				}
 			}
@@ -199,7 +199,7 @@ namespace LogSystem {
 					string str = ID.ToString() + " " + locked.ModifyUser.ToString();
 					// Code 7 carries "<id> <user>". An empty user Guid tells clients the entity is
 					// no longer being modified.
-					NotifyClientsLock(7, str);
+					NotifyClientsLock(Common.Command.UPDATE_MODIFY_ENTITY, str);
 				}
 			}
 		}
@@ -213,7 +213,7 @@ namespace LogSystem {
 				locked.LockUser = Guid.Empty;
 				string str = ID.ToString() + " " + locked.LockUser.ToString();
 				// Code 6 carries "<id> <user>". An empty user means the main lock is released.
-				NotifyClientsLock(6, str);
+				NotifyClientsLock(Common.Command.UPDATE_LOCK_ENTITY, str);
 			}
 		}
 
@@ -307,7 +307,7 @@ namespace LogSystem {
 					str += EntitiesGuid.SheetScrapType.ToString();
 					// Code 8 tells clients that a new sheet scrap now exists: "<id>
 					// <SheetScrapType>".
-					NotifyClientsLock(8, str);
+					NotifyClientsLock(Common.Command.UPDATE_ENTITY, str);
 				}
 				//notify scraps change
 				for (int i = 0; i < modifyScrapList.Count; i++) {
@@ -318,7 +318,7 @@ namespace LogSystem {
 					if (modifyScrapList[i].ReservedQuantity < 0)
 						modifyScrapList[i].ReservedQuantity = 0;
 					str += modifyScrapList[i].ReservedQuantity.ToString();
-					NotifyClientsLock(5, str);
+					NotifyClientsLock(Common.Command.UPDATE_SCRAPSET_FREE_RESERVED, str);
 				}
 			}
 			return true;
@@ -353,7 +353,7 @@ namespace LogSystem {
 						str += sawing.Billet.LockedCounter.ToString();
 						// Code 3 carries "<billet id> <counter>", so clients always receive the
 						// absolute counter value, not a delta.
-						NotifyClientsLock(3, str);
+						NotifyClientsLock(Common.Command.UPDATE_LOCK_BILLET, str);
 						uint groupCount = doc.TicketGroupsCount;
 						//блокируем список заготовок
 						for (uint j = 0; j < groupCount; j++) {
@@ -363,7 +363,7 @@ namespace LogSystem {
 							CuttingTicket ticket = doc.GetGroupTicket(j, 0);
 							if (ticket.Billet is ISheetScrap) {
 								ISheetScrap sheetScrap = (ISheetScrap)ticket.Billet;
-								NotifyClientsLock(4, sheetScrap.ID.ToString());
+								NotifyClientsLock(Common.Command.UPDATE_LOCK_SCRAPSET, sheetScrap.ID.ToString());
 							}
 						}
 						//блокировка заготовок по остаткам
@@ -375,7 +375,7 @@ namespace LogSystem {
 								if (scrapList != null) {
 									for (int j = 0; j < scrapList.Count; j++) {
 										scrapList[j].LockFreeScraps(task.LockUserGuid);
-										NotifyClientsLock(4, scrapList[j].ID.ToString());
+										NotifyClientsLock(Common.Command.UPDATE_LOCK_SCRAPSET, scrapList[j].ID.ToString());
 									}
 								}
 							}
@@ -386,7 +386,7 @@ namespace LogSystem {
 						str = sawing.Billet.ID.ToString();
 						str += " ";
 						str += sawing.Billet.LockedCounter.ToString();
-						NotifyClientsLock(3, str);
+						NotifyClientsLock(Common.Command.UPDATE_LOCK_BILLET, str);
 					}
 				}
 			}
@@ -767,7 +767,7 @@ namespace LogSystem {
 				scrap.ReservedQuantity = 0;
 			scrap.ChangeFreeScraps(user, action);
 			OnSaveScrap(scrap);
-			NotifyClientsLock(5, scrap.ID.ToString() + scrap.FreeQuantity.ToString() + " " + scrap.ReservedQuantity.ToString());
+			NotifyClientsLock(Common.Command.UPDATE_SCRAPSET_FREE_RESERVED, scrap.ID.ToString() + scrap.FreeQuantity.ToString() + " " + scrap.ReservedQuantity.ToString());
 			return true;
 		}
 
@@ -870,7 +870,7 @@ namespace LogSystem {
 			}
 			if (islock)
 				LockEntity(user, scrapsID, EntitiesGuid.SheetScrapType, false);
-			NotifyClientsLock(4, scrapSet.ID.ToString());
+			NotifyClientsLock(Common.Command.UPDATE_LOCK_SCRAPSET, scrapSet.ID.ToString());
 			return scrapSet._lockeds;
 		}
 
@@ -892,7 +892,7 @@ namespace LogSystem {
 			string str = ID.ToString();
 			str += " ";
 			str += billet.LockedCounter.ToString();
-			NotifyClientsLock(3, str);
+			NotifyClientsLock(Common.Command.UPDATE_LOCK_BILLET, str);
 			return true;
 		}
 
@@ -948,7 +948,7 @@ namespace LogSystem {
 			string str = ID.ToString();
 			str += " ";
 			str += user.ToString();
-			NotifyClientsLock(7, str);
+			NotifyClientsLock(Common.Command.UPDATE_MODIFY_ENTITY, str);
 			return true;
 		}
 
@@ -977,7 +977,7 @@ namespace LogSystem {
 							string str = oldID.ToString();
 							str += " ";
 							str += user.ToString();
-							NotifyClientsLock(7, str);
+							NotifyClientsLock(Common.Command.UPDATE_MODIFY_ENTITY, str);
 						}
 					}
 					//разассоциирование пользователя и заблокированной сушности
@@ -985,7 +985,7 @@ namespace LogSystem {
 					string str1 = oldID.ToString();
 					str1 += " ";
 					str1 += oldLocked.LockUser.ToString();
-					NotifyClientsLock(6, str1);
+					NotifyClientsLock(Common.Command.UPDATE_LOCK_ENTITY, str1);
 					_streams[index].lockedEntityID = Guid.Empty;
 				}
 			}
@@ -1004,7 +1004,7 @@ namespace LogSystem {
 				string str = ID.ToString();
 				str += " ";
 				str += user.ToString();
-				NotifyClientsLock(6, str);
+				NotifyClientsLock(Common.Command.UPDATE_LOCK_ENTITY, str);
 				_streams[index].lockedEntityID = ID;
 				_streams[index].lockedTypeID = typeID;
 			}
@@ -1024,7 +1024,7 @@ namespace LogSystem {
 			string temp = ID.ToString();
 			temp += " ";
 			temp += user.ToString();
-			NotifyClientsLock(7, temp);
+			NotifyClientsLock(Common.Command.UPDATE_MODIFY_ENTITY, temp);
 			return true;
 		}
 
@@ -1037,7 +1037,7 @@ namespace LogSystem {
 			IUnique obj = _context.GetObject<IUnique>(ID);
 			if (_context.DeleteEntity(obj, out error)) {
 				string str = ID.ToString();
-				NotifyClientsLock(9, str);
+				NotifyClientsLock(Common.Command.DELETE_ENTITY, str);
 				return true;
 			}
 			return false;
@@ -1118,11 +1118,11 @@ namespace LogSystem {
 			string str1 = entity.ToString();
 			str1 += " ";
 			str1 += type.ToString();
-			NotifyClientsLock(8, str1);
+			NotifyClientsLock(Common.Command.UPDATE_ENTITY, str1);
 			string str2 = entity.ToString();
 			str2 += " ";
 			str2 += Guid.Empty.ToString();
-			NotifyClientsLock(7, str2);
+			NotifyClientsLock(Common.Command.UPDATE_MODIFY_ENTITY, str2);
 			UnLockModifyEntity(entity);
 			// Returns true only when the entity was in this user's modify list, even though the
 			// commit has already succeeded.
