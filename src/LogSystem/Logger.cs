@@ -467,9 +467,9 @@ namespace LogSystem {
 				mainSchema.Clear();
 				for (int j = 0; j < op.EdgeCovering.AliasCount; j++) {
 					EdgeAlias alias1 = op.EdgeCovering.GetAlias(j);
-					int k1 = mainSchema.AddAlias(alias1.Name);
-					mainSchema.GetAlias(k1).Allowance = alias1.Allowance;
-					mainSchema.GetAlias(k1).Material = alias1.Material;
+					int index = mainSchema.AddAlias(alias1.Name);
+					mainSchema.GetAlias(index).Allowance = alias1.Allowance;
+					mainSchema.GetAlias(index).Material = alias1.Material;
 				}
 			}
 			else {
@@ -497,31 +497,31 @@ namespace LogSystem {
 						//производим добавление в список КО еще один элемент, которого нет
 						if (mainSchema.AliasCount + 1 >= EdgeUtils.EdgeAliases.Length)
 							return;
-						int n = mainSchema.AliasCount;
-						string str3 = alias1.Name;
+						int index = mainSchema.AliasCount;
+						string sourceName = alias1.Name;
 						// A new alias takes the next free standard name by position. For example,
 						// with 2 aliases already present it takes EdgeAliases[2].
-						string str2 = EdgeUtils.EdgeAliases[n];
+						string standardName = EdgeUtils.EdgeAliases[index];
 						EdgeAlias alias = new EdgeAlias(alias1);
-						alias.Name = str2;
-						n = mainSchema.AddAlias(alias);
-						string str = mainSchema.GetAlias(n).Name;
-						mainSchema.GetAlias(n).Allowance = alias1.Allowance;
-						mainSchema.GetAlias(n).Material = alias1.Material;
-						if (str3.CompareTo(str) != 0) {
-							changeNameAlias.Add(new EdgeUtils.ChangePair(str3, str));
+						alias.Name = standardName;
+						index = mainSchema.AddAlias(alias);
+						string addedName = mainSchema.GetAlias(index).Name;
+						mainSchema.GetAlias(index).Allowance = alias1.Allowance;
+						mainSchema.GetAlias(index).Material = alias1.Material;
+						if (sourceName.CompareTo(addedName) != 0) {
+							changeNameAlias.Add(new EdgeUtils.ChangePair(sourceName, addedName));
 						}
 					}
 				}
 			}
 			while (sets.MoveNext()) {
-				CuttingDetail temp1 = new CuttingDetail(sets.Current.Template);
+				CuttingDetail detail = new CuttingDetail(sets.Current.Template);
 				//Перекодировка КО детали в соответствии со списком перекодировки
 				if (changeNameAlias.Count > 0)
-					EdgeUtils.ChangeDetailsEdges(temp1, changeNameAlias);
+					EdgeUtils.ChangeDetailsEdges(detail, changeNameAlias);
 				//Добавление детали в задание
 				DetailSet<ISawing, CuttingDetail> newSet =
-					schedule.AddDetail(temp1, sets.Current.Count, joinDetails);
+					schedule.AddDetail(detail, sets.Current.Count, joinDetails);
 				// Merged detail sets start in state 1 and record the source task name; that name
 				// is empty unless originalTaskName is set.
 				newSet.State = 1;
