@@ -91,10 +91,10 @@ namespace LogSystem.WCF.Client
             }
 
             // Decoded as UTF-16 little-endian, so the server must encode the text the same way.
-            var s = System.Text.Encoding.Unicode.GetString(message);
+            var text = System.Text.Encoding.Unicode.GetString(message);
 
             if (Log != null)
-                Log(s);
+                Log(text);
         }
         #endregion
 
@@ -170,9 +170,9 @@ namespace LogSystem.WCF.Client
 
             // Total entry count, fetched in pages of 10. For example, 25 gives offsets 0, 10 and
             // 20. A failure returns 0 and yields an empty list.
-            var i = Client.GetTaskCatalogueBegin(_guid);
+            var total = Client.GetTaskCatalogueBegin(_guid);
 
-            for (int j = 0; j < i; j += 10)
+            for (int j = 0; j < total; j += 10)
             {
                 var catalog = Client.GetTaskCatalogue(_guid, j);
                 for (int k = 0; k < catalog.Count; k++)
