@@ -131,11 +131,11 @@ namespace LogSystem.WCF.Server
                  
                Logger.CreateStream(user);  
 
-               List<CatalogNode> type_out = new List<CatalogNode>();
+               List<CatalogNode> page = new List<CatalogNode>();
                int k = Logger._TaskCatalogue.Count;
                 for (int j = i; j < i + _n_task_max && j < k; j++)
-                   type_out.Add(Logger._TaskCatalogue[j]);
-               return type_out;
+                   page.Add(Logger._TaskCatalogue[j]);
+               return page;
             }
             catch
             { }
@@ -165,12 +165,12 @@ namespace LogSystem.WCF.Server
 
             try
             {		
-                bool b = Logger.Context.TaskLockChange(taskId, locked, user);
-                if (b)
+                bool changed = Logger.Context.TaskLockChange(taskId, locked, user);
+                if (changed)
                 {
                     Logger.ModifyTaskLock(taskId,scrapUsing, user);
                 }
-                return b;
+                return changed;
             }
             catch
             { return false; }
@@ -233,13 +233,13 @@ namespace LogSystem.WCF.Server
                             Logger._streams[i]._streamRead.Position);
             if (n > _size)
                 n = _size;
-            byte[] b = new byte[n];
-            Logger._streams[i]._streamRead.Read(b, 0, n);
+            byte[] buffer = new byte[n];
+            Logger._streams[i]._streamRead.Read(buffer, 0, n);
             if (Logger._streams[i]._streamRead.Position >= Logger._streams[i]._streamRead.Length)
             {
                 Logger._streams[i]._streamRead = null;
             }
-            return b;
+            return buffer;
 
         }
         //сохранение задания
@@ -384,10 +384,10 @@ namespace LogSystem.WCF.Server
 
                 if (i_doc is CyteRel.PDM.IPersistent)
                 {
-                    CyteRel.PDM.IPersistent o = i_doc as CyteRel.PDM.IPersistent;
+                    CyteRel.PDM.IPersistent persistent = i_doc as CyteRel.PDM.IPersistent;
 
                     Logger._streams[i]._streamWrite.Seek(0, SeekOrigin.Begin);
-                    o.Load(Logger._streams[i]._streamWrite);
+                    persistent.Load(Logger._streams[i]._streamWrite);
 
 
                 }
@@ -430,9 +430,9 @@ namespace LogSystem.WCF.Server
 
         public int NewTaskNumber()
         {
-			uint n= Logger.Context.TaskNumber;
+			uint number= Logger.Context.TaskNumber;
 			Logger.Context.TaskNumber++;
-			return (int)(n);
+			return (int)(number);
         }
 
         public List<CyteRel.Works.Manufacturing.LockedByUser> LockScrapSet(Guid user, bool islock,Guid scrapsID)
