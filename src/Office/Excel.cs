@@ -600,11 +600,11 @@ namespace Office
         public void SetColumnsGroup(string range, bool Value)
         {
             _range = _sheet.GetType().InvokeMember("Range", BindingFlags.GetProperty, null, _sheet, new object[] { range });
-            object rows = _range.GetType().InvokeMember("Columns", BindingFlags.GetProperty, null, _range, null);
+            object columns = _range.GetType().InvokeMember("Columns", BindingFlags.GetProperty, null, _range, null);
             if (Value)
-                rows.GetType().InvokeMember("Group", BindingFlags.GetProperty, null, rows, null);
+                columns.GetType().InvokeMember("Group", BindingFlags.GetProperty, null, columns, null);
             else
-                rows.GetType().InvokeMember("Ungroup", BindingFlags.GetProperty, null, rows, null);
+                columns.GetType().InvokeMember("Ungroup", BindingFlags.GetProperty, null, columns, null);
         }
 
         public void SetMerge(string range, int Alignment)
