@@ -298,16 +298,16 @@ namespace Office
                 n += data.ColSpan - 1;
             }
 
-            object[] param1 = new object[] { xlCenter };
+            object[] alignment = new object[] { xlCenter };
             if (data.TextAlignment == StringRect.TextAlignmentType.Left)
-                param1 = new object[] { xlLeft };
+                alignment = new object[] { xlLeft };
             else if (data.TextAlignment == StringRect.TextAlignmentType.Right)
-                param1 = new object[] { xlRight };
+                alignment = new object[] { xlRight };
 
             // Alignment is applied to _range, which at this point is the last merged area if there
             // was a span and the single cell otherwise. When both spans are present, only the
             // horizontal merge receives it.
-            _range.GetType().InvokeMember("HorizontalAlignment", BindingFlags.SetProperty, null, _range, param1);
+            _range.GetType().InvokeMember("HorizontalAlignment", BindingFlags.SetProperty, null, _range, alignment);
 
             if (data.Border != null)
             {
