@@ -41,7 +41,7 @@ namespace CyteRel.Works.Server
         public DefectModifier(IDefect defect)
         {
             _defect = (Defect)defect;
-            ReadProperties((Defect)_defect);
+            ReadProperties(_defect);
         }
 
         #endregion

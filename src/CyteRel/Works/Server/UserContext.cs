@@ -1349,7 +1349,7 @@ namespace CyteRel.Works.Server
 						manufacturer = new Manufacturer(string.Empty, Guid.NewGuid());
 						ReadXml(manufacturer, stream);
 						CreateEntity(manufacturer);
-						return ((Manufacturer)manufacturer).ID.ToString();
+						return manufacturer.ID.ToString();
 					}
 				}
 				else
