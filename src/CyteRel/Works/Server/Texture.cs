@@ -75,8 +75,7 @@ namespace CyteRel.Works.Server
                     // Only the last segment after a backslash is kept, so "Wood\\Oak.jpg" becomes
                     // "Oak.jpg". A null or empty value leaves the old name unchanged.
                     string[] temp = value.Split(this.separator);
-                    string str = temp[temp.Length - 1];
-                    _name = str;
+                    _name = temp[temp.Length - 1];
                 }
             }
         }
