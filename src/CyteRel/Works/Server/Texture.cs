@@ -74,8 +74,8 @@ namespace CyteRel.Works.Server
                 {
                     // Only the last segment after a backslash is kept, so "Wood\\Oak.jpg" becomes
                     // "Oak.jpg". A null or empty value leaves the old name unchanged.
-                    string[] temp = value.Split(this.separator);
-                    _name = temp[temp.Length - 1];
+                    string[] segments = value.Split(this.separator);
+                    _name = segments[segments.Length - 1];
                 }
             }
         }
