@@ -137,8 +137,7 @@ namespace CyteRel.Works.Server
         public void Resolve(IReferenceResolver resolver)
         {
             GuidPtr man = new GuidPtr(_manufacturerID, EntitiesGuid.Manufacturer);
-            IUnique u = resolver.GetObject(man);
-            _manufacturer = (IManufacturer)u;
+            _manufacturer = (IManufacturer)resolver.GetObject(man);
         }
 
         #endregion
