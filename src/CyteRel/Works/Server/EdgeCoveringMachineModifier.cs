@@ -24,7 +24,7 @@ namespace CyteRel.Works.Server
         {
         }
 
-        internal EdgeCoveringMachineModifier(IEdgeCoveringMachine material) : base(material)
+        internal EdgeCoveringMachineModifier(IEdgeCoveringMachine machine) : base(machine)
         {
         }
 

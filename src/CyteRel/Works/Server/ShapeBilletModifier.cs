@@ -26,8 +26,8 @@ namespace CyteRel.Works.Server
         /// Throws InvalidCastException for other billet types and NullReferenceException if the
         /// billet is null.
         /// </summary>
-        internal ShapeBilletModifier(IShapeBillet sheetBillet) {
-            _billet = (ShapeBillet)sheetBillet;
+        internal ShapeBilletModifier(IShapeBillet shapeBillet) {
+            _billet = (ShapeBillet)shapeBillet;
 			ReadProperties(_billet);
 		}
         

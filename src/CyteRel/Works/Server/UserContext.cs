@@ -419,9 +419,9 @@ namespace CyteRel.Works.Server
 				ModelObject obj = (ModelObject)item;
 				if (obj is IShapeMaterial)
 				{
-					IShapeMaterial billet = (IShapeMaterial)obj;
-					if (mappingName == billet.mappingName)
-						this._list.Add(billet);
+					IShapeMaterial material = (IShapeMaterial)obj;
+					if (mappingName == material.mappingName)
+						this._list.Add(material);
 				}
 			}
 		}
