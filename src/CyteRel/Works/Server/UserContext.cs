@@ -379,11 +379,11 @@ namespace CyteRel.Works.Server
 			public List<ISheetBillet> _list;
 			public ISheetBillet _billet;
 			private string mappingName;
-			public BcadPathActor(ISheetBillet b)
+			public BcadPathActor(ISheetBillet billet)
 			{
 				_list = new List<ISheetBillet>();
-				_billet = b;
-				mappingName = b.Material.Name;
+				_billet = billet;
+				mappingName = billet.Material.Name;
 			}
 			void IActor.Action(IUnique item)
 			{
@@ -1154,14 +1154,14 @@ namespace CyteRel.Works.Server
 			for (int i = 0; i < scraps.Count; i++)
 			{
 				ISheetScrap scrap = scraps[i];
-				int num = ScrapsCountInTasks(scrap.ID);
-				if (num != scrap.ReservedQuantity)
+				int countInTasks = ScrapsCountInTasks(scrap.ID);
+				if (countInTasks != scrap.ReservedQuantity)
 				{
 					SheetScrapModifier modifier = new SheetScrapModifier(this, scrap.ID);
 					modifier.Wane = scrap.Wane;
 					modifier._dimension = scrap.Dimension;
 					modifier._freeQuantity = scrap.FreeQuantity;
-					modifier._reservedQuantity = num;
+					modifier._reservedQuantity = countInTasks;
 					modifier._comment = scrap.Comment;
 					ModifyEntity(scrap.ID, modifier);
 					var report = string.Format("{0} {1} {2} {3} {4}", Strings.ListString, scrap.Material.Name,
