@@ -43,9 +43,9 @@ namespace CyteRel.Works.Server
 			// Content is swapped both ways, not copied: afterwards "other" holds this item's
 			// former name, state, dates and children. The comment is not swapped.
 			WorkflowItem item = (WorkflowItem)other;
-			string str = _name;
+			string name = _name;
 			_name = item._name;
-			item._name = str;
+			item._name = name;
 
 			OperationState state = _state;
 			_state = item._state;
@@ -217,9 +217,9 @@ namespace CyteRel.Works.Server
 		private struct OperationSearcher
 		{
 			readonly Guid _id;
-			public OperationSearcher(IWorkflowItem o)
+			public OperationSearcher(IWorkflowItem item)
 			{
-				_id = o.ID;
+				_id = item.ID;
 			}
 
 			public bool Compare(IWorkflowItem ptr)
