@@ -31,8 +31,8 @@ namespace CyteRel.Works.Server
 		/// Yields consignments in the order they were added.
 		/// </summary>
 		IEnumerator<IConsignment> IEnumerable<IConsignment>.GetEnumerator() {
-			foreach (var b in _consignments) {
-				yield return b;
+			foreach (var consignment in _consignments) {
+				yield return consignment;
 			}
 		}
 
