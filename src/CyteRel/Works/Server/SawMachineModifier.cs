@@ -97,8 +97,8 @@ namespace CyteRel.Works.Server
             // Each regime is copied so that edits here do not reach the stored machine until
             // Apply.
             this._sawingRegimes = new List<SawingProcess>();
-            foreach (SawingProcess p in sm.AvailableProcess)
-                this._sawingRegimes.Add(new SawingProcess(p));
+            foreach (SawingProcess regime in sm.AvailableProcess)
+                this._sawingRegimes.Add(new SawingProcess(regime));
             this._laserCut = sm.LaserCut;
             this._minCutOffset = sm.MinCutOffset;
             this._useInPackage = sm.UseInPackage;
@@ -107,26 +107,26 @@ namespace CyteRel.Works.Server
         /// Rejects a regime whose DirectCut and CrossCut both match an existing one; other fields
         /// are not compared.
         /// </summary>
-        public void AddRegime(SawingProcess p)
+        public void AddRegime(SawingProcess regime)
         {
-            if (this.FindEqualRegime(p) != null)
+            if (this.FindEqualRegime(regime) != null)
                 throw new ErrorException("Sawing regime with specified parameters already exists.");
-            this._sawingRegimes.Add(p);
+            this._sawingRegimes.Add(regime);
         }
-        public void RemoveRegime(SawingProcess p)
+        public void RemoveRegime(SawingProcess regime)
         {
-            this._sawingRegimes.Remove(p);
+            this._sawingRegimes.Remove(regime);
         }
         /// <summary>
         /// Returns the first regime matching on DirectCut and CrossCut only, or null when none
         /// does.
         /// </summary>
-        public SawingProcess FindEqualRegime(SawingProcess p)
+        public SawingProcess FindEqualRegime(SawingProcess regime)
         {
             for (int i = 0; i < _sawingRegimes.Count; ++i)
             {
-                if (_sawingRegimes[i].DirectCut == p.DirectCut 
-                 && _sawingRegimes[i].CrossCut == p.CrossCut)
+                if (_sawingRegimes[i].DirectCut == regime.DirectCut 
+                 && _sawingRegimes[i].CrossCut == regime.CrossCut)
                 {
                     return _sawingRegimes[i];
                 }
