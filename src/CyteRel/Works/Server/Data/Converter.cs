@@ -44,20 +44,20 @@ namespace CyteRel.Works.Server.Data
             byte[] buff = null;
             using (MemoryStream ms = new MemoryStream())
             {
-                BinaryWriter w = new BinaryWriter(ms);
+                BinaryWriter writer = new BinaryWriter(ms);
 
                 lock (strings)
                 {
                     // Layout is an Int32 count, then for each string an Int32 byte length followed
                     // by its UTF-16 bytes. For example, {"ab"} gives 4 + 4 + 4 = 12 bytes.
                     // StringsFromBytes reads the same order.
-                    w.Write(strings.Length);
+                    writer.Write(strings.Length);
                     for (int i = 0; i < strings.Length; i++)
                     {
                         string curString = strings[i];
                         byte[] buffString = Encoding.Unicode.GetBytes(curString);
-                        w.Write(buffString.Length);
-                        w.Write(buffString);
+                        writer.Write(buffString.Length);
+                        writer.Write(buffString);
                     }
                 }
 
