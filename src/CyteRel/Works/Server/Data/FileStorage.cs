@@ -137,8 +137,8 @@ namespace CyteRel.Works.Server.Data
             _assetDatabase.AcceptChanges();
             _worksDatabase.AcceptChanges();
 
-            PDM.IOCfg conf = new PDM.IOCfg(_compression, _assetDatabaseName);
-            PDM.IOCfg conf1 = new PDM.IOCfg(_compression, _worksDatabaseName);
+            PDM.IOCfg assetConf = new PDM.IOCfg(_compression, _assetDatabaseName);
+            PDM.IOCfg worksConf = new PDM.IOCfg(_compression, _worksDatabaseName);
 
             // The asset file is rewritten only when a change was flagged through IsModifyed; the
             // works file is always rewritten.
@@ -147,15 +147,15 @@ namespace CyteRel.Works.Server.Data
                 // The schema is left out on write; the data sets were created with IncludeSchema
                 // for serialization, but the files on disk hold data only and rely on the typed
                 // schema when read back.
-                PDM.IOUtil.SafeOwerwrite(_assetDatabase, System.Data.XmlWriteMode.IgnoreSchema, conf);
+                PDM.IOUtil.SafeOwerwrite(_assetDatabase, System.Data.XmlWriteMode.IgnoreSchema, assetConf);
             }
-            PDM.IOUtil.SafeOwerwrite(_worksDatabase, System.Data.XmlWriteMode.IgnoreSchema, conf1);
+            PDM.IOUtil.SafeOwerwrite(_worksDatabase, System.Data.XmlWriteMode.IgnoreSchema, worksConf);
         }
 
         protected override void LoadData()
         {
-            PDM.IOCfg conf = new PDM.IOCfg(_compression, _assetDatabaseName);
-            PDM.IOCfg conf1 = new PDM.IOCfg(_compression, _worksDatabaseName);
+            PDM.IOCfg assetConf = new PDM.IOCfg(_compression, _assetDatabaseName);
+            PDM.IOCfg worksConf = new PDM.IOCfg(_compression, _worksDatabaseName);
 
             // When an asset stream is supplied by the connection manager, the file on disk is not
             // checked and no default copy or initial save takes place.
@@ -204,8 +204,8 @@ namespace CyteRel.Works.Server.Data
                 PDM.IOUtil.LoadDatabaseFromStream(_assetDatabase, ConnectionManager._assetsStream);
                 return;
             }
-            PDM.IOUtil.LoadDatabase(_assetDatabase, conf, true);
-            PDM.IOUtil.LoadDatabase(_worksDatabase, conf1, true);
+            PDM.IOUtil.LoadDatabase(_assetDatabase, assetConf, true);
+            PDM.IOUtil.LoadDatabase(_worksDatabase, worksConf, true);
         }
 
         static System.IO.FileInfo DefaultDatabaseFile
