@@ -534,7 +534,7 @@ namespace CyteRel.Works.Manufacturing
                 if (x.Usable)
                 {
                     // Example: 3 usable scraps on a ticket with Amount 4 add 12 to _scraps.
-                    map._scraps += (uint)ticket.Amount;
+                    map._scraps += ticket.Amount;
                     map._scrapsArea += x.Dimension.Value;
                 }
             }
@@ -603,7 +603,7 @@ namespace CyteRel.Works.Manufacturing
 
                         // Count is multiplied by the ticket's Amount, while area adds each
                         // detail's area only once.
-                        map._details += (uint)ticket.Amount;
+                        map._details += ticket.Amount;
                         map._detailsArea += det.Dimension.Value;
                     }
                 }

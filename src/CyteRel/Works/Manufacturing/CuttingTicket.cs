@@ -253,8 +253,8 @@ namespace CyteRel.Works.Manufacturing
 					else
 					{
 						uint[] n = new uint[2];
-						n[0] = (uint)det_e.Current.Detail.DetailNumber;
-						n[1] = (uint)(blok_e.Current.Nx * blok_e.Current.Ny);
+						n[0] = det_e.Current.Detail.DetailNumber;
+						n[1] = blok_e.Current.Nx * blok_e.Current.Ny;
 
 						det_list.Add(n);
 					}
@@ -721,7 +721,7 @@ namespace CyteRel.Works.Manufacturing
 			// The saved totals include the margin trims from WaneCuts and WaneCutLength, so they
 			// differ from CutsCount and CutsLength whenever the sheet has a margin and the machine
 			// is not a laser.
-			uint countCuts = (uint)(CutsCount + WaneCuts);
+			uint countCuts = CutsCount + WaneCuts;
 			writer.WriteElementString(XML.TotalCuts, countCuts.ToString());
 			writer.WriteElementString(XML.CutsLength, (CutsLength + WaneCutLength).ToString());
 

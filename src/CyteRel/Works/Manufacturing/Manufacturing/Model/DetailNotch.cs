@@ -99,7 +99,7 @@ namespace CyteRel.Works.Manufacturing.Manufacturing.Model
         {
 	        for (int i = 0; i < _listNotch.Count; ++i)
             {
-                Notch notch = (Notch)_listNotch[i];
+                Notch notch = _listNotch[i];
                 if (notch._contour.Crossing(list, rotated, detail, 0, 0)) return true;
 
                 // Only 1 counts as inside, so values that mean on the contour or outside do not.
@@ -119,7 +119,7 @@ namespace CyteRel.Works.Manufacturing.Manufacturing.Model
             Point2D p = new Point2D(X, Y);
             for (int i = 0; i < _listNotch.Count; ++i)
             {
-                DetailContour dc = ((Notch)_listNotch[i])._contour.CalcMirrorContour(mirrorX, mirrorY, detail);
+                DetailContour dc = _listNotch[i]._contour.CalcMirrorContour(mirrorX, mirrorY, detail);
                 int rAns = dc.insideContour(p, rotated, detail);
                 if (rAns == 1) return true;
             }

@@ -153,7 +153,7 @@ namespace CyteRel.Works.Manufacturing.Manufacturing.Model
         {
 	        for (int i = 0; i < _listStraigtSawCut.Count; ++i)
             {
-                StraigtSawCut sawCut = (StraigtSawCut)_listStraigtSawCut[i];
+                StraigtSawCut sawCut = _listStraigtSawCut[i];
 
                 if (sawCut.Crossing(list, rotated, detail)) return true;
             }

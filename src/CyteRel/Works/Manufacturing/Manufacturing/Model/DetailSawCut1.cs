@@ -121,7 +121,7 @@ namespace CyteRel.Works.Manufacturing.Manufacturing.Model
 	        for (int i = 0; i < _listStraigtSawCut1.Count; ++i)
             {
                 // The first cut that crosses ends the search.
-                StraigtSawCut1 sawCut = (StraigtSawCut1)_listStraigtSawCut1[i];
+                StraigtSawCut1 sawCut = _listStraigtSawCut1[i];
                 if (sawCut.Crossing(list, rotated, detail)) return true;
             }
             return false;

@@ -57,7 +57,7 @@ namespace CyteRel.Works.Manufacturing.Manufacturing.Model
                         // An empty or missing coordinate keeps its previous value, which is 0 for
                         // a new point.
                         if (!System.String.IsNullOrEmpty(s))
-                            _x = (Double)Parser.ParseDouble(s);
+                            _x = Parser.ParseDouble(s);
                     }
 
                     if (reader.Name == "Y")
@@ -65,7 +65,7 @@ namespace CyteRel.Works.Manufacturing.Manufacturing.Model
                         string s = reader.ReadElementContentAsString();
 
                         if (!System.String.IsNullOrEmpty(s))
-                            _y = (Double)Parser.ParseDouble(s);
+                            _y = Parser.ParseDouble(s);
                     }
 
                     if (reader.Name == "Z")
@@ -73,7 +73,7 @@ namespace CyteRel.Works.Manufacturing.Manufacturing.Model
                         string s = reader.ReadElementContentAsString();
 
                         if (!System.String.IsNullOrEmpty(s))
-                            _z = (Double)Parser.ParseDouble(s);
+                            _z = Parser.ParseDouble(s);
                     }
                 }
             }
