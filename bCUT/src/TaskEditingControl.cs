@@ -1197,7 +1197,7 @@ namespace CyteRel.bCUT
                     for (uint num3 = 0u; num3 < num2; num3++)
                     {
                         CuttingTicket groupTicket = infoDocument.GetGroupTicket(num, num3);
-                        Stripe stripe = new Stripe(groupTicket, b: true);
+                        Stripe stripe = new Stripe(groupTicket, usableScrap: true);
                         int cuts = 0;
                         OnCulcStripeCuts(stripe, ref cuts);
                         _ = operation.Machine.LaserCut;

@@ -64,13 +64,13 @@ namespace CyteRel.Works.Manufacturing
 
         /// <summary>
         /// Root strip of a ticket: the whole effective sheet, split by the ticket's cuts starting
-        /// with the direction of its first cut. b tells whether only usable scraps count as scraps.
+        /// with the direction of its first cut. usableScrap tells whether only usable scraps count as scraps.
         /// </summary>
-        public Stripe(CuttingTicket ticket, bool b)
+        public Stripe(CuttingTicket ticket, bool usableScrap)
             : this(null, MeasuredValue.zero, MeasuredValue.zero, ticket.Billet.EffectiveDimension.Length, ticket.Billet.EffectiveDimension.Width)
         {
             _ticket = ticket;
-            _usableScrap = b;
+            _usableScrap = usableScrap;
             InitWanes();
 
             bool horizontal = ticket.CuttingList.Count > 0 && ticket.CuttingList[0].IsHorizontal;
