@@ -814,7 +814,6 @@ namespace CyteRel.Works.Manufacturing
             _wane = billet.Wane;
         }
 
-        // #110 3.3
         public CustomSheetBillet(CustomSheetBillet copy)
         {
             // With a null copy only the material is created. Length, width and wane keep their
