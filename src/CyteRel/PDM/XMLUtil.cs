@@ -15,8 +15,7 @@ namespace CyteRel.PDM
 		/// </summary>
 		public static double ReadDouble(XmlReader reader, int tolerance)
 		{
-			string Signal = reader.ReadElementContentAsString();
-			return Math.Round(Parser.ParseDouble(Signal), tolerance);
+			return Math.Round(Parser.ParseDouble(reader.ReadElementContentAsString()), tolerance);
 		}
 		public static string ReadElementAsDouble(XmlReader reader, int tolerance)
 		{

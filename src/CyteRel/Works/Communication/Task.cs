@@ -96,8 +96,7 @@ namespace CyteRel.Works.Communication
                     _state = reader.ReadContentAsInt();
                 if (reader.MoveToAttribute("Date"))
                 {
-                    long a = reader.ReadContentAsLong();
-                    date = new DateTime(a);
+                    date = new DateTime(reader.ReadContentAsLong());
                 }
                 if (reader.MoveToAttribute("Processed"))
                     _hasProcessed = reader.ReadContentAsBoolean();

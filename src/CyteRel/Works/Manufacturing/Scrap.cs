@@ -840,8 +840,7 @@ namespace CyteRel.Works.Manufacturing
             double wt = Parser.ParseDouble(reader.ReadContentAsString());
 
             // ClipRect takes width before height, while the XML stores "hight" before "width".
-            var tmpo = new ClipRect(x, y, wt, ht);
-            _laserHoleList.Add(tmpo);
+            _laserHoleList.Add(new ClipRect(x, y, wt, ht));
         }
         /// <summary>
         /// Reads the node from the reader

@@ -87,9 +87,7 @@ namespace CyteRel.Works.Core.Measures
                 throw new ArgumentException("Units are not commensurable.");
             }
 
-            var v = value.BringToDefault;
-            var the = unit.ConvertFromDefault(v);
-            _value = Math.Round(the, 6);
+            _value = Math.Round(unit.ConvertFromDefault(value.BringToDefault), 6);
             _unit = (IMeasureUnitImpl)unit;
         }
 

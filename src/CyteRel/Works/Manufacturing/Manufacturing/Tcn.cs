@@ -174,8 +174,7 @@ namespace CyteRel.Works.Manufacturing.Manufacturing
 			{
 				for (int j = 0; j < listDrillings[i].str81.Count; j++)
 				{
-					string st = listDrillings[i].str81[j];
-					stream.WriteLine(st);
+					stream.WriteLine(listDrillings[i].str81[j]);
 				}
 			}
 		}

@@ -654,26 +654,22 @@ namespace CyteRel.Works.Manufacturing.Manufacturing.Model
                     }
                     else if (reader.Name == "RX")
                     {
-                        string str = reader.ReadElementContentAsString();
-                        rX = Parser.ParseDouble(str);
+                        rX = Parser.ParseDouble(reader.ReadElementContentAsString());
                         advanced = true;
                     }
                     else if (reader.Name == "RY")
                     {
-                        string str = reader.ReadElementContentAsString();
-                        rY = Parser.ParseDouble(str);
+                        rY = Parser.ParseDouble(reader.ReadElementContentAsString());
                         advanced = true;
                     }
                     else if (reader.Name == "ANGLESTART")
                     {
-                        string str = reader.ReadElementContentAsString();
-                        angleStart = Parser.ParseDouble(str);
+                        angleStart = Parser.ParseDouble(reader.ReadElementContentAsString());
                         advanced = true;
                     }
                     else if (reader.Name == "ANGLEEND")
                     {
-                        string str = reader.ReadElementContentAsString();
-                        angleEnd = Parser.ParseDouble(str);
+                        angleEnd = Parser.ParseDouble(reader.ReadElementContentAsString());
                         advanced = true;
                     }
                     else if (reader.Name == "ANGLESTEP")

@@ -395,8 +395,7 @@ namespace CyteRel.Works.Manufacturing.Manufacturing.Model
         {
             if (item._edge != null)
             {
-                var mv = item._edge.Allowance;
-                return mv.ToMillimeter;
+                return item._edge.Allowance.ToMillimeter;
             }
             return 0;
         }

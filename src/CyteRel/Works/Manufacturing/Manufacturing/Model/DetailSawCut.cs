@@ -472,8 +472,7 @@ namespace CyteRel.Works.Manufacturing.Manufacturing.Model
             writer.WriteStartElement("STRAIGHTSAWCUT");
 
             writer.WriteElementString("INDEX", _index.ToString());
-            string sXML = StringToXML.stringToXML(_name);
-            writer.WriteElementString("NAME", sXML);
+            writer.WriteElementString("NAME", StringToXML.stringToXML(_name));
             writer.WriteElementString("BOARDSIDE", _boardSide);
             writer.WriteElementString("SNAPPOINT", _snapPoint);
             _base.WritePoint3(writer, "BASE");

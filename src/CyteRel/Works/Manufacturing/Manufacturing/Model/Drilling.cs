@@ -616,8 +616,7 @@ namespace CyteRel.Works.Manufacturing.Manufacturing.Model
             // длина
             writer.WriteElementString("LENGTH", _length.ToMillimeter.ToString());
             // тип
-            string str = StringToXML.stringToXML(_type);
-            writer.WriteElementString("TYPE", str);
+            writer.WriteElementString("TYPE", StringToXML.stringToXML(_type));
 
             // количество просверлений
             int cnt = holes.Count;

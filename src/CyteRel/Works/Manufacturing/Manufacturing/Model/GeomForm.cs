@@ -61,8 +61,7 @@ namespace CyteRel.Works.Manufacturing.Manufacturing.Model
         {
             writer.WriteStartElement(name);
             writer.WriteElementString("GUID", _id.ToString());
-            string sXML = StringToXML.stringToXML(_name);
-            writer.WriteElementString("NAME", sXML);
+            writer.WriteElementString("NAME", StringToXML.stringToXML(_name));
             // The contour goes out as a CONTOUR element, the name ReadGeomForm looks for.
             _contour.WriteContour(writer, "CONTOUR");
             writer.WriteEndElement();

@@ -117,8 +117,7 @@ namespace CyteRel.Works.Manufacturing.Manufacturing.Model
             _edge.WriteEdge(writer);
             // The name is passed through StringToXML before writing; ReadNotch reads it back
             // through StringToXML.ReadElementStringContent.
-            string str = StringToXML.stringToXML(_name);
-            writer.WriteElementString("NAME", str);
+            writer.WriteElementString("NAME", StringToXML.stringToXML(_name));
 
             // The scrap contours are not written, so they come back empty after a save and reload.
             _contour.WriteContour(writer, "CONTOUR");
