@@ -1213,7 +1213,7 @@ namespace CyteRel.Works.Manufacturing.Manufacturing.Model
         /// </summary>
         public bool FindZigzagItem(double dist)
         {
-            var flag = false;
+            var found = false;
             int index = -1;
             for (int j = 0; j < _listContour.Count; j++)
             {
@@ -1228,12 +1228,12 @@ namespace CyteRel.Works.Manufacturing.Manufacturing.Model
                     if (d >= dist)
                     {
                         index = j;
-                        flag = true;
+                        found = true;
                         break;
                     }
                 }
             }
-            if (!flag)
+            if (!found)
             {
                 for (int j = 0; j < _listContour.Count; j++)
                 {
@@ -1252,7 +1252,7 @@ namespace CyteRel.Works.Manufacturing.Manufacturing.Model
                             if (length >= dist)
                             {
                                 index = j;
-                                flag = true;
+                                found = true;
                                 break;
                             }
                         }
@@ -1283,7 +1283,7 @@ namespace CyteRel.Works.Manufacturing.Manufacturing.Model
                             if (length >= dist)
                             {
                                 index = j;
-                                flag = true;
+                                found = true;
                                 break;
                             }
                         }
@@ -1303,7 +1303,7 @@ namespace CyteRel.Works.Manufacturing.Manufacturing.Model
                             if (d >= dist)
                             {
                                 index = j;
-                                flag = true;
+                                found = true;
                                 break;
                             }
                         }
@@ -1329,7 +1329,7 @@ namespace CyteRel.Works.Manufacturing.Manufacturing.Model
                 _listContour = list;
             }
 
-            return flag;
+            return found;
         }
 
         /// <summary>
