@@ -1320,15 +1320,15 @@ namespace CyteRel.Works.Manufacturing
 				bool result = false;
 				for (int i = _cuts.Count - 1; i >= 0; i--)
 				{
-					bool insect = false;
+					bool touches = false;
 					CuttingLine cut = _cuts[i];
 					for (int j = 0; j < _blocks.Count; j++)
 					{
-						insect = cut.Touch(_blocks[j]);
+						touches = cut.Touch(_blocks[j]);
 
-						if (insect) break;
+						if (touches) break;
 					}
-					if (!insect)
+					if (!touches)
 					{
 						int n = GetN(delcuts, _cuts[i]);
 						delcuts.Insert(n, _cuts[i]);
