@@ -603,9 +603,9 @@ namespace CyteRel.Works.Manufacturing.Manufacturing
 		public static string round(double valueRounded, int precission, char delim, bool suppressZero)
 		{
 			if (double.IsNaN(valueRounded)) valueRounded = 0;
-			double trash = (0.5) * Math.Pow(0.1, precission);
+			double halfUnit = (0.5) * Math.Pow(0.1, precission);
 
-			valueRounded = (valueRounded >= 0) ? valueRounded + trash : valueRounded - trash;
+			valueRounded = (valueRounded >= 0) ? valueRounded + halfUnit : valueRounded - halfUnit;
 			long roundL = 0;
 
 			try
@@ -637,7 +637,7 @@ namespace CyteRel.Works.Manufacturing.Manufacturing
 
 			string _result = roundL.ToString() ?? "";
 
-			double __double = 0;
+			double remainder = 0;
 
 			if (precission != 0)
 			{
@@ -646,12 +646,12 @@ namespace CyteRel.Works.Manufacturing.Manufacturing
 				// The fraction is rebuilt digit by digit from the truncated remainder rather than
 				// formatted, so no culture decimal separator or exponent notation can appear in
 				// the output.
-				__double = Math.Abs(valueRounded - (double)roundL);
+				remainder = Math.Abs(valueRounded - (double)roundL);
 				for (int i = 0; i < precission; i++)
 				{
-					int digit = (int)(__double *= 10);
+					int digit = (int)(remainder *= 10);
 					_frac += digit.ToString();
-					__double -= (double)digit;
+					remainder -= (double)digit;
 				}
 
 				// With suppressZero trailing zeros are dropped, and the separator too when every
@@ -673,7 +673,7 @@ namespace CyteRel.Works.Manufacturing.Manufacturing
 			}
 
 			// Minus zerro (-0.xxx)
-			if (valueRounded < 0 && roundL == 0 && Math.Abs(valueRounded) >= 2 * trash)
+			if (valueRounded < 0 && roundL == 0 && Math.Abs(valueRounded) >= 2 * halfUnit)
 				_result = "-" + _result;
 
 			return _result;
