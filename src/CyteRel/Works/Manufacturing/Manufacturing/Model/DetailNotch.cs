@@ -104,7 +104,7 @@ namespace CyteRel.Works.Manufacturing.Manufacturing.Model
 
                 // Only 1 counts as inside, so values that mean on the contour or outside do not.
                 int rAns = notch._contour.insideContour(list[0], rotated, detail);
-                if (rAns == 1) return true;
+                if (rAns == DetailContour.INSIDE) return true;
             }
 
             return false;
@@ -121,7 +121,7 @@ namespace CyteRel.Works.Manufacturing.Manufacturing.Model
             {
                 DetailContour dc = _listNotch[i]._contour.CalcMirrorContour(mirrorX, mirrorY, detail);
                 int rAns = dc.insideContour(p, rotated, detail);
-                if (rAns == 1) return true;
+                if (rAns == DetailContour.INSIDE) return true;
             }
 
             return false;

@@ -1461,7 +1461,7 @@ namespace CyteRel.Works.Manufacturing.Manufacturing.Model
             // Inside this part is still no overlap when the point falls in a cut-out whose scrap
             // outline the other part does not cross. The part then sits in the hole. Each notch
             // needs _contourScrapMirror, which CalcNotchScrap fills.
-            if (thisContour.insideContour(p, this_rotated, this_detail) == 1)
+            if (thisContour.insideContour(p, this_rotated, this_detail) == DetailContour.INSIDE)
             {
                 if (_notch != null)
                 {
@@ -1472,7 +1472,7 @@ namespace CyteRel.Works.Manufacturing.Manufacturing.Model
                             DetailContour cn = _notch._listNotch[i]._contourScrapMirror;
                             if (!mirThis.Crossing(cn, offsetX, offsetY, rotated, detail, this_rotated, this_detail))
                             {
-                                if (cn.insideContour(p, this_rotated, detail) == 1)
+                                if (cn.insideContour(p, this_rotated, detail) == DetailContour.INSIDE)
                                 {
                                     return false;
                                 }
@@ -1494,7 +1494,7 @@ namespace CyteRel.Works.Manufacturing.Manufacturing.Model
             p1.Y -= offsetY;
             // Mirror case of the check above: this part is tested against the other part's outline
             // and its cut-outs.
-            if (mirThis.insideContour(p1, rotated, detail) == 1)
+            if (mirThis.insideContour(p1, rotated, detail) == DetailContour.INSIDE)
             {
                 DetailNotch no = detail.Preprocessing._notch;
                 if (no != null)
@@ -1506,7 +1506,7 @@ namespace CyteRel.Works.Manufacturing.Manufacturing.Model
                             DetailContour cn = no._listNotch[i]._contourScrapMirror;
                             if (!thisContour.Crossing(cn, offsetX, offsetY, rotated, detail, this_rotated, this_detail))
                             {
-                                if (cn.insideContour(p1, rotated, detail) == 1)
+                                if (cn.insideContour(p1, rotated, detail) == DetailContour.INSIDE)
                                 {
                                     return false;
                                 }

@@ -406,7 +406,7 @@ namespace CyteRel.Works.Manufacturing.Manufacturing.Model
                                 return true;
 
                             // A hole centre lying inside the polygon also counts as crossing.
-                            if (DetailContour.pointInPolygon(center, list) == 1)
+                            if (DetailContour.pointInPolygon(center, list) == DetailContour.INSIDE)
                                 return true;
 						}
 					}
