@@ -11,10 +11,10 @@ namespace CyteRel.Works.Manufacturing
         public Guid _user;
         public int _freescraps;
 
-        public LockedByUser(Guid id, int n)
+        public LockedByUser(Guid id, int freeScraps)
         {
             _user = id;
-            _freescraps = n;
+            _freescraps = freeScraps;
         }
     }
 }
