@@ -395,8 +395,7 @@ namespace CyteRel.Works.Manufacturing.Manufacturing.Model
         {
             if (item._edge != null)
             {
-                var mv = item._edge.Allowance;
-                return mv.ToMillimeter;
+                return item._edge.Allowance.ToMillimeter;
             }
             return 0;
         }
@@ -1214,7 +1213,7 @@ namespace CyteRel.Works.Manufacturing.Manufacturing.Model
         /// </summary>
         public bool FindZigzagItem(double dist)
         {
-            var flag = false;
+            var found = false;
             int index = -1;
             for (int j = 0; j < _listContour.Count; j++)
             {
@@ -1229,12 +1228,12 @@ namespace CyteRel.Works.Manufacturing.Manufacturing.Model
                     if (d >= dist)
                     {
                         index = j;
-                        flag = true;
+                        found = true;
                         break;
                     }
                 }
             }
-            if (!flag)
+            if (!found)
             {
                 for (int j = 0; j < _listContour.Count; j++)
                 {
@@ -1253,7 +1252,7 @@ namespace CyteRel.Works.Manufacturing.Manufacturing.Model
                             if (length >= dist)
                             {
                                 index = j;
-                                flag = true;
+                                found = true;
                                 break;
                             }
                         }
@@ -1284,7 +1283,7 @@ namespace CyteRel.Works.Manufacturing.Manufacturing.Model
                             if (length >= dist)
                             {
                                 index = j;
-                                flag = true;
+                                found = true;
                                 break;
                             }
                         }
@@ -1304,7 +1303,7 @@ namespace CyteRel.Works.Manufacturing.Manufacturing.Model
                             if (d >= dist)
                             {
                                 index = j;
-                                flag = true;
+                                found = true;
                                 break;
                             }
                         }
@@ -1330,7 +1329,7 @@ namespace CyteRel.Works.Manufacturing.Manufacturing.Model
                 _listContour = list;
             }
 
-            return flag;
+            return found;
         }
 
         /// <summary>

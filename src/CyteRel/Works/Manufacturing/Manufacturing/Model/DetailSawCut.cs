@@ -153,7 +153,7 @@ namespace CyteRel.Works.Manufacturing.Manufacturing.Model
         {
 	        for (int i = 0; i < _listStraigtSawCut.Count; ++i)
             {
-                StraigtSawCut sawCut = (StraigtSawCut)_listStraigtSawCut[i];
+                StraigtSawCut sawCut = _listStraigtSawCut[i];
 
                 if (sawCut.Crossing(list, rotated, detail)) return true;
             }
@@ -472,8 +472,7 @@ namespace CyteRel.Works.Manufacturing.Manufacturing.Model
             writer.WriteStartElement("STRAIGHTSAWCUT");
 
             writer.WriteElementString("INDEX", _index.ToString());
-            string sXML = StringToXML.stringToXML(_name);
-            writer.WriteElementString("NAME", sXML);
+            writer.WriteElementString("NAME", StringToXML.stringToXML(_name));
             writer.WriteElementString("BOARDSIDE", _boardSide);
             writer.WriteElementString("SNAPPOINT", _snapPoint);
             _base.WritePoint3(writer, "BASE");

@@ -121,7 +121,7 @@ namespace CyteRel.Works.Manufacturing.Manufacturing.Model
 	        for (int i = 0; i < _listStraigtSawCut1.Count; ++i)
             {
                 // The first cut that crosses ends the search.
-                StraigtSawCut1 sawCut = (StraigtSawCut1)_listStraigtSawCut1[i];
+                StraigtSawCut1 sawCut = _listStraigtSawCut1[i];
                 if (sawCut.Crossing(list, rotated, detail)) return true;
             }
             return false;
@@ -255,8 +255,7 @@ namespace CyteRel.Works.Manufacturing.Manufacturing.Model
             writer.WriteStartElement("STRAIGHTSAWCUT_1");
 
             writer.WriteElementString("INDEX", _index.ToString());
-            string sXML = StringToXML.stringToXML(_name);
-            writer.WriteElementString("NAME", sXML);
+            writer.WriteElementString("NAME", StringToXML.stringToXML(_name));
             writer.WriteElementString("BOARDSIDE", _boardSide);
             writer.WriteElementString("SNAPPOINT", _snapPoint);
             _base.WritePoint3(writer, "BASE");
