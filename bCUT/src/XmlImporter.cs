@@ -238,8 +238,8 @@ namespace CyteRel.bCUT
                 {
                     if (reader.Name == "COREBOARDMAT" || reader.Name == "FACEBOARDMAT" || reader.Name == "BACKBOARDMAT")
                     {
-                        int depth_2 = reader.Depth;
-                        while (reader.Read() && reader.Depth > depth_2)
+                        int boardMaterialDepth = reader.Depth;
+                        while (reader.Read() && reader.Depth > boardMaterialDepth)
                         {
                             if (reader.NodeType == XmlNodeType.Element)
                             {
@@ -311,8 +311,8 @@ namespace CyteRel.bCUT
                 {
                     if (reader.Name == "RECTANGLE")
                     {
-                        int depth2 = reader.Depth;
-                        while (reader.Read() && reader.Depth > depth2)
+                        int rectangleDepth = reader.Depth;
+                        while (reader.Read() && reader.Depth > rectangleDepth)
                         {
                             if (reader.NodeType == XmlNodeType.Element)
                             {
@@ -345,8 +345,8 @@ namespace CyteRel.bCUT
                 {
                     if (reader.Name == "PATHITEM")
                     {
-                        int depth2 = reader.Depth;
-                        while (reader.Read() && reader.Depth > depth2)
+                        int pathItemDepth = reader.Depth;
+                        while (reader.Read() && reader.Depth > pathItemDepth)
                         {
                             if (reader.NodeType == XmlNodeType.Element)
                             {
@@ -383,8 +383,8 @@ namespace CyteRel.bCUT
                 {
                     if (reader.Name == "SMPBOARDS" || reader.Name == "FIGBOARDS" || reader.Name == "BENTBOARDS") //простая, фигурная, изогнутая
                     {
-                        int depth1 = reader.Depth;
-                        while (reader.Read() && reader.Depth > depth1)
+                        int boardsDepth = reader.Depth;
+                        while (reader.Read() && reader.Depth > boardsDepth)
                         {
                             if (reader.NodeType == XmlNodeType.Element)
                             {
@@ -1121,13 +1121,13 @@ namespace CyteRel.bCUT
                         material._thickness = XMLUtil.ReadElementAsNamedValue(reader, MeasureSystem.Millimeter);
                     else if (reader.Name == "SHEETDATA")
                     {
-                        int depth_2 = reader.Depth;
-                        while (reader.Read() && reader.Depth > depth_2)
+                        int sheetDataDepth = reader.Depth;
+                        while (reader.Read() && reader.Depth > sheetDataDepth)
                         {
                             if (reader.NodeType == XmlNodeType.Element && reader.Name == "RECTANGLE")
                             {
-                                int depth_3 = reader.Depth;
-                                while (reader.Read() && reader.Depth > depth_3)
+                                int rectangleDepth = reader.Depth;
+                                while (reader.Read() && reader.Depth > rectangleDepth)
                                     if (reader.Name == "WIDTH")
                                         material._width = XMLUtil.ReadElementAsNamedValue(reader, MeasureSystem.Millimeter);
                             }
@@ -1203,8 +1203,8 @@ namespace CyteRel.bCUT
                 if (reader.Name == XML.Alias)
                 {
                     ImportList.EdgeCovering edgeAlias = new ImportList.EdgeCovering();
-                    int depth_2 = reader.Depth;
-                    while (reader.Read() && reader.Depth > depth_2)
+                    int aliasDepth = reader.Depth;
+                    while (reader.Read() && reader.Depth > aliasDepth)
                     {
                         if (reader.NodeType == XmlNodeType.Element)
                         {
@@ -1215,8 +1215,8 @@ namespace CyteRel.bCUT
                             if (reader.Name == XML.Material)
                             {
                                 CustomShapeMaterial material = new CustomShapeMaterial();
-                                int depth_3 = reader.Depth;
-                                while (reader.Read() && reader.Depth > depth_3)
+                                int materialDepth = reader.Depth;
+                                while (reader.Read() && reader.Depth > materialDepth)
                                 {
                                     if (reader.NodeType == XmlNodeType.Element)
                                     {
