@@ -288,12 +288,12 @@ namespace CyteRel.bCUT
         private void TestTickets(ISawing operation)
         {
             ISawingInfoDoc infoDocument = operation.InfoDocument;
-            for (uint num = 0u; num < infoDocument.TicketGroupsCount; num++)
+            for (uint groupIndex = 0u; groupIndex < infoDocument.TicketGroupsCount; groupIndex++)
             {
-                uint num2 = infoDocument.TicketsInGroup(num);
-                for (uint num3 = 0u; num3 < num2; num3++)
+                uint ticketCount = infoDocument.TicketsInGroup(groupIndex);
+                for (uint ticketIndex = 0u; ticketIndex < ticketCount; ticketIndex++)
                 {
-                    CuttingTicket groupTicket = infoDocument.GetGroupTicket(num, num3);
+                    CuttingTicket groupTicket = infoDocument.GetGroupTicket(groupIndex, ticketIndex);
                     if (operation.Billet.Dimension == groupTicket._readDimension)
                     {
                         groupTicket.Billet = operation.Billet;
@@ -463,19 +463,19 @@ namespace CyteRel.bCUT
                 return false;
             }
             int tabCount = operationsTab.TabCount;
-            uint num = 0u;
+            uint pageIndex = 0u;
             // This is true as soon as any page has unplaced details, and false when none do or the
             // task is no longer Editing.
             while (true)
             {
-                if ((long)num < (long)tabCount)
+                if ((long)pageIndex < (long)tabCount)
                 {
-                    ICuttingTaskManager taskManager = GetTaskManager(num);
+                    ICuttingTaskManager taskManager = GetTaskManager(pageIndex);
                     if (HasUnprocessed(taskManager))
                     {
                         break;
                     }
-                    num++;
+                    pageIndex++;
                     continue;
                 }
                 return false;
@@ -521,19 +521,19 @@ namespace CyteRel.bCUT
                 SetTextBtnCreateSet();
                 return;
             }
-            bool flag = false;
+            bool anyScheduled = false;
             int i = 0;
             while (i < operationsTab.TabCount)
             {
                 if (((OperationTabPage)operationsTab.GetControl(i)).CuttingTaskControl.DetailsManager.ScheduledCount > 0)
                 {
-                    flag = true;
+                    anyScheduled = true;
                     break;
                 }
                 i++;
                 continue;
             }
-            btnCutAll.Enabled = flag;
+            btnCutAll.Enabled = anyScheduled;
             TicketViewControl ticketViewControl = SelectedOperation.CuttingTaskControl.CuttingManager as TicketViewControl;
             btnPackage.Enabled = ticketViewControl.MapsNotEmpty();
             ISawing operation = SelectedOperation.CuttingTaskControl.Operation;
@@ -638,11 +638,11 @@ namespace CyteRel.bCUT
                 {
                     OnShowBoth(this, EventArgs.Empty);
                 }
-                bool flag = (keyData & System.Windows.Forms.Keys.Modifiers) == System.Windows.Forms.Keys.Control;
+                bool ctrlPressed = (keyData & System.Windows.Forms.Keys.Modifiers) == System.Windows.Forms.Keys.Control;
                 bool collapsed = taskEditSplit.Panel1Collapsed;
                 // With Ctrl the task panel ends up collapsed, and without it the panel ends up
                 // shown. The panel is toggled only when it is not already in that state.
-                if ((flag && !collapsed) | (!flag && collapsed))
+                if ((ctrlPressed && !collapsed) | (!ctrlPressed && collapsed))
                 {
                     OnToggleTaskPanel(this, EventArgs.Empty);
                 }
@@ -701,14 +701,14 @@ namespace CyteRel.bCUT
                 {
                     sawing.ListScrapSet = list;
                 }
-                int num = 0;
+                int scrapModeIndex = 0;
                 if (sawing.ListScrapSet.Count == 0)
                 {
                     sawing.UseScrapMode = ScrapUsage.Off;
                 }
                 else
                 {
-                    switch (num)
+                    switch (scrapModeIndex)
                     {
                         case 0:
                             sawing.UseScrapMode = ScrapUsage.Off;
@@ -734,14 +734,14 @@ namespace CyteRel.bCUT
                 }
                 else
                 {
-                    int num2 = Settings.Default.EdgeCoveringShema;
+                    int templateIndex = Settings.Default.EdgeCoveringShema;
                     // An out-of-range template index falls back to 0, so at least one registered
                     // template must exist.
-                    if (num2 < 0 || num2 >= Program.RegisteredTemplates.Count)
+                    if (templateIndex < 0 || templateIndex >= Program.RegisteredTemplates.Count)
                     {
-                        num2 = 0;
+                        templateIndex = 0;
                     }
-                    sawing.EdgeCovering.CreateByTemplate(Program.RegisteredTemplates[num2]);
+                    sawing.EdgeCovering.CreateByTemplate(Program.RegisteredTemplates[templateIndex]);
                 }
                 sawing.Settings.FirstCut = OptimizationSelector.DefaultDirection;
                 sawing.Settings.CuttingMethod = OptimizationSelector.DefaultOptimization;
@@ -767,16 +767,16 @@ namespace CyteRel.bCUT
                 TaskTabControl taskTabControl = operationsTab;
                 // Ticket numbering continues across operations. Each print document starts at the
                 // running total, so counts of 3 and 5 give offsets 0, 3 and 8.
-                int num = 0;
+                int ticketOffset = 0;
                 for (int i = 0; i < taskTabControl.Controls.Count; i++)
                 {
                     Control control = taskTabControl.Controls[i];
                     if (control is OperationTabPage)
                     {
-                        TicketsReportDocument ticketsReportDocument = ((OperationTabPage)control).CuttingTaskControl.CuttingManager.CreatePrintDocument(num);
+                        TicketsReportDocument ticketsReportDocument = ((OperationTabPage)control).CuttingTaskControl.CuttingManager.CreatePrintDocument(ticketOffset);
                         if (ticketsReportDocument != null)
                         {
-                            num += ticketsReportDocument.Counter;
+                            ticketOffset += ticketsReportDocument.Counter;
                             cuttingReportDocument.AddTicket(ticketsReportDocument);
                         }
                     }
@@ -792,95 +792,95 @@ namespace CyteRel.bCUT
             {
                 return labelReportDocument;
             }
-            CyteRel.WinApp.Label.Label label = new CyteRel.WinApp.Label.Label();
-            string result = Settings.Default.LabelTemplateDetailFile;
-            if (!File.Exists(result))
+            CyteRel.WinApp.Label.Label detailTemplate = new CyteRel.WinApp.Label.Label();
+            string detailTemplateFile = Settings.Default.LabelTemplateDetailFile;
+            if (!File.Exists(detailTemplateFile))
             {
                 MessageBox.Show(Strings.SetDetailTemlate, Strings.Warning, MessageBoxButtons.OK, MessageBoxIcon.Asterisk);
-                result = label.OpenXml(Settings.Default.LabelTemplateDetailFile, select: true);
-                if (string.IsNullOrEmpty(result))
+                detailTemplateFile = detailTemplate.OpenXml(Settings.Default.LabelTemplateDetailFile, select: true);
+                if (string.IsNullOrEmpty(detailTemplateFile))
                 {
                     MessageBox.Show(Strings.FileReadError, Strings.Error, MessageBoxButtons.OK, MessageBoxIcon.Hand);
                     return labelReportDocument;
                 }
             }
-            if (!label.LoadXml(result))
+            if (!detailTemplate.LoadXml(detailTemplateFile))
             {
-                MessageBox.Show(Strings.FileReadError + " " + result, Strings.Error, MessageBoxButtons.OK, MessageBoxIcon.Hand);
+                MessageBox.Show(Strings.FileReadError + " " + detailTemplateFile, Strings.Error, MessageBoxButtons.OK, MessageBoxIcon.Hand);
                 // A template that fails to load is cleared from the settings, so the next run asks
                 // for a file again.
                 Settings.Default.LabelTemplateDetailFile = string.Empty;
                 Settings.Default.Save();
                 return labelReportDocument;
             }
-            Settings.Default.LabelTemplateDetailFile = result;
-            CyteRel.WinApp.Properties.Settings.Default.LabelTemplateDetailFile = result;
-            CyteRel.WinApp.Label.Label label2 = new CyteRel.WinApp.Label.Label();
-            string result2 = Settings.Default.LabelTemplateScrapFile;
-            if (!File.Exists(result2))
+            Settings.Default.LabelTemplateDetailFile = detailTemplateFile;
+            CyteRel.WinApp.Properties.Settings.Default.LabelTemplateDetailFile = detailTemplateFile;
+            CyteRel.WinApp.Label.Label scrapTemplate = new CyteRel.WinApp.Label.Label();
+            string scrapTemplateFile = Settings.Default.LabelTemplateScrapFile;
+            if (!File.Exists(scrapTemplateFile))
             {
                 MessageBox.Show(Strings.SetScraplTemlate, Strings.Warning, MessageBoxButtons.OK, MessageBoxIcon.Asterisk);
-                result2 = label2.OpenXml(Settings.Default.LabelTemplateScrapFile, select: true);
+                scrapTemplateFile = scrapTemplate.OpenXml(Settings.Default.LabelTemplateScrapFile, select: true);
                 // An unset scrap template ends label creation without an error message, unlike the
                 // detail template.
-                if (string.IsNullOrEmpty(result2))
+                if (string.IsNullOrEmpty(scrapTemplateFile))
                 {
                     return labelReportDocument;
                 }
             }
-            if (!label2.LoadXml(result2))
+            if (!scrapTemplate.LoadXml(scrapTemplateFile))
             {
-                MessageBox.Show(Strings.FileReadError + " " + result2, Strings.Error, MessageBoxButtons.OK, MessageBoxIcon.Hand);
+                MessageBox.Show(Strings.FileReadError + " " + scrapTemplateFile, Strings.Error, MessageBoxButtons.OK, MessageBoxIcon.Hand);
                 Settings.Default.LabelTemplateScrapFile = string.Empty;
                 Settings.Default.Save();
                 return labelReportDocument;
             }
-            label2.MaxDimension(ref label);
+            scrapTemplate.MaxDimension(ref detailTemplate);
             // The settings are saved only after both templates have loaded.
-            Settings.Default.LabelTemplateScrapFile = result2;
+            Settings.Default.LabelTemplateScrapFile = scrapTemplateFile;
             Settings.Default.Save();
             CyteRel.WinApp.Properties.Settings.Default.Save();
-            for (uint num = 0u; num < Task.GetOperationCount<ISawing>(); num++)
+            for (uint operationIndex = 0u; operationIndex < Task.GetOperationCount<ISawing>(); operationIndex++)
             {
-                ISawing sawing = (ISawing)Task.GetOperation<ISawing>(num).Operation;
+                ISawing sawing = (ISawing)Task.GetOperation<ISawing>(operationIndex).Operation;
                 ISawingInfoDoc infoDocument = sawing.InfoDocument;
                 List<CyteRel.WinApp.Label.Label> list = new List<CyteRel.WinApp.Label.Label>();
                 DetailsCounter detailsCounter = new DetailsCounter(infoDocument);
-                for (uint num2 = 0u; num2 < infoDocument.TicketGroupsCount; num2++)
+                for (uint groupIndex = 0u; groupIndex < infoDocument.TicketGroupsCount; groupIndex++)
                 {
-                    for (uint num3 = 0u; num3 < infoDocument.TicketsInGroup(num2); num3++)
+                    for (uint ticketIndex = 0u; ticketIndex < infoDocument.TicketsInGroup(groupIndex); ticketIndex++)
                     {
-                        CuttingTicket groupTicket = infoDocument.GetGroupTicket(num2, num3);
+                        CuttingTicket groupTicket = infoDocument.GetGroupTicket(groupIndex, ticketIndex);
                         if (Settings.Default.PrintLabels)
                         {
                             foreach (DetailBlock block in groupTicket.Blocks)
                             {
                                 // Map numbers on labels are 1-based group numbers.
-                                CreateBlockLabels(block, list, label, sawing, num2 + 1, detailsCounter);
+                                CreateBlockLabels(block, list, detailTemplate, sawing, groupIndex + 1, detailsCounter);
                             }
                         }
                         if (Settings.Default.PrintScrapsLabels && Settings.Default.AllowScraps)
                         {
-                            CreateScrapLabels(groupTicket.Scraps, list, label2, sawing, num2 + 1);
+                            CreateScrapLabels(groupTicket.Scraps, list, scrapTemplate, sawing, groupIndex + 1);
                         }
                     }
                 }
-                List<uint> list2 = new List<uint>();
+                List<uint> reportedNumbers = new List<uint>();
                 for (int i = 0; i < list.Count; i++)
                 {
-                    CyteRel.WinApp.Label.Label label3 = list[i];
-                    int num5 = label3.TestBarcodes();
+                    CyteRel.WinApp.Label.Label label = list[i];
+                    int barcodeError = label.TestBarcodes();
                     // A barcode error is reported once per detail number, however many labels
                     // carry that number.
-                    if (num5 != 0 && !list2.Contains(label3._detail.Number))
+                    if (barcodeError != 0 && !reportedNumbers.Contains(label._detail.Number))
                     {
-                        list2.Add(label3._detail.Number);
-                        label3.ShowBarcodeError(num5, label3._detail.Number);
+                        reportedNumbers.Add(label._detail.Number);
+                        label.ShowBarcodeError(barcodeError, label._detail.Number);
                     }
                     // Each label is placed in its own LabelDocument.
                     LabelDocument labelDocument = new LabelDocument();
-                    DisplayLabel label4 = new DisplayLabel(label3);
-                    labelDocument.AddLabel(label4);
+                    DisplayLabel displayLabel = new DisplayLabel(label);
+                    labelDocument.AddLabel(displayLabel);
                     labelReportDocument.AddLabelDocument(labelDocument);
                 }
             }
@@ -1131,29 +1131,29 @@ namespace CyteRel.bCUT
                         break;
                     }
                 }
-                string text = "__";
+                string edgeFill = "__";
                 if (edgeAlias != null)
                 {
                     // The fill value is the chosen alias name written twice. For alias A this
                     // gives "AA".
-                    text = edgeAlias.Name + edgeAlias.Name;
+                    edgeFill = edgeAlias.Name + edgeAlias.Name;
                     IEnumerator<DetailSet<ISawing, CuttingDetail>> enumerator = operation.DetailSchedule.Details;
                     while (enumerator.MoveNext())
                     {
-                        DetailSet<ISawing, CuttingDetail> current2 = enumerator.Current;
-                        foreach (CuttingDetail processedDetail in current2.ProcessedDetails)
+                        DetailSet<ISawing, CuttingDetail> detailSet = enumerator.Current;
+                        foreach (CuttingDetail processedDetail in detailSet.ProcessedDetails)
                         {
                             // Only empty edge strings are filled. Each fill is written both to the
                             // processed detail and to its set's template.
                             if (string.IsNullOrEmpty(processedDetail.EdgeLen))
                             {
-                                processedDetail.EdgeLen = text;
-                                current2.Template.EdgeLen = text;
+                                processedDetail.EdgeLen = edgeFill;
+                                detailSet.Template.EdgeLen = edgeFill;
                             }
                             if (string.IsNullOrEmpty(processedDetail.EdgeHig))
                             {
-                                processedDetail.EdgeHig = text;
-                                current2.Template.EdgeHig = text;
+                                processedDetail.EdgeHig = edgeFill;
+                                detailSet.Template.EdgeHig = edgeFill;
                             }
                         }
                     }
@@ -1191,12 +1191,12 @@ namespace CyteRel.bCUT
                 ISawing operation = ((OperationTabPage)operationsTab.GetControl(i)).CuttingTaskControl.Operation;
                 ISawingInfoDoc infoDocument = operation.InfoDocument;
                 uint ticketGroupsCount = infoDocument.TicketGroupsCount;
-                for (uint num = 0u; num < ticketGroupsCount; num++)
+                for (uint groupIndex = 0u; groupIndex < ticketGroupsCount; groupIndex++)
                 {
-                    uint num2 = infoDocument.TicketsInGroup(num);
-                    for (uint num3 = 0u; num3 < num2; num3++)
+                    uint ticketCount = infoDocument.TicketsInGroup(groupIndex);
+                    for (uint ticketIndex = 0u; ticketIndex < ticketCount; ticketIndex++)
                     {
-                        CuttingTicket groupTicket = infoDocument.GetGroupTicket(num, num3);
+                        CuttingTicket groupTicket = infoDocument.GetGroupTicket(groupIndex, ticketIndex);
                         Stripe stripe = new Stripe(groupTicket, b: true);
                         int cuts = 0;
                         OnCulcStripeCuts(stripe, ref cuts);
@@ -1307,9 +1307,9 @@ namespace CyteRel.bCUT
 
         public void SaveTask(IManufacturingTask task, bool extraSave)
         {
-            string text = string.Empty;
+            string saveTaskFilename = string.Empty;
             CyteRel.Works.Manufacturing.Properties.Settings.Default.ExtraSave = extraSave;
-            List<string> list = new List<string>();
+            List<string> taskMaterials = new List<string>();
             if (extraSave)
             {
                 string saveTaskDir = CyteRel.PDM.Properties.Settings.Default.SaveTaskDir;
@@ -1333,8 +1333,8 @@ namespace CyteRel.bCUT
                 // The extra-save name is the executing date as a four-digit year, two-digit month
                 // and two-digit day, then a space and the task name, with reserved characters
                 // replaced.
-                text = string.Format("{0:D4}-{1:D2}-{2:D2} ", year, month, day) + _editingTask.Name;
-                text = ReplaseChars(text);
+                saveTaskFilename = string.Format("{0:D4}-{1:D2}-{2:D2} ", year, month, day) + _editingTask.Name;
+                saveTaskFilename = ReplaseChars(saveTaskFilename);
                 uint operationCount = _editingTask.GetOperationCount<ISawing>();
                 for (uint i = 0u; i < operationCount; i++)
                 {
@@ -1346,7 +1346,7 @@ namespace CyteRel.bCUT
                     ISawing sawing = operation.Operation as ISawing;
                     if (sawing != null)
                     {
-                        string text2 = ((INamed)sawing.Billet.Material).Name;
+                        string materialName = ((INamed)sawing.Billet.Material).Name;
                         if (Settings.Default.ExportShortMaterialName)
                         {
                             // With the short-name option, only the text after the last backslash
@@ -1355,12 +1355,12 @@ namespace CyteRel.bCUT
                             {
                                 '\\'
                             };
-                            string[] array = text2.Split(separator);
-                            int num = array.Length;
-                            text2 = array[num - 1];
+                            string[] nameParts = materialName.Split(separator);
+                            int num = nameParts.Length;
+                            materialName = nameParts[num - 1];
                         }
-                        string item = ReplaseChars(text2);
-                        list.Add(item);
+                        string item = ReplaseChars(materialName);
+                        taskMaterials.Add(item);
                     }
                 }
                 // The stored copy of the task gets the current header fields before it is
@@ -1371,12 +1371,12 @@ namespace CyteRel.bCUT
                     operationCount = storedTask.GetOperationCount<ISawing>();
                     for (uint j = 0u; j < operationCount; j++)
                     {
-                        IWorkflowOperation operation2 = storedTask.GetOperation<ISawing>(j);
-                        if (operation2 == null)
+                        IWorkflowOperation storedOperation = storedTask.GetOperation<ISawing>(j);
+                        if (storedOperation == null)
                         {
                             continue;
                         }
-                        ISawing storedSawing = operation2.Operation as ISawing;
+                        ISawing storedSawing = storedOperation.Operation as ISawing;
                         if (storedSawing != null)
                         {
                             storedSawing.TaskDate = Task.ExecutingTime.ToShortDateString();
@@ -1389,12 +1389,12 @@ namespace CyteRel.bCUT
                 operationCount = Task.GetOperationCount<ISawing>();
                 for (uint k = 0u; k < operationCount; k++)
                 {
-                    IWorkflowOperation operation3 = Task.GetOperation<ISawing>(k);
-                    if (operation3 == null)
+                    IWorkflowOperation taskOperation = Task.GetOperation<ISawing>(k);
+                    if (taskOperation == null)
                     {
                         continue;
                     }
-                    ISawing taskSawing = operation3.Operation as ISawing;
+                    ISawing taskSawing = taskOperation.Operation as ISawing;
                     if (taskSawing != null)
                     {
                         taskSawing.TaskDate = Task.ExecutingTime.ToShortDateString();
@@ -1417,23 +1417,23 @@ namespace CyteRel.bCUT
                 Program.Context.CreateEntity(iManufacturingTask);
                 if (extraSave)
                 {
-                    Program.Context.ModifyEntity(((IUnique)Task).ID, this, text, list);
+                    Program.Context.ModifyEntity(((IUnique)Task).ID, this, saveTaskFilename, taskMaterials);
                 }
             }
             else
             {
-                Program.Context.ModifyEntity(((IUnique)Task).ID, this, text, list);
+                Program.Context.ModifyEntity(((IUnique)Task).ID, this, saveTaskFilename, taskMaterials);
             }
             CyteRel.Works.Manufacturing.Properties.Settings.Default.DoLabelImage = false;
             for (int l = 0; l < operationsTab.TabCount; l++)
             {
-                ISawing operation4 = ((OperationTabPage)operationsTab.GetControl(l)).CuttingTaskControl.Operation;
-                ISawingInfoDoc infoDocument = operation4.InfoDocument;
+                ISawing pageOperation = ((OperationTabPage)operationsTab.GetControl(l)).CuttingTaskControl.Operation;
+                ISawingInfoDoc infoDocument = pageOperation.InfoDocument;
                 uint ticketGroupsCount = infoDocument.TicketGroupsCount;
                 for (uint m = 0u; m < ticketGroupsCount; m++)
                 {
-                    uint num2 = infoDocument.TicketsInGroup(m);
-                    for (uint n = 0u; n < num2; n++)
+                    uint ticketCount = infoDocument.TicketsInGroup(m);
+                    for (uint n = 0u; n < ticketCount; n++)
                     {
                         CuttingTicket groupTicket = infoDocument.GetGroupTicket(m, n);
                         // Only tickets cut from scrap write their scrap back, and only when that
@@ -1453,26 +1453,26 @@ namespace CyteRel.bCUT
                         }
                     }
                 }
-                if (operation4.ListScrapSet == null)
+                if (pageOperation.ListScrapSet == null)
                 {
                     continue;
                 }
-                for (int num3 = 0; num3 < operation4.ListScrapSet.Count; num3++)
+                for (int scrapIndex = 0; scrapIndex < pageOperation.ListScrapSet.Count; scrapIndex++)
                 {
-                    ISheetScrap scrap2 = operation4.ListScrapSet[num3].Scrap;
-                    if (Program.Context.ObjectExist<SheetScrapSet>(((IUnique)scrap2).ID))
+                    ISheetScrap selectedScrap = pageOperation.ListScrapSet[scrapIndex].Scrap;
+                    if (Program.Context.ObjectExist<SheetScrapSet>(((IUnique)selectedScrap).ID))
                     {
                         Program.Context.MemoryOnlyUpdate = true;
                         // This moves the pending reservation from free to reserved stock. With
                         // free 5, reserved 1 and action 2, the result is free 3 and reserved 3.
                         // Action is then zeroed on the scrap and on its undo entry, so saving
                         // again does not move the same amount twice.
-                        int action = scrap2.Action;
-                        scrap2.FreeQuantity -= action;
-                        scrap2.ReservedQuantity += action;
-                        scrap2.Action = 0;
-                        operation4.ListScrapSet[num3].Action = 0;
-                        OnSaveScrap(scrap2);
+                        int action = selectedScrap.Action;
+                        selectedScrap.FreeQuantity -= action;
+                        selectedScrap.ReservedQuantity += action;
+                        selectedScrap.Action = 0;
+                        pageOperation.ListScrapSet[scrapIndex].Action = 0;
+                        OnSaveScrap(selectedScrap);
                     }
                 }
             }
@@ -1547,9 +1547,9 @@ namespace CyteRel.bCUT
             // are allowed. CreateLabels applies the same two tests per ticket.
             if (Settings.Default.PrintLabels || (Settings.Default.PrintScrapsLabels && Settings.Default.AllowScraps))
             {
-                LabelReportDocument document2 = CreateLabels();
+                LabelReportDocument labelReportDocument = CreateLabels();
                 Program.PrintManager.CopyPageSettings(Program.PrintManager._pageSettingsLabel);
-                Program.PrintManager.Preview(document2);
+                Program.PrintManager.Preview(labelReportDocument);
             }
             // The task is marked Ready before the final save, so the save stores the confirmed
             // state and EnableButtons then locks editing.
@@ -1558,7 +1558,7 @@ namespace CyteRel.bCUT
                 Task.State = TaskState.Ready;
                 OnSaveTask(sender, e);
             }
-            uint num = 0u;
+            uint operationIndex = 0u;
             while (true)
             {
                 // This walks the operations by index until the task reports none at that index. A
@@ -1567,7 +1567,7 @@ namespace CyteRel.bCUT
                 {
                     break;
                 }
-                IWorkflowOperation operation = _editingTask.GetOperation<ISawing>(num);
+                IWorkflowOperation operation = _editingTask.GetOperation<ISawing>(operationIndex);
                 if (operation == null)
                 {
                     break;
@@ -1659,31 +1659,31 @@ namespace CyteRel.bCUT
                         // The generator is given this module's configuration before any test or
                         // generation call.
                         sawingOperation.Machine.CAMModule.Generator.Config = cAMModule;
-                        string text = cAMModule.Generator.TestMachineMinDetailSize(sawingOperation);
+                        string minSizeWarning = cAMModule.Generator.TestMachineMinDetailSize(sawingOperation);
                         // Cancel here ends program generation for this operation and for all later
                         // ones. The buttons are still re-enabled after the loop.
-                        if (!string.IsNullOrEmpty(text) && MessageBox.Show(text, Strings.Warning, MessageBoxButtons.OKCancel, MessageBoxIcon.Question) == DialogResult.Cancel)
+                        if (!string.IsNullOrEmpty(minSizeWarning) && MessageBox.Show(minSizeWarning, Strings.Warning, MessageBoxButtons.OKCancel, MessageBoxIcon.Question) == DialogResult.Cancel)
                         {
                             break;
                         }
-                        List<DetailCodePair> list = cAMModule.Generator.TestDetailCodeForUnacceptable(sawingOperation);
-                        if (list.Count > 0)
+                        List<DetailCodePair> unacceptableCodes = cAMModule.Generator.TestDetailCodeForUnacceptable(sawingOperation);
+                        if (unacceptableCodes.Count > 0)
                         {
                             // At most five offending codes are listed. With eight, five are shown,
                             // followed by "...".
-                            int num2 = Math.Min(5, list.Count);
-                            string text2 = Strings.CodesContainUnacceptable + "\r\n";
-                            for (int i = 0; i < num2; i++)
+                            int shownCount = Math.Min(5, unacceptableCodes.Count);
+                            string message = Strings.CodesContainUnacceptable + "\r\n";
+                            for (int i = 0; i < shownCount; i++)
                             {
-                                DetailCodePair detailCodePair = list[i];
-                                text2 += $"{detailCodePair._number} - <{detailCodePair._code}>\r\n";
+                                DetailCodePair detailCodePair = unacceptableCodes[i];
+                                message += $"{detailCodePair._number} - <{detailCodePair._code}>\r\n";
                             }
-                            if (num2 < list.Count)
+                            if (shownCount < unacceptableCodes.Count)
                             {
-                                text2 += "...\r\n";
+                                message += "...\r\n";
                             }
-                            text2 += Strings.ContinueWithTransliteration;
-                            if (MessageBox.Show(text2, Strings.Warning, MessageBoxButtons.OKCancel, MessageBoxIcon.Question) == DialogResult.Cancel)
+                            message += Strings.ContinueWithTransliteration;
+                            if (MessageBox.Show(message, Strings.Warning, MessageBoxButtons.OKCancel, MessageBoxIcon.Question) == DialogResult.Cancel)
                             {
                                 break;
                             }
@@ -1694,66 +1694,66 @@ namespace CyteRel.bCUT
                         btnClose.Enabled = false;
                         Cursor cursor = Cursor;
                         Cursor = Cursors.WaitCursor;
-                        bool flag = false;
-                        string text3 = sawingOperation.Machine.CAMModule.Generator.OutputPath();
+                        bool outputPathExists = false;
+                        string outputPath = sawingOperation.Machine.CAMModule.Generator.OutputPath();
                         // An output path that cannot be checked is treated as missing. A missing
                         // path skips program, map, label and list generation for this operation
                         // without any message.
-                        if (!string.IsNullOrEmpty(text3))
+                        if (!string.IsNullOrEmpty(outputPath))
                         {
                             try
                             {
-                                if (new DirectoryInfo(text3).Exists)
+                                if (new DirectoryInfo(outputPath).Exists)
                                 {
-                                    flag = true;
+                                    outputPathExists = true;
                                 }
                             }
                             catch (System.Exception)
                             {
                             }
                         }
-                        if (flag && !string.IsNullOrEmpty(text3))
+                        if (outputPathExists && !string.IsNullOrEmpty(outputPath))
                         {
-                            string text4 = string.Empty;
+                            string mapsFolder = string.Empty;
                             DirectoryInfo directoryInfo;
                             if (sawingOperation.Machine.CAMModule.isKappa550)
                             {
                                 // The Kappa folder name is the 1-based operation number, padded to
                                 // four digits, then the task name. For example, operation 2 gives
                                 // "0002-" followed by the name.
-                                string text5 = string.Format("{0:D4}-{1}", num + 1, _editingTask.Name);
-                                text3 = text3 + "//" + text5;
-                                ServerSettings.Default.KappaTaskFolder = text3;
-                                directoryInfo = new DirectoryInfo(text3);
+                                string taskFolderName = string.Format("{0:D4}-{1}", operationIndex + 1, _editingTask.Name);
+                                outputPath = outputPath + "//" + taskFolderName;
+                                ServerSettings.Default.KappaTaskFolder = outputPath;
+                                directoryInfo = new DirectoryInfo(outputPath);
                                 if (!directoryInfo.Exists)
                                 {
                                     directoryInfo.Create();
                                 }
-                                text3 += "//ARDIS";
-                                directoryInfo = new DirectoryInfo(text3);
+                                outputPath += "//ARDIS";
+                                directoryInfo = new DirectoryInfo(outputPath);
                                 // The subfolders are created only when the ARDIS folder is newly
-                                // made. In that case text4 is set to the Schnittbilder path used
+                                // made. In that case mapsFolder is set to the Schnittbilder path used
                                 // for the maps below.
                                 if (!directoryInfo.Exists)
                                 {
                                     directoryInfo.Create();
-                                    directoryInfo = new DirectoryInfo(text3 + "\\ARDIS");
+                                    directoryInfo = new DirectoryInfo(outputPath + "\\ARDIS");
                                     if (!directoryInfo.Exists)
                                     {
                                         directoryInfo.Create();
                                     }
-                                    directoryInfo = new DirectoryInfo(text3 + "//Auftrag");
+                                    directoryInfo = new DirectoryInfo(outputPath + "//Auftrag");
                                     if (!directoryInfo.Exists)
                                     {
                                         directoryInfo.Create();
                                     }
-                                    text4 = text3 + "//Schnittbilder";
-                                    directoryInfo = new DirectoryInfo(text4);
+                                    mapsFolder = outputPath + "//Schnittbilder";
+                                    directoryInfo = new DirectoryInfo(mapsFolder);
                                     if (!directoryInfo.Exists)
                                     {
                                         directoryInfo.Create();
                                     }
-                                    directoryInfo = new DirectoryInfo(text3 + "//SchnittListen");
+                                    directoryInfo = new DirectoryInfo(outputPath + "//SchnittListen");
                                     if (!directoryInfo.Exists)
                                     {
                                         directoryInfo.Create();
@@ -1766,36 +1766,36 @@ namespace CyteRel.bCUT
                                 // to "0002-" plus the task name. The optional day, month and year
                                 // parts come from the current clock, not from the task's executing
                                 // time.
-                                string text5 = string.Format("{0:D4}", num + 1);
+                                string taskFolderName = string.Format("{0:D4}", operationIndex + 1);
                                 if (ServerSettings.Default.ArtCamAddTaskName)
                                 {
-                                    text5 += $"-{_editingTask.Name}";
+                                    taskFolderName += $"-{_editingTask.Name}";
                                 }
                                 if (ServerSettings.Default.ArtCamAddTaskDay)
                                 {
-                                    text5 += $"_{DateTime.Now.Day:D2}";
+                                    taskFolderName += $"_{DateTime.Now.Day:D2}";
                                 }
                                 if (ServerSettings.Default.ArtCamAddTaskMonth)
                                 {
-                                    text5 += $"_{DateTime.Now.Month:D2}";
+                                    taskFolderName += $"_{DateTime.Now.Month:D2}";
                                 }
                                 if (ServerSettings.Default.ArtCamAddTaskYear)
                                 {
-                                    text5 += $"_{DateTime.Now.Year}";
+                                    taskFolderName += $"_{DateTime.Now.Year}";
                                 }
-                                text3 = text3 + "//" + text5;
-                                ServerSettings.Default.ArtCamTaskFolder = text3;
-                                directoryInfo = new DirectoryInfo(text3);
+                                outputPath = outputPath + "//" + taskFolderName;
+                                ServerSettings.Default.ArtCamTaskFolder = outputPath;
+                                directoryInfo = new DirectoryInfo(outputPath);
                                 if (!directoryInfo.Exists)
                                 {
                                     directoryInfo.Create();
                                 }
                             }
                             // The module is prepared with the whole task before the program for
-                            // this single operation is written. num is the zero-based operation
+                            // this single operation is written. operationIndex is the zero-based operation
                             // index.
                             sawingOperation.Machine.CAMModule.Generator.PrepareModule(cAMModule, Task);
-                            sawingOperation.Machine.CAMModule.Generator.GenerateProgram(cAMModule, sawingOperation, num);
+                            sawingOperation.Machine.CAMModule.Generator.GenerateProgram(cAMModule, sawingOperation, operationIndex);
                             if (sawingOperation.Machine.CAMModule.Generator.GenerateMaps)
                             {
                                 double ripFence = sawingOperation.Machine.CAMModule.Generator.RipFence;
@@ -1803,26 +1803,26 @@ namespace CyteRel.bCUT
                                 double leftFenceMax = sawingOperation.Machine.CAMModule.Generator.LeftFenceMax;
                                 double lWRatio = sawingOperation.Machine.CAMModule.Generator.LWRatio;
                                 double wWRatio = sawingOperation.Machine.CAMModule.Generator.WWRatio;
-                                string text6 = Task.Name;
-                                if (!string.IsNullOrEmpty(text6))
+                                string taskName = Task.Name;
+                                if (!string.IsNullOrEmpty(taskName))
                                 {
-                                    text6 = Coriavitsa.TransLiterate(text6);
+                                    taskName = Coriavitsa.TransLiterate(taskName);
                                 }
                                 // The maps are drawn per ticket, walking the groups in order. The
                                 // task name is transliterated first.
-                                List<List<CuttingTicket>> list2 = sawingOperation.TicketGroups();
-                                for (int j = 0; j < list2.Count; j++)
+                                List<List<CuttingTicket>> ticketGroups = sawingOperation.TicketGroups();
+                                for (int j = 0; j < ticketGroups.Count; j++)
                                 {
-                                    List<CuttingTicket> list3 = list2[j];
-                                    for (int k = 0; k < list3.Count; k++)
+                                    List<CuttingTicket> groupTickets = ticketGroups[j];
+                                    for (int k = 0; k < groupTickets.Count; k++)
                                     {
-                                        CuttingTicket ticket = list3[k];
+                                        CuttingTicket ticket = groupTickets[k];
                                         if (sawingOperation.Machine.CAMModule.isKappa550)
                                         {
-                                            DrawMap drawMap = new DrawMap(784, 405, ticket, ripFence, leftFenceMin, leftFenceMax, lWRatio, wWRatio);
-                                            drawMap.MapDraw(text6, Task.Number, text4, small: false, laserCut: false);
-                                            DrawMap drawMap2 = new DrawMap(478, 263, ticket, ripFence, leftFenceMin, leftFenceMax, lWRatio, wWRatio);
-                                            drawMap2.MapDraw(text6, Task.Number, text4, small: true, laserCut: false);
+                                            DrawMap map = new DrawMap(784, 405, ticket, ripFence, leftFenceMin, leftFenceMax, lWRatio, wWRatio);
+                                            map.MapDraw(taskName, Task.Number, mapsFolder, small: false, laserCut: false);
+                                            DrawMap smallMap = new DrawMap(478, 263, ticket, ripFence, leftFenceMin, leftFenceMax, lWRatio, wWRatio);
+                                            smallMap.MapDraw(taskName, Task.Number, mapsFolder, small: true, laserCut: false);
                                             continue;
                                         }
                                         // Previews are drawn only for NC modules, only when
@@ -1836,14 +1836,14 @@ namespace CyteRel.bCUT
                                         // The preview name is the NC_Preview prefix plus the
                                         // 1-based group and ticket numbers, so group 3, ticket 2
                                         // gives the suffix "003_02".
-                                        string text7 = string.Format("{0:D3}", j + 1);
-                                        string text8 = string.Format("{0:D2}", k + 1);
-                                        nC_Preview = nC_Preview + text7 + "_" + text8;
+                                        string groupNumber = string.Format("{0:D3}", j + 1);
+                                        string ticketNumber = string.Format("{0:D2}", k + 1);
+                                        nC_Preview = nC_Preview + groupNumber + "_" + ticketNumber;
                                         string nC_SaveFolder = ServerSettings.Default.NC_SaveFolder;
-                                        DrawMap drawMap3 = new DrawMap(1222, 612, ticket, ripFence, leftFenceMin, leftFenceMax, lWRatio, wWRatio);
-                                        drawMap3.MapDraw(nC_Preview, Task.Number, nC_SaveFolder, small: false, laserCut: true);
-                                        DrawMap drawMap4 = new DrawMap(246, 124, ticket, ripFence, leftFenceMin, leftFenceMax, lWRatio, wWRatio);
-                                        drawMap4.MapDraw(nC_Preview, Task.Number, nC_SaveFolder, small: true, laserCut: true);
+                                        DrawMap previewMap = new DrawMap(1222, 612, ticket, ripFence, leftFenceMin, leftFenceMax, lWRatio, wWRatio);
+                                        previewMap.MapDraw(nC_Preview, Task.Number, nC_SaveFolder, small: false, laserCut: true);
+                                        DrawMap smallPreviewMap = new DrawMap(246, 124, ticket, ripFence, leftFenceMin, leftFenceMax, lWRatio, wWRatio);
+                                        smallPreviewMap.MapDraw(nC_Preview, Task.Number, nC_SaveFolder, small: true, laserCut: true);
                                     }
                                 }
                             }
@@ -1852,7 +1852,7 @@ namespace CyteRel.bCUT
                             if (sawingOperation.Machine.CAMModule.Generator.CreateLabelFile)
                             {
                                 LabelImageFile labelImageFile = new LabelImageFile();
-                                labelImageFile.CreateLabelFile(text3, num, Task);
+                                labelImageFile.CreateLabelFile(outputPath, operationIndex, Task);
                             }
                             sawingOperation.Machine.CAMModule.Generator.GenerateList();
                         }
@@ -1860,7 +1860,7 @@ namespace CyteRel.bCUT
                         btnClose.Enabled = enabled;
                     }
                 }
-                num++;
+                operationIndex++;
             }
             EnableButtons();
             OnCutAllEnable();
@@ -1934,10 +1934,10 @@ namespace CyteRel.bCUT
                             {
                                 continue;
                             }
-                            int num = 0;
-                            while (num < sawing.ListScrapSet.Count)
+                            int scrapIndex = 0;
+                            while (scrapIndex < sawing.ListScrapSet.Count)
                             {
-                                IScrapUndo scrapUndo = sawing.ListScrapSet[num];
+                                IScrapUndo scrapUndo = sawing.ListScrapSet[scrapIndex];
                                 ISheetScrap scrap = scrapUndo.Scrap;
                                 if (Program.Context.ObjectExist<SheetScrapSet>(((IUnique)scrap).ID))
                                 {
@@ -1946,14 +1946,14 @@ namespace CyteRel.bCUT
                                     // rolled back.
                                     scrapUndo.Undo();
                                 }
-                                num++;
+                                scrapIndex++;
                             }
                         }
                     }
                 }
                 uint operationCount2 = Task.GetOperationCount<ISawing>();
                 Guid userGuid = Program.Communicator.UserGuid;
-                bool flag = false;
+                bool scrapUsing = false;
                 for (uint j = 0u; j < operationCount2; j++)
                 {
                     ITechnologicalOperation operation2 = Task.GetOperation<ISawing>(j).Operation;
@@ -1965,13 +1965,13 @@ namespace CyteRel.bCUT
                         // passed as 1 or 0.
                         if ((int)sawing2.UseScrapMode > 0)
                         {
-                            flag = true;
+                            scrapUsing = true;
                         }
                     }
                 }
                 // Any exception in this block is reported as a failed save, and OnEndEdit is then
                 // not reached, so the editor stays open.
-                Program.Communicator.TaskLockChange(((IUnique)Task).ID, locked: false, flag ? 1 : 0);
+                Program.Communicator.TaskLockChange(((IUnique)Task).ID, locked: false, scrapUsing ? 1 : 0);
                 if (Program.Communicator.Net && this.OnTestConnect != null)
                 {
                     this.OnTestConnect("OnClose");
@@ -2224,7 +2224,7 @@ namespace CyteRel.bCUT
                     if (operationTabPage != null)
                     {
                         IEdgeCoveringSchema schema = operationTabPage.CuttingTaskControl.EdgeCoveringOperation.Schema;
-                        List<EdgeAlias> list2 = new List<EdgeAlias>();
+                        List<EdgeAlias> aliases = new List<EdgeAlias>();
                         for (int k = 0; k < schema.AliasCount; k++)
                         {
                             EdgeAlias alias = schema.GetAlias(k);
@@ -2241,21 +2241,21 @@ namespace CyteRel.bCUT
                                     alias.Allowance = new MeasuredValue(thickness, MeasureSystem.Millimeter);
                                 }
                             }
-                            list2.Add(alias);
+                            aliases.Add(alias);
                         }
-                        schema.CreateByList(list2);
+                        schema.CreateByList(aliases);
                         operationTabPage.CuttingTaskControl.OnAllowanceChanged(null, EventArgs.Empty);
                     }
                 }
                 // The schema control is then filled from the selected page's schema.
                 IEdgeCoveringSchema selectedSchema = OnSetAllowance();
-                List<EdgeAlias> list3 = new List<EdgeAlias>();
+                List<EdgeAlias> selectedAliases = new List<EdgeAlias>();
                 for (int l = 0; l < selectedSchema.AliasCount; l++)
                 {
                     EdgeAlias alias2 = selectedSchema.GetAlias(l);
-                    list3.Add(alias2);
+                    selectedAliases.Add(alias2);
                 }
-                edgeCoveringShemaControl.OnSetAllowance(list3);
+                edgeCoveringShemaControl.OnSetAllowance(selectedAliases);
             }
         }
 
@@ -2323,7 +2323,7 @@ namespace CyteRel.bCUT
             {
                 IWorkflowOperation iWorkflowOperation = null;
                 CuttingTaskControl cuttingTaskControl = null;
-                bool flag = false;
+                bool newPage = false;
                 if (item._billet != null)
                 {
                     TryFindInBank(item);
@@ -2344,7 +2344,7 @@ namespace CyteRel.bCUT
                         // appears here. Strings.Skip would only label the dialog's cancel button.
                         iWorkflowOperation = CreateNewOperation(item._billet, sawMachine, queryMaterial: false, Strings.Skip);
                         cuttingTaskControl = AttachPage(iWorkflowOperation, activate: false);
-                        flag = true;
+                        newPage = true;
                         // Scraps found for this billet in TryFindInBank become the new operation's
                         // scrap list.
                         if (item._scraps.Count > 0)
@@ -2369,7 +2369,7 @@ namespace CyteRel.bCUT
                         continue;
                     }
                     cuttingTaskControl = AttachPage(iWorkflowOperation, activate: false);
-                    flag = true;
+                    newPage = true;
                 }
                 else
                 {
@@ -2378,12 +2378,12 @@ namespace CyteRel.bCUT
                 }
                 if (importer is XmlImporter || (importer is ExcelImporter && item._edgesSchema != null && item._edgesSchema.Count > 0))
                 {
-                    List<EdgeUtils.ChangePair> list2 = new List<EdgeUtils.ChangePair>();
+                    List<EdgeUtils.ChangePair> renamePairs = new List<EdgeUtils.ChangePair>();
                     IEdgeCoveringSchema schema = cuttingTaskControl.EdgeCoveringOperation.Schema;
                     // A page created for this item takes the imported schema as is, replacing
                     // whatever the template set. A reused page keeps its schema and merges the
                     // imported edges into it.
-                    if (flag)
+                    if (newPage)
                     {
                         schema.Clear();
                         for (int j = 0; j < item._edgesSchema.Count; j++)
@@ -2408,7 +2408,7 @@ namespace CyteRel.bCUT
                         for (int k = 0; k < item._edgesSchema.Count; k++)
                         {
                             Importer.ImportList.EdgeCovering edgeCovering = item._edgesSchema[k];
-                            bool flag2 = false;
+                            bool aliasFound = false;
                             for (int l = 0; l < schema.AliasCount; l++)
                             {
                                 EdgeAlias alias = schema.GetAlias(l);
@@ -2417,7 +2417,7 @@ namespace CyteRel.bCUT
                                 // matching alias is used.
                                 if ((edgeCovering._material == null && alias.Material == null) || (edgeCovering._material != null && alias.Material != null && edgeCovering._material.Name == ((INamed)alias.Material).Name))
                                 {
-                                    flag2 = true;
+                                    aliasFound = true;
                                     // When the names differ, a rename pair is recorded.
                                     // ChangeDetailsEdges later rewrites the imported details to
                                     // use the existing alias name.
@@ -2425,11 +2425,11 @@ namespace CyteRel.bCUT
                                     {
                                         break;
                                     }
-                                    list2.Add(new EdgeUtils.ChangePair(edgeCovering.Alias, alias.Name));
+                                    renamePairs.Add(new EdgeUtils.ChangePair(edgeCovering.Alias, alias.Name));
                                     break;
                                 }
                             }
-                            if (!flag2)
+                            if (!aliasFound)
                             {
                                 // When every alias name in EdgeUtils.EdgeAliases is already taken,
                                 // this returns from DoImport itself, not just from this item. The
@@ -2443,31 +2443,31 @@ namespace CyteRel.bCUT
                                 // A new alias takes the next free name from EdgeUtils.EdgeAliases,
                                 // indexed by the current alias count. If that differs from the
                                 // imported name, details are renamed to it.
-                                int num = schema.AliasCount;
+                                int newIndex = schema.AliasCount;
                                 string from = item._edgesSchema[k].Alias;
-                                string text = EdgeUtils.EdgeAliases[num];
-                                num = schema.AddAlias(text);
-                                string name = schema.GetAlias(num).Name;
-                                schema.GetAlias(num).Allowance = item._edgesSchema[k]._allowance;
-                                schema.GetAlias(num).Material = item._edgesSchema[k]._material;
+                                string newAlias = EdgeUtils.EdgeAliases[newIndex];
+                                newIndex = schema.AddAlias(newAlias);
+                                string name = schema.GetAlias(newIndex).Name;
+                                schema.GetAlias(newIndex).Allowance = item._edgesSchema[k]._allowance;
+                                schema.GetAlias(newIndex).Material = item._edgesSchema[k]._material;
                                 if (from.CompareTo(name) != 0)
                                 {
-                                    list2.Add(new EdgeUtils.ChangePair(from, name));
+                                    renamePairs.Add(new EdgeUtils.ChangePair(from, name));
                                 }
                             }
                         }
                     }
                     for (int m = 0; m < item._detailsInfo.Count; m++)
                     {
-                        object[] array = item._detailsInfo[m];
+                        object[] row = item._detailsInfo[m];
                         // Column 18 of an imported detail row may hold DetailPreprocessing.
                         // Shorter rows, or rows whose cell 18 is null or of another type, are
                         // skipped.
-                        if (array.Length <= 18 || array[18] == null)
+                        if (row.Length <= 18 || row[18] == null)
                         {
                             continue;
                         }
-                        DetailPreprocessing detailPreprocessing = array[18] as DetailPreprocessing;
+                        DetailPreprocessing detailPreprocessing = row[18] as DetailPreprocessing;
                         if (detailPreprocessing == null)
                         {
                             continue;
@@ -2492,16 +2492,16 @@ namespace CyteRel.bCUT
                                 // empty key, which matches an alias with no material.
                                 value = string.Format("{0} {1:F1} {2}", materialName, thickness, Measures.MillimeterShort);
                             }
-                            for (int num2 = 0; num2 < schema.AliasCount; num2++)
+                            for (int aliasIndex = 0; aliasIndex < schema.AliasCount; aliasIndex++)
                             {
-                                EdgeAlias edgeAlias = schema.GetAlias(num2);
+                                EdgeAlias edgeAlias = schema.GetAlias(aliasIndex);
                                 IManufacturingMaterial material = edgeAlias.Material;
-                                string strB = string.Empty;
+                                string aliasMaterialName = string.Empty;
                                 if (material != null)
                                 {
-                                    strB = ((INamed)material).Name;
+                                    aliasMaterialName = ((INamed)material).Name;
                                 }
-                                if (strB == value)
+                                if (aliasMaterialName == value)
                                 {
                                     contourItem._edge = edgeAlias;
                                     break;
@@ -2511,9 +2511,9 @@ namespace CyteRel.bCUT
                     }
                     // Renames are applied only after the contour edges have been linked to
                     // aliases.
-                    if (list2.Count > 0)
+                    if (renamePairs.Count > 0)
                     {
-                        EdgeUtils.ChangeDetailsEdges(item._detailsInfo, list2);
+                        EdgeUtils.ChangeDetailsEdges(item._detailsInfo, renamePairs);
                     }
                 }
                 cuttingTaskControl.DetailsManager.AddDetails(item._detailsInfo, importer.ReplaceDetails, importer.GroupDetails, item._billet, importer.Set);
@@ -2580,16 +2580,16 @@ namespace CyteRel.bCUT
                     continue;
                 }
                 OperationTabPage operationTabPage = (OperationTabPage)control;
-                ISheetBillet billet2 = operationTabPage.CuttingTaskControl.Billet;
+                ISheetBillet pageBillet = operationTabPage.CuttingTaskControl.Billet;
                 // Custom billets are never matched by ID, only by their material properties.
-                if (!(billet is CustomSheetBillet) && ((IUnique)billet).ID == ((IUnique)billet2).ID)
+                if (!(billet is CustomSheetBillet) && ((IUnique)billet).ID == ((IUnique)pageBillet).ID)
                 {
                     return operationTabPage;
                 }
                 // A page matches on equal material name, thickness and isotropy. When checkSize is
                 // set, the sheet dimensions must also be equal. The first page that matches is
                 // returned.
-                if (!(((INamed)billet2.Material).Name != ((INamed)billet.Material).Name) && !(billet2.Material.Thickness != billet.Material.Thickness) && !(((IStructuralMaterial)billet2.Material).Isotropic != ((IStructuralMaterial)billet.Material).Isotropic) && (!checkSize || (checkSize && billet2.Dimension == billet.Dimension)))
+                if (!(((INamed)pageBillet.Material).Name != ((INamed)billet.Material).Name) && !(pageBillet.Material.Thickness != billet.Material.Thickness) && !(((IStructuralMaterial)pageBillet.Material).Isotropic != ((IStructuralMaterial)billet.Material).Isotropic) && (!checkSize || (checkSize && pageBillet.Dimension == billet.Dimension)))
                 {
                     return operationTabPage;
                 }
@@ -2687,7 +2687,7 @@ namespace CyteRel.bCUT
             for (int j = 0; j < listScrapSet.Count; j++)
             {
                 ISheetScrap scrap = listScrapSet[j];
-                bool flag = false;
+                bool alreadyListed = false;
                 for (int k = 0; k < operation.ListScrapSet.Count; k++)
                 {
                     // Scraps are compared by reference. A selected scrap that is already listed is
@@ -2695,11 +2695,11 @@ namespace CyteRel.bCUT
                     if (operation.ListScrapSet[k].Scrap == scrap)
                     {
                         operation.ListScrapSet[k].Used = true;
-                        flag = true;
+                        alreadyListed = true;
                         break;
                     }
                 }
-                if (!flag)
+                if (!alreadyListed)
                 {
                     scrap.Lockeds = Program.Communicator.LockScrapSet(islock: true, ((IUnique)scrap).ID);
                     operation.ListScrapSet.Add(new ScrapUndo(scrap, Program.Communicator.UserGuid));
@@ -2722,9 +2722,9 @@ namespace CyteRel.bCUT
             }
         }
 
-        private List<string> ExportMaterial(int num)
+        private List<string> ExportMaterial(int pageIndex)
         {
-            ISheetBillet billet = ((OperationTabPage)operationsTab.GetControl(num)).CuttingTaskControl.Billet;
+            ISheetBillet billet = ((OperationTabPage)operationsTab.GetControl(pageIndex)).CuttingTaskControl.Billet;
             return new List<string>
             {
                 billet.Dimension.Length.ToString(MeasureSystem.Millimeter, "C"),
@@ -2753,41 +2753,41 @@ namespace CyteRel.bCUT
             return name.Replace('>', '_');
         }
 
-        public string MaterialName(int num, List<string> names)
+        public string MaterialName(int pageIndex, List<string> names)
         {
-            ISheetBillet billet = ((OperationTabPage)operationsTab.GetControl(num)).CuttingTaskControl.Billet;
-            string text = ReplaseChars(((INamed)billet.Material).Name);
+            ISheetBillet billet = ((OperationTabPage)operationsTab.GetControl(pageIndex)).CuttingTaskControl.Billet;
+            string materialName = ReplaseChars(((INamed)billet.Material).Name);
             // Names are cut to 30 characters. On a clash they are cut to 28 and a suffix from 0 to
             // 99 is added, so the result stays within 30. "Board" already present gives "Board0",
             // then "Board1". If all 100 suffixes are taken, the 28-character name is returned and
             // added again.
-            if (text.Length > 30)
+            if (materialName.Length > 30)
             {
-                text = text.Remove(30);
+                materialName = materialName.Remove(30);
             }
-            if (names.Contains(text))
+            if (names.Contains(materialName))
             {
-                if (text.Length > 28)
+                if (materialName.Length > 28)
                 {
-                    text = text.Remove(28);
+                    materialName = materialName.Remove(28);
                 }
                 for (int i = 0; i < 100; i++)
                 {
-                    string text2 = $"{text}{i}";
-                    if (!names.Contains(text2))
+                    string candidate = $"{materialName}{i}";
+                    if (!names.Contains(candidate))
                     {
-                        text = text2;
+                        materialName = candidate;
                         break;
                     }
                 }
             }
-            names.Add(text);
-            return text;
+            names.Add(materialName);
+            return materialName;
         }
 
-        private List<List<string>> ExportDetails(int num)
+        private List<List<string>> ExportDetails(int pageIndex)
         {
-            CuttingTaskControl cuttingTaskControl = ((OperationTabPage)operationsTab.GetControl(num)).CuttingTaskControl;
+            CuttingTaskControl cuttingTaskControl = ((OperationTabPage)operationsTab.GetControl(pageIndex)).CuttingTaskControl;
             IDetailListManager detailsManager = cuttingTaskControl.DetailsManager;
             detailsManager.OnNotify(NotifyCode.UpdateProperties);
             List<List<string>> list = new List<List<string>>();
@@ -2814,48 +2814,48 @@ namespace CyteRel.bCUT
                 {
                     continue;
                 }
-                List<string> list2 = new List<string>();
+                List<string> row = new List<string>();
                 if (detailRows[i].Tag is DetailSet<ISawing, CuttingDetail>)
                 {
                     CuttingDetail template = ((DetailSet<ISawing, CuttingDetail>)detailRows[i].Tag).Template;
-                    list2.Add(template.DetailNumber.ToString());
+                    row.Add(template.DetailNumber.ToString());
                     // Export writes the net size (cut size minus allowance) first, then the cut
                     // size itself.
-                    list2.Add((template.Length - template.LengthAllowance).ToString(MeasureSystem.Millimeter, "C"));
-                    list2.Add((template.Width - template.WidthAllowance).ToString(MeasureSystem.Millimeter, "C"));
-                    list2.Add(((DetailSet<ISawing, CuttingDetail>)detailRows[i].Tag).Count.ToString());
-                    list2.Add(template.CanRotate ? "1" : string.Empty);
-                    list2.Add(template.Length.ToString(MeasureSystem.Millimeter, "C"));
-                    list2.Add(template.Width.ToString(MeasureSystem.Millimeter, "C"));
-                    list2.Add(((NamedUniqueObject)template).Name);
-                    list2.Add(template.Code);
-                    list2.Add(template.Comment);
-                    list2.Add(template.EdgeLen + template.EdgeHig);
+                    row.Add((template.Length - template.LengthAllowance).ToString(MeasureSystem.Millimeter, "C"));
+                    row.Add((template.Width - template.WidthAllowance).ToString(MeasureSystem.Millimeter, "C"));
+                    row.Add(((DetailSet<ISawing, CuttingDetail>)detailRows[i].Tag).Count.ToString());
+                    row.Add(template.CanRotate ? "1" : string.Empty);
+                    row.Add(template.Length.ToString(MeasureSystem.Millimeter, "C"));
+                    row.Add(template.Width.ToString(MeasureSystem.Millimeter, "C"));
+                    row.Add(((NamedUniqueObject)template).Name);
+                    row.Add(template.Code);
+                    row.Add(template.Comment);
+                    row.Add(template.EdgeLen + template.EdgeHig);
                 }
                 else
                 {
                     // Rows without a detail set are read from fixed grid columns. Cells 0, 2, 4
                     // and 5 must be non-null.
-                    list2.Add(dataGridViewRow.Cells[0].Value.ToString());
-                    list2.Add(dataGridViewRow.Cells[2].Value.ToString());
-                    list2.Add(dataGridViewRow.Cells[4].Value.ToString());
-                    list2.Add(dataGridViewRow.Cells[5].Value.ToString());
-                    list2.Add((dataGridViewRow.Cells[3].Value == null) ? string.Empty : "1");
-                    list2.Add((dataGridViewRow.Cells[8].Value == null) ? string.Empty : dataGridViewRow.Cells[8].Value.ToString());
-                    list2.Add((dataGridViewRow.Cells[9].Value == null) ? string.Empty : dataGridViewRow.Cells[9].Value.ToString());
-                    list2.Add((dataGridViewRow.Cells[14].Value == null) ? string.Empty : dataGridViewRow.Cells[14].Value.ToString());
-                    list2.Add((dataGridViewRow.Cells[15].Value == null) ? string.Empty : dataGridViewRow.Cells[15].Value.ToString());
-                    list2.Add((dataGridViewRow.Cells[16].Value == null) ? string.Empty : dataGridViewRow.Cells[16].Value.ToString());
-                    object value = dataGridViewRow.Cells[12].Value;
-                    object value2 = dataGridViewRow.Cells[13].Value;
-                    string text = ((value == null) ? string.Empty : value.ToString());
-                    if (value2 != null)
+                    row.Add(dataGridViewRow.Cells[0].Value.ToString());
+                    row.Add(dataGridViewRow.Cells[2].Value.ToString());
+                    row.Add(dataGridViewRow.Cells[4].Value.ToString());
+                    row.Add(dataGridViewRow.Cells[5].Value.ToString());
+                    row.Add((dataGridViewRow.Cells[3].Value == null) ? string.Empty : "1");
+                    row.Add((dataGridViewRow.Cells[8].Value == null) ? string.Empty : dataGridViewRow.Cells[8].Value.ToString());
+                    row.Add((dataGridViewRow.Cells[9].Value == null) ? string.Empty : dataGridViewRow.Cells[9].Value.ToString());
+                    row.Add((dataGridViewRow.Cells[14].Value == null) ? string.Empty : dataGridViewRow.Cells[14].Value.ToString());
+                    row.Add((dataGridViewRow.Cells[15].Value == null) ? string.Empty : dataGridViewRow.Cells[15].Value.ToString());
+                    row.Add((dataGridViewRow.Cells[16].Value == null) ? string.Empty : dataGridViewRow.Cells[16].Value.ToString());
+                    object edgeLen = dataGridViewRow.Cells[12].Value;
+                    object edgeHig = dataGridViewRow.Cells[13].Value;
+                    string edges = ((edgeLen == null) ? string.Empty : edgeLen.ToString());
+                    if (edgeHig != null)
                     {
-                        text += value2.ToString();
+                        edges += edgeHig.ToString();
                     }
-                    list2.Add(text);
+                    row.Add(edges);
                 }
-                list.Add(list2);
+                list.Add(row);
             }
             // An empty row separates the detail rows from the edge material rows.
             list.Add(new List<string>());
@@ -2885,17 +2885,17 @@ namespace CyteRel.bCUT
             }
         }
 
-        public List<List<string>> FillOperation(int num)
+        public List<List<string>> FillOperation(int pageIndex)
         {
             List<List<string>> list = new List<List<string>>();
             if (Settings.Default.ExportExcelMaterials)
             {
                 // The material row and a blank separator precede the details only when material
                 // export is enabled.
-                list.Add(ExportMaterial(num));
+                list.Add(ExportMaterial(pageIndex));
                 list.Add(new List<string>());
             }
-            List<List<string>> collection = ExportDetails(num);
+            List<List<string>> collection = ExportDetails(pageIndex);
             if (collection.Count > 0)
             {
                 list.AddRange(collection);
@@ -2941,9 +2941,9 @@ namespace CyteRel.bCUT
         private void AddImportTaskInfo(IManufacturingTask newTask, string taskName)
         {
             uint operationCount = newTask.GetOperationCount<ISawing>();
-            for (uint num = 0u; num < operationCount; num++)
+            for (uint operationIndex = 0u; operationIndex < operationCount; operationIndex++)
             {
-                IWorkflowOperation operation = newTask.GetOperation<ISawing>(num);
+                IWorkflowOperation operation = newTask.GetOperation<ISawing>(operationIndex);
                 if (operation == null)
                 {
                     continue;
@@ -2978,15 +2978,15 @@ namespace CyteRel.bCUT
             }
             // The checked operations stay in the copy and become the new task. The unchecked ones
             // are removed from the copy, and the checked ones are then removed from this task.
-            IManufacturingTask iManufacturingTask = _editingTask.Copy();
+            IManufacturingTask newTask = _editingTask.Copy();
             if (separateTaskForm.AddDescription)
             {
                 // At least one material must be checked. Otherwise CheckedItems[0] throws.
                 OperationTabPage operationTabPage = (OperationTabPage)list.CheckedItems[0].Tag;
-                iManufacturingTask.Description = ((INamed)operationTabPage.CuttingTaskControl.Billet.Material).Name;
+                newTask.Description = ((INamed)operationTabPage.CuttingTaskControl.Billet.Material).Name;
             }
-            List<IWorkflowOperation> list2 = new List<IWorkflowOperation>();
-            int operationCount = (int)iManufacturingTask.GetOperationCount<ISawing>();
+            List<IWorkflowOperation> removedOperations = new List<IWorkflowOperation>();
+            int operationCount = (int)newTask.GetOperationCount<ISawing>();
             for (int i = 0; i < operationCount; i++)
             {
                 // List items are matched to operations by position. This relies on
@@ -2994,18 +2994,18 @@ namespace CyteRel.bCUT
                 // operation order.
                 if (!list.Items[i].Checked)
                 {
-                    IWorkflowOperation iWorkflowOperation = iManufacturingTask.GetOperation<ISawing>((uint)i);
+                    IWorkflowOperation iWorkflowOperation = newTask.GetOperation<ISawing>((uint)i);
                     if (iWorkflowOperation != null)
                     {
-                        list2.Add(iWorkflowOperation);
+                        removedOperations.Add(iWorkflowOperation);
                     }
                 }
             }
-            for (int j = 0; j < list2.Count; j++)
+            for (int j = 0; j < removedOperations.Count; j++)
             {
-                iManufacturingTask.DeleteOperation(list2[j]);
+                newTask.DeleteOperation(removedOperations[j]);
             }
-            Program.Communicator.CreateNewTask(iManufacturingTask, Strings.detailHeaderNumber);
+            Program.Communicator.CreateNewTask(newTask, Strings.detailHeaderNumber);
             if (Program.Communicator.Net && this.OnTestConnect != null)
             {
                 this.OnTestConnect("SeparateTask");
@@ -3017,7 +3017,7 @@ namespace CyteRel.bCUT
             }
             string taskName = _editingTask.Name;
             // The details of the new task are tagged with this task's name.
-            AddImportTaskInfo(iManufacturingTask, taskName);
+            AddImportTaskInfo(newTask, taskName);
             // The reduced current task is saved at once.
             OnSaveTask(this, EventArgs.Empty);
             SeparateTaskEnable();
@@ -3135,12 +3135,12 @@ namespace CyteRel.bCUT
                 ((ISawing)operation.Operation).RemoveTicketGroup(0u);
             }
             detailSchedule.Clear();
-            for (int num = 0; num < list.Count; num++)
+            for (int i = 0; i < list.Count; i++)
             {
                 // Each remaining detail comes back as a fresh set holding only its unplaced count.
                 // For example, 10 ordered with 7 placed gives a set of 3.
-                DetailSet<ISawing, CuttingDetail> detailSet = detailSchedule.AddDetail(list[num]._detail);
-                detailSet.UnprocessedCount = list[num]._count;
+                DetailSet<ISawing, CuttingDetail> detailSet = detailSchedule.AddDetail(list[i]._detail);
+                detailSet.UnprocessedCount = list[i]._count;
                 detailSet.State = SetState.Included;
             }
         }
@@ -3149,14 +3149,14 @@ namespace CyteRel.bCUT
         {
             ICuttingTaskManager taskManager;
             int tabCount = operationsTab.TabCount;
-            for (uint num = 0u; (long)num < (long)tabCount; num++)
+            for (uint pageIndex = 0u; (long)pageIndex < (long)tabCount; pageIndex++)
             {
-                taskManager = GetTaskManager(num);
+                taskManager = GetTaskManager(pageIndex);
                 if (!HasUnprocessed(taskManager))
                 {
                     continue;
                 }
-                string name = ((INamed)((OperationTabPage)operationsTab.GetControl((int)num)).CuttingTaskControl.Billet.Material).Name;
+                string name = ((INamed)((OperationTabPage)operationsTab.GetControl((int)pageIndex)).CuttingTaskControl.Billet.Material).Name;
                 ListViewItem listViewItem = new ListViewItem();
                 listViewItem.Text = name;
                 // The tag holds the page's manager, which FixTask later compares against to decide
@@ -3178,36 +3178,36 @@ namespace CyteRel.bCUT
             {
                 return;
             }
-            IManufacturingTask iManufacturingTask = _editingTask.Copy();
-            List<IWorkflowOperation> list2 = new List<IWorkflowOperation>();
-            uint num = iManufacturingTask.GetOperationCount<ISawing>();
-            for (uint num2 = 0u; num2 < num; num2++)
+            IManufacturingTask newTask = _editingTask.Copy();
+            List<IWorkflowOperation> removedOperations = new List<IWorkflowOperation>();
+            uint operationCount = newTask.GetOperationCount<ISawing>();
+            for (uint operationIndex = 0u; operationIndex < operationCount; operationIndex++)
             {
                 // The page index is used as the operation index in the copy, so page order must
                 // match operation order.
-                ICuttingTaskManager taskManager = GetTaskManager(num2);
+                ICuttingTaskManager taskManager = GetTaskManager(operationIndex);
                 // Checked materials keep only their unplaced details in the new task. All other
                 // operations are removed from it, including unchecked ones that still have
                 // unplaced details.
                 if (ContainsMaterial(taskManager, list))
                 {
-                    IWorkflowOperation operation = iManufacturingTask.GetOperation<ISawing>(num2);
+                    IWorkflowOperation operation = newTask.GetOperation<ISawing>(operationIndex);
                     OnlyUnplased(operation);
                     continue;
                 }
-                IWorkflowOperation iWorkflowOperation = iManufacturingTask.GetOperation<ISawing>(num2);
+                IWorkflowOperation iWorkflowOperation = newTask.GetOperation<ISawing>(operationIndex);
                 if (iWorkflowOperation != null)
                 {
-                    list2.Add(iWorkflowOperation);
+                    removedOperations.Add(iWorkflowOperation);
                 }
             }
-            for (int i = 0; i < list2.Count; i++)
+            for (int i = 0; i < removedOperations.Count; i++)
             {
-                iManufacturingTask.DeleteOperation(list2[i]);
+                newTask.DeleteOperation(removedOperations[i]);
             }
             string name = _editingTask.Name;
-            AddImportTaskInfo(iManufacturingTask, name);
-            Program.Communicator.CreateNewTask(iManufacturingTask, Strings.detailHeaderNumber);
+            AddImportTaskInfo(newTask, name);
+            Program.Communicator.CreateNewTask(newTask, Strings.detailHeaderNumber);
             if (Program.Communicator.Net && this.OnTestConnect != null)
             {
                 this.OnTestConnect("FixTask");
@@ -3219,23 +3219,23 @@ namespace CyteRel.bCUT
                     ((ICuttingTaskManager)list.Items[j].Tag).DetailsManager.ClearUnplaced();
                 }
             }
-            uint num3 = 0u;
+            uint pageIndex = 0u;
             // This deletes pages that have no processed details, or whose processed counts are all
             // zero. The index is not advanced after a delete because the following pages shift
             // down. The task is never reduced below one page.
-            while ((long)num3 < (long)operationsTab.TabCount)
+            while ((long)pageIndex < (long)operationsTab.TabCount)
             {
                 if (operationsTab.TabCount == 1)
                 {
                     break;
                 }
-                ICuttingTaskManager taskManager2 = GetTaskManager(num3);
-                if (HasProcessed(taskManager2) && !IsEmpty(taskManager2))
+                ICuttingTaskManager pageManager = GetTaskManager(pageIndex);
+                if (HasProcessed(pageManager) && !IsEmpty(pageManager))
                 {
-                    num3++;
+                    pageIndex++;
                     continue;
                 }
-                ICuttingTaskManager ctrl = ((OperationTabPage)operationsTab.GetControl((int)num3)).CuttingTaskControl;
+                ICuttingTaskManager ctrl = ((OperationTabPage)operationsTab.GetControl((int)pageIndex)).CuttingTaskControl;
                 OnDeleteOperation(ctrl);
             }
         }
@@ -3283,7 +3283,7 @@ namespace CyteRel.bCUT
                 return;
             }
             TicketViewControl ticketView = SelectedOperation.CuttingTaskControl.CuttingManager as TicketViewControl;
-            int num = 0;
+            int stockCount = 0;
             ISheetBillet displayBillet = ticketView.GetDisplayBillet();
             if (displayBillet == null)
             {
@@ -3291,10 +3291,10 @@ namespace CyteRel.bCUT
             }
             if (displayBillet.IsScrap)
             {
-                num = GetScrapsCount(displayBillet);
+                stockCount = GetScrapsCount(displayBillet);
                 // A scrap must have at least one free piece, and a sheet at least one sheet in
                 // stock, before packaging.
-                if (num < 1)
+                if (stockCount < 1)
                 {
                     MessageBox.Show(Strings.NotEnoughScraps, Strings.Warning, MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
                     return;
@@ -3302,8 +3302,8 @@ namespace CyteRel.bCUT
             }
             else
             {
-                num = ticketView.GetSheetsQuantity();
-                if (num < 1)
+                stockCount = ticketView.GetSheetsQuantity();
+                if (stockCount < 1)
                 {
                     MessageBox.Show(Strings.NotEnoughSheets, Strings.Warning, MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
                     return;
@@ -3317,41 +3317,41 @@ namespace CyteRel.bCUT
                 return;
             }
             CuttingTaskControl cuttingTaskControl = SelectedOperation.CuttingTaskControl;
-            uint num2 = (uint)num;
+            uint packageSize = (uint)stockCount;
             for (int i = 0; i < detailList.Count; i++)
             {
-                uint[] array = detailList[i];
+                uint[] detailEntry = detailList[i];
                 // This uses integer division. A detail with quantity 12 and 3 per map allows 4
                 // repeats. The smallest result over all details, capped by the sheet or scrap
-                // count, becomes num2. A zero second element would throw DivideByZeroException.
-                uint num3 = cuttingTaskControl.CalcDetailQuantity(array[0]) / array[1];
-                if (num3 < num2)
+                // count, becomes packageSize. A zero second element would throw DivideByZeroException.
+                uint repeats = cuttingTaskControl.CalcDetailQuantity(detailEntry[0]) / detailEntry[1];
+                if (repeats < packageSize)
                 {
-                    num2 = num3;
+                    packageSize = repeats;
                 }
             }
             // The dialog range is shifted up by one, and Package later receives the chosen size
             // minus one. With 5 sheets and a limit of 4, the dialog offers 2 to 5, and choosing 5
-            // calls Package(4). A limit of 0 leaves num2 at 1, which is rejected.
-            num2++;
-            if (num2 < 2)
+            // calls Package(4). A limit of 0 leaves packageSize at 1, which is rejected.
+            packageSize++;
+            if (packageSize < 2)
             {
                 MessageBox.Show(Strings.NotEnoughDetails, Strings.Warning, MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
                 return;
             }
             // The minimum package size offered is 2, and the maximum is the computed limit, which
             // is also the default.
-            PackageQuantity packageQuantity = new PackageQuantity(2u, num2, num2);
+            PackageQuantity packageQuantity = new PackageQuantity(2u, packageSize, packageSize);
             if (packageQuantity.ShowDialog() != DialogResult.OK)
             {
                 return;
             }
-            num2 = packageQuantity.GetSize();
-            if (num2 >= 2)
+            packageSize = packageQuantity.GetSize();
+            if (packageSize >= 2)
             {
                 Cursor cursor = Cursor;
                 Cursor = Cursors.WaitCursor;
-                ticketView.Package(num2 - 1);
+                ticketView.Package(packageSize - 1);
                 cuttingTaskControl.UpdateDetailsGrid();
                 Cursor = cursor;
             }
