@@ -170,10 +170,9 @@ namespace CyteRel.bCUT
             operationsTab.BackColor = SystemColors.Control;
             operationsTab.Dock = System.Windows.Forms.DockStyle.Fill;
             operationsTab.Manager = this;
-            int num = 19;
             // The task panel must stay at least as wide as the confirm button plus 19 pixels. With
             // a 150-pixel button, this gives 169.
-            taskEditSplit.Panel1MinSize = num + btnConfirm.Width;
+            taskEditSplit.Panel1MinSize = 19 + btnConfirm.Width;
             int panel1MinSize = taskEditSplit.Panel1MinSize;
             System.Drawing.Size size = taskEditSplit.Size;
             size.Width = panel1MinSize;
@@ -879,8 +878,7 @@ namespace CyteRel.bCUT
                     }
                     // Each label is placed in its own LabelDocument.
                     LabelDocument labelDocument = new LabelDocument();
-                    DisplayLabel displayLabel = new DisplayLabel(label);
-                    labelDocument.AddLabel(displayLabel);
+                    labelDocument.AddLabel(new DisplayLabel(label));
                     labelReportDocument.AddLabelDocument(labelDocument);
                 }
             }
@@ -1054,10 +1052,8 @@ namespace CyteRel.bCUT
             btnCreateSet.Text = Strings.Complect;
             if (complect > 1)
             {
-                Button button = btnCreateSet;
-                string text = btnCreateSet.Text;
                 // A count above 1 is shown on the button, so 3 gives "… x 3".
-                button.Text = text + " x " + complect.ToString();
+                btnCreateSet.Text = btnCreateSet.Text + " x " + complect.ToString();
             }
         }
 
@@ -1356,11 +1352,9 @@ namespace CyteRel.bCUT
                                 '\\'
                             };
                             string[] nameParts = materialName.Split(separator);
-                            int num = nameParts.Length;
-                            materialName = nameParts[num - 1];
+                            materialName = nameParts[nameParts.Length - 1];
                         }
-                        string item = ReplaseChars(materialName);
-                        taskMaterials.Add(item);
+                        taskMaterials.Add(ReplaseChars(materialName));
                     }
                 }
                 // The stored copy of the task gets the current header fields before it is
@@ -1875,8 +1869,7 @@ namespace CyteRel.bCUT
                 DetailSet<ISawing, CuttingDetail> current = enumerator.Current;
                 if (Coriavitsa.Unacceptable(current.Template.Code))
                 {
-                    DetailCodePair item = new DetailCodePair(current.Template.Number, current.Template.Code);
-                    list.Add(item);
+                    list.Add(new DetailCodePair(current.Template.Number, current.Template.Code));
                 }
             }
             return list;
@@ -1886,8 +1879,7 @@ namespace CyteRel.bCUT
         {
             // The parent must be a MainForm, or this cast throws.
             MainForm mainForm = (MainForm)Parent;
-            string name = Task.Name;
-            mainForm.UpdateTitle(name);
+            mainForm.UpdateTitle(Task.Name);
         }
 
         public void OnClose(object sender, EventArgs e)
@@ -2103,8 +2095,7 @@ namespace CyteRel.bCUT
                     // number back when the task is closed unsaved.
                     _editingTask.Number = Program.Context.TaskNumber + 1;
                     IUserContext context = Program.Context;
-                    uint num = context.TaskNumber;
-                    context.TaskNumber = num + 1;
+                    context.TaskNumber = context.TaskNumber + 1;
                     _superNew = true;
                 }
                 if (o is Importer)
@@ -2118,8 +2109,7 @@ namespace CyteRel.bCUT
                             IManufacturingTask iManufacturingTask = _editingTask;
                             string format = "{0} {1}";
                             object headerNumber = Strings.detailHeaderNumber;
-                            uint num = _editingTask.Number;
-                            iManufacturingTask.Name = string.Format(format, headerNumber, num.ToString());
+                            iManufacturingTask.Name = string.Format(format, headerNumber, _editingTask.Number.ToString());
                             IManufacturingTask iManufacturingTask2 = _editingTask;
                             iManufacturingTask2.Name = iManufacturingTask2.Name + " - " + fileNameWithoutExtension;
                         }
@@ -2252,8 +2242,7 @@ namespace CyteRel.bCUT
                 List<EdgeAlias> selectedAliases = new List<EdgeAlias>();
                 for (int l = 0; l < selectedSchema.AliasCount; l++)
                 {
-                    EdgeAlias alias2 = selectedSchema.GetAlias(l);
-                    selectedAliases.Add(alias2);
+                    selectedAliases.Add(selectedSchema.GetAlias(l));
                 }
                 edgeCoveringShemaControl.OnSetAllowance(selectedAliases);
             }
@@ -2352,8 +2341,7 @@ namespace CyteRel.bCUT
                             List<IScrapUndo> list = new List<IScrapUndo>();
                             for (int i = 0; i < item._scraps.Count; i++)
                             {
-                                ISheetScrap scrap = item._scraps[i];
-                                list.Add(new ScrapUndo(scrap, Program.Communicator.UserGuid));
+                                list.Add(new ScrapUndo(item._scraps[i], Program.Communicator.UserGuid));
                             }
                             ((ISawing)iWorkflowOperation.Operation).ListScrapSet = list;
                         }
@@ -2541,8 +2529,7 @@ namespace CyteRel.bCUT
                 ISheetBillet foundBillet = list[j];
                 if (foundBillet.IsScrap)
                 {
-                    ISheetScrap item = (ISheetScrap)foundBillet;
-                    i._scraps.Add(item);
+                    i._scraps.Add((ISheetScrap)foundBillet);
                 }
                 else
                 {
@@ -3015,9 +3002,8 @@ namespace CyteRel.bCUT
                 OperationTabPage ctrl = (OperationTabPage)list.CheckedItems[k].Tag;
                 OnDeleteOperation(ctrl.CuttingTaskControl);
             }
-            string taskName = _editingTask.Name;
             // The details of the new task are tagged with this task's name.
-            AddImportTaskInfo(newTask, taskName);
+            AddImportTaskInfo(newTask, _editingTask.Name);
             // The reduced current task is saved at once.
             OnSaveTask(this, EventArgs.Empty);
             SeparateTaskEnable();
@@ -3124,8 +3110,7 @@ namespace CyteRel.bCUT
                 uint unprocessedCount = current.UnprocessedCount;
                 if (unprocessedCount > 0)
                 {
-                    AddedDetails item = new AddedDetails(current.Template, unprocessedCount);
-                    list.Add(item);
+                    list.Add(new AddedDetails(current.Template, unprocessedCount));
                 }
             }
             ISawingInfoDoc infoDocument = ((ISawing)operation.Operation).InfoDocument;
@@ -3205,8 +3190,7 @@ namespace CyteRel.bCUT
             {
                 newTask.DeleteOperation(removedOperations[i]);
             }
-            string name = _editingTask.Name;
-            AddImportTaskInfo(newTask, name);
+            AddImportTaskInfo(newTask, _editingTask.Name);
             Program.Communicator.CreateNewTask(newTask, Strings.detailHeaderNumber);
             if (Program.Communicator.Net && this.OnTestConnect != null)
             {
