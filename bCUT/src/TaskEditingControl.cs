@@ -2451,11 +2451,11 @@ namespace CyteRel.bCUT
                         // Column 18 of an imported detail row may hold DetailPreprocessing.
                         // Shorter rows, or rows whose cell 18 is null or of another type, are
                         // skipped.
-                        if (row.Length <= 18 || row[18] == null)
+                        if (row.Length <= CuttingDetailsGridIndex.Preprocessing || row[CuttingDetailsGridIndex.Preprocessing] == null)
                         {
                             continue;
                         }
-                        DetailPreprocessing detailPreprocessing = row[18] as DetailPreprocessing;
+                        DetailPreprocessing detailPreprocessing = row[CuttingDetailsGridIndex.Preprocessing] as DetailPreprocessing;
                         if (detailPreprocessing == null)
                         {
                             continue;
@@ -2823,18 +2823,18 @@ namespace CyteRel.bCUT
                 {
                     // Rows without a detail set are read from fixed grid columns. Cells 0, 2, 4
                     // and 5 must be non-null.
-                    row.Add(dataGridViewRow.Cells[0].Value.ToString());
-                    row.Add(dataGridViewRow.Cells[2].Value.ToString());
-                    row.Add(dataGridViewRow.Cells[4].Value.ToString());
-                    row.Add(dataGridViewRow.Cells[5].Value.ToString());
-                    row.Add((dataGridViewRow.Cells[3].Value == null) ? string.Empty : "1");
-                    row.Add((dataGridViewRow.Cells[8].Value == null) ? string.Empty : dataGridViewRow.Cells[8].Value.ToString());
-                    row.Add((dataGridViewRow.Cells[9].Value == null) ? string.Empty : dataGridViewRow.Cells[9].Value.ToString());
-                    row.Add((dataGridViewRow.Cells[14].Value == null) ? string.Empty : dataGridViewRow.Cells[14].Value.ToString());
-                    row.Add((dataGridViewRow.Cells[15].Value == null) ? string.Empty : dataGridViewRow.Cells[15].Value.ToString());
-                    row.Add((dataGridViewRow.Cells[16].Value == null) ? string.Empty : dataGridViewRow.Cells[16].Value.ToString());
-                    object edgeLen = dataGridViewRow.Cells[12].Value;
-                    object edgeHig = dataGridViewRow.Cells[13].Value;
+                    row.Add(dataGridViewRow.Cells[CuttingDetailsGridIndex.Number].Value.ToString());
+                    row.Add(dataGridViewRow.Cells[CuttingDetailsGridIndex.Length].Value.ToString());
+                    row.Add(dataGridViewRow.Cells[CuttingDetailsGridIndex.Width].Value.ToString());
+                    row.Add(dataGridViewRow.Cells[CuttingDetailsGridIndex.Quantity].Value.ToString());
+                    row.Add((dataGridViewRow.Cells[CuttingDetailsGridIndex.Rotate].Value == null) ? string.Empty : "1");
+                    row.Add((dataGridViewRow.Cells[CuttingDetailsGridIndex.LengthAllowance].Value == null) ? string.Empty : dataGridViewRow.Cells[CuttingDetailsGridIndex.LengthAllowance].Value.ToString());
+                    row.Add((dataGridViewRow.Cells[CuttingDetailsGridIndex.WidthAllowance].Value == null) ? string.Empty : dataGridViewRow.Cells[CuttingDetailsGridIndex.WidthAllowance].Value.ToString());
+                    row.Add((dataGridViewRow.Cells[CuttingDetailsGridIndex.Name].Value == null) ? string.Empty : dataGridViewRow.Cells[CuttingDetailsGridIndex.Name].Value.ToString());
+                    row.Add((dataGridViewRow.Cells[CuttingDetailsGridIndex.Code].Value == null) ? string.Empty : dataGridViewRow.Cells[CuttingDetailsGridIndex.Code].Value.ToString());
+                    row.Add((dataGridViewRow.Cells[CuttingDetailsGridIndex.Comment].Value == null) ? string.Empty : dataGridViewRow.Cells[CuttingDetailsGridIndex.Comment].Value.ToString());
+                    object edgeLen = dataGridViewRow.Cells[CuttingDetailsGridIndex.EdgeLen].Value;
+                    object edgeHig = dataGridViewRow.Cells[CuttingDetailsGridIndex.EdgeHig].Value;
                     string edges = ((edgeLen == null) ? string.Empty : edgeLen.ToString());
                     if (edgeHig != null)
                     {
