@@ -109,14 +109,14 @@ namespace CyteRel.bCUT.Reporting
         /// 0, 1 and 2 give the detail, offcut and map section titles; any other value gives the
         /// layout title.
         /// </summary>
-        StringRect HeaderString(uint num)
+        StringRect HeaderString(uint section)
         {
             StringRect header;
-            if (num == 0)
+            if (section == 0)
                 header = new StringRect(ReportTitles.DetailTables);
-            else if (num == 1)
+            else if (section == 1)
                 header = new StringRect(ReportTitles.ScrapsTables);
-            else if (num == 2)
+            else if (section == 2)
                 header = new StringRect(ReportTitles.MapsTables);
             else
                 header = new StringRect(Properties.Strings.DetailReport);

@@ -341,12 +341,12 @@ namespace CyteRel.bCUT.Reporting
 				TableRow	row = new TableRow();
 
 				// Число строк в таблице
-				uint num = this._materialsTable.RowsCount - 1;
+				uint rowNumber = this._materialsTable.RowsCount - 1;
 				if ( this._materialsTable.RowsAsHeader < 3 )
 				{
-					num++;
+					rowNumber++;
 				}
-                row.AddCell(string.Format("{0}", num), StringRect.TextAlignmentType.Right);
+                row.AddCell(string.Format("{0}", rowNumber), StringRect.TextAlignmentType.Right);
 
                 string border = "/";
 				SquareDimension	dim = billet.Dimension;

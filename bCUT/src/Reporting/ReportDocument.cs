@@ -138,16 +138,16 @@ namespace CyteRel.bCUT.Reporting
 		{
 			Rectangle	rect = context._viewRect;
 
-			uint num = 0;
+			uint pageNumber = 0;
 			PointF	p = new PointF( 0, 0 );
 			for ( int i = 0; i < this._labels.Count; i++ )
 			{
-                // Every label is placed at the origin on page 0. num and p never change in this
+                // Every label is placed at the origin on page 0. pageNumber and p never change in this
                 // loop.
                 PageBlock newblock = ((PageBlock)_labels[i]).RecalcLayout((IPrintContext)context, rect);
                 newblock.TopMargin = new SizeF(0, 0);
                 newblock.DocPosition = p;
-				newblock.PageNumber = num;
+				newblock.PageNumber = pageNumber;
 				MergeSize( _labels[i] );
 			}
 		}

@@ -366,25 +366,25 @@ namespace CyteRel.WinApp.Extensions
 			/// then each sketch will be printed on a new page
 			/// via PrintPage event
 			/// The sketches will be sored in the int array : mColumnPoints
-			int a = 0;
-			// a is the first visible column; it stays 0 if none is visible.
+			int startColumn = 0;
+			// startColumn is the first visible column; it stays 0 if none is visible.
 			for (int i = 0; i < _gridView.Columns.Count; i++)
 			{
 				if (_gridView.Columns[i].Visible)
 				{
-					a = i;
+					startColumn = i;
 					break;
 				}
 			}
 
-			// c is one past the last visible column; it stays Columns.Count if none is visible.
-			int c = _gridView.Columns.Count;
+			// endColumn is one past the last visible column; it stays Columns.Count if none is visible.
+			int endColumn = _gridView.Columns.Count;
 
 			for (int i = _gridView.Columns.Count - 1; i >= 0; i--)
 			{
 				if (_gridView.Columns[i].Visible)
 				{
-					c = i + 1;
+					endColumn = i + 1;
 					break;
 				}
 			}
@@ -407,20 +407,20 @@ namespace CyteRel.WinApp.Extensions
 						if (backupWidth > pr)
 						{
 							backupWidth -= ColumnsWidth[i];
-							mColumnPoints.Add(new int[] { a, c });
+							mColumnPoints.Add(new int[] { startColumn, endColumn });
 							mColumnPointsWidth.Add(backupWidth);
-							a = i;
+							startColumn = i;
 							backupWidth = ColumnsWidth[i];
 						}
 					}
 					// Advances even for hidden columns, so a sketch range can include hidden
 					// columns; drawing skips them.
-					c = i + 1;
+					endColumn = i + 1;
 				}
 			}
 			// The last sketch is always added, so at least one exists. A grid that fits gets a
 			// single sketch with the full width.
-			mColumnPoints.Add(new int[] { a, c });
+			mColumnPoints.Add(new int[] { startColumn, endColumn });
 			mColumnPointsWidth.Add(backupWidth);
 			mColumnPoint = 0;
 		}
