@@ -153,9 +153,9 @@ namespace CyteRel.bCUT
         {
             get
             {
-                string s = edtSetCount.Text;
-                double r = new drarebex.ui.ArithmeticParser().Parse( s);
-                return (uint)r;
+                string text = edtSetCount.Text;
+                double parsed = new drarebex.ui.ArithmeticParser().Parse( text);
+                return (uint)parsed;
             }
         }
         
@@ -174,14 +174,14 @@ namespace CyteRel.bCUT
                 }
                 else
                 {
-                    string s = ((TextBox)sender).Text;
-                    int len = s.Length;
+                    string text = ((TextBox)sender).Text;
+                    int len = text.Length;
                     // Only plain digits pass, so "-3", "1.5" or "2+2" are rejected here even
                     // though the parser below could evaluate them.
                     for( int i = 0; i < len; i++)
                     {
-                        if( (s[i] < '0') ||
-                            (s[i] > '9'))
+                        if( (text[i] < '0') ||
+                            (text[i] > '9'))
                         {
                             error = Properties.Strings.Error_NotANumber;
                             base.OnInputError(sender, error);
@@ -194,8 +194,8 @@ namespace CyteRel.bCUT
                         // 1. Both cases cap it at 100000, so "1" is rejected from a task but
                         // accepted otherwise.
                         int low = _fromTask? 2 : 1;
-                        double r = new drarebex.ui.ArithmeticParser().Parse( s);
-                        uint value = (uint)r;
+                        double parsed = new drarebex.ui.ArithmeticParser().Parse( text);
+                        uint value = (uint)parsed;
                         if( value < low || (value > 100000))
                         {
                             error = Properties.Strings.Error_NotDiapazon;

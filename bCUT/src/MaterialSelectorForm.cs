@@ -520,25 +520,25 @@ namespace CyteRel.bCUT
 
 				// Sheet and offcut editors are paired so the error is recomputed for the pair and
 				// shown or cleared on both.
-				NamedValueEditor editor1 = null;
+				NamedValueEditor pairedEditor = null;
 
 				if ( editor == edtLength )
-					editor1 = edtScrapLength;
+					pairedEditor = edtScrapLength;
 				else if ( editor == edtScrapLength )
-					editor1 = edtLength;
+					pairedEditor = edtLength;
 				else if ( editor == edtWidth )
-					editor1 = edtScrapWidth;
+					pairedEditor = edtScrapWidth;
 				else if ( editor == edtScrapWidth )
-					editor1 = edtWidth;
+					pairedEditor = edtWidth;
 
-				if ( editor1 != null )
+				if ( pairedEditor != null )
 				{
 					// For a valid value the pair check overrides any error found above, so the
 					// result depends only on this comparison.
 					if ( editor.IsValid ) error = string.Empty;
 					if ( editor == edtLength || editor == edtWidth )
 					{
-						if ( error.Length == 0 && editor.Value < editor1.Value && bigDelta( editor.Value, editor1.Value ) )
+						if ( error.Length == 0 && editor.Value < pairedEditor.Value && bigDelta( editor.Value, pairedEditor.Value ) )
 						{
 							editor.State = TDVR.TDVR_INVALID;
 							error = Properties.Strings.DimBilletLessScrap;
@@ -546,14 +546,14 @@ namespace CyteRel.bCUT
 					}
 					else
 					{
-						if ( error.Length == 0 && editor.Value > editor1.Value && bigDelta( editor.Value, editor1.Value ) )
+						if ( error.Length == 0 && editor.Value > pairedEditor.Value && bigDelta( editor.Value, pairedEditor.Value ) )
 						{
 							editor.State = TDVR.TDVR_INVALID;
 							error = Properties.Strings.DimBilletLessScrap;
 						}
 					}
 					errorEdits.SetError( editor, error );
-					errorEdits.SetError( editor1, error );
+					errorEdits.SetError( pairedEditor, error );
 				}
 			}
 

@@ -34,13 +34,13 @@ namespace CyteRel.bCUT.Comparer
         {
             // The cast throws if the other item is not a BoolItem, so every row must put the same
             // item type in a given column.
-            var b = (BoolItem) si;
+            var boolItem = (BoolItem) si;
 
             // Orders false before true, so in ascending order rows without defects come first.
-            if (_value && !b._value)
+            if (_value && !boolItem._value)
                 return 1;
 
-            if (!_value && b._value)
+            if (!_value && boolItem._value)
                 return -1;
             
             return 0;
@@ -70,14 +70,14 @@ namespace CyteRel.bCUT.Comparer
         public override int compareTo(SortItem si)
         {
             // The cast throws unless both items in the column are DoubleItem.
-            var d = (DoubleItem) si;
+            var doubleItem = (DoubleItem) si;
 
             // A NaN is neither greater nor less than any value, so it compares equal to everything
             // and leaves its place in the sort unpredictable.
-            if (_value > d._value)
+            if (_value > doubleItem._value)
                 return 1;
 
-            if (_value < d._value)
+            if (_value < doubleItem._value)
                 return -1;
             
             return 0;
@@ -109,14 +109,14 @@ namespace CyteRel.bCUT.Comparer
         public override int compareTo(SortItem si)
         {
             // The cast throws unless both items in the column are IntItem.
-            var i = (IntItem) si;
+            var intItem = (IntItem) si;
 
             // Uses explicit comparisons rather than subtraction, so values near int.MinValue or
             // int.MaxValue cannot overflow the result.
-            if (_value > i._value)
+            if (_value > intItem._value)
                 return 1;
 
-            if (_value < i._value)
+            if (_value < intItem._value)
                 return -1;
 
             return 0;
@@ -199,15 +199,15 @@ namespace CyteRel.bCUT.Comparer
             if (si2 == null)
                 return 1;
 
-            var i = si1.compareTo(si2);
+            var result = si1.compareTo(si2);
 
-            if (i != 0)
+            if (result != 0)
             {
                 if (_sortDir == SORT_BY_INCREASE)
-                    return i;
+                    return result;
                 // Negates the result for descending order; the result is only ever -1, 0 or 1 for
                 // these items, so negating it cannot overflow.
-                return -1*i;
+                return -1*result;
             }
             return 0;
         }
@@ -328,8 +328,8 @@ namespace CyteRel.bCUT.Comparer
             var wane = $"{waneTop}×{waneLeft}×{waneBottom}×{waneRight}";
             // The wane is compared as text, ordinally, so "10×…" sorts before "9×…".
             _sortItem[3] = new StringItem(wane);
-            var q = Program.Communicator.GetFreeQuantity(_scrap);
-            _sortItem[4] = new IntItem(q);
+            var freeQuantity = Program.Communicator.GetFreeQuantity(_scrap);
+            _sortItem[4] = new IntItem(freeQuantity);
             _sortItem[5] = new StringItem(_scrap.Comment);
         }
 
