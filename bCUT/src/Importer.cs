@@ -261,7 +261,7 @@ namespace CyteRel.bCUT {
                 this._edgesSchema.Insert(0, new EdgeCovering());
                 string edgeFirstName = "A";
                 for (int i = 0; i < this._edgesSchema.Count; i++) {
-                    int schemaFirst = (int)char.ConvertToUtf32(edgeFirstName, 0);
+                    int schemaFirst = char.ConvertToUtf32(edgeFirstName, 0);
                     this._edgesSchema[i]._sortedName = char.ConvertFromUtf32(schemaFirst + i);
                 }
             }
@@ -284,7 +284,7 @@ namespace CyteRel.bCUT {
                         this._edgesSchema[i]._sortedName = "A";
                     }
                     else {
-                        int schemaFirst = (int)char.ConvertToUtf32(edgeFirstName, 0);
+                        int schemaFirst = char.ConvertToUtf32(edgeFirstName, 0);
                         this._edgesSchema[i]._sortedName = char.ConvertFromUtf32(schemaFirst + i);
                     }
                 }
@@ -347,7 +347,7 @@ namespace CyteRel.bCUT {
                 // given above. Slots with a material keep their sorted alias.
                 for (int i = 1; i < count; i++) {
                     if (this._edgesSchema[i]._material == null) {
-                        int schemaFirst = (int)char.ConvertToUtf32(edgeFirstName, 0);
+                        int schemaFirst = char.ConvertToUtf32(edgeFirstName, 0);
                         this._edgesSchema[i]._sortedName = char.ConvertFromUtf32(schemaFirst + i);
                     }
                     else {

@@ -96,7 +96,7 @@ namespace CyteRel.bCUT.Reporting
             ISawingInfoDoc idoc = operation.InfoDocument;
             // Every ticket of every group goes into one DetailsCounter, so the same detail cut on
             // several sheets is listed once with its count added up.
-            uint gCount = (uint)idoc.TicketGroupsCount;
+            uint gCount = idoc.TicketGroupsCount;
             DetailsCounter det = new DetailsCounter();
             for (uint gNum = 0; gNum < gCount; gNum++)
             {

@@ -372,9 +372,9 @@ namespace CyteRel.bCUT.Reporting
         MeasuredValue area = billetInfo.area;
         writer.WriteElementString("TotalSheets", sheets.ToString());
         writer.WriteElementString("TotalArea", area.ToString("Z3"));
-        uint details = (uint)billetInfo.details;
+        uint details = billetInfo.details;
         MeasuredValue detailsArea = billetInfo.detailsArea;
-        uint scrapsCount = (uint)billetInfo.scrapsCount;
+        uint scrapsCount = billetInfo.scrapsCount;
         MeasuredValue scrapsArea = billetInfo.scrapsArea;
         writer.WriteElementString("DetailsCount", details.ToString());
         writer.WriteElementString("DetailsArea", detailsArea.ToString("Z3"));

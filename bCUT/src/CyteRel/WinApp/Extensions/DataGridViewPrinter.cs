@@ -138,13 +138,13 @@ namespace CyteRel.WinApp.Extensions
 				// landscape. PageWidth is then always the horizontal extent as printed.
 				if (_printDocument.DefaultPageSettings.Landscape == false)
 				{
-					PageWidth = (float)area.Width;
-					PageHeight = (float)area.Height;
+					PageWidth = area.Width;
+					PageHeight = area.Height;
 				}
 				else
 				{
-					PageHeight = (float)area.Width;
-					PageWidth = (float)area.Height;
+					PageHeight = area.Width;
+					PageWidth = area.Height;
 				}
 			}
 		}
