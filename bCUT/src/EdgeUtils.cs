@@ -1,4 +1,5 @@
 using System.Collections.Generic;
+using CyteRel.bCUT.Controls;
 using CyteRel.Works.Manufacturing;
 
 namespace CyteRel.bCUT
@@ -82,9 +83,9 @@ namespace CyteRel.bCUT
 					// Edge codes are read from row indexes 12 and 13. Null rows, short rows and
 					// null cells are left untouched, and any cell that is processed is stored back
 					// as a string.
-					if (row.Length >= 13 && row[12] != null)
+					if (row.Length >= 13 && row[CuttingDetailsGridIndex.EdgeLen] != null)
 					{
-						string edge = row[12].ToString();
+						string edge = row[CuttingDetailsGridIndex.EdgeLen].ToString();
 						string boofer = edge;
 						for (int j = 0; j < changePair.Count; j++)
 						{
@@ -94,12 +95,12 @@ namespace CyteRel.bCUT
 							{ boofer = boofer[0] + changePair[j].to; }
 						}
 
-						row[12] = boofer;
+						row[CuttingDetailsGridIndex.EdgeLen] = boofer;
 					}
 
-					if (row.Length >= 14 && row[13] != null)
+					if (row.Length >= 14 && row[CuttingDetailsGridIndex.EdgeHig] != null)
 					{
-						string edge = row[13].ToString();
+						string edge = row[CuttingDetailsGridIndex.EdgeHig].ToString();
 						string boofer = edge;
 						for (int j = 0; j < changePair.Count; j++)
 						{
@@ -108,7 +109,7 @@ namespace CyteRel.bCUT
 							if (edge.Length > 1 && edge[1] == changePair[j].from[0])
 							{ boofer = boofer[0] + changePair[j].to; }
 						}
-						row[13] = boofer;
+						row[CuttingDetailsGridIndex.EdgeHig] = boofer;
 					}
 				}
 			}

@@ -1,4 +1,5 @@
 using drarebex.ui;
+using CyteRel.bCUT.Controls;
 using CyteRel.PDM;
 using CyteRel.Works.Assets;
 using CyteRel.Works.Core;
@@ -413,7 +414,7 @@ namespace CyteRel.bCUT
         /// </summary>
         void AddReadDetail(XmlReader reader, bool simple)
         {
-            object[] detail = new object[20]; //массив, который будет представлять собой деталь
+            object[] detail = new object[CuttingDetailsGridIndex.LastXmlData]; //массив, который будет представлять собой деталь
             ImportList.EdgeCovering edgeAliasBottom = null;
             ImportList.EdgeCovering edgeAliasTop = null;
             ImportList.EdgeCovering edgeAliasRight = null;
@@ -437,7 +438,7 @@ namespace CyteRel.bCUT
                 if (reader.NodeType == XmlNodeType.Element)
                 {
                     if (reader.Name == "QTY")
-                        detail[5] = reader.ReadElementContentAsInt();
+                        detail[CuttingDetailsGridIndex.Quantity] = reader.ReadElementContentAsInt();
                     else if (reader.Name == "SIZEX")
                         lengthSize = XMLUtil.ReadDouble(reader, 1);
                     else if (reader.Name == "SIZEY")
@@ -448,12 +449,12 @@ namespace CyteRel.bCUT
                         // Length and width are stored as formatted strings because AddDetail
                         // parses them back with ArithmeticParser. Slot 2 holds the length and slot
                         // 4 the width.
-                        detail[2] = Typography.FormatValue(blankLength, 1, true);
+                        detail[CuttingDetailsGridIndex.Length] = Typography.FormatValue(blankLength, 1, true);
                     }
                     else if (reader.Name == "BLANKSIZEY")
                     {
                         blankWidth = XMLUtil.ReadDouble(reader, 1);
-                        detail[4] = Typography.FormatValue(blankWidth, 1, true);
+                        detail[CuttingDetailsGridIndex.Width] = Typography.FormatValue(blankWidth, 1, true);
                     }
                     else if (reader.Name == "BOT_NORM")
                     {
@@ -467,11 +468,11 @@ namespace CyteRel.bCUT
                         preprocessing._botNorm = botNorm;
                     }
                     else if (reader.Name == "NAME")
-                        detail[14] = reader.ReadElementStringContent();
+                        detail[CuttingDetailsGridIndex.Name] = reader.ReadElementStringContent();
                     else if (reader.Name == "CODE")
-                        detail[15] = reader.ReadElementStringContent();
+                        detail[CuttingDetailsGridIndex.Code] = reader.ReadElementStringContent();
                     else if (reader.Name == "COMMENT")
-                        detail[16] = reader.ReadElementStringContent();
+                        detail[CuttingDetailsGridIndex.Comment] = reader.ReadElementStringContent();
                     else if (reader.Name == "EDGEBOT")
                         edgeAliasBottom = ReadEdgeNode(reader);
                     else if (reader.Name == "EDGETOP")
@@ -537,8 +538,8 @@ namespace CyteRel.bCUT
                                 // so element order in the file decides what the face or back row
                                 // contains. Values are copied as strings so that later changes to
                                 // the main row do not reach this row.
-                                object[] temp = new object[20];
-                                for (int i = 0; i < 20; i++)
+                                object[] temp = new object[CuttingDetailsGridIndex.LastXmlData];
+                                for (int i = 0; i < CuttingDetailsGridIndex.LastXmlData; i++)
                                 {
                                     if (detail[i] != null)
                                         temp[i] = String.Copy(detail[i].ToString());
@@ -558,7 +559,7 @@ namespace CyteRel.bCUT
             // contour steps for plain parts.
             if (preprocessing.NotEmpty(false))
             {
-                detail[18] = preprocessing;
+                detail[CuttingDetailsGridIndex.Preprocessing] = preprocessing;
             }
             if (billet != null)
             {
@@ -680,8 +681,8 @@ namespace CyteRel.bCUT
 
                 }
                 // Slot 7 is true only when no TEXTUREANG was given.
-                detail[19] = botNorm;
-                detail[7] = !textureAugSet;
+                detail[CuttingDetailsGridIndex.BotNorm] = botNorm;
+                detail[CuttingDetailsGridIndex.CanRotate] = !textureAugSet;
                 AddDetail(detail, billet, edgeAliasBottom, edgeAliasTop, edgeAliasRight, edgeAliasLeft, edgeAliasLB, edgeAliasLT, edgeAliasRT, edgeAliasRB, edgeAliasList, textureAng, simple);
             }
         }
@@ -766,25 +767,25 @@ namespace CyteRel.bCUT
                                                                   ImportList.EdgeCovering edgeAliasLB, ImportList.EdgeCovering edgeAliasLT, ImportList.EdgeCovering edgeAliasRT, ImportList.EdgeCovering edgeAliasRB,
                                                                   List<ImportList.EdgeCovering> edgeAliasList, double textureAng, bool simple)
         {
-            if (detail[2] is null || detail[4] is null)
+            if (detail[CuttingDetailsGridIndex.Length] is null || detail[CuttingDetailsGridIndex.Width] is null)
                 return;
             ArithmeticParser _parser = new ArithmeticParser();
-            double length = _parser.Parse(detail[2].ToString());
-            double width = _parser.Parse(detail[4].ToString());
+            double length = _parser.Parse(detail[CuttingDetailsGridIndex.Length].ToString());
+            double width = _parser.Parse(detail[CuttingDetailsGridIndex.Width].ToString());
             if (length == 0 || width == 0)
                 return;
             if (textureAng != 0)
             {
-                if (detail[18] != null)
+                if (detail[CuttingDetailsGridIndex.Preprocessing] != null)
                 {
-                    DetailPreprocessing prepr = detail[18] as DetailPreprocessing;
+                    DetailPreprocessing prepr = detail[CuttingDetailsGridIndex.Preprocessing] as DetailPreprocessing;
                     // The preprocessing turns by the negative texture angle. Length and width are
                     // taken from the rotation result only when RotateSide reports success.
                     if (prepr.RotateSide(-textureAng, ref width, ref length))
                     {
                         prepr.TextureAng = -textureAng;
-                        detail[2] = length;
-                        detail[4] = width;
+                        detail[CuttingDetailsGridIndex.Length] = length;
+                        detail[CuttingDetailsGridIndex.Width] = width;
                     }
                 }
                 // At ±90 degrees, within 0.001 rad, the sides turn one step: left takes the bottom
@@ -805,7 +806,7 @@ namespace CyteRel.bCUT
                     edgeAliasLT = swop;
                 }
             }
-            detail[1] = true;
+            detail[CuttingDetailsGridIndex.Included] = true;
             if (billet != null)
             {
                 ImportList list = GetImportList(billet);
@@ -842,8 +843,8 @@ namespace CyteRel.bCUT
                                 edges_left_bottom = edges;
                                 edges = temp;
                             }
-                            detail[13] = edges;
-                            detail[12] = edges_left_bottom;
+                            detail[CuttingDetailsGridIndex.EdgeHig] = edges;
+                            detail[CuttingDetailsGridIndex.EdgeLen] = edges_left_bottom;
                         }
                         // Later contour alias lookups use the list's schema.
                         edgeAliasList = list._edgesSchema;
@@ -867,16 +868,16 @@ namespace CyteRel.bCUT
                 // A part up to 0.1 mm longer than the sheet is clamped to the sheet size. For
                 // example, 2800.05 on a 2800 sheet becomes 2800, while 2800.2 is left unchanged.
                 if (length > billet._length.ToMillimeter && length - billet._length.ToMillimeter < 0.1)
-                    detail[2] = billet._length.ToMillimeter;
+                    detail[CuttingDetailsGridIndex.Length] = billet._length.ToMillimeter;
                 if (width > billet._width.ToMillimeter && width - billet._width.ToMillimeter < 0.1)
-                    detail[4] = billet._width.ToMillimeter;
-                if (detail[18] != null)
+                    detail[CuttingDetailsGridIndex.Width] = billet._width.ToMillimeter;
+                if (detail[CuttingDetailsGridIndex.Preprocessing] != null)
                 {
-                    DetailPreprocessing prepr = detail[18] as DetailPreprocessing;
+                    DetailPreprocessing prepr = detail[CuttingDetailsGridIndex.Preprocessing] as DetailPreprocessing;
                     // The sizes are parsed again because clamping or rotation may have changed
                     // slots 2 and 4.
-                    length = _parser.Parse(detail[2].ToString());
-                    width = _parser.Parse(detail[4].ToString());
+                    length = _parser.Parse(detail[CuttingDetailsGridIndex.Length].ToString());
+                    width = _parser.Parse(detail[CuttingDetailsGridIndex.Width].ToString());
                     if (prepr.Contour != null && prepr.Sawcut != null)
                         prepr.Sawcut.CalcBase(prepr.Contour, width, length);
                     // For shaped and bent boards, contour edges override edge letters. A contour
@@ -935,8 +936,8 @@ namespace CyteRel.bCUT
                                     }
                                 }
                             }
-                            object left = detail[12];
-                            object right = detail[13];
+                            object left = detail[CuttingDetailsGridIndex.EdgeLen];
+                            object right = detail[CuttingDetailsGridIndex.EdgeHig];
                             // "AA" is the default for both pairs when no edges string was set.
                             // Slot 12 takes top in its first letter and bottom in its second. Slot
                             // 13 takes left in its first letter and right in its second.
@@ -986,8 +987,8 @@ namespace CyteRel.bCUT
                                     rightStr = new string(new char[] { l, r });
                                 }
                             }
-                            detail[13] = rightStr;
-                            detail[12] = leftStr;
+                            detail[CuttingDetailsGridIndex.EdgeHig] = rightStr;
+                            detail[CuttingDetailsGridIndex.EdgeLen] = leftStr;
                         }
                     }
                 }
@@ -1158,17 +1159,17 @@ namespace CyteRel.bCUT
                     if (reader.Name == XML.Detail)
                     {
                         var detail = ReadDetail(reader, list);
-                        if (detail[2] is null || detail[4] is null)
+                        if (detail[CuttingDetailsGridIndex.Length] is null || detail[CuttingDetailsGridIndex.Width] is null)
                             continue;
                         drarebex.ui.ArithmeticParser _parser = new drarebex.ui.ArithmeticParser();
-                        double length = _parser.Parse(detail[2].ToString());
-                        double width = _parser.Parse(detail[4].ToString());
+                        double length = _parser.Parse(detail[CuttingDetailsGridIndex.Length].ToString());
+                        double width = _parser.Parse(detail[CuttingDetailsGridIndex.Width].ToString());
                         if (length == 0 || width == 0)
                             continue;
                         if (length > _billet._length.ToMillimeter && length - _billet._length.ToMillimeter < 0.1)
-                            detail[2] = _billet._length.ToMillimeter;
+                            detail[CuttingDetailsGridIndex.Length] = _billet._length.ToMillimeter;
                         if (width > _billet._width.ToMillimeter && width - _billet._width.ToMillimeter < 0.1)
-                            detail[4] = _billet._width.ToMillimeter;
+                            detail[CuttingDetailsGridIndex.Width] = _billet._width.ToMillimeter;
                         list._detailsInfo.Add(detail);
                     }
                     else if (reader.Name == XML.EdgeCoveringSchema)
@@ -1246,7 +1247,7 @@ namespace CyteRel.bCUT
 
         object[] ReadDetail(XmlReader reader, ImportList list)
         {
-            object[] detail = new object[20];
+            object[] detail = new object[CuttingDetailsGridIndex.LastXmlData];
             bool preRotate = false;
 
             int depth = reader.Depth;
@@ -1255,11 +1256,11 @@ namespace CyteRel.bCUT
                 if (reader.NodeType == XmlNodeType.Element)
                 {
                     if (reader.Name == XML.Length)
-                        detail[2] = XMLUtil.ReadElementAsDouble(reader, 1);
+                        detail[CuttingDetailsGridIndex.Length] = XMLUtil.ReadElementAsDouble(reader, 1);
                     if (reader.Name == XML.Width)
-                        detail[4] = XMLUtil.ReadElementAsDouble(reader, 1);
+                        detail[CuttingDetailsGridIndex.Width] = XMLUtil.ReadElementAsDouble(reader, 1);
                     if (reader.Name == XML.Amount)
-                        detail[5] = reader.ReadElementContentAsString();
+                        detail[CuttingDetailsGridIndex.Quantity] = reader.ReadElementContentAsString();
                     if (reader.Name == XML.Rotated)
                     {
                         bool val = false;
@@ -1276,7 +1277,7 @@ namespace CyteRel.bCUT
                             throw new XmlException(String.Format("Invalid boolean value: {0} excected 'true' or 'false'", elementContentAsString));
                         // An empty rotate element counts as false. Any text other than true or
                         // false aborts the file.
-                        detail[7] = val;
+                        detail[CuttingDetailsGridIndex.CanRotate] = val;
                     }
                     if (reader.Name == XML.Edges)
                     {
@@ -1300,26 +1301,26 @@ namespace CyteRel.bCUT
                             }
                             if (!preRotate)
                             {
-                                detail[13] = edges;
-                                detail[12] = edges_left_bottom;
+                                detail[CuttingDetailsGridIndex.EdgeHig] = edges;
+                                detail[CuttingDetailsGridIndex.EdgeLen] = edges_left_bottom;
                             }
                             else
                             {
-                                detail[13] = edges_left_bottom;
-                                detail[12] = edges;
+                                detail[CuttingDetailsGridIndex.EdgeHig] = edges_left_bottom;
+                                detail[CuttingDetailsGridIndex.EdgeLen] = edges;
                             }
                         }
                     }
                     if (reader.Name == XML.Name)
-                        detail[14] = reader.ReadElementStringContent();
+                        detail[CuttingDetailsGridIndex.Name] = reader.ReadElementStringContent();
                     if (reader.Name == XML.Code)
-                        detail[15] = reader.ReadElementStringContent();
+                        detail[CuttingDetailsGridIndex.Code] = reader.ReadElementStringContent();
                     if (reader.Name == XML.Comment)
-                        detail[16] = reader.ReadElementStringContent();
+                        detail[CuttingDetailsGridIndex.Comment] = reader.ReadElementStringContent();
                 }
             }
             // Slot 1 is always set to true for every part row.
-            detail[1] = true;
+            detail[CuttingDetailsGridIndex.Included] = true;
 
             return detail;
         }
