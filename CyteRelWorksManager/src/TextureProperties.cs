@@ -90,18 +90,18 @@ namespace CyteRel.Works.Manager
     {
       base.ApplyChanges();
 
-      TextureModifier local_0 = (TextureModifier)_modifier;
-      local_0.Name = edtName.Text;
-      local_0.FullName = txtFullName.Text;
-      local_0.Category = cmbCategory.Text;
-      local_0._texture.FullName = txtFullName.Text;
+      TextureModifier modifier = (TextureModifier)_modifier;
+      modifier.Name = edtName.Text;
+      modifier.FullName = txtFullName.Text;
+      modifier.Category = cmbCategory.Text;
+      modifier._texture.FullName = txtFullName.Text;
 
       // The modifier gets its own copy of the image, independent of the one the control keeps
       // showing. With no image, it gets null.
       if (_textureCtrl.Texture != null && _textureCtrl.Texture._image != null)
-        local_0._texture._image = (Image)_textureCtrl.Texture._image.Clone();
+        modifier._texture._image = (Image)_textureCtrl.Texture._image.Clone();
       else
-        local_0._texture._image = null;
+        modifier._texture._image = null;
     }
 
     /// <summary>
@@ -114,9 +114,9 @@ namespace CyteRel.Works.Manager
 
       if (IsEditing && _modifier != null)
       {
-        TextureModifier local_0 = (TextureModifier)_modifier;
+        TextureModifier modifier = (TextureModifier)_modifier;
 
-        _textureCtrl.Texture = local_0._texture;
+        _textureCtrl.Texture = modifier._texture;
 
         txtFullName.Text = _textureCtrl.Texture.FullName;
 
@@ -125,7 +125,7 @@ namespace CyteRel.Works.Manager
         FillGroups();
 
         // The stored category replaces whatever FillGroups picked from CreationContext.
-        cmbCategory.Text = local_0.Category;
+        cmbCategory.Text = modifier.Category;
 
         if (_textureCtrl.Texture != null && _textureCtrl.Texture._image != null)
         {
