@@ -371,11 +371,11 @@ namespace CyteRel.Works.Manager
 			CyteRel.Works.Server.Properties.ServerSettings s = CyteRel.Works.Server.Properties.ServerSettings.Default;
 			// DoubleValue is stored as millimetres, matching the unit used when the constructor
 			// loads it.
-			s.AltendorfRipFence = (double)edtMaxRipFence.DoubleValue;
+			s.AltendorfRipFence = edtMaxRipFence.DoubleValue;
 
 			// left fence for label handling
-			s.LeftFenceMin = (double)edtLeftFenceMin.DoubleValue;
-			s.LeftFenceMax = (double)edtLeftFenceMax.DoubleValue;
+			s.LeftFenceMin = edtLeftFenceMin.DoubleValue;
+			s.LeftFenceMax = edtLeftFenceMax.DoubleValue;
 
 			drarebex.ui.ArithmeticParser parser = new drarebex.ui.ArithmeticParser();
 			s.AltendorfLWRatio = parser.Parse(textBoxRatio.Text);
@@ -385,7 +385,7 @@ namespace CyteRel.Works.Manager
 			s.AltendorfDPI        = (uint)parser.Parse(txtDPI.Text);
 
 			s.AltendorfVacuumEnable = chkVacuum.Checked;
-			s.AltendorfSawDist     = (double)edtSawDist.DoubleValue;
+			s.AltendorfSawDist     = edtSawDist.DoubleValue;
 			// Only chkVac0 is stored, because chkVac1 always mirrors it.
 			s.AltendorfVPair      = chkVac0.Checked;
 			s.AltendorfV1         = chkVac2.Checked;
@@ -394,12 +394,12 @@ namespace CyteRel.Works.Manager
 			s.AltendorfV4         = chkVac5.Checked;
 			// Distances are saved even when their editors are disabled, so unused slots keep their
 			// last values.
-			s.AltendorfVDist0     = (double)edtDist0.DoubleValue;
-			s.AltendorfVDist1     = (double)edtDist1.DoubleValue;
-			s.AltendorfVDist2     = (double)edtDist2.DoubleValue;
-			s.AltendorfVDist3     = (double)edtDist3.DoubleValue;
-			s.AltendorfVDist4     = (double)edtDist4.DoubleValue;
-			s.AltendorfVDist5     = (double)edtDist5.DoubleValue;
+			s.AltendorfVDist0     = edtDist0.DoubleValue;
+			s.AltendorfVDist1     = edtDist1.DoubleValue;
+			s.AltendorfVDist2     = edtDist2.DoubleValue;
+			s.AltendorfVDist3     = edtDist3.DoubleValue;
+			s.AltendorfVDist4     = edtDist4.DoubleValue;
+			s.AltendorfVDist5     = edtDist5.DoubleValue;
 			s.AltendorfLabelsPreview = chkLabelsPreview.Checked;
 			s.AltendorfTrimCut       = chkTrimCut.Checked;
 			// Nothing is persisted until this call. Cancel leaves every setting unchanged.

@@ -384,7 +384,7 @@ namespace CyteRel.Works.Manager
         {
             for (int i = 0; i < _modifiedEntities.Count; i++)
             {
-                Guid[] guidArr = (Guid[])_modifiedEntities[i];
+                Guid[] guidArr = _modifiedEntities[i];
                 Guid idEntity = guidArr[0];
                 TreeNode foundNode = FindNodeForItem(idEntity);
                 if (foundNode != null)
@@ -441,7 +441,7 @@ namespace CyteRel.Works.Manager
         {
             for (int i = 0; i < _newEntities.Count; i++)
             {
-                Guid[] guidArr = (Guid[])_newEntities[i];
+                Guid[] guidArr = _newEntities[i];
                 Guid idEntity = guidArr[0];
                 if (idEntity == id)
                     return true;
@@ -475,14 +475,14 @@ namespace CyteRel.Works.Manager
         {
             for (int i = 0; i < _modifiedEntities.Count; i++)
             {
-                Guid[] guidArr = (Guid[])_modifiedEntities[i];
+                Guid[] guidArr = _modifiedEntities[i];
                 Guid idEntity = guidArr[0];
                 if (idEntity == id)
                     return true;
             }
             for (int i = 0; i < _newEntities.Count; i++)
             {
-                Guid[] guidArr = (Guid[])_newEntities[i];
+                Guid[] guidArr = _newEntities[i];
                 Guid idEntity = guidArr[0];
                 if (idEntity == id)
                     return true;
@@ -859,7 +859,7 @@ namespace CyteRel.Works.Manager
                     ((EntityPropertyControl)_panel.Controls[0]).DropChanges();
                     for (int i = 0; i < _modifiedEntities.Count; i++)
                     {
-                        Guid[] guidArr = (Guid[])_modifiedEntities[i];
+                        Guid[] guidArr = _modifiedEntities[i];
                         Guid entType = guidArr[1];
                         Guid idEntity = guidArr[0];
 
@@ -867,7 +867,7 @@ namespace CyteRel.Works.Manager
                     }
                     for (int i = 0; i < _deletedEntities.Count; i++)
                     {
-                        Guid[] guidArr = (Guid[])_deletedEntities[i];
+                        Guid[] guidArr = _deletedEntities[i];
                         Guid entType = guidArr[1];
                         Guid idEntity = guidArr[0];
 
@@ -876,7 +876,7 @@ namespace CyteRel.Works.Manager
 
                     for (int i = 0; i < _newEntities.Count; i++)
                     {
-                        Guid[] guidArr = (Guid[])_newEntities[i];
+                        Guid[] guidArr = _newEntities[i];
                         Guid entType = guidArr[1];
                         Guid idEntity = guidArr[0];
 
@@ -1156,7 +1156,7 @@ namespace CyteRel.Works.Manager
             {
                 for (int i = 0; i < _newEntities.Count; i++)
                 {
-                    Guid[] guidArr = (Guid[])_newEntities[i];
+                    Guid[] guidArr = _newEntities[i];
                     Guid _idEntity = guidArr[0];
                     if (_idEntity == idEntity)
                     {

@@ -978,7 +978,7 @@ namespace CyteRel.Works.Manager
 			int index = cmbOutsideContour.SelectedIndex;
 			if (index >= 0 && index < _millingList.Count)
 			{
-				_outsideMillingTool = (GcodeTool)_millingList[index];
+				_outsideMillingTool = _millingList[index];
 			}
 		}
 
@@ -987,7 +987,7 @@ namespace CyteRel.Works.Manager
 			int index = cmbInnerContour.SelectedIndex;
 			if (index >= 0 && index < _millingList.Count)
 			{
-				_insideMillingTool = (GcodeTool)_millingList[index];
+				_insideMillingTool = _millingList[index];
 			}
 		}
 
@@ -996,7 +996,7 @@ namespace CyteRel.Works.Manager
 			int index = cmbDrillingTool.SelectedIndex;
 			if (index >= 0 && index < _millingList.Count)
 			{
-				_drillingMillingTool = (GcodeTool)_millingList[index];
+				_drillingMillingTool = _millingList[index];
 			}
 		}
 
@@ -1005,7 +1005,7 @@ namespace CyteRel.Works.Manager
             int index = cmbXsawcut.SelectedIndex;
             if (index >= 0 && index < _millingList.Count)
             {
-				_sawCutMillingTool = (GcodeTool)_millingList[index];
+				_sawCutMillingTool = _millingList[index];
             }
         }
 
@@ -1014,7 +1014,7 @@ namespace CyteRel.Works.Manager
 			int index = cmbSlot.SelectedIndex;
 			if (index >= 0 && index < _millingList.Count)
 			{
-				_slotTool = (GcodeTool)_millingList[index];
+				_slotTool = _millingList[index];
 			}
 		}
 

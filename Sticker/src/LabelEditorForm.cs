@@ -354,7 +354,7 @@ namespace Sticker
 			// 10.6 again and marks the label changed again.
 			if(_rect.Height != edtItemSize.Second.Value.ToMillimeter || _rect.Width != edtItemSize.First.Value.ToMillimeter)
 				{
-				_rect = new Rectangle((int)0, (int)0, (int)edtItemSize.First.Value.ToMillimeter, (int)edtItemSize.Second.Value.ToMillimeter);
+				_rect = new Rectangle(0, 0, (int)edtItemSize.First.Value.ToMillimeter, (int)edtItemSize.Second.Value.ToMillimeter);
 				LabelChanged = true;
 			}
 		}
