@@ -113,13 +113,13 @@ namespace CyteRel.Works.Manager
             if (syntecToolForm.ShowDialog() != DialogResult.OK)
                 return;
             int index = -1;
-            for (int index1 = 0; index1 < this._toolList.Count; ++index1)
+            for (int i = 0; i < this._toolList.Count; ++i)
             {
                 // The tool is found by _guid, not by reference. The dialog's result is a new
                 // object written back at the found index, and updateList re-sorts afterwards.
-                if (this._toolList[index1]._guid.Equals(tag._guid))
+                if (this._toolList[i]._guid.Equals(tag._guid))
                 {
-                    index = index1;
+                    index = i;
                     break;
                 }
             }
@@ -223,16 +223,16 @@ namespace CyteRel.Works.Manager
                 return;
             // An unparsable entry yields NaN and is reported with the literal text "NaN" as the
             // error.
-            double num = Parser.ParseDouble(textBox.Text);
+            double value = Parser.ParseDouble(textBox.Text);
             string error = string.Empty;
-            if (double.IsNaN(num))
+            if (double.IsNaN(value))
             {
                 error = "NaN";
             }
             else
             {
                 // Negative values are rejected for every field before any field-specific check.
-                if (num < 0.0)
+                if (value < 0.0)
                     error = Strings.NegativValue;
                 else
                 {
@@ -240,39 +240,39 @@ namespace CyteRel.Works.Manager
                     {
                         // Additional depths and allowances are limited to 0 to 1 inclusive. A
                         // value outside that range keeps the previous field value.
-                        if (num > 1.0)
+                        if (value > 1.0)
                             error = Strings.Exceed_1;
                         else
-                            this._additionalDepth = num;
+                            this._additionalDepth = value;
                     }
                     else if (sender == this.edtAddDrillingDepth)
                     {
-                        if (num > 1.0)
+                        if (value > 1.0)
                             error = Strings.Exceed_1;
                         else
-                            this._addDrillingDepth = num;
+                            this._addDrillingDepth = value;
                     }
                     else if (sender == this.edtLifting)
-                        this._lifting = num;
+                        this._lifting = value;
                     else if (sender == this.edtSmallDetailSize)
-                        this._smallDetailSize = num;
+                        this._smallDetailSize = value;
                     else if (sender == this.edtSmallDetailLast)
-                        this._smallDetailLast = num;
+                        this._smallDetailLast = value;
                     else if (sender == this.edtOutLast)
-                        this._outDetailLast = num;
+                        this._outDetailLast = value;
                     else if (sender == this.edtInLast)
-                        this._inDetailLast = num;
+                        this._inDetailLast = value;
                     else if (sender == this.edtDrillinStep)
-                        this._drillinStep = num;
+                        this._drillinStep = value;
                     else if (sender == this.edtZigzagOut)
-                        this._zigzagOut = num;
+                        this._zigzagOut = value;
                     else if (sender == this.edtZigzagInner)
-                        this._zigzagInner = num;
+                        this._zigzagInner = value;
                     else if (sender == this.edtMinScrap)
-                        this._scrapSize = num;
+                        this._scrapSize = value;
                     else if (sender == this.edtOutAllowance)
                     {
-                        if (num > 1.0)
+                        if (value > 1.0)
                             error = Strings.Exceed_1;
                         else if (this._outsideMillingTool != null)
                         {
@@ -280,31 +280,31 @@ namespace CyteRel.Works.Manager
                             // blade width. With a 6.0 tool and 0.5 allowance, the value is
                             // accepted only when _cutBladeWidth is above 6.5. If no outside tool
                             // is chosen, the value is stored unchecked.
-                            if (this._outsideMillingTool._diameter + num < this._cutBladeWidth)
-                                this._outAllowance = num;
+                            if (this._outsideMillingTool._diameter + value < this._cutBladeWidth)
+                                this._outAllowance = value;
                             else
                                 error = Strings.CuttingWidthExceeded;
                         }
                         else
-                            this._outAllowance = num;
+                            this._outAllowance = value;
                     }
                     else if (sender == this.edtInAllowance)
                     {
-                        if (num > 1.0)
+                        if (value > 1.0)
                             error = Strings.Exceed_1;
                         else
-                            this._inAllowance = num;
+                            this._inAllowance = value;
                     }
                     else if (sender == this.edtSmallEnlarge)
-                        this._sizeEnlarge = num;
+                        this._sizeEnlarge = value;
                     // Only accepted input is rewritten: the two depth fields to two decimals, all
                     // others to one.
                     if (string.IsNullOrEmpty(error))
                     {
                         if (sender == this.edtAdditionalDepth || sender == this.edtAddDrillingDepth)
-                            textBox.Text = Round.round(num, 2, '.', true);
+                            textBox.Text = Round.round(value, 2, '.', true);
                         else
-                            textBox.Text = Round.round(num, 1, '.', true);
+                            textBox.Text = Round.round(value, 1, '.', true);
                     }
                 }
             }
@@ -422,26 +422,26 @@ namespace CyteRel.Works.Manager
             TextBox textBox = sender as TextBox;
             if (textBox == null)
                 return;
-            double num = Parser.ParseDouble(textBox.Text);
+            double value = Parser.ParseDouble(textBox.Text);
             string error = string.Empty;
-            if (double.IsNaN(num))
+            if (double.IsNaN(value))
             {
                 error = "NaN";
             }
             else
             {
-                if (num < 0.0)
+                if (value < 0.0)
                     error = Strings.NegativValue;
                 else
                 {
                     // Last step speed is limited to 0 to 1 inclusive. Rejected input leaves
                     // _lastStepSpeed unchanged.
-                    if (num > 1.0)
+                    if (value > 1.0)
                         error = Strings.Exceed_1;
                     else
-                        this._lastStepSpeed = num;
+                        this._lastStepSpeed = value;
                     if (string.IsNullOrEmpty(error))
-                        textBox.Text = Round.round(num, 2, '.', true);
+                        textBox.Text = Round.round(value, 2, '.', true);
                 }
             }
             this.errorProvider.SetError((Control)textBox, error);
