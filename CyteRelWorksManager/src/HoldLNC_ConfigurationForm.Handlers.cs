@@ -55,16 +55,16 @@ namespace CyteRel.Works.Manager
 
             // The sorting mode is stored as 1 = none, 2 = by size, 3 = by perimeter and 4 = by
             // square. It stays 0 when none of these radio buttons is checked.
-            int t = 0;
+            int detailsOrder = 0;
             if (rbtNoSorting.Checked)
-                t = 1;
+                detailsOrder = 1;
             else if (rbtBySize.Checked)
-                t = 2;
+                detailsOrder = 2;
             else if (rbtByPerimeter.Checked)
-                t = 3;
+                detailsOrder = 3;
             else if (rbtBySquare.Checked)
-                t = 4;
-            _settings.HoldLncSmallFirst = t;
+                detailsOrder = 4;
+            _settings.HoldLncSmallFirst = detailsOrder;
 
             _settings.HoldLncOusideStepsDeepening = chkOusideStepsDeepening.Checked;
             _settings.HoldLncInsideStepsDeepening = chkInsideStepsDeepening.Checked;
@@ -255,25 +255,25 @@ namespace CyteRel.Works.Manager
                     return;
 
                 int i;
-                int num = -1;
+                int index = -1;
                 for (i = 0; i < _toolList.Count; i++)
                 {
                     // The match is by _guid, not by reference. This is how the edited entry is
                     // located in _toolList, which updateList may have reordered by sorting.
                     if (_toolList[i]._guid.Equals(tool._guid))
                     {
-                        num = i;
+                        index = i;
                         break;
                     }
                 }
 
-                if (num >= 0)
+                if (index >= 0)
                 {
                     // The entry is replaced by a new object built from the dialog result rather
                     // than edited in place.
                     tool = new GcodeTool(dlg.Tool);
 
-                    _toolList[num] = tool;
+                    _toolList[index] = tool;
                     updateList();
                     FillMillingComdo();
                     FillSawcutCombo();
