@@ -316,13 +316,13 @@ namespace CyteRel.Works.Manager
 				return;
 			// NaN marks text that could not be parsed. Negative values are rejected for every
 			// field.
-			double transmeter = Parser.ParseDouble(box.Text);
+			double value = Parser.ParseDouble(box.Text);
 			string msg=string.Empty;
-			if (double.IsNaN(transmeter))
+			if (double.IsNaN(value))
 				msg = "NaN";
 			else
 			{
-				if (transmeter < 0.0)
+				if (value < 0.0)
 					msg = Strings.NegativValue;
 				else
 				{
@@ -330,90 +330,90 @@ namespace CyteRel.Works.Manager
 					{
 						// Additional depth, drilling depth and both allowances are fractions
 						// limited to the range 0 to 1.
-						if (transmeter > 1)
+						if (value > 1)
 							msg = Strings.Exceed_1;
 						else
-							_additionalDepth = transmeter;
+							_additionalDepth = value;
 					}
 					else if (sender == edtAddDrillingDepth)
 					{
-						if (transmeter > 1)
+						if (value > 1)
 							msg = Strings.Exceed_1;
 						else
-							_addDrillingDepth = transmeter;
+							_addDrillingDepth = value;
 					}
 					
 					else if (sender == edtLifting)
 					{
 						{
-							_lifting = transmeter;
+							_lifting = value;
 						}
 					}
 					else if (sender == edtSmallDetailSize)
 					{
-						_smallDetailSize = transmeter;
+						_smallDetailSize = value;
 					}
 					else if (sender == edtSmallDetailLast)
 					{
-						_smallDetailLast = transmeter;
+						_smallDetailLast = value;
 					}
 					else if (sender == edtOutLast)
 					{
-						_outDetailLast = transmeter;
+						_outDetailLast = value;
 					}
 					else if (sender == edtInLast)
 					{
-						_inDetailLast = transmeter;
+						_inDetailLast = value;
 					}
 					else if (sender == edtDrillinStep)
 					{
-						_drillinStep = transmeter;
+						_drillinStep = value;
 					}
 					else if (sender == edtZigzagOut)
 					{
-						_zigzagOut = transmeter;
+						_zigzagOut = value;
 					}
 					else if (sender == edtZigzagInner)
 					{
-						_zigzagInner = transmeter;
+						_zigzagInner = value;
 					}
 					else if (sender == edtMinScrap)
 					{
-						_scrapSize = transmeter;
+						_scrapSize = value;
 					}
 					else if (sender == edtOutAllowance)
 					{
-						if (transmeter > 1)
+						if (value > 1)
 							msg = Strings.Exceed_1;
 						else if (null != _outsideMillingTool)
 						{
 							// The outside allowance is kept only while the outside tool's diameter
 							// plus the allowance stays below _cutBladeWidth. For example, a 6.0
 							// tool with 0.5 allowance passes only if _cutBladeWidth is over 6.5.
-							if (_outsideMillingTool._diameter + transmeter < _cutBladeWidth)
+							if (_outsideMillingTool._diameter + value < _cutBladeWidth)
 							{
-								_outAllowance = transmeter;
+								_outAllowance = value;
 							}
 							else
 								msg = Strings.CuttingWidthExceeded;
 						}
 						else
-							_outAllowance = transmeter;
+							_outAllowance = value;
 					}
 					else if (sender == edtInAllowance)
 					{
-						if (transmeter > 1)
+						if (value > 1)
 							msg = Strings.Exceed_1;
 						else
 						{
-							_inAllowance = transmeter;
+							_inAllowance = value;
 						}
 					}
 					
 					else if (sender == edtSmallEnlarge)
 					{
 						{
-							_sizeEnlarge = transmeter;
+							_sizeEnlarge = value;
 						}
 					}
 					if (string.IsNullOrEmpty(msg))
@@ -421,9 +421,9 @@ namespace CyteRel.Works.Manager
 						// Depth fields are reformatted with precision 2 and the others with 1.
 						// Text is left as typed when there is an error.
 						if(sender == edtAdditionalDepth || sender == edtAddDrillingDepth)
-							box.Text = Round.round(transmeter, 2, '.', true);
+							box.Text = Round.round(value, 2, '.', true);
 						else
-							box.Text = Round.round(transmeter, 1, '.', true);
+							box.Text = Round.round(value, 1, '.', true);
 					}
 						
 				}
