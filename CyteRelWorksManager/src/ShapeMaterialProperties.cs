@@ -346,22 +346,22 @@ namespace CyteRel.Works.Manager
 				return;
 
 			ListViewItem item = billetView.SelectedItems[0];
-			Manufacturing.IShapeBillet obj = (Manufacturing.IShapeBillet) billetView.GetItemObject(item);
-			if (obj == null)
+			Manufacturing.IShapeBillet billet = (Manufacturing.IShapeBillet) billetView.GetItemObject(item);
+			if (billet == null)
 				return;
 
-			ShapeBilletProperties shapeProp = new ShapeBilletProperties(obj);
+			ShapeBilletProperties shapeProp = new ShapeBilletProperties(billet);
 			shapeProp._BilletExists = billetView.BilletExists;
 
 			if (shapeProp.ShowDialog() == System.Windows.Forms.DialogResult.OK)
 			{
-				Serv.ShapeBilletModifier modifier = new Serv.ShapeBilletModifier(_context, obj.ID);
+				Serv.ShapeBilletModifier modifier = new Serv.ShapeBilletModifier(_context, billet.ID);
 				modifier._length = shapeProp.Length;
 				modifier._startWane = shapeProp.StartWane;
 				modifier._endWane = shapeProp.EndWane;
 				//Обновляем объект в сервере
-				_context.ModifyEntity(obj.ID, modifier);
-				AssetTree.AddModifiedEntity(obj.Material.ID, Serv.EntitiesGuid.ShapeBilletType);
+				_context.ModifyEntity(billet.ID, modifier);
+				AssetTree.AddModifiedEntity(billet.Material.ID, Serv.EntitiesGuid.ShapeBilletType);
 			}
 		}
 
@@ -378,17 +378,17 @@ namespace CyteRel.Works.Manager
 					ListViewItem item = cse[i];
 					// A null result here is not checked, so every selected row is expected to
 					// carry a billet observer.
-					Manufacturing.IShapeBillet obj = (Manufacturing.IShapeBillet) billetView.GetItemObject(item);
+					Manufacturing.IShapeBillet billet = (Manufacturing.IShapeBillet) billetView.GetItemObject(item);
 					var errTxt = string.Empty;
 					// A refused delete is reported and the loop moves on to the next item. An
 					// exception stops the remaining deletes and shows one message box.
-					if (!_context.DeleteEntity(obj, out errTxt))
+					if (!_context.DeleteEntity(billet, out errTxt))
 					{
 						Report.Error(errTxt);
                     }
 					else
 					{
-						AssetTree.AddModifiedEntity(obj.Material.ID, Serv.EntitiesGuid.ShapeBilletType);
+						AssetTree.AddModifiedEntity(billet.Material.ID, Serv.EntitiesGuid.ShapeBilletType);
                     }
 				}
 			}
@@ -730,14 +730,14 @@ namespace CyteRel.Works.Manager
 				for(int i = 0; i < Items.Count; i++)
 				{
 					ListViewItem item = Items[i];
-					Manufacturing.IShapeBillet obj = (Manufacturing.IShapeBillet) GetItemObject(item);
-					if (obj != null)
+					Manufacturing.IShapeBillet billet = (Manufacturing.IShapeBillet) GetItemObject(item);
+					if (billet != null)
 					{
-                        if (obj.Length.Equals(length))
+                        if (billet.Length.Equals(length))
                         {
-                            if (obj.StartWane.Equals(startWane))
+                            if (billet.StartWane.Equals(startWane))
                             {
-                                if (obj.EndWane.Equals(endWane))
+                                if (billet.EndWane.Equals(endWane))
                                 {
                                     return true;
                                 }
@@ -761,11 +761,11 @@ namespace CyteRel.Works.Manager
 				protected override string[] ItemColumns(ref bool defected, ref bool locked)
 				{
 					BilletView view = (BilletView)MvcView;
-					Manufacturing.IShapeBillet obj = (Manufacturing.IShapeBillet)ModelObject;
+					Manufacturing.IShapeBillet billet = (Manufacturing.IShapeBillet)ModelObject;
 
 					// The second column shows both end wanes in the "C" format, joined as
 					// "start×end".
-					return new string [] { ToString(), String.Format("{0}×{1}", obj.StartWane.ToString(view._displayUnit, "C"), obj.EndWane.ToString(view._displayUnit, "C")) };
+					return new string [] { ToString(), String.Format("{0}×{1}", billet.StartWane.ToString(view._displayUnit, "C"), billet.EndWane.ToString(view._displayUnit, "C")) };
 				}
 			}
 		}
