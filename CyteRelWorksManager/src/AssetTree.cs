@@ -34,9 +34,7 @@ namespace CyteRel.Works.Manager
                 {
                     index = text.Length;
                 }
-                string text2 = text.Substring(0, index);
-
-                return parser.Parse(text2);
+                return parser.Parse(text.Substring(0, index));
             }
 
             #region IComparer Members
