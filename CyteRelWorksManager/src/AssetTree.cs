@@ -670,8 +670,8 @@ namespace CyteRel.Works.Manager
             if (Editing)
             {
                 TreeNode selected = this.SelectedNode;
-                var p = (EntityPropertyControl)(_panel.Controls[0]);
-                var id = p.EntityId;
+                var page = (EntityPropertyControl)(_panel.Controls[0]);
+                var id = page.EntityId;
 
                 // set IDG to empty, this causes the controls in the properties panel to update their data
                 // structures with the user's changes potentially invalidating the entity Controls.
@@ -685,7 +685,7 @@ namespace CyteRel.Works.Manager
                 StopEdit();
                 // Clearing EntityId again after StopEdit makes sure the page has written its
                 // values back even though StopEdit already did this through the panel.
-                p.EntityId = Guid.Empty;
+                page.EntityId = Guid.Empty;
                 _locked = false;
 
                 // re-resolve the node to make sure we have the correct object in the tree
@@ -702,7 +702,7 @@ namespace CyteRel.Works.Manager
                     // This does not cause the selected node to change and get a new entity for the
                     // selected node so we need to ensure that the contents of the editor is synchronised
                     // with the objects itentity guid.
-                    p.EntityId = id;
+                    page.EntityId = id;
                 }
             }
 

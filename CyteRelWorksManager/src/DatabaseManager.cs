@@ -770,24 +770,24 @@ namespace CyteRel.Works.Manager
                 for (int i = 0; i < scrapSet.Count; i++)
                 {
                     writer.WriteStartElement("Scrap");
-                    ISheetScrap n = scrapSet[i];
+                    ISheetScrap scrap = scrapSet[i];
 
-                    writer.WriteAttributeString("id", n.ID.ToString());
+                    writer.WriteAttributeString("id", scrap.ID.ToString());
                     // A negative reserved quantity is set to zero on the scrap object itself, not
                     // only in the file.
-                    if (n.ReservedQuantity < 0)
+                    if (scrap.ReservedQuantity < 0)
                     {
-                        n.ReservedQuantity = 0;
+                        scrap.ReservedQuantity = 0;
                     }
-                    writer.WriteAttributeString("ScrapReserved", n.ReservedQuantity.ToString());
-                    writer.WriteAttributeString("ScrapFree", n.FreeQuantity.ToString());
+                    writer.WriteAttributeString("ScrapReserved", scrap.ReservedQuantity.ToString());
+                    writer.WriteAttributeString("ScrapFree", scrap.FreeQuantity.ToString());
 
-                    writer.WriteAttributeString("ScrapWaneLeft", n.Wane.Left.ToString(MeasureSystem.Millimeter, "C"));
-                    writer.WriteAttributeString("ScrapWaneTop", n.Wane.Top.ToString(MeasureSystem.Millimeter, "C"));
-                    writer.WriteAttributeString("ScrapWaneRight", n.Wane.Right.ToString(MeasureSystem.Millimeter, "C"));
-                    writer.WriteAttributeString("ScrapWaneBottom", n.Wane.Bottom.ToString(MeasureSystem.Millimeter, "C"));
+                    writer.WriteAttributeString("ScrapWaneLeft", scrap.Wane.Left.ToString(MeasureSystem.Millimeter, "C"));
+                    writer.WriteAttributeString("ScrapWaneTop", scrap.Wane.Top.ToString(MeasureSystem.Millimeter, "C"));
+                    writer.WriteAttributeString("ScrapWaneRight", scrap.Wane.Right.ToString(MeasureSystem.Millimeter, "C"));
+                    writer.WriteAttributeString("ScrapWaneBottom", scrap.Wane.Bottom.ToString(MeasureSystem.Millimeter, "C"));
 
-                    WriteDefects(writer, n);
+                    WriteDefects(writer, scrap);
 
                     writer.WriteEndElement();
                 }

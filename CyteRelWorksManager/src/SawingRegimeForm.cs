@@ -116,9 +116,9 @@ namespace CyteRel.Works.Manager
         ReadProcessValues();
         if(_modifier != null)
         {
-          var p = _modifier.FindEqualRegime(_process);
-          if (p != null)
-            error = String.Format(Strings.SawingRegimeExists, CyteRel.Works.Core.Typography.Typography.EnquoteString(p.Name));
+          var regime = _modifier.FindEqualRegime(_process);
+          if (regime != null)
+            error = String.Format(Strings.SawingRegimeExists, CyteRel.Works.Core.Typography.Typography.EnquoteString(regime.Name));
           // The duplicate error is shown on both cut groups rather than on the field that changed.
           OnInputError(grpDirectCut, error);
           OnInputError(grpCrossCut, error);
