@@ -705,19 +705,19 @@ namespace Sticker
             if (insertItem == null)
                 return;
             PointF bl = _displayedLabel.BackLocation(_mouseLocation);
-            MeasuredValue itemX = new MeasuredValue(bl.Y, MeasureSystem.Millimeter);
-            MeasuredValue itemY = new MeasuredValue(bl.X, MeasureSystem.Millimeter);
+            MeasuredValue itemY = new MeasuredValue(bl.Y, MeasureSystem.Millimeter);
+            MeasuredValue itemX = new MeasuredValue(bl.X, MeasureSystem.Millimeter);
 
 
 
             // Clamp the start point into the label rectangle: horizontal within _X .. _X + Length,
             // vertical within _Y .. _Y + Width.
-            if (itemY < _X) { itemY = _X; }
-            if (itemY > _X + _displayedLabel.Dimension.Length) { itemY = _X + _displayedLabel.Dimension.Length; }
-            if (itemX < _Y) { itemX = _Y; }
-            if (itemX > _Y + _displayedLabel.Dimension.Width) { itemX = _Y + _displayedLabel.Dimension.Width; }
-            insertItem.X = itemY;
-            insertItem.Y = itemX;
+            if (itemX < _X) { itemX = _X; }
+            if (itemX > _X + _displayedLabel.Dimension.Length) { itemX = _X + _displayedLabel.Dimension.Length; }
+            if (itemY < _Y) { itemY = _Y; }
+            if (itemY > _Y + _displayedLabel.Dimension.Width) { itemY = _Y + _displayedLabel.Dimension.Width; }
+            insertItem.X = itemX;
+            insertItem.Y = itemY;
         }
 
         /// <summary>
@@ -734,42 +734,42 @@ namespace Sticker
             // other extent keeps whatever it already had.
             if (insertItem.Name == "LineH")
             {
-                MeasuredValue itemY = new MeasuredValue(bl.X, MeasureSystem.Millimeter);
-                if (itemY < _X) { itemY = _X; }
-                if (itemY > _X + _displayedLabel.Dimension.Length) { itemY = _X + _displayedLabel.Dimension.Length; }
-                insertItem.Length = itemY - insertItem.X;
+                MeasuredValue itemX = new MeasuredValue(bl.X, MeasureSystem.Millimeter);
+                if (itemX < _X) { itemX = _X; }
+                if (itemX > _X + _displayedLabel.Dimension.Length) { itemX = _X + _displayedLabel.Dimension.Length; }
+                insertItem.Length = itemX - insertItem.X;
             }
             else if (insertItem.Name == "LineV")
             {
-                MeasuredValue itemX = new MeasuredValue(bl.Y, MeasureSystem.Millimeter);
-                if (itemX < _Y) { itemX = _Y; }
-                if (itemX > _Y + _displayedLabel.Dimension.Width) { itemX = _Y + _displayedLabel.Dimension.Width; }
-                insertItem.Width = itemX - insertItem.Y;
+                MeasuredValue itemY = new MeasuredValue(bl.Y, MeasureSystem.Millimeter);
+                if (itemY < _Y) { itemY = _Y; }
+                if (itemY > _Y + _displayedLabel.Dimension.Width) { itemY = _Y + _displayedLabel.Dimension.Width; }
+                insertItem.Width = itemY - insertItem.Y;
             }
             else if (_insertItem.Name == "EdgeLineBottom" || _insertItem.Name == "EdgeLineTop" ||
               _insertItem.Name == "EdgeLineLeft" || _insertItem.Name == "EdgeLineRight")
             {
-                MeasuredValue itemY = new MeasuredValue(bl.X, MeasureSystem.Millimeter);
-                MeasuredValue itemX = new MeasuredValue(bl.Y, MeasureSystem.Millimeter);
+                MeasuredValue itemX = new MeasuredValue(bl.X, MeasureSystem.Millimeter);
+                MeasuredValue itemY = new MeasuredValue(bl.Y, MeasureSystem.Millimeter);
 
-                double distY = Math.Abs(itemX.ToMillimeter - insertItem.Y.ToMillimeter);
-                double distX = Math.Abs(itemY.ToMillimeter - insertItem.X.ToMillimeter);
+                double distY = Math.Abs(itemY.ToMillimeter - insertItem.Y.ToMillimeter);
+                double distX = Math.Abs(itemX.ToMillimeter - insertItem.X.ToMillimeter);
 
                 // Edge lines snap to whichever axis the mouse has moved further along and zero the
                 // other extent. For example, a move of 8 mm vertically and 3 mm horizontally gives
                 // a vertical line with Length 0.
                 if (distY >= distX)
                 {
-                    if (itemX < _Y) { itemX = _Y; }
-                    if (itemX > _Y + _displayedLabel.Dimension.Width) { itemX = _Y + _displayedLabel.Dimension.Width; }
-                    insertItem.Width = itemX - insertItem.Y;
+                    if (itemY < _Y) { itemY = _Y; }
+                    if (itemY > _Y + _displayedLabel.Dimension.Width) { itemY = _Y + _displayedLabel.Dimension.Width; }
+                    insertItem.Width = itemY - insertItem.Y;
                     insertItem.Length = new MeasuredValue(0, MeasureSystem.Millimeter);
                 }
                 else
                 {
-                    if (itemY < _X) { itemY = _X; }
-                    if (itemY > _X + _displayedLabel.Dimension.Length) { itemY = _X + _displayedLabel.Dimension.Length; }
-                    insertItem.Length = itemY - insertItem.X;
+                    if (itemX < _X) { itemX = _X; }
+                    if (itemX > _X + _displayedLabel.Dimension.Length) { itemX = _X + _displayedLabel.Dimension.Length; }
+                    insertItem.Length = itemX - insertItem.X;
                     insertItem.Width = new MeasuredValue(0, MeasureSystem.Millimeter);
                 }
             }
@@ -797,34 +797,34 @@ namespace Sticker
             // The mouse location already includes _cursorOffset during a drag, so this is where
             // the item's top-left corner would land.
             PointF bl = _displayedLabel.BackLocation(_mouseLocation);
-            MeasuredValue itemM = new MeasuredValue(bl.Y, MeasureSystem.Millimeter);
-            MeasuredValue itemN = new MeasuredValue(bl.X, MeasureSystem.Millimeter);
+            MeasuredValue itemY = new MeasuredValue(bl.Y, MeasureSystem.Millimeter);
+            MeasuredValue itemX = new MeasuredValue(bl.X, MeasureSystem.Millimeter);
 
-            if (itemN < _X)
-                itemN = _X;
+            if (itemX < _X)
+                itemX = _X;
 
 
             // Clamp so the whole item stays inside the label, not just its corner. The right and
             // bottom clamps run after the left and top ones, so an item larger than the label ends
             // up pushed left or up past _X/_Y.
-            if (itemN + insertItem.Length > _X + _displayedLabel.Dimension.Length)
-                itemN = _X + _displayedLabel.Dimension.Length - insertItem.Length;
+            if (itemX + insertItem.Length > _X + _displayedLabel.Dimension.Length)
+                itemX = _X + _displayedLabel.Dimension.Length - insertItem.Length;
 
 
-            if (itemM < _Y)
-                itemM = _Y;
+            if (itemY < _Y)
+                itemY = _Y;
 
 
-            if (itemM + insertItem.Width > _Y + _displayedLabel.Dimension.Width)
-                itemM = _Y + _displayedLabel.Dimension.Width - insertItem.Width;
+            if (itemY + insertItem.Width > _Y + _displayedLabel.Dimension.Width)
+                itemY = _Y + _displayedLabel.Dimension.Width - insertItem.Width;
 
 
             // Keep the previous position so a move that would overlap another item is undone as a
             // whole rather than partly applied.
             MeasuredValue oldX = insertItem.X;
             MeasuredValue oldY = insertItem.Y;
-            insertItem.X = itemN;
-            insertItem.Y = itemM;
+            insertItem.X = itemX;
+            insertItem.Y = itemY;
 
             // дополнительная проверка на пересечение с остальными item
             for (int i = 0; i < _displayedLabel.Template._labelItemsList.Count; i++)
@@ -874,27 +874,27 @@ namespace Sticker
             // near each side of an obstacle that decide which way to push.
             PointF delt = _displayedLabel.BackDelt(new Point(20, 20));
 
-            MeasuredValue itemM = new MeasuredValue(bl.Y, MeasureSystem.Millimeter);
-            MeasuredValue itemN = new MeasuredValue(bl.X, MeasureSystem.Millimeter);
+            MeasuredValue itemY = new MeasuredValue(bl.Y, MeasureSystem.Millimeter);
+            MeasuredValue itemX = new MeasuredValue(bl.X, MeasureSystem.Millimeter);
 
-            if (itemN < _X)
-                itemN = _X;
-
-
-            if (itemN + _insertItem.Length > _X + _displayedLabel.Dimension.Length)
-                itemN = _X + _displayedLabel.Dimension.Length - _insertItem.Length;
+            if (itemX < _X)
+                itemX = _X;
 
 
-            if (itemM < _Y)
-                itemM = _Y;
+            if (itemX + _insertItem.Length > _X + _displayedLabel.Dimension.Length)
+                itemX = _X + _displayedLabel.Dimension.Length - _insertItem.Length;
 
 
-            if (itemM + _insertItem.Width > _Y + _displayedLabel.Dimension.Width)
-                itemM = _Y + _displayedLabel.Dimension.Width - _insertItem.Width;
+            if (itemY < _Y)
+                itemY = _Y;
 
 
-            _insertItem.X = itemN;
-            _insertItem.Y = itemM;
+            if (itemY + _insertItem.Width > _Y + _displayedLabel.Dimension.Width)
+                itemY = _Y + _displayedLabel.Dimension.Width - _insertItem.Width;
+
+
+            _insertItem.X = itemX;
+            _insertItem.Y = itemY;
             ClipRect toRect;
             // ox/oy hold the push for the current obstacle only. They are applied to the item and
             // reset at the end of every pass, so each later obstacle is tested against the already
