@@ -243,8 +243,8 @@ namespace printlabel
 						string NumberS = s.Substring(NumIdLen + 1);
 						int NumSLen = NumberS.IndexOf(',');
 						 string Number = null;
-						 string Number01 = null;
-						 string NumberSc = null;
+						 string NumberScrap = null;
+						 string NumberId1 = null;
 
 						 if (NumSLen == -1)
 						 {
@@ -256,11 +256,11 @@ namespace printlabel
 						 NumberS = s.Substring(NumIdLen + 1 + NumSLen + 1);
 						 if (NumberS[0] == '-')
 						 {
-							 Number01 = NumberS.Substring(1);
+							 NumberScrap = NumberS.Substring(1);
 						 }
 						 else
 						 {
-							 NumberSc = NumberS.Substring(0);
+							 NumberId1 = NumberS.Substring(0);
 						 }
 						 }
 
@@ -272,14 +272,14 @@ namespace printlabel
 						 {
 							 _quantity = int.Parse(Number);
 						 }
-						 if (Number01 != null)
+						 if (NumberScrap != null)
 						 {
-							 _scrapNumber = int.Parse(Number01);
+							 _scrapNumber = int.Parse(NumberScrap);
 						 }
 
-						 if (NumberSc != null)
+						 if (NumberId1 != null)
 						 {
-							_detailNumber1 = int.Parse(NumberSc);
+							_detailNumber1 = int.Parse(NumberId1);
 						 }
 						 // A second item equal to the main item is printed as one more copy of the
 						 // main label, so no second image is needed.
