@@ -1025,13 +1025,13 @@ namespace CyteRel.Works.Manager
                     else if ((int)NetManager.ErrorCode.EDIT_END == error_no)
                     {
                         string sID = val.Substring(1, 36);
-                        Guid id1 = new Guid(sID);
-                        if (id1 != Guid.Empty)
+                        Guid entityId = new Guid(sID);
+                        if (entityId != Guid.Empty)
                         {
                             sID = val.Substring(38);
                             sID.Trim();
-                            Guid AuthToken = new Guid(sID);
-                            Program.Communicator.UpdateEntity(id1, AuthToken);                        
+                            Guid entityType = new Guid(sID);
+                            Program.Communicator.UpdateEntity(entityId, entityType);                        
                         }
                     }
                     else if ((int)NetManager.ErrorCode.DELETE == error_no)
