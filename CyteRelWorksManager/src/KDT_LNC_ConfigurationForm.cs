@@ -599,8 +599,8 @@ namespace CyteRel.Works.Manager
               if(reader.Name == "Tool")
               {
                 GcodeTool tool = new GcodeTool();
-                int depth1 = reader.Depth;
-                while(reader.Read() && reader.Depth > depth1)
+                int toolDepth = reader.Depth;
+                while(reader.Read() && reader.Depth > toolDepth)
                 {
                   if(reader.NodeType == XmlNodeType.Element)
                   {

@@ -544,8 +544,8 @@ namespace CyteRel.Works.Manager
 		/// </summary>
 		private void Skip(XmlReader reader)
 		{
-			var sz = reader.Depth;
-			while (reader.Read() && reader.Depth > sz)
+			var elementDepth = reader.Depth;
+			while (reader.Read() && reader.Depth > elementDepth)
 			{
 			}
 		}
@@ -575,21 +575,21 @@ namespace CyteRel.Works.Manager
 				{
 
 					reader.MoveToContent();
-					var sz = reader.Depth;
+					var elementDepth = reader.Depth;
 					// Walks only the root's children. Anything other than a Tool element is
 					// skipped.
-					while (reader.Read() && reader.Depth > sz)
+					while (reader.Read() && reader.Depth > elementDepth)
 					{
 						if (reader.NodeType == XmlNodeType.Element)
 						{
 							if (reader.Name == "Tool")
 							{
 								var tool = new GcodeTool();
-								var sz1 = reader.Depth;
+								var toolDepth = reader.Depth;
 								// Child elements are matched by name and unknown ones are skipped.
 								// A Tool missing some children keeps the values the parameterless
 								// GcodeTool constructor gives.
-								while (reader.Read() && reader.Depth > sz1)
+								while (reader.Read() && reader.Depth > toolDepth)
 								{
 									if (reader.NodeType == XmlNodeType.Element)
 									{
