@@ -324,13 +324,13 @@ namespace CyteRel.Works.Manager
             GcodeTool tool = item.Tag as GcodeTool;
             if (tool != null)
             {
-                GcodeTool tool2 = new GcodeTool(tool);
+                GcodeTool newTool = new GcodeTool(tool);
                 // The copy gets a fresh guid because OnEditTool finds tools by _guid and stops at
                 // the first match. If the copy shared the guid, editing it could replace the
                 // original instead.
-                tool2._guid = Guid.NewGuid();
+                newTool._guid = Guid.NewGuid();
 
-                _toolList.Add(tool2);
+                _toolList.Add(newTool);
                 updateList();
             }
         }

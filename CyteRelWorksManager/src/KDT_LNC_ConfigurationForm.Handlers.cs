@@ -70,10 +70,10 @@ namespace CyteRel.Works.Manager
 
         private void OnIndexChanged(object sender, EventArgs e)
 		{
-			ListView.SelectedListViewItemCollection idxs = ToolList.SelectedItems;
+			ListView.SelectedListViewItemCollection items = ToolList.SelectedItems;
 			ListViewItem item = null;
-			if (idxs.Count > 0)
-				item = idxs[0];
+			if (items.Count > 0)
+				item = items[0];
 			// With no usable selection, the detail fields are cleared, but the milling checkbox
 			// keeps its last state.
 			if (item == null || item.Tag == null)
@@ -101,10 +101,10 @@ namespace CyteRel.Works.Manager
 
 		private void OnEditTool(object sender, EventArgs e)
 		{
-			ListView.SelectedListViewItemCollection idxs = ToolList.SelectedItems;
+			ListView.SelectedListViewItemCollection items = ToolList.SelectedItems;
 			ListViewItem item = null;
-			if (idxs.Count > 0)
-				item = idxs[0];
+			if (items.Count > 0)
+				item = items[0];
 			if (item == null || item.Tag == null)
 				return;
 			GcodeTool tool = (item.Tag as GcodeTool);
@@ -140,10 +140,10 @@ namespace CyteRel.Works.Manager
 
 		private void OnDelTool(object sender, EventArgs e)
 		{
-			ListView.SelectedListViewItemCollection idxs = ToolList.SelectedItems;
+			ListView.SelectedListViewItemCollection items = ToolList.SelectedItems;
 			ListViewItem item = null;
-			if (idxs.Count > 0)
-				item = idxs[0];
+			if (items.Count > 0)
+				item = items[0];
 			if (item == null || item.Tag == null)
 				return;
             GcodeTool gt = (item.Tag as GcodeTool);
@@ -159,10 +159,10 @@ namespace CyteRel.Works.Manager
 
         private void OnCopyTool(object sender, EventArgs e)
         {
-            ListView.SelectedListViewItemCollection idxs = ToolList.SelectedItems;
+            ListView.SelectedListViewItemCollection items = ToolList.SelectedItems;
             ListViewItem item = null;
-            if (idxs.Count > 0)
-                item = idxs[0];
+            if (items.Count > 0)
+                item = items[0];
             if (item == null || item.Tag == null)
                 return;
             GcodeTool gt = (item.Tag as GcodeTool);
