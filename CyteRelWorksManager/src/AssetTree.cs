@@ -712,14 +712,14 @@ namespace CyteRel.Works.Manager
                     // Modified and new entities are merged into one list so each dependency pass
                     // only has to walk a single list. Deleted entities are not sent here; they are
                     // only reported through UpdateComplite below.
-                    List<Guid[]> neW = new List<Guid[]>();
+                    List<Guid[]> changedEntities = new List<Guid[]>();
                     for (int i = 0; i < _modifiedEntities.Count; i++)
                     {
-                        neW.Add(_modifiedEntities[i]);
+                        changedEntities.Add(_modifiedEntities[i]);
                     }
                     for (int i = 0; i < _newEntities.Count; i++)
                     {
-                        neW.Add(_newEntities[i]);
+                        changedEntities.Add(_newEntities[i]);
                     }
 
                     // Entities are sent in passes by type so that referenced entities reach the
@@ -727,9 +727,9 @@ namespace CyteRel.Works.Manager
                     // appearances and manufacturers, then materials and machines, then billets,
                     // scrap and defect types. Merging these loops or reordering them changes the
                     // order the server receives them.
-                    for (int i = 0; i < neW.Count; i++)
+                    for (int i = 0; i < changedEntities.Count; i++)
                     {
-                        Guid[] guidArr = neW[i];
+                        Guid[] guidArr = changedEntities[i];
                         Guid entType = guidArr[1];
                         if (entType == EntitiesGuid.Texture)
                         {
@@ -741,9 +741,9 @@ namespace CyteRel.Works.Manager
                             }
                         }
                     }
-                    for (int i = 0; i < neW.Count; i++)
+                    for (int i = 0; i < changedEntities.Count; i++)
                     {
-                        Guid[] guidArr = neW[i];
+                        Guid[] guidArr = changedEntities[i];
                         Guid entType = guidArr[1];
                         if (entType == EntitiesGuid.Appearance || entType == EntitiesGuid.Manufacturer)
                         {
@@ -755,9 +755,9 @@ namespace CyteRel.Works.Manager
                             }
                         }
                     }
-                    for (int i = 0; i < neW.Count; i++)
+                    for (int i = 0; i < changedEntities.Count; i++)
                     {
-                        Guid[] guidArr = neW[i];
+                        Guid[] guidArr = changedEntities[i];
                         Guid entType = guidArr[1];
                         if (entType == EntitiesGuid.PhysicalMaterial || entType == EntitiesGuid.ShapeMaterial ||
                             entType == EntitiesGuid.SheetMaterial || entType == EntitiesGuid.EdgeCoveringMachine || entType == EntitiesGuid.SawMachine)
@@ -770,9 +770,9 @@ namespace CyteRel.Works.Manager
                             }
                         }
                     }
-                    for (int i = 0; i < neW.Count; i++)
+                    for (int i = 0; i < changedEntities.Count; i++)
                     {
-                        Guid[] guidArr = neW[i];
+                        Guid[] guidArr = changedEntities[i];
                         Guid entType = guidArr[1];
                         if (entType == EntitiesGuid.ShapeBilletType)
                         {
@@ -783,9 +783,9 @@ namespace CyteRel.Works.Manager
                             }
                         }
                     }
-                    for (int i = 0; i < neW.Count; i++)
+                    for (int i = 0; i < changedEntities.Count; i++)
                     {
-                        Guid[] guidArr = neW[i];
+                        Guid[] guidArr = changedEntities[i];
                         Guid entType = guidArr[1];
                         if (entType == EntitiesGuid.SheetBilletType)
                         {
@@ -796,10 +796,10 @@ namespace CyteRel.Works.Manager
                             }
                         }
                     }
-                    for (int i = 0; i < neW.Count; i++)
+                    for (int i = 0; i < changedEntities.Count; i++)
                     {
 
-                        Guid[] guidArr = neW[i];
+                        Guid[] guidArr = changedEntities[i];
                         Guid entType = guidArr[1];
                         if (entType == EntitiesGuid.SheetScrapType)
                         {
@@ -810,9 +810,9 @@ namespace CyteRel.Works.Manager
                             }
                         }
                     }
-                    for (int i = 0; i < neW.Count; i++)
+                    for (int i = 0; i < changedEntities.Count; i++)
                     {
-                        Guid[] guidArr = neW[i];
+                        Guid[] guidArr = changedEntities[i];
                         Guid entType = guidArr[1];
                         if (entType == EntitiesGuid.DefectType)
                         {
