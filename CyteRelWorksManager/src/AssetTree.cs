@@ -34,9 +34,7 @@ namespace CyteRel.Works.Manager
                 {
                     index = text.Length;
                 }
-                string text2 = text.Substring(0, index);
-
-                return parser.Parse(text2);
+                return parser.Parse(text.Substring(0, index));
             }
 
             #region IComparer Members
@@ -384,7 +382,7 @@ namespace CyteRel.Works.Manager
         {
             for (int i = 0; i < _modifiedEntities.Count; i++)
             {
-                Guid[] guidArr = (Guid[])_modifiedEntities[i];
+                Guid[] guidArr = _modifiedEntities[i];
                 Guid idEntity = guidArr[0];
                 TreeNode foundNode = FindNodeForItem(idEntity);
                 if (foundNode != null)
@@ -441,7 +439,7 @@ namespace CyteRel.Works.Manager
         {
             for (int i = 0; i < _newEntities.Count; i++)
             {
-                Guid[] guidArr = (Guid[])_newEntities[i];
+                Guid[] guidArr = _newEntities[i];
                 Guid idEntity = guidArr[0];
                 if (idEntity == id)
                     return true;
@@ -475,14 +473,14 @@ namespace CyteRel.Works.Manager
         {
             for (int i = 0; i < _modifiedEntities.Count; i++)
             {
-                Guid[] guidArr = (Guid[])_modifiedEntities[i];
+                Guid[] guidArr = _modifiedEntities[i];
                 Guid idEntity = guidArr[0];
                 if (idEntity == id)
                     return true;
             }
             for (int i = 0; i < _newEntities.Count; i++)
             {
-                Guid[] guidArr = (Guid[])_newEntities[i];
+                Guid[] guidArr = _newEntities[i];
                 Guid idEntity = guidArr[0];
                 if (idEntity == id)
                     return true;
@@ -672,8 +670,8 @@ namespace CyteRel.Works.Manager
             if (Editing)
             {
                 TreeNode selected = this.SelectedNode;
-                var p = (EntityPropertyControl)(_panel.Controls[0]);
-                var id = p.EntityId;
+                var page = (EntityPropertyControl)(_panel.Controls[0]);
+                var id = page.EntityId;
 
                 // set IDG to empty, this causes the controls in the properties panel to update their data
                 // structures with the user's changes potentially invalidating the entity Controls.
@@ -687,7 +685,7 @@ namespace CyteRel.Works.Manager
                 StopEdit();
                 // Clearing EntityId again after StopEdit makes sure the page has written its
                 // values back even though StopEdit already did this through the panel.
-                p.EntityId = Guid.Empty;
+                page.EntityId = Guid.Empty;
                 _locked = false;
 
                 // re-resolve the node to make sure we have the correct object in the tree
@@ -704,7 +702,7 @@ namespace CyteRel.Works.Manager
                     // This does not cause the selected node to change and get a new entity for the
                     // selected node so we need to ensure that the contents of the editor is synchronised
                     // with the objects itentity guid.
-                    p.EntityId = id;
+                    page.EntityId = id;
                 }
             }
 
@@ -714,14 +712,14 @@ namespace CyteRel.Works.Manager
                     // Modified and new entities are merged into one list so each dependency pass
                     // only has to walk a single list. Deleted entities are not sent here; they are
                     // only reported through UpdateComplite below.
-                    List<Guid[]> neW = new List<Guid[]>();
+                    List<Guid[]> changedEntities = new List<Guid[]>();
                     for (int i = 0; i < _modifiedEntities.Count; i++)
                     {
-                        neW.Add(_modifiedEntities[i]);
+                        changedEntities.Add(_modifiedEntities[i]);
                     }
                     for (int i = 0; i < _newEntities.Count; i++)
                     {
-                        neW.Add(_newEntities[i]);
+                        changedEntities.Add(_newEntities[i]);
                     }
 
                     // Entities are sent in passes by type so that referenced entities reach the
@@ -729,9 +727,9 @@ namespace CyteRel.Works.Manager
                     // appearances and manufacturers, then materials and machines, then billets,
                     // scrap and defect types. Merging these loops or reordering them changes the
                     // order the server receives them.
-                    for (int i = 0; i < neW.Count; i++)
+                    for (int i = 0; i < changedEntities.Count; i++)
                     {
-                        Guid[] guidArr = neW[i];
+                        Guid[] guidArr = changedEntities[i];
                         Guid entType = guidArr[1];
                         if (entType == EntitiesGuid.Texture)
                         {
@@ -743,9 +741,9 @@ namespace CyteRel.Works.Manager
                             }
                         }
                     }
-                    for (int i = 0; i < neW.Count; i++)
+                    for (int i = 0; i < changedEntities.Count; i++)
                     {
-                        Guid[] guidArr = neW[i];
+                        Guid[] guidArr = changedEntities[i];
                         Guid entType = guidArr[1];
                         if (entType == EntitiesGuid.Appearance || entType == EntitiesGuid.Manufacturer)
                         {
@@ -757,9 +755,9 @@ namespace CyteRel.Works.Manager
                             }
                         }
                     }
-                    for (int i = 0; i < neW.Count; i++)
+                    for (int i = 0; i < changedEntities.Count; i++)
                     {
-                        Guid[] guidArr = neW[i];
+                        Guid[] guidArr = changedEntities[i];
                         Guid entType = guidArr[1];
                         if (entType == EntitiesGuid.PhysicalMaterial || entType == EntitiesGuid.ShapeMaterial ||
                             entType == EntitiesGuid.SheetMaterial || entType == EntitiesGuid.EdgeCoveringMachine || entType == EntitiesGuid.SawMachine)
@@ -772,9 +770,9 @@ namespace CyteRel.Works.Manager
                             }
                         }
                     }
-                    for (int i = 0; i < neW.Count; i++)
+                    for (int i = 0; i < changedEntities.Count; i++)
                     {
-                        Guid[] guidArr = neW[i];
+                        Guid[] guidArr = changedEntities[i];
                         Guid entType = guidArr[1];
                         if (entType == EntitiesGuid.ShapeBilletType)
                         {
@@ -785,9 +783,9 @@ namespace CyteRel.Works.Manager
                             }
                         }
                     }
-                    for (int i = 0; i < neW.Count; i++)
+                    for (int i = 0; i < changedEntities.Count; i++)
                     {
-                        Guid[] guidArr = neW[i];
+                        Guid[] guidArr = changedEntities[i];
                         Guid entType = guidArr[1];
                         if (entType == EntitiesGuid.SheetBilletType)
                         {
@@ -798,10 +796,10 @@ namespace CyteRel.Works.Manager
                             }
                         }
                     }
-                    for (int i = 0; i < neW.Count; i++)
+                    for (int i = 0; i < changedEntities.Count; i++)
                     {
 
-                        Guid[] guidArr = neW[i];
+                        Guid[] guidArr = changedEntities[i];
                         Guid entType = guidArr[1];
                         if (entType == EntitiesGuid.SheetScrapType)
                         {
@@ -812,9 +810,9 @@ namespace CyteRel.Works.Manager
                             }
                         }
                     }
-                    for (int i = 0; i < neW.Count; i++)
+                    for (int i = 0; i < changedEntities.Count; i++)
                     {
-                        Guid[] guidArr = neW[i];
+                        Guid[] guidArr = changedEntities[i];
                         Guid entType = guidArr[1];
                         if (entType == EntitiesGuid.DefectType)
                         {
@@ -859,7 +857,7 @@ namespace CyteRel.Works.Manager
                     ((EntityPropertyControl)_panel.Controls[0]).DropChanges();
                     for (int i = 0; i < _modifiedEntities.Count; i++)
                     {
-                        Guid[] guidArr = (Guid[])_modifiedEntities[i];
+                        Guid[] guidArr = _modifiedEntities[i];
                         Guid entType = guidArr[1];
                         Guid idEntity = guidArr[0];
 
@@ -867,7 +865,7 @@ namespace CyteRel.Works.Manager
                     }
                     for (int i = 0; i < _deletedEntities.Count; i++)
                     {
-                        Guid[] guidArr = (Guid[])_deletedEntities[i];
+                        Guid[] guidArr = _deletedEntities[i];
                         Guid entType = guidArr[1];
                         Guid idEntity = guidArr[0];
 
@@ -876,7 +874,7 @@ namespace CyteRel.Works.Manager
 
                     for (int i = 0; i < _newEntities.Count; i++)
                     {
-                        Guid[] guidArr = (Guid[])_newEntities[i];
+                        Guid[] guidArr = _newEntities[i];
                         Guid entType = guidArr[1];
                         Guid idEntity = guidArr[0];
 
@@ -1156,7 +1154,7 @@ namespace CyteRel.Works.Manager
             {
                 for (int i = 0; i < _newEntities.Count; i++)
                 {
-                    Guid[] guidArr = (Guid[])_newEntities[i];
+                    Guid[] guidArr = _newEntities[i];
                     Guid _idEntity = guidArr[0];
                     if (_idEntity == idEntity)
                     {
