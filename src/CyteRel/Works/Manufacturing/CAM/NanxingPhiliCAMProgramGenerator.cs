@@ -1624,12 +1624,12 @@ namespace CyteRel.Works.Manufacturing.CAM
       {
         bool items = arc.isComplete();
         Arc arc2 = new Arc(arc);
-        Point2D p_1 = new Point2D(((ContourItem) arc2).StartPoint());
+        Point2D startPoint = new Point2D(((ContourItem) arc2).StartPoint());
         // A closed circle ramps between a point and its opposite point. An open arc ramps back and
         // forth over zigzag_dist along itself.
-        Point2D p_2 = new Point2D(items ? CommonGcode.findOppozite(arc) : CommonGcode.findNext(arc2, zigzag_dist));
-        DetailPreprocessing.TicketTurn(ref p_1, true, block, this._ticket, this._ticketRotated, this._style);
-        DetailPreprocessing.TicketTurn(ref p_2, true, block, this._ticket, this._ticketRotated, this._style);
+        Point2D endPoint = new Point2D(items ? CommonGcode.findOppozite(arc) : CommonGcode.findNext(arc2, zigzag_dist));
+        DetailPreprocessing.TicketTurn(ref startPoint, true, block, this._ticket, this._ticketRotated, this._style);
+        DetailPreprocessing.TicketTurn(ref endPoint, true, block, this._ticket, this._ticketRotated, this._style);
         double Rf = Math.Abs(Math.Max(arc2.rX, arc2.rY));
         double curr_step = 0.0;
         if (step_z <= 18.0)
@@ -1653,28 +1653,28 @@ namespace CyteRel.Works.Manufacturing.CAM
           {
             // In this arc output X is written from the turned Y coordinate and Y from the turned X
             // coordinate.
-            strL = string.Format("G3 X{0:F3} Y{1:F3} Z{2:F3} R{3:F3}", p_2.Y, p_2.X, szLz - xL0, Rf);
+            strL = string.Format("G3 X{0:F3} Y{1:F3} Z{2:F3} R{3:F3}", endPoint.Y, endPoint.X, szLz - xL0, Rf);
             CommonGcode.newString(stream, ref strNum, strL);
             szLz = Math.Round(szLz - curr_step, 3);
             if (szLz < onestep_end_z)
               szLz = onestep_end_z;
             if (items)
-              strL = string.Format("G3 X{0:F3} Y{1:F3} Z{2:F3} R{3:F3}", p_1.Y, p_1.X, szLz - xL0, Rf);
+              strL = string.Format("G3 X{0:F3} Y{1:F3} Z{2:F3} R{3:F3}", startPoint.Y, startPoint.X, szLz - xL0, Rf);
             else
-              strL = string.Format("G2 X{0:F3} Y{1:F3} Z{2:F3} R{3:F3}", p_1.Y, p_1.X, szLz - xL0, Rf);
+              strL = string.Format("G2 X{0:F3} Y{1:F3} Z{2:F3} R{3:F3}", startPoint.Y, startPoint.X, szLz - xL0, Rf);
             CommonGcode.newString(stream, ref strNum, strL);
           }
           else
           {
-            strL = string.Format("G2 X{0:F3} Y{1:F3} Z{2:F3} R{3:F3}", p_2.Y, p_2.X, szLz - xL0, Rf);
+            strL = string.Format("G2 X{0:F3} Y{1:F3} Z{2:F3} R{3:F3}", endPoint.Y, endPoint.X, szLz - xL0, Rf);
             CommonGcode.newString(stream, ref strNum, strL);
             szLz = Math.Round(szLz - curr_step, 3);
             if (szLz < onestep_end_z)
               szLz = onestep_end_z;
             if (items)
-              strL = string.Format("G2 X{0:F3} Y{1:F3} Z{2:F3} R{3:F3}", p_1.Y, p_1.X, szLz - xL0, Rf);
+              strL = string.Format("G2 X{0:F3} Y{1:F3} Z{2:F3} R{3:F3}", startPoint.Y, startPoint.X, szLz - xL0, Rf);
             else
-              strL = string.Format("G3 X{0:F3} Y{1:F3} Z{2:F3} R{3:F3}", p_1.Y, p_1.X, szLz - xL0, Rf);
+              strL = string.Format("G3 X{0:F3} Y{1:F3} Z{2:F3} R{3:F3}", startPoint.Y, startPoint.X, szLz - xL0, Rf);
             CommonGcode.newString(stream, ref strNum, strL);
           }
           szLz = Math.Round(szLz - curr_step, 3);
@@ -1687,12 +1687,12 @@ namespace CyteRel.Works.Manufacturing.CAM
         Lines line = firstContourItem as Lines;
         if (line != null)
         {
-          Point2D p_1 = new Point2D(((ContourItem) line).StartPoint());
-          Point2D p_2 = new Point2D(((ContourItem) line).EndPoint());
-          DetailPreprocessing.TicketTurn(ref p_1, true, block, this._ticket, this._ticketRotated, this._style);
-          DetailPreprocessing.TicketTurn(ref p_2, true, block, this._ticket, this._ticketRotated, this._style);
-          double dx = p_2.X - p_1.X;
-          double dy = p_2.Y - p_1.Y;
+          Point2D startPoint = new Point2D(((ContourItem) line).StartPoint());
+          Point2D endPoint = new Point2D(((ContourItem) line).EndPoint());
+          DetailPreprocessing.TicketTurn(ref startPoint, true, block, this._ticket, this._ticketRotated, this._style);
+          DetailPreprocessing.TicketTurn(ref endPoint, true, block, this._ticket, this._ticketRotated, this._style);
+          double dx = endPoint.X - startPoint.X;
+          double dy = endPoint.Y - startPoint.Y;
           double lineLen = Math.Sqrt(dx * dx + dy * dy);
           // A line shorter than zigzag_dist gets no ramp. Otherwise the ramp runs back and forth
           // over at least 10 mm, or twice the tool diameter if larger.
@@ -1703,7 +1703,7 @@ namespace CyteRel.Works.Manufacturing.CAM
               leadLen = 10.0;
             double leadX = dx / lineLen * leadLen;
             double leadY = dy / lineLen * leadLen;
-            Point2D p_3 = new Point2D(p_1.X + leadX, p_1.Y + leadY);
+            Point2D turnPoint = new Point2D(startPoint.X + leadX, startPoint.Y + leadY);
             double curr_step = 0.0;
             if (step_z <= 18.0)
               curr_step = step_z / 2.0;
@@ -1716,14 +1716,14 @@ namespace CyteRel.Works.Manufacturing.CAM
             while (szLz > onestep_end_z)
             {
               if (glineoutput)
-                strL = string.Format("G1 X{0:F3} Y{1:F3} Z{2:F3} F{3}", p_3.X, p_3.Y, szLz, tool._workingFeed);
+                strL = string.Format("G1 X{0:F3} Y{1:F3} Z{2:F3} F{3}", turnPoint.X, turnPoint.Y, szLz, tool._workingFeed);
               else
-                strL = string.Format("G1 X{0:F3} Y{1:F3} Z{2:F3}", p_3.X, p_3.Y, szLz);
+                strL = string.Format("G1 X{0:F3} Y{1:F3} Z{2:F3}", turnPoint.X, turnPoint.Y, szLz);
               CommonGcode.newString(stream, ref strNum, strL);
               szLz = Math.Round(szLz - curr_step, 3);
               if (szLz < onestep_end_z)
                 szLz = onestep_end_z;
-              strL = string.Format("G1 X{0:F3} Y{1:F3} Z{2:F3}", p_1.X, p_1.Y, szLz);
+              strL = string.Format("G1 X{0:F3} Y{1:F3} Z{2:F3}", startPoint.X, startPoint.Y, szLz);
               CommonGcode.newString(stream, ref strNum, strL);
               szLz = Math.Round(szLz - curr_step, 3);
               if (szLz < onestep_end_z)
