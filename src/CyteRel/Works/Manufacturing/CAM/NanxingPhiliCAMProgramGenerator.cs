@@ -1622,12 +1622,12 @@ namespace CyteRel.Works.Manufacturing.CAM
       Arc arc = firstContourItem as Arc;
       if (arc != null)
       {
-        bool items = arc.isComplete();
+        bool complete = arc.isComplete();
         Arc arc2 = new Arc(arc);
         Point2D startPoint = new Point2D(((ContourItem) arc2).StartPoint());
         // A closed circle ramps between a point and its opposite point. An open arc ramps back and
         // forth over zigzag_dist along itself.
-        Point2D endPoint = new Point2D(items ? CommonGcode.findOppozite(arc) : CommonGcode.findNext(arc2, zigzag_dist));
+        Point2D endPoint = new Point2D(complete ? CommonGcode.findOppozite(arc) : CommonGcode.findNext(arc2, zigzag_dist));
         DetailPreprocessing.TicketTurn(ref startPoint, true, block, this._ticket, this._ticketRotated, this._style);
         DetailPreprocessing.TicketTurn(ref endPoint, true, block, this._ticket, this._ticketRotated, this._style);
         double Rf = Math.Abs(Math.Max(arc2.rX, arc2.rY));
@@ -1639,7 +1639,7 @@ namespace CyteRel.Works.Manufacturing.CAM
         else
           curr_step = step_z / 8.0;
         // Small open arcs, under 5 mm radius, ramp at half the depth step.
-        if (!items && Rf < 5.0)
+        if (!complete && Rf < 5.0)
           curr_step /= 2;
 
         double szLz = Math.Round(thickness - curr_step, 3);
@@ -1658,7 +1658,7 @@ namespace CyteRel.Works.Manufacturing.CAM
             szLz = Math.Round(szLz - curr_step, 3);
             if (szLz < onestep_end_z)
               szLz = onestep_end_z;
-            if (items)
+            if (complete)
               strL = string.Format("G3 X{0:F3} Y{1:F3} Z{2:F3} R{3:F3}", startPoint.Y, startPoint.X, szLz - xL0, Rf);
             else
               strL = string.Format("G2 X{0:F3} Y{1:F3} Z{2:F3} R{3:F3}", startPoint.Y, startPoint.X, szLz - xL0, Rf);
@@ -1671,7 +1671,7 @@ namespace CyteRel.Works.Manufacturing.CAM
             szLz = Math.Round(szLz - curr_step, 3);
             if (szLz < onestep_end_z)
               szLz = onestep_end_z;
-            if (items)
+            if (complete)
               strL = string.Format("G2 X{0:F3} Y{1:F3} Z{2:F3} R{3:F3}", startPoint.Y, startPoint.X, szLz - xL0, Rf);
             else
               strL = string.Format("G3 X{0:F3} Y{1:F3} Z{2:F3} R{3:F3}", startPoint.Y, startPoint.X, szLz - xL0, Rf);
