@@ -61,27 +61,27 @@ namespace CyteRel.Works.Manufacturing.CAM
         #region Event Handlers
 		private void OnDrilling(object sender, System.EventArgs e)
 		{
-			bool flag = chkDrilling.Checked;
-            chkDrilling.Image = flag ? Resources.Drilling : Resources.NoDrilling;
-            toolTip.SetToolTip(chkDrilling, flag ? Strings.GenerateDrilling : Strings.NoGenerateDrilling);
+			bool drilling = chkDrilling.Checked;
+            chkDrilling.Image = drilling ? Resources.Drilling : Resources.NoDrilling;
+            toolTip.SetToolTip(chkDrilling, drilling ? Strings.GenerateDrilling : Strings.NoGenerateDrilling);
 			// OK stays enabled only while drilling, milling or both are checked, so OnOK never
 			// saves both off.
-			this.btnOK.Enabled = flag || chkMilling.Checked;
+			this.btnOK.Enabled = drilling || chkMilling.Checked;
 		}
 
 		private void OnMilling(object sender, System.EventArgs e)
 		{
-			bool flag = chkMilling.Checked;
-            chkMilling.Image = flag ? Resources.Milling : Resources.NoMilling;
-            toolTip.SetToolTip(chkMilling, flag ? Strings.GenerateMilling : Strings.NoGenerateMilling);
-            this.btnOK.Enabled = flag || chkDrilling.Checked;
+			bool milling = chkMilling.Checked;
+            chkMilling.Image = milling ? Resources.Milling : Resources.NoMilling;
+            toolTip.SetToolTip(chkMilling, milling ? Strings.GenerateMilling : Strings.NoGenerateMilling);
+            this.btnOK.Enabled = milling || chkDrilling.Checked;
 		}
 
         private void OnZero(object sender, System.EventArgs e)
         {
-            bool flag = checkZeroLevel.Checked;
+            bool tableZero = checkZeroLevel.Checked;
             // Checked selects table zero; unchecked selects panel zero.
-            checkZeroLevel.Image = flag ? Resources.TableZero : Resources.PanelZero;
+            checkZeroLevel.Image = tableZero ? Resources.TableZero : Resources.PanelZero;
         }
 
 
