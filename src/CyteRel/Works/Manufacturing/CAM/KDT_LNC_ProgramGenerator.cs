@@ -2130,19 +2130,19 @@ partial class KDT_LNC_ProgramGenerator : SawingGenerator
 
 			double height = Math.Round(start - stepdepth, 3);
 
-			bool flag = false; //флаг изменения направлений окружности
+			bool clockwise = false; //флаг изменения направлений окружности
 
 			//если контур является арком окружности (комплектный список)
 			if (Arc1.ClockWise())
-				flag = true;
+				clockwise = true;
 			else
-				flag = false;
+				clockwise = false;
 				
 			// Each loop iteration lowers height twice inside the branch and once more at the end,
 			// clamping at depth and at -minus. The loop ends once height is no longer above depth.
 			while(height > depth)
 			{
-				if (!flag)
+				if (!clockwise)
 				{
 					//выделяем программу с фрезой
 					str = string.Format("G3 X{0:F3} Y{1:F3} Z{2:F3} R{3:F3}", tempPoint1.X, tempPoint1.Y,
