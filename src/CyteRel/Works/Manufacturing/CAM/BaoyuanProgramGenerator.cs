@@ -1618,7 +1618,7 @@ namespace CyteRel.Works.Manufacturing.CAM
             CuttingDetail detail = block.Detail;
             double sd = _settings.BaoyuanAdditionalDepth;
             string str = string.Empty;
-            Mach.Model.ContourItem item1 = MillingContour._listContour[0];
+            Mach.Model.ContourItem firstContourItem = MillingContour._listContour[0];
             // Z depth per pass spreads thickness plus the extra depth over all passes; e.g. 18 mm
             // board, 1 mm extra, 3 passes gives 19 / 3 ≈ 6.333 mm per pass.
             double step = (thickness + sd) / steps;
@@ -1657,7 +1657,7 @@ namespace CyteRel.Works.Manufacturing.CAM
             if (!_tableZero) { stepZz -= thickness; stepZzStart -= thickness; }
             double height = stepZzStart - stepZz;
 
-            Mach.Model.Arc a = item1 as Mach.Model.Arc;
+            Mach.Model.Arc a = firstContourItem as Mach.Model.Arc;
             if (a != null)
             {
                 bool complete = a.isComplete();
@@ -1719,7 +1719,7 @@ namespace CyteRel.Works.Manufacturing.CAM
                 return;
             }
 
-            Mach.Model.Lines l = item1 as Mach.Model.Lines;
+            Mach.Model.Lines l = firstContourItem as Mach.Model.Lines;
             if (l != null)
             {
                 Mach.Model.Point2D pp = new CM.Point2D(l.StartPoint());
