@@ -1682,10 +1682,10 @@ namespace CyteRel.Works.Manufacturing.CAM
 
                 // The arc direction decides which G2/G3 pair is used. A full circle ramps around
                 // in one direction; an open arc goes out and back along itself.
-                bool isCCT = newa.ClockWise();
+                bool isClockwise = newa.ClockWise();
                 while (cz > stepZz)
                 {
-                    if (!isCCT)
+                    if (!isClockwise)
                     {
                         str = string.Format("G3 X{0:F3} Y{1:F3} Z{2:F3} R{3:F3}", np.X, np.Y, cz, radd);
                         CommonGcode.newString(stream, ref strNum, str);
