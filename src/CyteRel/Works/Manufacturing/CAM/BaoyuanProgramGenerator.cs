@@ -1657,13 +1657,13 @@ namespace CyteRel.Works.Manufacturing.CAM
             if (!_tableZero) { stepZz -= thickness; stepZzStart -= thickness; }
             double height = stepZzStart - stepZz;
 
-            Mach.Model.Arc a = firstContourItem as Mach.Model.Arc;
-            if (a != null)
+            Mach.Model.Arc arc = firstContourItem as Mach.Model.Arc;
+            if (arc != null)
             {
-                bool complete = a.isComplete();
-                Mach.Model.Arc newa = new Mach.Model.Arc(a);
+                bool complete = arc.isComplete();
+                Mach.Model.Arc newa = new Mach.Model.Arc(arc);
                 CM.Point2D pp = new CM.Point2D(newa.StartPoint());
-                CM.Point2D np = new CM.Point2D(complete ? CommonGcode.findOppozite(a) : CommonGcode.findNext(newa, zigzagDist));
+                CM.Point2D np = new CM.Point2D(complete ? CommonGcode.findOppozite(arc) : CommonGcode.findNext(newa, zigzagDist));
                 CM.DetailPreprocessing.TicketTurn(ref pp, true, block, _ticket, _ticketRotated, _style);
                 CM.DetailPreprocessing.TicketTurn(ref np, true, block, _ticket, _ticketRotated, _style);
                 double radd = Math.Abs(Math.Max(newa.rX, newa.rY));
@@ -1719,11 +1719,11 @@ namespace CyteRel.Works.Manufacturing.CAM
                 return;
             }
 
-            Mach.Model.Lines l = firstContourItem as Mach.Model.Lines;
-            if (l != null)
+            Mach.Model.Lines lines = firstContourItem as Mach.Model.Lines;
+            if (lines != null)
             {
-                Mach.Model.Point2D pp = new CM.Point2D(l.StartPoint());
-                Mach.Model.Point2D np = new CM.Point2D(l.EndPoint());
+                Mach.Model.Point2D pp = new CM.Point2D(lines.StartPoint());
+                Mach.Model.Point2D np = new CM.Point2D(lines.EndPoint());
                 CM.DetailPreprocessing.TicketTurn(ref pp, true, block, _ticket, _ticketRotated, _style);
                 CM.DetailPreprocessing.TicketTurn(ref np, true, block, _ticket, _ticketRotated, _style);
 
