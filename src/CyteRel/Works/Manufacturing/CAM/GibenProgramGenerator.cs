@@ -196,7 +196,7 @@ namespace CyteRel.Works.Manufacturing.CAM {
                 int cur = 0;
                 for (uint i = 0; i < InfoDocument.TicketGroupsCount; i++)
                 {
-                    ticket = (CuttingTicket)InfoDocument.GetFirstTicket(i);
+                    ticket = InfoDocument.GetFirstTicket(i);
                     uint nTicketsCount = InfoDocument.TicketsInGroup(i);
                     bool turn = GetTurn(ticket);
                     for (int j = 0; j < ticket.BlockList.Count; j++)
@@ -520,7 +520,7 @@ namespace CyteRel.Works.Manufacturing.CAM {
             long slb_area = 0;
             long det_area = 0;
             for (uint i = 0; i < InfoDocument.TicketGroupsCount; i++){
-                CuttingTicket t = (CuttingTicket)InfoDocument.GetFirstTicket(i);
+                CuttingTicket t = InfoDocument.GetFirstTicket(i);
                 double len = t.Billet.Dimension.Length.ToMillimeter;
                 double wid = t.Billet.Dimension.Width.ToMillimeter;
                 // Panel area in square millimetres times 1000. A 2800 by 2070 board adds

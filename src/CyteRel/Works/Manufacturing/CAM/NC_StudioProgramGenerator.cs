@@ -293,7 +293,7 @@ namespace CyteRel.Works.Manufacturing.CAM
 			_style = style;
 			if (CycleList == null)
 				CycleList = new List<CycleStruct>();
-			_ticketRotated = (int)_settings.NC_TicketRotation;
+			_ticketRotated = _settings.NC_TicketRotation;
 			CuttingTicket ticket = InfoDocument.GetFirstTicket(0);
 			string len = ((INamed)ticket.Billet.Material).Name;
 			OperationSettingsForm frm = new OperationSettingsForm();
@@ -1073,7 +1073,7 @@ namespace CyteRel.Works.Manufacturing.CAM
 				double endX = hole._x + radX;
 
 
-				double add = (double)_settings.NC_AddDpth;
+				double add = _settings.NC_AddDpth;
 
 				double real_len = hole._len;
 				// A hole as deep as the panel, within 0.1 mm, is treated as through. Its depth

@@ -91,7 +91,7 @@ namespace CyteRel.Works.Manufacturing.CAM
 
 		protected ISawMachine Sawer
 		{
-            get { return (ISawMachine)_operation.Machine; }
+            get { return _operation.Machine; }
 		}
 
 		protected ISawing Operation

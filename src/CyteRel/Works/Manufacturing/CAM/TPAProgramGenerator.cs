@@ -868,9 +868,9 @@ namespace CyteRel.Works.Manufacturing.CAM
 
             if (n > 2)
             {
-                CyteRel.Works.Manufacturing.Manufacturing.Model.Point2D p0 = (CyteRel.Works.Manufacturing.Manufacturing.Model.Point2D)contour[0];
-                CyteRel.Works.Manufacturing.Manufacturing.Model.Point2D p2 = (CyteRel.Works.Manufacturing.Manufacturing.Model.Point2D)contour[n - 1];
-                CyteRel.Works.Manufacturing.Manufacturing.Model.Point2D p1 = (CyteRel.Works.Manufacturing.Manufacturing.Model.Point2D)contour[n / 2];
+                CyteRel.Works.Manufacturing.Manufacturing.Model.Point2D p0 = contour[0];
+                CyteRel.Works.Manufacturing.Manufacturing.Model.Point2D p2 = contour[n - 1];
+                CyteRel.Works.Manufacturing.Manufacturing.Model.Point2D p1 = contour[n / 2];
                 v = vectCalcNormal(p0, p1, p2);
             }
             return (v > 0) ? 1 : 0;
