@@ -1077,7 +1077,7 @@ namespace CyteRel.Works.Manufacturing.CAM
 
 		private void DrillByMill(StreamWriter stream, double len, double thickness, GcodeTool tool)
 		{
-			var a = _settings.BeaverDrillingStep;
+			var step = _settings.BeaverDrillingStep;
 			// The target arrives in sheet-top Z when table zero is off, so it is taken back to
 			// table Z here.
 			if (!_tableZero)
@@ -1091,12 +1091,12 @@ namespace CyteRel.Works.Manufacturing.CAM
 
 			// Number of peck retracts, truncated toward zero. Example: thickness 18, target Z 8
 			// and a step of 3 give 3 pecks, at 15, 12 and 9, before the final plunge.
-			int backs = (int)(((thickness - len) / a));
+			int backs = (int)(((thickness - len) / step));
 			if( _settings.BeaverDrillingBySteps )
 			{
 				// The first peck goes one step below the top. Each later peck goes a further step
 				// down.
-				double down = thickness - a;
+				double down = thickness - step;
 				if (!_tableZero)
 					down -= thickness;
 
@@ -1109,7 +1109,7 @@ namespace CyteRel.Works.Manufacturing.CAM
 
 						str = String.Format("G0 Z{0:F1}", up);
 						CommonGcode.newString(stream, str);
-						down -= a;
+						down -= step;
 					}
 				}
 			}
