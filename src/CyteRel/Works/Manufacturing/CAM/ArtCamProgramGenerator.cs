@@ -677,12 +677,12 @@ namespace CyteRel.Works.Manufacturing.CAM
             // The corners go up, then right, then down. For an offset of 100 plus a wane of 10,
             // with a length of 500 and a width of 300, the X values are 110 and 610 and the Y
             // values are 110 and 410.
-            string value1 = patchComma(offsetX + internalOffsetX, 1, false);
-            stream.WriteLine(value1);
+            string xValue = patchComma(offsetX + internalOffsetX, 1, false);
+            stream.WriteLine(xValue);
             stream.WriteLine(" 20");
 
-            string value2 = patchComma(offsetY + internalOffsetY, 1, false);
-            stream.WriteLine(value2);
+            string yValue = patchComma(offsetY + internalOffsetY, 1, false);
+            stream.WriteLine(yValue);
             stream.WriteLine(" 30");
             stream.WriteLine("0.0");
             stream.WriteLine("  0");
@@ -692,11 +692,11 @@ namespace CyteRel.Works.Manufacturing.CAM
             stream.WriteLine("  8");
             stream.WriteLine("Parts");
             stream.WriteLine(" 10");
-            stream.WriteLine(value1);
+            stream.WriteLine(xValue);
             stream.WriteLine(" 20");
 
-            value2 = patchComma(offsetY + internalOffsetY + width, 1, false);
-            stream.WriteLine(value2);
+            yValue = patchComma(offsetY + internalOffsetY + width, 1, false);
+            stream.WriteLine(yValue);
             stream.WriteLine(" 30");
             stream.WriteLine("0.0");
             stream.WriteLine("  0");
@@ -707,10 +707,10 @@ namespace CyteRel.Works.Manufacturing.CAM
             stream.WriteLine("Parts");
             stream.WriteLine(" 10");
 
-            value1 = patchComma(offsetX + internalOffsetX + length, 1, false);
-            stream.WriteLine(value1);
+            xValue = patchComma(offsetX + internalOffsetX + length, 1, false);
+            stream.WriteLine(xValue);
             stream.WriteLine(" 20");
-            stream.WriteLine(value2);
+            stream.WriteLine(yValue);
             stream.WriteLine(" 30");
             stream.WriteLine("0.0");
             stream.WriteLine("  0");
@@ -720,11 +720,11 @@ namespace CyteRel.Works.Manufacturing.CAM
             stream.WriteLine("  8");
             stream.WriteLine("Parts");
             stream.WriteLine(" 10");
-            stream.WriteLine(value1);
+            stream.WriteLine(xValue);
             stream.WriteLine(" 20");
 
-            value2 = patchComma(offsetY + internalOffsetY, 1, false);
-            stream.WriteLine(value2);
+            yValue = patchComma(offsetY + internalOffsetY, 1, false);
+            stream.WriteLine(yValue);
             stream.WriteLine(" 30");
             stream.WriteLine("0.0");
             stream.WriteLine("  0");
