@@ -272,9 +272,9 @@ namespace CyteRel.Works.Manufacturing.CAM
 			if (_settings.WoodtecAddMaterialName)
 			{
 				prjFolderPath = prjFolderPath + "_";
-				String text = drarebex.ui.ShortName.lastName(ticket.Billet.Material.Name);
-				text = PatchString(text);
-				prjFolderPath = prjFolderPath + text;
+				String material = drarebex.ui.ShortName.lastName(ticket.Billet.Material.Name);
+				material = PatchString(material);
+				prjFolderPath = prjFolderPath + material;
 			}
 
 			if (_settings.WoodtecAddTaskDay) 
