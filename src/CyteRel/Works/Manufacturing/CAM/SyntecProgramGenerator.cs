@@ -928,8 +928,8 @@ namespace CyteRel.Works.Manufacturing.CAM {
 					if (tool._diameter > hole._diam && Math.Abs(tool._diameter - hole._diam) > 0.1) {
 						if (!ErrorDiams.Contains(hole._diam)) {
 							ErrorDiams.Add(hole._diam);
-							String str0 = string.Format("{0} d = {1} {2}", Strings.DrillingToolNotFind, hole._diam, Strings.DrillingSkipped);
-							MessageBox.Show(str0, Strings.Warning, MessageBoxButtons.OK, MessageBoxIcon.Warning);
+							String message = string.Format("{0} d = {1} {2}", Strings.DrillingToolNotFind, hole._diam, Strings.DrillingSkipped);
+							MessageBox.Show(message, Strings.Warning, MessageBoxButtons.OK, MessageBoxIcon.Warning);
 						}
 						continue;
 					}
@@ -961,8 +961,8 @@ namespace CyteRel.Works.Manufacturing.CAM {
 
 				Point2D newPoint = new Point2D(hole._x, hole._y);
 
-				String str1 = string.Format(@"G0 X{0:F1} Y{1:F1} S{2:F1}", newPoint.X, newPoint.Y, tool._rotationSpeed);
-				CommonGcode.newString(stream, ref num, str1);
+				String move = string.Format(@"G0 X{0:F1} Y{1:F1} S{2:F1}", newPoint.X, newPoint.Y, tool._rotationSpeed);
+				CommonGcode.newString(stream, ref num, move);
 
 				double depth = _thickness - hole._len;
 
@@ -990,15 +990,15 @@ namespace CyteRel.Works.Manufacturing.CAM {
 						pDepth -= _thickness;
 					}
 					for (int j = 0; j < quantity; j++) {
-						str1 = String.Format(@"G1 Z{0:F3} F{1:F1}", pDepth, tool._workingFeed);
+						move = String.Format(@"G1 Z{0:F3} F{1:F1}", pDepth, tool._workingFeed);
 
-						CommonGcode.newString(stream, ref num, str1);
+						CommonGcode.newString(stream, ref num, move);
 						CommonGcode.newString(stream, ref num, sendToPos);
 						pDepth -= stepDr;
 					}
 					if (pDepth + stepDr > depth) {
-						str1 = String.Format(@"G1 Z{0:F3} F{1:F1}", depth, tool._workingFeed);
-						CommonGcode.newString(stream, ref num, str1);
+						move = String.Format(@"G1 Z{0:F3} F{1:F1}", depth, tool._workingFeed);
+						CommonGcode.newString(stream, ref num, move);
 						CommonGcode.newString(stream, ref num, sendToPos);
 					}
 				} else if (hole._diam >= tool._diameter) {
