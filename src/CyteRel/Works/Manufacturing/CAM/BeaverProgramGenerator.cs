@@ -2020,13 +2020,13 @@ namespace CyteRel.Works.Manufacturing.CAM
 					// final full pass the remainder step handles it.
 					if (c < sawblades - 1)
 					{
-						String str1 = String.Empty;
+						String sideStep = String.Empty;
 						if (direct)
-							str1 = String.Format("G1 X{0:F1} Y{1:F1}", start.X, start.Y);
+							sideStep = String.Format("G1 X{0:F1} Y{1:F1}", start.X, start.Y);
 						else
-							str1 = String.Format("G1 X{0:F1} Y{1:F1}", end.X, end.Y);
+							sideStep = String.Format("G1 X{0:F1} Y{1:F1}", end.X, end.Y);
 
-						CommonGcode.newString(stream, str1);
+						CommonGcode.newString(stream, sideStep);
 					}
 				}
 
@@ -2209,12 +2209,12 @@ namespace CyteRel.Works.Manufacturing.CAM
 
 					if (c < sawblades - 1)
 					{
-						String str1 = String.Empty;
+						String sideStep = String.Empty;
 						if (direct)
-							str1 = String.Format("G1 X{0:F1} Y{1:F1}", start.X, start.Y);
+							sideStep = String.Format("G1 X{0:F1} Y{1:F1}", start.X, start.Y);
 						else
-							str1 = String.Format("G1 X{0:F1} Y{1:F1}", end.X, end.Y);
-						CommonGcode.newString(stream, str1);
+							sideStep = String.Format("G1 X{0:F1} Y{1:F1}", end.X, end.Y);
+						CommonGcode.newString(stream, sideStep);
 					}
 				}
 
