@@ -750,14 +750,14 @@ namespace CyteRel.Works.Manufacturing.CAM
             double z_start = _thickness + 1;
             if (!_tableZero) { z -= _thickness; z_start -= _thickness; }
             string strLift = string.Format("G00 Z{0:F3} F{1:F1}", z, f_work);
-            string str2 = string.Format("G00 Z{0:F3}", z_start);
-            CommonGcode.newString(stream, ref strNum, str2);
+            string strStart = string.Format("G00 Z{0:F3}", z_start);
+            CommonGcode.newString(stream, ref strNum, strStart);
             string str;
             // When the tool matches the hole within 0.01 mm, the hole is plunged straight with no
             // helix.
             if (System.Math.Abs(tool._diameter - rad) < 0.01)
             {
-                CommonGcode.newString(stream, ref strNum, str2);
+                CommonGcode.newString(stream, ref strNum, strStart);
 
                 if (_settings.BaoyuanDrillingBySteps)
                 {
@@ -825,7 +825,7 @@ namespace CyteRel.Works.Manufacturing.CAM
                 str = string.Format("G00 X{0:F3} Y{1:F3} Z{2:F3}",
                    x_start, y_start, z);
                 CommonGcode.newString(stream, ref strNum, str);
-                CommonGcode.newString(stream, ref strNum, str2);
+                CommonGcode.newString(stream, ref strNum, strStart);
                 // Each loop writes two half-circle arcs, each of which lowers Z by st. cz is
                 // clamped so that the final arc lands exactly at len.
                 while (cz > len)
@@ -894,8 +894,8 @@ namespace CyteRel.Works.Manufacturing.CAM
             double stepZs = _settings.BaoyuanDrillingStep;
             double z_start = _thickness + 1;
             if (!_tableZero) {  z_start -= _thickness; }
-            string str2 = string.Format("G00 Z{0:F3}", z_start);
-            CommonGcode.newString(stream, ref strNum, str2);
+            string strStart = string.Format("G00 Z{0:F3}", z_start);
+            CommonGcode.newString(stream, ref strNum, strStart);
             string str;
             if (_settings.BaoyuanDrillingBySteps)
             {
@@ -907,7 +907,7 @@ namespace CyteRel.Works.Manufacturing.CAM
                 {
                     str = string.Format("G01 Z{0:F3} F{1:F1}", st_z, f_work);
                     CommonGcode.newString(stream, ref strNum, str);
-                    CommonGcode.newString(stream, ref strNum, str2);
+                    CommonGcode.newString(stream, ref strNum, strStart);
                     st_z -= stepZs;
                 }
             }
