@@ -251,7 +251,7 @@ namespace CyteRel.Works.Manufacturing.CAM
 
 
             CreateLabels(counter, saveDir);
-            int num = 1;
+            int sheetNumber = 1;
 
             for (uint i = 0; i < InfoDocument.TicketGroupsCount; ++i)
             {
@@ -263,7 +263,7 @@ namespace CyteRel.Works.Manufacturing.CAM
                 {
                     // The running number continues across groups, e.g. 001, 002, … for every
                     // physical sheet.
-                    string tnumber = string.Format("{0:D3}", num++);
+                    string tnumber = string.Format("{0:D3}", sheetNumber++);
 
                     string fileName = string.Empty;
                     string str = saveDir + "\\" + "Label_";
