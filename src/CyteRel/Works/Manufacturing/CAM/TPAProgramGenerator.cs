@@ -647,21 +647,21 @@ namespace CyteRel.Works.Manufacturing.CAM
             double XX2 = poiEnd.X + dX;
             double YY2 = poiEnd.Y + dY;
 
-            string str4 = "W#2101{";
+            string instruction = "W#2101{";
             // Only one centre offset is written, either #31 for X or #32 for Y, whichever has the
             // larger magnitude. For example, a centre offset of (10, -3) writes #31=10.
             if (Math.Abs(dxd) > Math.Abs(dyd))
             {
-                str4 += string.Format(" ::WTa #8015=0 #1={0} #2={1} #31={2} #34={3}",
+                instruction += string.Format(" ::WTa #8015=0 #1={0} #2={1} #31={2} #34={3}",
                     round(XX2, 2, '.', true), round(YY2, 2, '.', true), round(dxd, 2, '.', true), param34);
             }
             else
             {
-                str4 += string.Format(" ::WTa #8015=0 #1={0} #2={1} #32={2} #34={3}",
+                instruction += string.Format(" ::WTa #8015=0 #1={0} #2={1} #32={2} #34={3}",
                     round(XX2, 2, '.', true), round(YY2, 2, '.', true), round(dyd, 2, '.', true), param34);
             }
-            str4 += " }W";
-            return str4;
+            instruction += " }W";
+            return instruction;
         }
 
         /// <summary>
@@ -684,12 +684,12 @@ namespace CyteRel.Works.Manufacturing.CAM
             double XX1 = poiStart.X + dX;
             double YY1 = poiStart.Y + dY;
 
-            string str4 = "W#2104{";
-            str4 += string.Format(" ::WTa #8015=0 #8121={0} #8122={1} #8123=0 #1={2} #2={3} #8020={4} #8021={5}",
+            string instruction = "W#2104{";
+            instruction += string.Format(" ::WTa #8015=0 #8121={0} #8122={1} #8123=0 #1={2} #2={3} #8020={4} #8021={5}",
                 round(XX1, 2, '.', true), round(YY1, 2, '.', true), round(XX2, 2, '.', true), round(YY2, 2, '.', true),
                 round(XX1C, 2, '.', true), round(YY1C, 2, '.', true));
-            str4 += " }W";
-            return str4;
+            instruction += " }W";
+            return instruction;
 
         }
 
@@ -702,11 +702,11 @@ namespace CyteRel.Works.Manufacturing.CAM
             }
             p.X += dX;
             p.Y += dY;
-            string str4 = "W#2201{";
-            str4 += string.Format(" ::WTl #8015=0 #1={0} #2={1}",
+            string instruction = "W#2201{";
+            instruction += string.Format(" ::WTl #8015=0 #1={0} #2={1}",
                 round(p.X, 2, '.', true), round(p.Y, 2, '.', true));
-            str4 += " }W";
-            return str4;
+            instruction += " }W";
+            return instruction;
         }
         /// <summary>
         /// Writes a line segment with an explicit start point (#8121/#8122) as well as its end
@@ -723,11 +723,11 @@ namespace CyteRel.Works.Manufacturing.CAM
             p0.Y += dY;
             p.X += dX;
             p.Y += dY;
-            string str4 = "W#2201{";
-            str4 += string.Format(" ::WTl #8015=0 #8121={0} #8122={1} #8123=0 #1={2} #2={3}",
+            string instruction = "W#2201{";
+            instruction += string.Format(" ::WTl #8015=0 #8121={0} #8122={1} #8123=0 #1={2} #2={3}",
                 round(p0.X, 2, '.', true), round(p0.Y, 2, '.', true), round(p.X, 2, '.', true), round(p.Y, 2, '.', true));
-            str4 += " }W";
-            return str4;
+            instruction += " }W";
+            return instruction;
         }
 
         public void WriteSawcut(StreamWriter stream, StraigtSawCut sawcut, double thickness, double dX, double dY, CuttingDetail detail, int rotated)
