@@ -24,19 +24,14 @@ namespace CyteRel.Works.Manufacturing.CAM
         {
             CuttingDetail xDetail, yDetail;
             double xPerimetr, xMax, xMin, yPerimetr, yMax, yMin;
-            MeasuredValue xLength, xWidth, yLength, yWidth;
             xDetail = x.Detail;
-            xLength = xDetail.Length;
-            xMax = xLength.ToMillimeter;
-            xWidth = xDetail.Width;
-            xMin = xWidth.ToMillimeter;
+            xMax = xDetail.Length.ToMillimeter;
+            xMin = xDetail.Width.ToMillimeter;
             xPerimetr = xMax + xMin;
 
             yDetail = y.Detail;
-            yLength = yDetail.Length;
-            yMax = yLength.ToMillimeter;
-            yWidth = yDetail.Width;
-            yMin = yWidth.ToMillimeter;
+            yMax = yDetail.Length.ToMillimeter;
+            yMin = yDetail.Width.ToMillimeter;
             yPerimetr = yMax + yMin;
 
             // Rounding to 0.01 makes near-equal sums compare as equal.

@@ -31,19 +31,14 @@ namespace CyteRel.Works.Manufacturing.CAM
         {
             CuttingDetail xDetail, yDetail;
             double xLen, xWid, xMin, yLen, yWid, yMin;
-            MeasuredValue xLength, xWidth, yLength, yWidth;
             xDetail = x.Detail;
             yDetail = y.Detail;
-            xLength = xDetail.Length;
-            xLen = xLength.ToMillimeter;
-            xWidth = xDetail.Width;
-            xWid = xWidth.ToMillimeter;
+            xLen = xDetail.Length.ToMillimeter;
+            xWid = xDetail.Width.ToMillimeter;
             xMin = Math.Min(xLen, xWid);
 
-            yLength = yDetail.Length;
-            yLen = yLength.ToMillimeter;
-            yWidth = yDetail.Width;
-            yWid = yWidth.ToMillimeter;
+            yLen = yDetail.Length.ToMillimeter;
+            yWid = yDetail.Width.ToMillimeter;
             yMin = Math.Min(yLen, yWid);
 
             xMin = Math.Round(xMin, 2);

@@ -35,8 +35,7 @@ namespace CyteRel.Works.Manufacturing.CAM
         MessageBox.Show(Strings.SetDetailLabelTemlate, Strings.Warning, MessageBoxButtons.OK, MessageBoxIcon.Asterisk);
         // The template is chosen interactively, and the caller's template reference is updated so
         // later calls can reuse it.
-        string temp = lbl.OpenXml(template, true);
-        template = temp;
+        template = lbl.OpenXml(template, true);
       }
       // Label images are written to the Label subfolder, which GetLocalLabelFilename also puts in
       // front of every name.

@@ -165,8 +165,7 @@ namespace CyteRel.Works.Manufacturing.CAM
             double waneLeft = ticket.Billet.Wane.Left.ToMillimeter;
             double waneBottom = ticket.Billet.Wane.Bottom.ToMillimeter;
 
-            string str1 = string.Format(CultureInfo.InvariantCulture, "::UNm DL={0} DH={1} DS={2}", billetL, billetW, thickness);
-            stream.WriteLine(str1);
+            stream.WriteLine(string.Format(CultureInfo.InvariantCulture, "::UNm DL={0} DH={1} DS={2}", billetL, billetW, thickness));
 
             stream.WriteLine("'tcn version=2.9.12");
             stream.WriteLine("'code=ansi");
