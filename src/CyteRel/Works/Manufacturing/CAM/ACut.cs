@@ -202,7 +202,7 @@ namespace CyteRel.Works.Manufacturing.CAM
             }
             builder.Append(";");
 
-            if (flag == 1) // free running cut along (* Run without stop *)
+            if (flag == CuttingFlags.alongClearCut) // free running cut along (* Run without stop *)
             {
                 builder.Append("Trim cut along");
                 builder.Append(";");
@@ -220,7 +220,7 @@ namespace CyteRel.Works.Manufacturing.CAM
                     builder.AppendFormat("{0:PC}*{1:PC}*{2:PC};", length, extent, _materialThickness);
                 }
             }
-            else if (flag == 2) // free running cut across* Run without stop *
+            else if (flag == CuttingFlags.crossClearCut) // free running cut across* Run without stop *
             {
                 builder.Append("Trim cut cross");
                 builder.Append(";");
@@ -276,7 +276,7 @@ namespace CyteRel.Works.Manufacturing.CAM
                 builder.Append("0;");
             }
 
-            if (flag == 1) // free running cut along (* Run without stop *)
+            if (flag == CuttingFlags.alongClearCut) // free running cut along (* Run without stop *)
             {
                 if (c.IsVertical)
                 {
@@ -287,7 +287,7 @@ namespace CyteRel.Works.Manufacturing.CAM
                     builder.AppendFormat("{0:PC};{1:PC};", length, extent);
                 }
             }
-            else if (flag == 2) // free running cut across* Run without stop *
+            else if (flag == CuttingFlags.crossClearCut) // free running cut across* Run without stop *
             {
                 if (c.IsVertical)
                 {
@@ -369,7 +369,7 @@ namespace CyteRel.Works.Manufacturing.CAM
                 // Vacuum logic uses the remaining width on the fence side, which is D1 on the rip
                 // fence and D0 otherwise. Free running cuts replace it with the panel dimension.
                 MeasuredValue extent2 = new MeasuredValue(ripFence ? c.D1 : c.D0, MeasureSystem.Millimeter);
-                if (flag == 1)
+                if (flag == CuttingFlags.alongClearCut)
                 {
                     if (c.IsVertical)
                     {
@@ -381,7 +381,7 @@ namespace CyteRel.Works.Manufacturing.CAM
                         extent2 = extent;
                     }
                 }
-                else if (flag == 2)
+                else if (flag == CuttingFlags.crossClearCut)
                 {
                     if (c.IsVertical)
                     {

@@ -257,20 +257,20 @@ namespace CyteRel.Works.Manufacturing.CAM
                 {
                     if (stripe._ticket.Billet.Wane.Right != MeasuredValue.zero && stripe.Width < Sawer.MaxCutLength)
                     {
-                        acut.Write(builder, true, 1, numberClearCut, null);
+                        acut.Write(builder, true, CuttingFlags.alongClearCut, numberClearCut, null);
                         numberClearCut++;
-                        acut.Write(builder, false, 2, numberClearCut, null);
+                        acut.Write(builder, false, CuttingFlags.crossClearCut, numberClearCut, null);
                         numberClearCut++;
                     }
                     else
                     {
-                        acut.Write(builder, true, 1, numberClearCut, null);
+                        acut.Write(builder, true, CuttingFlags.alongClearCut, numberClearCut, null);
                         numberClearCut++;
                     }
                 }
                 else if (stripe._ticket.Billet.Wane.Right != MeasuredValue.zero && stripe.Width < Sawer.MaxCutLength)
                 {
-                    acut.Write(builder, true, 2, numberClearCut, null);
+                    acut.Write(builder, true, CuttingFlags.crossClearCut, numberClearCut, null);
                     numberClearCut++;
                 }
             }
@@ -280,20 +280,20 @@ namespace CyteRel.Works.Manufacturing.CAM
                 {
                     if (stripe._ticket.Billet.Wane.Top != MeasuredValue.zero && stripe.Length < Sawer.MaxCutLength)
                     {
-                        acut.Write(builder, true, 2, numberClearCut, null);
+                        acut.Write(builder, true, CuttingFlags.crossClearCut, numberClearCut, null);
                         numberClearCut++;
-                        acut.Write(builder, false, 1, numberClearCut, null);
+                        acut.Write(builder, false, CuttingFlags.alongClearCut, numberClearCut, null);
                         numberClearCut++;
                     }
                     else
                     {
-                        acut.Write(builder, true, 2, numberClearCut, null);
+                        acut.Write(builder, true, CuttingFlags.crossClearCut, numberClearCut, null);
                         numberClearCut++;
                     }
                 }
                 else if (stripe._ticket.Billet.Wane.Top != MeasuredValue.zero && stripe.Length < Sawer.MaxCutLength)
                 {
-                    acut.Write(builder, true, 1, numberClearCut, null);
+                    acut.Write(builder, true, CuttingFlags.alongClearCut, numberClearCut, null);
                     numberClearCut++;
                 }
             }
