@@ -1456,15 +1456,15 @@ partial class KDT_LNC_ProgramGenerator : SawingGenerator
 				if (_settings.KdtLncFrontSide && !curr.Detail.Preprocessing.Milling._listMilling[indmill].Hidden)
 				{
 					double thickness1 = curr.Detail.Preprocessing.Milling._listMilling[indmill].dy;
-					DetailContour help1 = curr.Detail.Preprocessing.Milling._listMilling[indmill]._contour;
-					WriteContour(stream, help1, curr, thickness1, turn, mtool, 0, 1, ref strNum, 1, 0);
+					DetailContour contour = curr.Detail.Preprocessing.Milling._listMilling[indmill]._contour;
+					WriteContour(stream, contour, curr, thickness1, turn, mtool, 0, 1, ref strNum, 1, 0);
 				}
 
 				if (!_settings.KdtLncFrontSide && curr.Detail.Preprocessing.Milling._listMilling[indmill].Hidden)
 				{
 					double thickness1 = curr.Detail.Preprocessing.Milling._listMilling[indmill].dy;
-					DetailContour help1 = curr.Detail.Preprocessing.Milling._listMilling[indmill]._contour;
-					WriteContour(stream, help1, curr, thickness1, turn, mtool, 0, 1, ref strNum, 1, 0);
+					DetailContour contour = curr.Detail.Preprocessing.Milling._listMilling[indmill]._contour;
+					WriteContour(stream, contour, curr, thickness1, turn, mtool, 0, 1, ref strNum, 1, 0);
 				}
 			}
 		}	
@@ -1490,11 +1490,11 @@ partial class KDT_LNC_ProgramGenerator : SawingGenerator
 
 			for (int indmill1 = 0; indmill1 < curr.Detail.Preprocessing.Notch._listNotch.Count; ++indmill1)
 			{
-				DetailContour help1 = curr.Detail.Preprocessing.Notch._listNotch[indmill1]._contour;
+				DetailContour contour = curr.Detail.Preprocessing.Notch._listNotch[indmill1]._contour;
 				int steps = _settings.KdtLncInnerSteps;
 				double lastStep = (steps > 1 ? _settings.KdtLncInDetailLast : 0.0);
 				for (int step = 0; step < steps; ++step)
-					WriteContour(stream, help1, curr, _thickness, turn, ntool, 1, step + 1, ref strNum, steps, lastStep);
+					WriteContour(stream, contour, curr, _thickness, turn, ntool, 1, step + 1, ref strNum, steps, lastStep);
 			}
 		}
 
