@@ -2521,14 +2521,11 @@ namespace CyteRel.Works.Manufacturing.CAM
 		/// </summary>
 		public override List<DetailCodePair> TestDetailCodeForUnacceptable(ISawing sawing)
 		{
-			List<DetailCodePair> result = new List<DetailCodePair>();
-
-			return result;
+			return new List<DetailCodePair>();
 		}
 		public override String TestMachineMinDetailSize(ISawing sawing)
 		{
-			String result = String.Empty;
-			return result;
+			return String.Empty;
 		}
 		/// <summary>
 		/// This router has no fences or ratio limits, so the sawing values report zero.
