@@ -251,7 +251,7 @@ namespace CyteRel.Works.Manufacturing.CAM
 
 
             CreateLabels(counter, saveDir);
-            int num = 1;
+            int sheetNumber = 1;
 
             for (uint i = 0; i < InfoDocument.TicketGroupsCount; ++i)
             {
@@ -263,7 +263,7 @@ namespace CyteRel.Works.Manufacturing.CAM
                 {
                     // The running number continues across groups, e.g. 001, 002, … for every
                     // physical sheet.
-                    string tnumber = string.Format("{0:D3}", num++);
+                    string tnumber = string.Format("{0:D3}", sheetNumber++);
 
                     string fileName = string.Empty;
                     string str = saveDir + "\\" + "Label_";
@@ -750,14 +750,14 @@ namespace CyteRel.Works.Manufacturing.CAM
             double z_start = _thickness + 1;
             if (!_tableZero) { z -= _thickness; z_start -= _thickness; }
             string strLift = string.Format("G00 Z{0:F3} F{1:F1}", z, f_work);
-            string str2 = string.Format("G00 Z{0:F3}", z_start);
-            CommonGcode.newString(stream, ref strNum, str2);
+            string strStart = string.Format("G00 Z{0:F3}", z_start);
+            CommonGcode.newString(stream, ref strNum, strStart);
             string str;
             // When the tool matches the hole within 0.01 mm, the hole is plunged straight with no
             // helix.
             if (System.Math.Abs(tool._diameter - rad) < 0.01)
             {
-                CommonGcode.newString(stream, ref strNum, str2);
+                CommonGcode.newString(stream, ref strNum, strStart);
 
                 if (_settings.BaoyuanDrillingBySteps)
                 {
@@ -825,7 +825,7 @@ namespace CyteRel.Works.Manufacturing.CAM
                 str = string.Format("G00 X{0:F3} Y{1:F3} Z{2:F3}",
                    x_start, y_start, z);
                 CommonGcode.newString(stream, ref strNum, str);
-                CommonGcode.newString(stream, ref strNum, str2);
+                CommonGcode.newString(stream, ref strNum, strStart);
                 // Each loop writes two half-circle arcs, each of which lowers Z by st. cz is
                 // clamped so that the final arc lands exactly at len.
                 while (cz > len)
@@ -894,8 +894,8 @@ namespace CyteRel.Works.Manufacturing.CAM
             double stepZs = _settings.BaoyuanDrillingStep;
             double z_start = _thickness + 1;
             if (!_tableZero) {  z_start -= _thickness; }
-            string str2 = string.Format("G00 Z{0:F3}", z_start);
-            CommonGcode.newString(stream, ref strNum, str2);
+            string strStart = string.Format("G00 Z{0:F3}", z_start);
+            CommonGcode.newString(stream, ref strNum, strStart);
             string str;
             if (_settings.BaoyuanDrillingBySteps)
             {
@@ -907,7 +907,7 @@ namespace CyteRel.Works.Manufacturing.CAM
                 {
                     str = string.Format("G01 Z{0:F3} F{1:F1}", st_z, f_work);
                     CommonGcode.newString(stream, ref strNum, str);
-                    CommonGcode.newString(stream, ref strNum, str2);
+                    CommonGcode.newString(stream, ref strNum, strStart);
                     st_z -= stepZs;
                 }
             }
@@ -1618,7 +1618,7 @@ namespace CyteRel.Works.Manufacturing.CAM
             CuttingDetail detail = block.Detail;
             double sd = _settings.BaoyuanAdditionalDepth;
             string str = string.Empty;
-            Mach.Model.ContourItem item1 = MillingContour._listContour[0];
+            Mach.Model.ContourItem firstContourItem = MillingContour._listContour[0];
             // Z depth per pass spreads thickness plus the extra depth over all passes; e.g. 18 mm
             // board, 1 mm extra, 3 passes gives 19 / 3 ≈ 6.333 mm per pass.
             double step = (thickness + sd) / steps;
@@ -1657,13 +1657,13 @@ namespace CyteRel.Works.Manufacturing.CAM
             if (!_tableZero) { stepZz -= thickness; stepZzStart -= thickness; }
             double height = stepZzStart - stepZz;
 
-            Mach.Model.Arc a = item1 as Mach.Model.Arc;
-            if (a != null)
+            Mach.Model.Arc arc = firstContourItem as Mach.Model.Arc;
+            if (arc != null)
             {
-                bool complete = a.isComplete();
-                Mach.Model.Arc newa = new Mach.Model.Arc(a);
+                bool complete = arc.isComplete();
+                Mach.Model.Arc newa = new Mach.Model.Arc(arc);
                 CM.Point2D pp = new CM.Point2D(newa.StartPoint());
-                CM.Point2D np = new CM.Point2D(complete ? CommonGcode.findOppozite(a) : CommonGcode.findNext(newa, zigzagDist));
+                CM.Point2D np = new CM.Point2D(complete ? CommonGcode.findOppozite(arc) : CommonGcode.findNext(newa, zigzagDist));
                 CM.DetailPreprocessing.TicketTurn(ref pp, true, block, _ticket, _ticketRotated, _style);
                 CM.DetailPreprocessing.TicketTurn(ref np, true, block, _ticket, _ticketRotated, _style);
                 double radd = Math.Abs(Math.Max(newa.rX, newa.rY));
@@ -1682,10 +1682,10 @@ namespace CyteRel.Works.Manufacturing.CAM
 
                 // The arc direction decides which G2/G3 pair is used. A full circle ramps around
                 // in one direction; an open arc goes out and back along itself.
-                bool isCCT = newa.ClockWise();
+                bool isClockwise = newa.ClockWise();
                 while (cz > stepZz)
                 {
-                    if (!isCCT)
+                    if (!isClockwise)
                     {
                         str = string.Format("G3 X{0:F3} Y{1:F3} Z{2:F3} R{3:F3}", np.X, np.Y, cz, radd);
                         CommonGcode.newString(stream, ref strNum, str);
@@ -1719,11 +1719,11 @@ namespace CyteRel.Works.Manufacturing.CAM
                 return;
             }
 
-            Mach.Model.Lines l = item1 as Mach.Model.Lines;
-            if (l != null)
+            Mach.Model.Lines lines = firstContourItem as Mach.Model.Lines;
+            if (lines != null)
             {
-                Mach.Model.Point2D pp = new CM.Point2D(l.StartPoint());
-                Mach.Model.Point2D np = new CM.Point2D(l.EndPoint());
+                Mach.Model.Point2D pp = new CM.Point2D(lines.StartPoint());
+                Mach.Model.Point2D np = new CM.Point2D(lines.EndPoint());
                 CM.DetailPreprocessing.TicketTurn(ref pp, true, block, _ticket, _ticketRotated, _style);
                 CM.DetailPreprocessing.TicketTurn(ref np, true, block, _ticket, _ticketRotated, _style);
 

@@ -1456,15 +1456,15 @@ partial class KDT_LNC_ProgramGenerator : SawingGenerator
 				if (_settings.KdtLncFrontSide && !curr.Detail.Preprocessing.Milling._listMilling[indmill].Hidden)
 				{
 					double thickness1 = curr.Detail.Preprocessing.Milling._listMilling[indmill].dy;
-					DetailContour help1 = curr.Detail.Preprocessing.Milling._listMilling[indmill]._contour;
-					WriteContour(stream, help1, curr, thickness1, turn, mtool, 0, 1, ref strNum, 1, 0);
+					DetailContour contour = curr.Detail.Preprocessing.Milling._listMilling[indmill]._contour;
+					WriteContour(stream, contour, curr, thickness1, turn, mtool, 0, 1, ref strNum, 1, 0);
 				}
 
 				if (!_settings.KdtLncFrontSide && curr.Detail.Preprocessing.Milling._listMilling[indmill].Hidden)
 				{
 					double thickness1 = curr.Detail.Preprocessing.Milling._listMilling[indmill].dy;
-					DetailContour help1 = curr.Detail.Preprocessing.Milling._listMilling[indmill]._contour;
-					WriteContour(stream, help1, curr, thickness1, turn, mtool, 0, 1, ref strNum, 1, 0);
+					DetailContour contour = curr.Detail.Preprocessing.Milling._listMilling[indmill]._contour;
+					WriteContour(stream, contour, curr, thickness1, turn, mtool, 0, 1, ref strNum, 1, 0);
 				}
 			}
 		}	
@@ -1490,11 +1490,11 @@ partial class KDT_LNC_ProgramGenerator : SawingGenerator
 
 			for (int indmill1 = 0; indmill1 < curr.Detail.Preprocessing.Notch._listNotch.Count; ++indmill1)
 			{
-				DetailContour help1 = curr.Detail.Preprocessing.Notch._listNotch[indmill1]._contour;
+				DetailContour contour = curr.Detail.Preprocessing.Notch._listNotch[indmill1]._contour;
 				int steps = _settings.KdtLncInnerSteps;
 				double lastStep = (steps > 1 ? _settings.KdtLncInDetailLast : 0.0);
 				for (int step = 0; step < steps; ++step)
-					WriteContour(stream, help1, curr, _thickness, turn, ntool, 1, step + 1, ref strNum, steps, lastStep);
+					WriteContour(stream, contour, curr, _thickness, turn, ntool, 1, step + 1, ref strNum, steps, lastStep);
 			}
 		}
 
@@ -2130,19 +2130,19 @@ partial class KDT_LNC_ProgramGenerator : SawingGenerator
 
 			double height = Math.Round(start - stepdepth, 3);
 
-			bool flag = false; //флаг изменения направлений окружности
+			bool clockwise = false; //флаг изменения направлений окружности
 
 			//если контур является арком окружности (комплектный список)
 			if (Arc1.ClockWise())
-				flag = true;
+				clockwise = true;
 			else
-				flag = false;
+				clockwise = false;
 				
 			// Each loop iteration lowers height twice inside the branch and once more at the end,
 			// clamping at depth and at -minus. The loop ends once height is no longer above depth.
 			while(height > depth)
 			{
-				if (!flag)
+				if (!clockwise)
 				{
 					//выделяем программу с фрезой
 					str = string.Format("G3 X{0:F3} Y{1:F3} Z{2:F3} R{3:F3}", tempPoint1.X, tempPoint1.Y,
