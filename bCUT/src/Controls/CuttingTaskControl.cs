@@ -23,19 +23,19 @@ namespace CyteRel.bCUT.Controls
 		/// reordering that list changes which column every constant addresses. Position 1 is
 		/// columnInclude, which ToggleDetailState writes as a bool.
 		/// </summary>
-		const int COL_DETAILS = 1;
+		const int COL_INCLUDE = 1;
 		/// <summary>
 		/// Position 2 is columnLength; ActivateGrid makes this the current cell in the first row.
 		/// </summary>
-		const int COL_NUMBER = 2;
+		const int COL_LENGTH = 2;
 		/// <summary>
 		/// Position 3 is columnRotate; OnLoad clears its header text.
 		/// </summary>
-		const int COL_TEXTURE = 3;
+		const int COL_ROTATE = 3;
 		/// <summary>
 		/// Position 7 is columnTextured; ToggleDetailTurn writes its bool here.
 		/// </summary>
-		const int COL_ROTATION = 7;
+		const int COL_CAN_ROTATE = 7;
 		/// <summary>
 		/// Positions 8 and 9 are the length and width allowance columns. A right click on either
 		/// header opens the allowance menu.
@@ -218,7 +218,7 @@ namespace CyteRel.bCUT.Controls
 
 			// Runs after InitializeComponent has applied the resource texts, so the cleared header
 			// is not overwritten.
-			_detailsGrid.Columns[COL_TEXTURE].HeaderText = string.Empty;
+			_detailsGrid.Columns[COL_ROTATE].HeaderText = string.Empty;
 
 			UpdateMaterialIcon();
 
@@ -252,7 +252,7 @@ namespace CyteRel.bCUT.Controls
 
 				// The current cell moves only if focus was actually taken.
 				if (_detailsGrid.Focus())
-					_detailsGrid.CurrentCell = _detailsGrid[COL_NUMBER, 0];
+					_detailsGrid.CurrentCell = _detailsGrid[COL_LENGTH, 0];
 			}
 
             // Refreshed even when the grid cannot be selected.
@@ -491,7 +491,7 @@ namespace CyteRel.bCUT.Controls
 				return;
 
 			if (!_detailsGrid.Rows[index].IsNewRow)
-				_detailsGrid[COL_DETAILS, index].Value = include;
+				_detailsGrid[COL_INCLUDE, index].Value = include;
 		}
 
 		void OnTurnAll(object sender, EventArgs e)
@@ -518,7 +518,7 @@ namespace CyteRel.bCUT.Controls
 				return;
 
 			if (!_detailsGrid.Rows[index].IsNewRow)
-				_detailsGrid[COL_ROTATION, index].Value = turn;
+				_detailsGrid[COL_CAN_ROTATE, index].Value = turn;
 		}
 
 		/// <summary>
