@@ -826,7 +826,7 @@ namespace CyteRel.bCUT.Controls
 				if (existsheets < selectsheets)
 					excel.AddSheets(selectsheets - existsheets);
 
-				var s = (uint)exportdialog.SheetsCount;
+				var sheetsCount = (uint)exportdialog.SheetsCount;
 
 				excel.DecimalSeparator = Settings.Default.ExportExcelSeparator;
 
@@ -835,7 +835,7 @@ namespace CyteRel.bCUT.Controls
 				// 1 and 2.
 				var sheet = 1;
 				var sheetscreated = new List<string>();
-				for (var i = 0; i < s; ++i)
+				for (var i = 0; i < sheetsCount; ++i)
 				{
 					if (!exportdialog.IsMarkedToExport(i))
 						continue;
