@@ -124,37 +124,37 @@ namespace CyteRel.bCUT.Controls
 
             for(int i = 0; i < topNode.Nodes.Count; i++)
             {
-                TreeNode month = topNode.Nodes[i];
-                for (int j = 0; j < month.Nodes.Count; j++)
+                TreeNode folder = topNode.Nodes[i];
+                for (int j = 0; j < folder.Nodes.Count; j++)
                 {
-                    TreeNode day = month.Nodes[j];
-                    for (int k = 0; k < day.Nodes.Count; k++)
+                    TreeNode month = folder.Nodes[j];
+                    for (int k = 0; k < month.Nodes.Count; k++)
                     {
-                        TreeNode t = day.Nodes[k];
-                        if (task == t)
+                        TreeNode dayOrTask = month.Nodes[k];
+                        if (task == dayOrTask)
                         {
-                            t.Remove();
+                            dayOrTask.Remove();
                             // A container is dropped once its last child goes, so no empty group
                             // stays visible. Only the levels checked here are pruned; higher ones
                             // are kept even if emptied.
-                            if(day.Nodes.Count == 0)
-                                day.Remove();
+                            if(month.Nodes.Count == 0)
+                                month.Remove();
                             return true;
                         }
 
-                        if (Properties.Settings.Default.SortTasksByDay)//t - task day folder
+                        if (Properties.Settings.Default.SortTasksByDay)//dayOrTask - task day folder
                         {
-                            for (int k1 = 0; k1 < t.Nodes.Count; k1++)
+                            for (int k1 = 0; k1 < dayOrTask.Nodes.Count; k1++)
                             {
-                                // Same node as t.Nodes[k1]; t is a day folder when sorting by day.
-                                TreeNode node = day.Nodes[k].Nodes[k1];
+                                // Same node as dayOrTask.Nodes[k1]; dayOrTask is a day folder when sorting by day.
+                                TreeNode node = month.Nodes[k].Nodes[k1];
                                 if (task == node)
                                 {
                                     node.Remove();
-                                    if (t.Nodes.Count == 0)
-                                        t.Remove();
-                                    if (day.Nodes.Count == 0)
-                                        day.Remove();
+                                    if (dayOrTask.Nodes.Count == 0)
+                                        dayOrTask.Remove();
+                                    if (month.Nodes.Count == 0)
+                                        month.Remove();
                                     return true;
                                 }
                             }
