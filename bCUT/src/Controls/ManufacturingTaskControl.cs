@@ -742,10 +742,10 @@ namespace CyteRel.bCUT.Controls {
                 edges.Clear();
                 for (int j = 0; j < op.EdgeCovering.AliasCount; j++) {
                     EdgeAlias edgeElement = op.EdgeCovering.GetAlias(j);
-                    int ii = edges.AddAlias(edgeElement.Name);
+                    int aliasIndex = edges.AddAlias(edgeElement.Name);
 
-                    edges.GetAlias(ii).Allowance = edgeElement.Allowance;
-                    edges.GetAlias(ii).Material = edgeElement.Material;
+                    edges.GetAlias(aliasIndex).Allowance = edgeElement.Allowance;
+                    edges.GetAlias(aliasIndex).Material = edgeElement.Material;
                 }
             } else {
                 for (int j = 0; j < op.EdgeCovering.AliasCount; j++) {
@@ -838,7 +838,7 @@ namespace CyteRel.bCUT.Controls {
             bool joinDetails,
             bool originalTaskName) {
 
-            string st = originalTaskName ? addTask.Name : String.Empty;
+            string importName = originalTaskName ? addTask.Name : String.Empty;
 
             uint count = addTask.GetOperationCount<ISawing>();
             for (uint i = 0; i < count; i++) {
@@ -846,7 +846,7 @@ namespace CyteRel.bCUT.Controls {
                 if (factor != null && factor.Operation is ISawing) {
                     ISawing op = (ISawing)factor.Operation;
 
-                    OnAddOperation(mainTask, op, st, joinDetails);
+                    OnAddOperation(mainTask, op, importName, joinDetails);
                 }
             }
         }
