@@ -438,7 +438,7 @@ namespace CyteRel.bCUT.Controls
 			}
 			List<CuttingLine> firstCL = ticketFirst.CuttingList;
 			List<CuttingLine> testCL = test.CuttingList;
-			for (uint num = ticketFirst.CutsCount, i = 0; i < num; i++)
+			for (uint cutsCount = ticketFirst.CutsCount, i = 0; i < cutsCount; i++)
 			{
 				CuttingLine line2 = testCL[(int)i];
 				CuttingLine line1 = firstCL[(int)i];
@@ -824,25 +824,25 @@ namespace CyteRel.bCUT.Controls
 							{
 								if (list.Count > 0)
 								{
-									// ind1 walks the group's tickets: each list entry uses _num
-									// consecutive tickets starting at ind1.
-									uint ind1 = 0;
+									// ticketIndex walks the group's tickets: each list entry uses _num
+									// consecutive tickets starting at ticketIndex.
+									uint ticketIndex = 0;
 									for (int ind2 = 0; ind2 < list.Count; ind2++)
 									{
-										CuttingTicket ticket = infoDoc.GetGroupTicket(group, ind1);
+										CuttingTicket ticket = infoDoc.GetGroupTicket(group, ticketIndex);
 										DisplayDocument
 											ddoc = new DisplayDocument(Manager.ManufacturingTaskManager.Task, operation, group, ticket, list[ind2]._num, map_id);
-										uint tmp = list[ind2]._num;
+										uint runLength = list[ind2]._num;
 										// The remaining tickets of a run take the same MapNumber
 										// as the document, so lookups by MapNumber find one map
 										// for all of them.
-										for (uint i = 1; i < tmp; i++)
+										for (uint i = 1; i < runLength; i++)
 										{
-											CuttingTicket newTicket = infoDoc.GetGroupTicket(group, ind1 + i);
+											CuttingTicket newTicket = infoDoc.GetGroupTicket(group, ticketIndex + i);
 											newTicket.MapNumber = map_id;
 
 										}
-										ind1 += tmp;
+										ticketIndex += runLength;
 										
 										ddoc.DetailSelected +=
 														Manager.DetailsManager.ShowDetail;
@@ -1123,18 +1123,18 @@ namespace CyteRel.bCUT.Controls
 
 			Stripe 
 				stripe = new Stripe(ticket, true);
-			int k = 0;
+			int deepestLevel = 0;
 			List<CuttingLine>
 			lines = ticket.CuttingList;
 			// The number of turns is the deepest cutting-line level plus one; level 0 only, or no
 			// lines, gives 1.
 			for (int i = 0; i < lines.Count; i++)
 			{
-				if (k < lines[i].Level)
-					k = (int)lines[i].Level;
+				if (deepestLevel < lines[i].Level)
+					deepestLevel = (int)lines[i].Level;
 			}
 
-			ticket.MaxTurns = k + 1;
+			ticket.MaxTurns = deepestLevel + 1;
 			txtTicketTurnsAmount.Text = (ticket.MaxTurns < 0 ? "0" : ticket.MaxTurns.ToString());
 
 			
@@ -1826,14 +1826,14 @@ namespace CyteRel.bCUT.Controls
 		private int GetDisplayedMapLocationY()
 		{
 			uint
-				num = ticketPane.DisplayedDocument.MapNumber;
+				mapNumber = ticketPane.DisplayedDocument.MapNumber;
 			int y = 0;
 			for (int i = 0; i < panel2.Controls.Count; i++)
 			{
 				MapDrawingPanel drawingPanel = (MapDrawingPanel)panel2.Controls[i];
 				if (i == 0)
 					y = drawingPanel.Location.Y;
-				if (drawingPanel.DisplayedDocument.MapNumber == num)
+				if (drawingPanel.DisplayedDocument.MapNumber == mapNumber)
 				{
 					return drawingPanel.Location.Y - y;
 				}
