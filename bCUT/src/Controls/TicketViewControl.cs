@@ -232,8 +232,7 @@ namespace CyteRel.bCUT.Controls
 						// Sheets per package = maximum cut depth divided by material thickness,
 						// truncated. Example: depth 60, thickness 18 gives 3. Without package
 						// cutting the limit is 1000.
-						int num = (int)(_operationManager.Operation.Machine.MaxCutDepth.BringToDefault / _operationManager.Operation.Billet.MaterialThickness);
-						optimizationSelector.MaxNumPackage = num;
+						optimizationSelector.MaxNumPackage = (int)(_operationManager.Operation.Machine.MaxCutDepth.BringToDefault / _operationManager.Operation.Billet.MaterialThickness);
 					}
 					else
 					{
@@ -595,8 +594,7 @@ namespace CyteRel.bCUT.Controls
 				cmbPanelSawMachines.SelectObject(operation.Machine.ID);
 				if (operation.Machine.UseInPackage)
 				{
-					int num = (int)(operation.Machine.MaxCutDepth.BringToDefault / operation.Billet.MaterialThickness);
-					optimizationSelector.MaxNumPackage = num;
+					optimizationSelector.MaxNumPackage = (int)(operation.Machine.MaxCutDepth.BringToDefault / operation.Billet.MaterialThickness);
 				}
 				else
 				{
@@ -1248,8 +1246,7 @@ namespace CyteRel.bCUT.Controls
 				regimeSelector.Machine = Machine;
 				if (Machine != null && Machine.UseInPackage && this._operationManager.Operation.Billet != null)
 				{
-					int num = (int)(Machine.MaxCutDepth.BringToDefault / this._operationManager.Operation.Billet.MaterialThickness);
-					optimizationSelector.MaxNumPackage = num;
+					optimizationSelector.MaxNumPackage = (int)(Machine.MaxCutDepth.BringToDefault / this._operationManager.Operation.Billet.MaterialThickness);
 				}
 				else
 				{
