@@ -1085,7 +1085,7 @@ namespace CyteRel.bCUT.Controls {
 			return true;
 		}
 		public bool GetSelectDetail (Point pt, ref CuttingDetail selectdetail, ref DetailBlock selectblock) {
-			bool flag = false;
+			bool found = false;
 			foreach (DetailBlock block in _ticket.Blocks) {
 				foreach (DetailBlock.DetailPlacement detailPlacement in block.Details) {
 					PointF location = DetailLocation (detailPlacement);
@@ -1107,7 +1107,7 @@ namespace CyteRel.bCUT.Controls {
 							if (flagPosition==-1) { continue; }
 						}
 						//in first time select detail
-						if (!flag)
+						if (!found)
 						{ selectblock = block;
 						selectdetail = detailPlacement.Detail;
 					}
@@ -1135,11 +1135,11 @@ namespace CyteRel.bCUT.Controls {
 						}
 						if (len1 > len2 && wid1 > wid2) { selectblock = block; selectdetail = detailPlacement.Detail; }
 					}
-					flag = true;
+					found = true;
 					}
 			}
 		}
-			return flag;
+			return found;
 		}
 		public bool GetSelectScrap (Point pt, ref Scrap selectscrap) {
 
@@ -1262,9 +1262,9 @@ namespace CyteRel.bCUT.Controls {
 			return ret;
 		}
 		public void DrawBlock (DrawingContext context, DetailBlock block, bool fit,bool insert = false) {
-			int nd = -1;
+			int selectedNumber = -1;
 			if (!context.Printing && !context.Excel && _settings.MarkSelectedDetailsOnMap && GetSelectedDetailNumber != null) {
-				nd = GetSelectedDetailNumber ();
+				selectedNumber = GetSelectedDetailNumber ();
 			}
 			Font font = _settings.TicketFont;
 			//подчерк вдоль  и поперек
@@ -1334,7 +1334,7 @@ namespace CyteRel.bCUT.Controls {
 			foreach (DetailBlock.DetailPlacement detailPlacement in block.Details)
 				{
 				CuttingDetail detail = detailPlacement.Detail;
-				bool selected = ((uint)detail.DetailNumber == nd);
+				bool selected = ((uint)detail.DetailNumber == selectedNumber);
 				string x_str =CyteRel.bCUT.Properties.Strings.Demo;
 				string y_str=CyteRel.bCUT.Properties.Strings.Demo;
 				DimentionFormatter.GetDetailDimension (detailPlacement, ref x_str, ref y_str);
