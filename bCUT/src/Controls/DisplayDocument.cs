@@ -1334,7 +1334,7 @@ namespace CyteRel.bCUT.Controls {
 			foreach (DetailBlock.DetailPlacement detailPlacement in block.Details)
 				{
 				CuttingDetail detail = detailPlacement.Detail;
-				bool selected = ((uint)detail.DetailNumber == selectedNumber);
+				bool selected = (detail.DetailNumber == selectedNumber);
 				string x_str =CyteRel.bCUT.Properties.Strings.Demo;
 				string y_str=CyteRel.bCUT.Properties.Strings.Demo;
 				DimentionFormatter.GetDetailDimension (detailPlacement, ref x_str, ref y_str);

@@ -90,7 +90,7 @@ namespace CyteRel.bCUT.Controls
             udTurns.Enabled = chkTurns.Checked;
             // Stored FixDepth must lie within 1..7, the range of both depth controls, or the
             // assignment throws. Setting trackDepth already syncs numDepth through OnDepth.
-            trackDepth.Value = (int)Settings.Default.FixDepth;
+            trackDepth.Value = Settings.Default.FixDepth;
             numDepth.Value = Settings.Default.FixDepth;
             chkPackage.Checked = Settings.Default.OnlyPack;
             numPackage.Value = Settings.Default.SheetInPackage;
@@ -213,7 +213,7 @@ namespace CyteRel.bCUT.Controls
             Settings.Default.StipeMode = chkUseStripe.Checked;
             DisplayText = OptimizationDescription;
 
-            Settings.Default.BandMode = (int)cmbStripesLayout.SelectedIndex;
+            Settings.Default.BandMode = cmbStripesLayout.SelectedIndex;
             Settings.Default.CheckTurns = chkTurns.Checked;
             Settings.Default.MaxTurns = (uint)udTurns.Value;
             Settings.Default.OnlyPack = chkPackage.Checked;
