@@ -231,16 +231,16 @@ namespace CyteRel.bCUT.Controls
 			// The rotation index cycles 0 to 3. Each step swaps the block's column and row counts
 			// in the new block below.
 			_rotateInsertDetail = (_rotateInsertDetail + 1) % 4;
-			int n = (int)_insertBlock.Nx;
-			int m = (int)_insertBlock.Ny;
+			int nx = (int)_insertBlock.Nx;
+			int ny = (int)_insertBlock.Ny;
 			CuttingDetail d = _insertBlock.GetDetail(0, 0).Detail;
 			if (d.Preprocessing == null)
 				d.Preprocessing = new DetailPreprocessing();
 			if (d.Preprocessing.Contour == null)
 				d.Preprocessing.CreateContour(d, _displayedDocument.Schema, d.EdgeLen, d.EdgeHig);
 
-			// m and n are passed swapped, so the block's grid turns with the rotation.
-			_insertBlock = new DetailBlock(_displayedDocument.Ticket, d, _rotateInsertDetail, m, n);
+			// ny and nx are passed swapped, so the block's grid turns with the rotation.
+			_insertBlock = new DetailBlock(_displayedDocument.Ticket, d, _rotateInsertDetail, ny, nx);
 
 			if (_insertBlock.GetDetail(0, 0).Detail.Preprocessing != null)
 			{
@@ -488,13 +488,13 @@ namespace CyteRel.bCUT.Controls
 						{
 							// FindDetail1 returns 1 over a detail and 2 over a laser free area.
 							// Either a 2 or a scrap under the cursor allows inserting.
-							int t = _displayedDocument.FindDetail1(_mouseLocation);
-							if (t == 1)
+							int hitArea = _displayedDocument.FindDetail1(_mouseLocation);
+							if (hitArea == 1)
 							{ // детали и обрезки
 								this._cutDetailMenu.Show(posMouse);// обрезка детали
 							}
 							else
-								if (((t == 2) || _displayedDocument.FindScrap(_mouseLocation)) && this._displayedDocument.Ticket.Operation.InfoDocument.UnplacedDetailsCount > 0)
+								if (((hitArea == 2) || _displayedDocument.FindScrap(_mouseLocation)) && this._displayedDocument.Ticket.Operation.InfoDocument.UnplacedDetailsCount > 0)
 							{
 								this._addDetailMenu.Show(posMouse);// вставка детали
 							}
@@ -824,32 +824,32 @@ namespace CyteRel.bCUT.Controls
 				return;
 
 			List<CuttingDetail> cdl = new List<CuttingDetail>();
-			CuttingTicket t = _displayedDocument.Ticket;
-			List<DetailBlock> antes = t.BlockList;
+			CuttingTicket ticket = _displayedDocument.Ticket;
+			List<DetailBlock> antes = ticket.BlockList;
 			// Details are collected before anything is excluded from the schedule, and the block
 			// list is emptied as it goes.
 			while (antes.Count > 0)
 			{
 				var de = antes[0].Details.GetEnumerator();
 				while (de.MoveNext()) {
-					CuttingDetail block = de.Current.Detail;
-					cdl.Add(block);
+					CuttingDetail detail = de.Current.Detail;
+					cdl.Add(detail);
 				}
 				antes.RemoveAt(0);
 			}
 
 			while (cdl.Count > 0)
 			{
-				t.Operation.DetailSchedule.ExcludeDetail(cdl[0]);
+				ticket.Operation.DetailSchedule.ExcludeDetail(cdl[0]);
 				cdl.RemoveAt(0);
 			}
-			t.ClearCutlineDetails();
-			t.CuttingList.Clear();
-			t.ScrapList.Clear();
+			ticket.ClearCutlineDetails();
+			ticket.CuttingList.Clear();
+			ticket.ScrapList.Clear();
 			// After clearing, the map holds exactly one scrap covering the billet's usable area,
 			// so it can be filled again.
-			Scrap s = new Scrap(t, MeasuredValue.zero, MeasuredValue.zero, t.Billet.EffectiveDimension.Length, t.Billet.EffectiveDimension.Width);
-			t.ScrapList.Add(s);
+			Scrap scrap = new Scrap(ticket, MeasuredValue.zero, MeasuredValue.zero, ticket.Billet.EffectiveDimension.Length, ticket.Billet.EffectiveDimension.Width);
+			ticket.ScrapList.Add(scrap);
 
 			_displayedDocument.OnUpdate(NotifyCode.UpdateDetails);
 			_ctrl.OnNotify(NotifyCode.UpdateDetails);
@@ -938,8 +938,8 @@ namespace CyteRel.bCUT.Controls
 			{
 				_rotateInsertDetail = 1;
 			}
-			int xa = 1;
-			int ya = 1;
+			int nx = 1;
+			int ny = 1;
 			if (sender == _cmdAddBlock)
 			{
 				// Kerfs come from the cutting regime when there is one, else from the machine's
@@ -959,10 +959,10 @@ namespace CyteRel.bCUT.Controls
 				if (dialog.ShowDialog() != DialogResult.OK)
 					return;
 				_rotateInsertDetail = dialog._rotate;
-				xa=dialog._nx;
-				ya=dialog._ny;
+				nx=dialog._nx;
+				ny=dialog._ny;
 			}
-			_insertBlock = new DetailBlock(_displayedDocument.Ticket,detail, this._rotateInsertDetail, xa, ya);
+			_insertBlock = new DetailBlock(_displayedDocument.Ticket,detail, this._rotateInsertDetail, nx, ny);
 
 			CuttingDetail cdd = _insertBlock.GetDetail(0, 0).Detail;
 			if (cdd.Preprocessing == null)
