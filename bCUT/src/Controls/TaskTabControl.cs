@@ -136,12 +136,12 @@ namespace CyteRel.bCUT.Controls
             _cmdChangeMaterial.Image = Resources.change_material;
             _cmdDeleteTask = new ToolStripMenuItem(Strings.DeleteOperation);
             _cmdDeleteTask.Image = Resources.delete;
-            EventHandler eh = new EventHandler(OnChangeMaterial);
-            EventHandler eh1 = new EventHandler(OnDeleteOperation);
+            EventHandler changeMaterialHandler = new EventHandler(OnChangeMaterial);
+            EventHandler deleteOperationHandler = new EventHandler(OnDeleteOperation);
 
             _cmdMaximizeTab.Click += OnMaximizeTask;
-            _cmdChangeMaterial.Click += eh;
-            _cmdDeleteTask.Click += eh1;
+            _cmdChangeMaterial.Click += changeMaterialHandler;
+            _cmdDeleteTask.Click += deleteOperationHandler;
             _menu.Items.Add(_cmdMaximizeTab);
             _menu.Items.Add(_cmdChangeMaterial);
             _menu.Items.Add(new ToolStripSeparator());
