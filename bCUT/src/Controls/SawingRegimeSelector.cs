@@ -203,15 +203,15 @@ namespace CyteRel.bCUT.Controls
 		/// <summary>
 		/// Add regime node to the tree
 		/// </summary>
-		private void AddProcessNode(SawingProcess p)
+		private void AddProcessNode(SawingProcess process)
 		{
-			TreeNode procNode = new TreeNode(p.Name);
-			procNode.Nodes.Add(FormatRegime(p.DirectCut, true));
-			procNode.Nodes.Add(FormatRegime(p.CrossCut, false));
-			procNode.Tag = p;
+			TreeNode procNode = new TreeNode(process.Name);
+			procNode.Nodes.Add(FormatRegime(process.DirectCut, true));
+			procNode.Nodes.Add(FormatRegime(process.CrossCut, false));
+			procNode.Tag = process;
 			regimesTree.Nodes[0].Nodes.Add(procNode);
 			// Reference comparison, so only the exact instance held in _regime is preselected.
-			if (p == _regime)
+			if (process == _regime)
 				regimesTree.SelectedNode = procNode;
 		}
 
@@ -219,14 +219,14 @@ namespace CyteRel.bCUT.Controls
 		/// Format cut data as descriptional string
 		/// </summary>
 		/// <param name="cut">cut parameters</param>
-		/// <param name="f">true if cut is longitunal, false - cross</param>
-		private static string FormatRegime(SawingProcess.Cut cut, bool f)
+		/// <param name="directCut">true if cut is longitunal, false - cross</param>
+		private static string FormatRegime(SawingProcess.Cut cut, bool directCut)
 		{
 			string width = cut.BladeThickness.ToString(Settings.DefaultLengthUnit, "T");
 			string offset = cut.Allowance.ToString(Settings.DefaultLengthUnit, "T");
 			// The prefix marks the cut direction: a horizontal bar for a direct cut, a vertical
 			// one for a cross cut.
-			string dir = f ? "[―] " : "[ | ] ";
+			string dir = directCut ? "[―] " : "[ | ] ";
 			return dir + String.Format(Strings.SawingRegimeFormat, width, offset);
 		}
 		#endregion
