@@ -30,10 +30,10 @@ namespace CyteRel.bCUT.Controls
 			public EdgeCoveringShemaControl _ctrl;
 			public override void InitCellValidator(ValidatedTextBoxCell cell)
 			{
-				LengthValidator v = new LengthValidator();
-				v.AllowEmpty = true;
-				v.ValidateRange += new NumericValidator<double>.ValidateRangesHandler(EdgeCoveringShemaControl.ValidateAllowance);
-				cell.Validator = v;
+				LengthValidator validator = new LengthValidator();
+				validator.AllowEmpty = true;
+				validator.ValidateRange += new NumericValidator<double>.ValidateRangesHandler(EdgeCoveringShemaControl.ValidateAllowance);
+				cell.Validator = validator;
 			}
 
 			protected override void OnCellValidated(System.Windows.Forms.DataGridViewCellEventArgs e)
@@ -279,10 +279,10 @@ namespace CyteRel.bCUT.Controls
 				
 				EdgeAlias alias = schema.GetAlias(i);
 				
-				DataGridViewRow r = gridTemplate.Rows[row];
-				r.Cells[Fields.Alias].Value = alias.Name;
-				r.Cells[Fields.Material].Value = GetMaterialInfo(alias);
-				(r.Cells[Fields.Allowance] as ValidatedTextBoxCell).GetValidator<LengthValidator>().Length = alias.Allowance;
+				DataGridViewRow gridRow = gridTemplate.Rows[row];
+				gridRow.Cells[Fields.Alias].Value = alias.Name;
+				gridRow.Cells[Fields.Material].Value = GetMaterialInfo(alias);
+				(gridRow.Cells[Fields.Allowance] as ValidatedTextBoxCell).GetValidator<LengthValidator>().Length = alias.Allowance;
 			}
 			
 			UpdateControlsState();
@@ -308,10 +308,10 @@ namespace CyteRel.bCUT.Controls
 				if (row < gridTemplate.RowCount)
 				{
 					EdgeAlias alias =Schema.GetAlias(row);
-					ValidatedTextBoxCell c = (ValidatedTextBoxCell)gridTemplate[Fields.Allowance, row];
+					ValidatedTextBoxCell cell = (ValidatedTextBoxCell)gridTemplate[Fields.Allowance, row];
 					// The allowance comes from the validator's parsed Length, not from the cell's
 					// display value.
-					alias.Allowance = c.GetValidator<LengthValidator>().Length;
+					alias.Allowance = cell.GetValidator<LengthValidator>().Length;
 				}
 			}
 		}
@@ -393,10 +393,10 @@ namespace CyteRel.bCUT.Controls
 				return "…";
 			}
 
-			IManufacturingMaterial m = alias.Material;
-			if (m != null && (m is IShapeMaterial))
+			IManufacturingMaterial material = alias.Material;
+			if (material != null && (material is IShapeMaterial))
 			{
-				string name = m.Name;
+				string name = material.Name;
 
 				// Короткие имена кромок.
 				if (CyteRel.bCUT.Properties.Settings.Default.ShortNamesMaterial)
@@ -404,7 +404,7 @@ namespace CyteRel.bCUT.Controls
 
 				if (IsAttached)
 				{
-					MeasuredValue usage = _operationManager.GetMaterialUsage(m);
+					MeasuredValue usage = _operationManager.GetMaterialUsage(material);
 
 					// Usage that is zero to two decimal places is left out, leaving only the name.
 					if (!usage.IsZeroWithin(2))
