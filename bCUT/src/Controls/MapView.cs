@@ -376,8 +376,8 @@ namespace CyteRel.bCUT.Controls
             // overloads apply.
             MeasuredValue x = new MeasuredValue(hole.X, MeasureSystem.Millimeter);
             MeasuredValue y = new MeasuredValue(hole.Y, MeasureSystem.Millimeter);
-            MeasuredValue w = new MeasuredValue((double)hole.W, MeasureSystem.Millimeter);
-            MeasuredValue h = new MeasuredValue((double)hole.H, MeasureSystem.Millimeter);
+            MeasuredValue w = new MeasuredValue(hole.W, MeasureSystem.Millimeter);
+            MeasuredValue h = new MeasuredValue(hole.H, MeasureSystem.Millimeter);
 
             if (style == PatternDisplayStyle.Holzma)
                 return new RectangleF(CalcPositionHolzma(x, y, true), sizeClip);
