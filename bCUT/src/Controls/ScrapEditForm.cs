@@ -414,12 +414,12 @@ namespace CyteRel.bCUT.Controls
             if (form.ShowDialog() != DialogResult.OK)
                 return;
             defect = form._defect;
-            var m = new DefectModifier(defect);
+            var modifier = new DefectModifier(defect);
             // The modifier carries both the parent scrap ID and the defect ID so the server can
             // find the entity. IsSuitable also relies on the same parent link.
-            m._parentID = _scrap.ID;
-            m._ID = defect.ID;
-            _context.ModifyEntity(defect.ID, m);
+            modifier._parentID = _scrap.ID;
+            modifier._ID = defect.ID;
+            _context.ModifyEntity(defect.ID, modifier);
         }
 
         private void OnDoubleClick(object sender, EventArgs e)
