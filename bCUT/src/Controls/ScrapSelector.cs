@@ -234,9 +234,9 @@ namespace CyteRel.bCUT.Controls
 			for (int i = 0; i < reportItems.Length; ++i)
 			{
 				var scrap = reportItems[i]._scrap;
-				var f = findItem(scrap);
-				if (f != null)
-					newitems.Add(f);
+				var item = findItem(scrap);
+				if (item != null)
+					newitems.Add(item);
 			}
 			scrapView.Items.Clear();
 
