@@ -1317,10 +1317,10 @@ namespace CyteRel.bCUT.Controls {
         /// for the id is replaced by a new one, which keeps its selection.
         /// </summary>
         public void UpdateTreeNode(string msg) {
-            String s = msg.Substring(1, msg.Length - 1);
+            String xml = msg.Substring(1, msg.Length - 1);
             CatalogNode node = new CatalogNode();
 
-            using (System.IO.TextReader tr = new System.IO.StringReader(s)) {
+            using (System.IO.TextReader tr = new System.IO.StringReader(xml)) {
                 using (XmlReader reader = XmlReader.Create(tr)) {
                     reader.MoveToContent();
 
