@@ -1160,28 +1160,28 @@ namespace CyteRel.bCUT.Controls
 
 		string GetSummary()
 		{
-			StringBuilder b = new StringBuilder();
+			StringBuilder summary = new StringBuilder();
 			ISawingInfoDoc infoDoc = Manager.Operation.InfoDocument;
 
-			b.AppendLine(Strings.Title_Settings);
-			b.AppendLine(string.Format(Strings.Title_Optimization, optimizationSelector.DisplayText));
-			b.AppendLine();
-			b.AppendLine(string.Format(Strings.Title_MapsCount, infoDoc.TicketGroupsCount));
-			b.AppendLine();
+			summary.AppendLine(Strings.Title_Settings);
+			summary.AppendLine(string.Format(Strings.Title_Optimization, optimizationSelector.DisplayText));
+			summary.AppendLine();
+			summary.AppendLine(string.Format(Strings.Title_MapsCount, infoDoc.TicketGroupsCount));
+			summary.AppendLine();
 
-			b.AppendLine(string.Format(Strings.Title_Sheets, SheetsSummary));
-			b.AppendLine(string.Format(Strings.Title_Details, DetailsSummary));
-			b.AppendLine(string.Format(Strings.Title_Scraps, ScrapsSummary));
-			b.AppendLine(string.Format(Strings.Title_Cuts, MeasureSystem.FormatItemsLength(infoDoc.CutLines, infoDoc.CutLinesLength)));
-			b.AppendLine();
+			summary.AppendLine(string.Format(Strings.Title_Sheets, SheetsSummary));
+			summary.AppendLine(string.Format(Strings.Title_Details, DetailsSummary));
+			summary.AppendLine(string.Format(Strings.Title_Scraps, ScrapsSummary));
+			summary.AppendLine(string.Format(Strings.Title_Cuts, MeasureSystem.FormatItemsLength(infoDoc.CutLines, infoDoc.CutLinesLength)));
+			summary.AppendLine();
 
-			b.AppendLine(string.Format(Strings.Title_MaterialUsage, infoDoc.TotalUsage.ToString("P")));
-			b.AppendLine();
+			summary.AppendLine(string.Format(Strings.Title_MaterialUsage, infoDoc.TotalUsage.ToString("P")));
+			summary.AppendLine();
 			if (infoDoc.UnplacedDetailsCount > 0)
-				b.AppendLine(string.Format(Strings.Title_UnplacedDetails, infoDoc.UnplacedDetailsCount));
+				summary.AppendLine(string.Format(Strings.Title_UnplacedDetails, infoDoc.UnplacedDetailsCount));
 
-			b.AppendLine();
-			return b.ToString();
+			summary.AppendLine();
+			return summary.ToString();
 		}
 
 		string SheetsSummary
