@@ -87,29 +87,29 @@ namespace CyteRel.bCUT.Controls
             var len = new MeasuredValue(billet.Length, Properties.Settings.DefaultLengthUnit);
             var wid = new MeasuredValue(billet.Width, Properties.Settings.DefaultLengthUnit);
             _waneTitle = new StringRect[4];
-            // Slot k2 is where the wane value read at index k is drawn. The styles differ in which
+            // slot is where the wane value read at index k is drawn. The styles differ in which
             // board edge each index sits on. RodaStyle swaps slots 0 and 1. AltendorStyle swaps 0
             // with 1 and 2 with 3. Any other non-standard style swaps only 2 and 3. Standard keeps
             // the order.
             for (int k = 0; k < 4; k++)
             {
-                int k2 = k;
+                int slot = k;
                 if (style == PatternDisplayStyle.RodaStyle)
                 {
-                    if (k2 == 0) k2 = 1;
-                    else if (k2 == 1) k2 = 0;
+                    if (slot == 0) slot = 1;
+                    else if (slot == 1) slot = 0;
                 }
                 else if (style == PatternDisplayStyle.AltendorStyle)
                 {
-                    if (k2 == 0) k2 = 1;
-                    else if (k2 == 1) k2 = 0;
-                    else if (k2 == 2) k2 = 3;
-                    else if (k2 == 3) k2 = 2;
+                    if (slot == 0) slot = 1;
+                    else if (slot == 1) slot = 0;
+                    else if (slot == 2) slot = 3;
+                    else if (slot == 3) slot = 2;
                 }
                 else if (style != PatternDisplayStyle.Standard)
                 {
-                    if (k2 == 2) k2 = 3;
-                    else if (k2 == 3) k2 = 2;
+                    if (slot == 2) slot = 3;
+                    else if (slot == 3) slot = 2;
                 }
                 var waneVal = new MeasuredValue(_ticket.GetWane(k), MeasureSystem.Millimeter);
                 // A wane under 1 mm gets an empty title, so no zero label is shown. The slot is
@@ -117,13 +117,13 @@ namespace CyteRel.bCUT.Controls
                 // check.
                 if (waneVal.ToMillimeter >= 1)
                 {
-                    _waneTitle[k2] = new StringRect(String.Format("{0:T}", waneVal));
+                    _waneTitle[slot] = new StringRect(String.Format("{0:T}", waneVal));
                 }
                 else
                 {
-                    _waneTitle[k2] = new StringRect(string.Empty);
+                    _waneTitle[slot] = new StringRect(string.Empty);
                 }
-                _waneTitle[k2].RecalcSize(context._graphics, pref.WaneSizeFont);
+                _waneTitle[slot].RecalcSize(context._graphics, pref.WaneSizeFont);
             }
         }
 
@@ -574,11 +574,11 @@ namespace CyteRel.bCUT.Controls
                                     if (size_width.Width + number.Width + 10 < detailSize.Width)
                                     {
                                         number.PagePosition += new SizeF(-size_width.Width / 2, 0);
-                                        var k = (detailSize.Height - size_width.Height) / 2;
+                                        var offsetY = (detailSize.Height - size_width.Height) / 2;
                                         // The small font is nudged down 3 px to line up with the
                                         // number.
-                                        if (size_width.Font == Properties.Settings.Default.SmallTicketFont) k += 3;
-                                        size_width.PagePosition = number.PagePosition + new SizeF(number.Width + 5, k);
+                                        if (size_width.Font == Properties.Settings.Default.SmallTicketFont) offsetY += 3;
+                                        size_width.PagePosition = number.PagePosition + new SizeF(number.Width + 5, offsetY);
                                         size_width.Draw(context);
                                     }
                                 }
@@ -613,11 +613,11 @@ namespace CyteRel.bCUT.Controls
                                     && (size_width.Height <= detailSize.Width))
                                 {
                                     number.PagePosition += new SizeF(0, size_width.Width / 2);
-                                    var k = 0f;
+                                    var offsetY = 0f;
                                     // The small font is nudged 3 px to line up with the number in
                                     // the rotated layout.
-                                    if (size_width.Font == Properties.Settings.Default.SmallTicketFont) k = -3;
-                                    size_width.PagePosition = number.PagePosition + new SizeF(size_width.Height, k);
+                                    if (size_width.Font == Properties.Settings.Default.SmallTicketFont) offsetY = -3;
+                                    size_width.PagePosition = number.PagePosition + new SizeF(size_width.Height, offsetY);
                                     size_width.DrawVertical(context, size_width.Font);
                                 }
                             }
