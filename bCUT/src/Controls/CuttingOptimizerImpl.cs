@@ -357,20 +357,20 @@ namespace CyteRel.bCUT.Controls
 						continue;
 					double sizeX = turned ? item.Width : item.Length;
 					double sizeY = turned ? item.Length : item.Width;
-					double a = horizontal ? sizeX : sizeY;
-					double t = horizontal ? sizeY : sizeX;
-					if (a > along + Eps || (exact && a < along - Eps) || t > free + Eps)
+					double sizeAlong = horizontal ? sizeX : sizeY;
+					double sizeAcross = horizontal ? sizeY : sizeX;
+					if (sizeAlong > along + Eps || (exact && sizeAlong < along - Eps) || sizeAcross > free + Eps)
 						continue;
 					// The rest must be nothing or hold the kerf of the cut after this part.
-					if (free - t > Eps && free - t < kerf - Eps)
+					if (free - sizeAcross > Eps && free - sizeAcross < kerf - Eps)
 						continue;
 					bool better = !found ||
-						(thickStrips == null ? a > partAlong + Eps : thickStrips.Value ? t > thickness + Eps : t < thickness - Eps);
+						(thickStrips == null ? sizeAlong > partAlong + Eps : thickStrips.Value ? sizeAcross > thickness + Eps : sizeAcross < thickness - Eps);
 					if (better)
 					{
 						found = true;
-						partAlong = a;
-						thickness = t;
+						partAlong = sizeAlong;
+						thickness = sizeAcross;
 						rotated = turned;
 					}
 				}
