@@ -30,11 +30,11 @@ namespace CyteRel.bCUT.Controls
         MeasuredValue _detailHight;
 
         public AddBlock(
-            Scrap scrap, CuttingDetail detail, uint n, MeasuredValue widthCut, MeasuredValue heightCut)
+            Scrap scrap, CuttingDetail detail, uint detailQuantity, MeasuredValue widthCut, MeasuredValue heightCut)
         {
             InitializeComponent();
 
-            _detailQuantity = (int)n;
+            _detailQuantity = (int)detailQuantity;
             // Aspect ratio of the drawn cells. For example, a 600 x 300 part gives 2.0.
             _wh = detail.Length.ToMillimeter / detail.Width.ToMillimeter;
             chkRotate.Checked = false;
