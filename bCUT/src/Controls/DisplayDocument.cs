@@ -1179,15 +1179,15 @@ namespace CyteRel.bCUT.Controls {
 					// In laser mode the first offcut holds the laser holes. The removed part's
 					// rectangle is cleared from it, and nothing is done if there are no offcuts.
 					if (_ticket.ScrapList.Count > 0) {
-						ClipRect ret;
+						ClipRect detailRect;
 						if (detailPlacement.Rotated == 1 || detailPlacement.Rotated == 3) {
-							ret = new ClipRect (selectdetail.OffsetX, selectdetail.OffsetY,
+							detailRect = new ClipRect (selectdetail.OffsetX, selectdetail.OffsetY,
 								selectdetail.Width, selectdetail.Length);
 						} else {
-							ret = new ClipRect (selectdetail.OffsetX, selectdetail.OffsetY,
+							detailRect = new ClipRect (selectdetail.OffsetX, selectdetail.OffsetY,
 								selectdetail.Length, selectdetail.Width);
 						}
-						_ticket.ScrapList[0].RemoveLaserHole (ret);
+						_ticket.ScrapList[0].RemoveLaserHole (detailRect);
 					}
 				}
 			}
