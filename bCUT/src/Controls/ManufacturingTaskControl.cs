@@ -1368,7 +1368,7 @@ namespace CyteRel.bCUT.Controls {
         /// missing from the tree are not marked, but they still count toward the warning.
         /// </summary>
         private void OnTestOperationFiles(object sender, EventArgs e) {
-            Cursor temp = Cursor;
+            Cursor savedCursor = Cursor;
             Cursor = Cursors.WaitCursor;
 
             OnClearResults(sender, e);
@@ -1383,7 +1383,7 @@ namespace CyteRel.bCUT.Controls {
                 }
             }
 
-            Cursor = temp;
+            Cursor = savedCursor;
             MarkTasks(arNodes);
             MarkButtonsEnable();
             if (lostTasks.Count > 0)
