@@ -742,10 +742,10 @@ namespace CyteRel.bCUT.Controls {
                 edges.Clear();
                 for (int j = 0; j < op.EdgeCovering.AliasCount; j++) {
                     EdgeAlias edgeElement = op.EdgeCovering.GetAlias(j);
-                    int ii = edges.AddAlias(edgeElement.Name);
+                    int aliasIndex = edges.AddAlias(edgeElement.Name);
 
-                    edges.GetAlias(ii).Allowance = edgeElement.Allowance;
-                    edges.GetAlias(ii).Material = edgeElement.Material;
+                    edges.GetAlias(aliasIndex).Allowance = edgeElement.Allowance;
+                    edges.GetAlias(aliasIndex).Material = edgeElement.Material;
                 }
             } else {
                 for (int j = 0; j < op.EdgeCovering.AliasCount; j++) {
@@ -838,7 +838,7 @@ namespace CyteRel.bCUT.Controls {
             bool joinDetails,
             bool originalTaskName) {
 
-            string st = originalTaskName ? addTask.Name : String.Empty;
+            string importName = originalTaskName ? addTask.Name : String.Empty;
 
             uint count = addTask.GetOperationCount<ISawing>();
             for (uint i = 0; i < count; i++) {
@@ -846,7 +846,7 @@ namespace CyteRel.bCUT.Controls {
                 if (factor != null && factor.Operation is ISawing) {
                     ISawing op = (ISawing)factor.Operation;
 
-                    OnAddOperation(mainTask, op, st, joinDetails);
+                    OnAddOperation(mainTask, op, importName, joinDetails);
                 }
             }
         }
@@ -1317,10 +1317,10 @@ namespace CyteRel.bCUT.Controls {
         /// for the id is replaced by a new one, which keeps its selection.
         /// </summary>
         public void UpdateTreeNode(string msg) {
-            String s = msg.Substring(1, msg.Length - 1);
+            String xml = msg.Substring(1, msg.Length - 1);
             CatalogNode node = new CatalogNode();
 
-            using (System.IO.TextReader tr = new System.IO.StringReader(s)) {
+            using (System.IO.TextReader tr = new System.IO.StringReader(xml)) {
                 using (XmlReader reader = XmlReader.Create(tr)) {
                     reader.MoveToContent();
 
@@ -1368,7 +1368,7 @@ namespace CyteRel.bCUT.Controls {
         /// missing from the tree are not marked, but they still count toward the warning.
         /// </summary>
         private void OnTestOperationFiles(object sender, EventArgs e) {
-            Cursor temp = Cursor;
+            Cursor savedCursor = Cursor;
             Cursor = Cursors.WaitCursor;
 
             OnClearResults(sender, e);
@@ -1383,7 +1383,7 @@ namespace CyteRel.bCUT.Controls {
                 }
             }
 
-            Cursor = temp;
+            Cursor = savedCursor;
             MarkTasks(arNodes);
             MarkButtonsEnable();
             if (lostTasks.Count > 0)

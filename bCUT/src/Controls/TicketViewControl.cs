@@ -232,8 +232,7 @@ namespace CyteRel.bCUT.Controls
 						// Sheets per package = maximum cut depth divided by material thickness,
 						// truncated. Example: depth 60, thickness 18 gives 3. Without package
 						// cutting the limit is 1000.
-						int num = (int)(_operationManager.Operation.Machine.MaxCutDepth.BringToDefault / _operationManager.Operation.Billet.MaterialThickness);
-						optimizationSelector.MaxNumPackage = num;
+						optimizationSelector.MaxNumPackage = (int)(_operationManager.Operation.Machine.MaxCutDepth.BringToDefault / _operationManager.Operation.Billet.MaterialThickness);
 					}
 					else
 					{
@@ -438,7 +437,7 @@ namespace CyteRel.bCUT.Controls
 			}
 			List<CuttingLine> firstCL = ticketFirst.CuttingList;
 			List<CuttingLine> testCL = test.CuttingList;
-			for (uint num = ticketFirst.CutsCount, i = 0; i < num; i++)
+			for (uint cutsCount = ticketFirst.CutsCount, i = 0; i < cutsCount; i++)
 			{
 				CuttingLine line2 = testCL[(int)i];
 				CuttingLine line1 = firstCL[(int)i];
@@ -595,8 +594,7 @@ namespace CyteRel.bCUT.Controls
 				cmbPanelSawMachines.SelectObject(operation.Machine.ID);
 				if (operation.Machine.UseInPackage)
 				{
-					int num = (int)(operation.Machine.MaxCutDepth.BringToDefault / operation.Billet.MaterialThickness);
-					optimizationSelector.MaxNumPackage = num;
+					optimizationSelector.MaxNumPackage = (int)(operation.Machine.MaxCutDepth.BringToDefault / operation.Billet.MaterialThickness);
 				}
 				else
 				{
@@ -824,25 +822,25 @@ namespace CyteRel.bCUT.Controls
 							{
 								if (list.Count > 0)
 								{
-									// ind1 walks the group's tickets: each list entry uses _num
-									// consecutive tickets starting at ind1.
-									uint ind1 = 0;
+									// ticketIndex walks the group's tickets: each list entry uses _num
+									// consecutive tickets starting at ticketIndex.
+									uint ticketIndex = 0;
 									for (int ind2 = 0; ind2 < list.Count; ind2++)
 									{
-										CuttingTicket ticket = infoDoc.GetGroupTicket(group, ind1);
+										CuttingTicket ticket = infoDoc.GetGroupTicket(group, ticketIndex);
 										DisplayDocument
 											ddoc = new DisplayDocument(Manager.ManufacturingTaskManager.Task, operation, group, ticket, list[ind2]._num, map_id);
-										uint tmp = list[ind2]._num;
+										uint runLength = list[ind2]._num;
 										// The remaining tickets of a run take the same MapNumber
 										// as the document, so lookups by MapNumber find one map
 										// for all of them.
-										for (uint i = 1; i < tmp; i++)
+										for (uint i = 1; i < runLength; i++)
 										{
-											CuttingTicket newTicket = infoDoc.GetGroupTicket(group, ind1 + i);
+											CuttingTicket newTicket = infoDoc.GetGroupTicket(group, ticketIndex + i);
 											newTicket.MapNumber = map_id;
 
 										}
-										ind1 += tmp;
+										ticketIndex += runLength;
 										
 										ddoc.DetailSelected +=
 														Manager.DetailsManager.ShowDetail;
@@ -1123,18 +1121,18 @@ namespace CyteRel.bCUT.Controls
 
 			Stripe 
 				stripe = new Stripe(ticket, true);
-			int k = 0;
+			int deepestLevel = 0;
 			List<CuttingLine>
 			lines = ticket.CuttingList;
 			// The number of turns is the deepest cutting-line level plus one; level 0 only, or no
 			// lines, gives 1.
 			for (int i = 0; i < lines.Count; i++)
 			{
-				if (k < lines[i].Level)
-					k = (int)lines[i].Level;
+				if (deepestLevel < lines[i].Level)
+					deepestLevel = (int)lines[i].Level;
 			}
 
-			ticket.MaxTurns = k + 1;
+			ticket.MaxTurns = deepestLevel + 1;
 			txtTicketTurnsAmount.Text = (ticket.MaxTurns < 0 ? "0" : ticket.MaxTurns.ToString());
 
 			
@@ -1162,28 +1160,28 @@ namespace CyteRel.bCUT.Controls
 
 		string GetSummary()
 		{
-			StringBuilder b = new StringBuilder();
+			StringBuilder summary = new StringBuilder();
 			ISawingInfoDoc infoDoc = Manager.Operation.InfoDocument;
 
-			b.AppendLine(Strings.Title_Settings);
-			b.AppendLine(string.Format(Strings.Title_Optimization, optimizationSelector.DisplayText));
-			b.AppendLine();
-			b.AppendLine(string.Format(Strings.Title_MapsCount, infoDoc.TicketGroupsCount));
-			b.AppendLine();
+			summary.AppendLine(Strings.Title_Settings);
+			summary.AppendLine(string.Format(Strings.Title_Optimization, optimizationSelector.DisplayText));
+			summary.AppendLine();
+			summary.AppendLine(string.Format(Strings.Title_MapsCount, infoDoc.TicketGroupsCount));
+			summary.AppendLine();
 
-			b.AppendLine(string.Format(Strings.Title_Sheets, SheetsSummary));
-			b.AppendLine(string.Format(Strings.Title_Details, DetailsSummary));
-			b.AppendLine(string.Format(Strings.Title_Scraps, ScrapsSummary));
-			b.AppendLine(string.Format(Strings.Title_Cuts, MeasureSystem.FormatItemsLength(infoDoc.CutLines, infoDoc.CutLinesLength)));
-			b.AppendLine();
+			summary.AppendLine(string.Format(Strings.Title_Sheets, SheetsSummary));
+			summary.AppendLine(string.Format(Strings.Title_Details, DetailsSummary));
+			summary.AppendLine(string.Format(Strings.Title_Scraps, ScrapsSummary));
+			summary.AppendLine(string.Format(Strings.Title_Cuts, MeasureSystem.FormatItemsLength(infoDoc.CutLines, infoDoc.CutLinesLength)));
+			summary.AppendLine();
 
-			b.AppendLine(string.Format(Strings.Title_MaterialUsage, infoDoc.TotalUsage.ToString("P")));
-			b.AppendLine();
+			summary.AppendLine(string.Format(Strings.Title_MaterialUsage, infoDoc.TotalUsage.ToString("P")));
+			summary.AppendLine();
 			if (infoDoc.UnplacedDetailsCount > 0)
-				b.AppendLine(string.Format(Strings.Title_UnplacedDetails, infoDoc.UnplacedDetailsCount));
+				summary.AppendLine(string.Format(Strings.Title_UnplacedDetails, infoDoc.UnplacedDetailsCount));
 
-			b.AppendLine();
-			return b.ToString();
+			summary.AppendLine();
+			return summary.ToString();
 		}
 
 		string SheetsSummary
@@ -1248,8 +1246,7 @@ namespace CyteRel.bCUT.Controls
 				regimeSelector.Machine = Machine;
 				if (Machine != null && Machine.UseInPackage && this._operationManager.Operation.Billet != null)
 				{
-					int num = (int)(Machine.MaxCutDepth.BringToDefault / this._operationManager.Operation.Billet.MaterialThickness);
-					optimizationSelector.MaxNumPackage = num;
+					optimizationSelector.MaxNumPackage = (int)(Machine.MaxCutDepth.BringToDefault / this._operationManager.Operation.Billet.MaterialThickness);
 				}
 				else
 				{
@@ -1826,14 +1823,14 @@ namespace CyteRel.bCUT.Controls
 		private int GetDisplayedMapLocationY()
 		{
 			uint
-				num = ticketPane.DisplayedDocument.MapNumber;
+				mapNumber = ticketPane.DisplayedDocument.MapNumber;
 			int y = 0;
 			for (int i = 0; i < panel2.Controls.Count; i++)
 			{
 				MapDrawingPanel drawingPanel = (MapDrawingPanel)panel2.Controls[i];
 				if (i == 0)
 					y = drawingPanel.Location.Y;
-				if (drawingPanel.DisplayedDocument.MapNumber == num)
+				if (drawingPanel.DisplayedDocument.MapNumber == mapNumber)
 				{
 					return drawingPanel.Location.Y - y;
 				}
