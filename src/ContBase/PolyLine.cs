@@ -113,7 +113,7 @@ namespace ContBase
             minPoints = 6; //Начальная и конечная точка
 
             //Если замкнутый +1 повтор последней точки
-            if ((this.m_type & (int)2) > 0)
+            if ((this.m_type & 2) > 0)
                 minPoints += 3;
             // Only lines longer than the minimum are checked; a bare two-point segment skips
             // duplicate and intersection checks.

@@ -154,7 +154,7 @@ namespace ContBase
         {
             for (int n = Count; --n >= 0; )
             {
-                if (vtx.equals((Vertex)vertexAt(n)))
+                if (vtx.equals(vertexAt(n)))
                 {
                     return true;
                 }

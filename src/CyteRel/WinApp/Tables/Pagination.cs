@@ -166,7 +166,7 @@ namespace CyteRel.WinApp.Tables
                         {
                             for (int i = 0; i < table.RowsAsHeader; i++)
                             {
-                                TableRow row = (TableRow)rows[i];
+                                TableRow row = rows[i];
                                 height += row.Size.Height + row.TopMargin.Height;
                                 if (height > docOffset)
                                     return true;
@@ -175,7 +175,7 @@ namespace CyteRel.WinApp.Tables
                         }
                         while (tableIndex < rows.Count)
                         {
-                            TableRow row = (TableRow)rows[tableIndex];
+                            TableRow row = rows[tableIndex];
                             float rowH = row.Size.Height + row.TopMargin.Height;
                             height += rowH;
                             // The row height is added twice here: height already includes rowH. A
@@ -240,7 +240,7 @@ namespace CyteRel.WinApp.Tables
                             ? table.RowsCount : table.RowsAsHeader;
                         for (int i = 0; i < rowsAsHeader; i++)
                         {
-                            TableRow row = (TableRow)rows[i];
+                            TableRow row = rows[i];
                             rowH += row.Size.Height + row.TopMargin.Height;
                             if ((pagePos.Y + rowH) > pageHeight)
                                 return false;
