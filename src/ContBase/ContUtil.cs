@@ -321,9 +321,9 @@ namespace ContBase
 			}
 		}
 
-		public static bool isZero(double value_Renamed)
+		public static bool isZero(double value)
 		{
-			if (Math.Abs(value_Renamed) < ContUtil.GEOM_TOLLERANCE)
+			if (Math.Abs(value) < ContUtil.GEOM_TOLLERANCE)
 				return true;
 			return false;
 		}

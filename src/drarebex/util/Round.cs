@@ -97,9 +97,9 @@ namespace drarebex.util
             return strRested;
         }
 
-        static public String round(double value_Renamed, int precission, char delim)
+        static public String round(double value, int precission, char delim)
         {
-            return round(value_Renamed, precission, delim, false);
+            return round(value, precission, delim, false);
         }
 
         public static char delimeter()
@@ -112,14 +112,14 @@ namespace drarebex.util
             return delim;
         }
 
-        static public String round(this double value_Renamed, int precission)
+        static public String round(this double value, int precission)
         {
-            return round(value_Renamed, precission, delimeter());
+            return round(value, precission, delimeter());
         }
 
-        static public String round1(double value_Renamed)
+        static public String round1(double value)
         {
-            return round(value_Renamed, 1, delimeter());
+            return round(value, 1, delimeter());
         }
 
         static public double roundStep(double step, double round, TypeRound rt)

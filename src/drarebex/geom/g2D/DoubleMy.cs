@@ -5,24 +5,24 @@ namespace drarebex.geom.g2D
 	/// </summary>
 	public class DoubleMy
 	{
-		private double value_Renamed;
+		private double _value;
 		
 
 		internal DoubleMy(){}
 		
 		internal DoubleMy(double Value)
 		{
-			value_Renamed = Value;
+			_value = Value;
 		}
 		
 		public virtual void  ReInit(double Value)
 		{
-			value_Renamed = Value;
+			_value = Value;
 		}
 		
 		public virtual double Value()
 		{
-			return value_Renamed;
+			return _value;
 		}
 	} 
 }

@@ -6,17 +6,17 @@ namespace drarebex.geom.g2D
 	public class PCircle:PObject
 	{
 		// Координаты центра
-		private double center_x_Renamed_Field;
-		private double center_y_Renamed_Field;
+		private double _centerX;
+		private double _centerY;
 		// Радиус
-		private double radius_Renamed_Field;
+		private double _radius;
 		
 		// Конструктор
 		public PCircle(double x, double y, double R):base(2)
 		{
-			center_x_Renamed_Field = x;
-			center_y_Renamed_Field = y;
-			radius_Renamed_Field = R;
+			_centerX = x;
+			_centerY = y;
+			_radius = R;
 		}
 		
 		// Конструктор
@@ -27,42 +27,42 @@ namespace drarebex.geom.g2D
 		// Конструктор
 		public PCircle(PVector C, PVector pnt):base(2)
 		{
-			center_x_Renamed_Field = C.x;
-			center_y_Renamed_Field = C.y;
+			_centerX = C.x;
+			_centerY = C.y;
 			// The radius is the distance from C to pnt, so pnt lies on the circle.
-			radius_Renamed_Field = System.Math.Sqrt((C.x - pnt.x) * (C.x - pnt.x) + (C.y - pnt.y) * (C.y - pnt.y));
+			_radius = System.Math.Sqrt((C.x - pnt.x) * (C.x - pnt.x) + (C.y - pnt.y) * (C.y - pnt.y));
 		}
 		
 		// Переинициализация
 		public virtual void  ReInit(double x, double y, double R)
 		{
-			center_x_Renamed_Field = x;
-			center_y_Renamed_Field = y;
-			radius_Renamed_Field = R;
+			_centerX = x;
+			_centerY = y;
+			_radius = R;
 		}
 		
 		// Возвращает радиус круга
 		public virtual double radius()
 		{
-			return radius_Renamed_Field;
+			return _radius;
 		}
 		
 		// Возвращает координату x центра
 		public virtual double center_x()
 		{
-			return center_x_Renamed_Field;
+			return _centerX;
 		}
 		
 		// Возвращает координату y центра
 		public virtual double center_y()
 		{
-			return center_y_Renamed_Field;
+			return _centerY;
 		}
 		
 		// Центр круга
 		public virtual PVector center()
 		{
-			return new PVector(center_x_Renamed_Field, center_y_Renamed_Field);
+			return new PVector(_centerX, _centerY);
 		}
 		
 		// точки пересечения окружности с прямой, проходящей через её центр и через pntA
@@ -71,8 +71,8 @@ namespace drarebex.geom.g2D
 		public virtual int Perpendicular(PVector pntA, PVector[] Res)
 		{
 			// вектор из центра к pntA
-			double dx = pntA.x - center_x_Renamed_Field;
-			double dy = pntA.y - center_y_Renamed_Field;
+			double dx = pntA.x - _centerX;
+			double dy = pntA.y - _centerY;
 			// длина вектора
 			double dist = System.Math.Sqrt(dx * dx + dy * dy);
 			// Below this length the direction to pntA is treated as undefined and Res is left
@@ -84,12 +84,12 @@ namespace drarebex.geom.g2D
 			}
 			// надо найти точки пересечения окружности и прямой на расстоянии радиуса от центра
 			// радиус разделить на длину вектора и умножить на его координаты
-			dx = dx * radius_Renamed_Field / dist;
-			dy = dy * radius_Renamed_Field / dist;
+			dx = dx * _radius / dist;
+			dy = dy * _radius / dist;
 			// Res[0] lies on the side of pntA and Res[1] is opposite; both must be existing
 			// vectors.
-			Res[0].ReInit(center_x_Renamed_Field + dx, center_y_Renamed_Field + dy);
-			Res[1].ReInit(center_x_Renamed_Field - dx, center_y_Renamed_Field - dy);
+			Res[0].ReInit(_centerX + dx, _centerY + dy);
+			Res[1].ReInit(_centerX - dx, _centerY - dy);
 			return 2;
 		}
 		
@@ -99,8 +99,8 @@ namespace drarebex.geom.g2D
 		public virtual bool IntersectionWithAxisOA(PVector pntA, PVector Res)
 		{
 			// вектор из центра к pntA
-			double dx = pntA.x - center_x_Renamed_Field;
-			double dy = pntA.y - center_y_Renamed_Field;
+			double dx = pntA.x - _centerX;
+			double dy = pntA.y - _centerY;
 			// длина вектора
 			double dist = System.Math.Sqrt(dx * dx + dy * dy);
 			if (dist < 0.0001)
@@ -110,7 +110,7 @@ namespace drarebex.geom.g2D
 			}
 			// Res gets the offset from the centre, not an absolute point; add center() to get the
 			// point on the circle.
-			Res.ReInit(dx * radius_Renamed_Field / dist, dy * radius_Renamed_Field / dist);
+			Res.ReInit(dx * _radius / dist, dy * _radius / dist);
 			return true;
 		}
 		
@@ -146,10 +146,10 @@ namespace drarebex.geom.g2D
 		// Расстояние от точки до окружности
 		public virtual double Distance(PVector pntA)
 		{
-			double dx = pntA.x - center_x_Renamed_Field;
-			double dy = pntA.y - center_y_Renamed_Field;
+			double dx = pntA.x - _centerX;
+			double dy = pntA.y - _centerY;
 			// Negative inside the circle, zero on it, positive outside.
-			return System.Math.Sqrt(dx * dx + dy * dy) - radius_Renamed_Field;
+			return System.Math.Sqrt(dx * dx + dy * dy) - _radius;
 		}
 		
 		

@@ -11,30 +11,30 @@ namespace drarebex.geom.g2D {
             // The quadratic form below is built from exis_A/exis_B and the radii, so a or b equal
             // to zero divides by zero and fills A, B and C with infinities or NaN.
             InitBlock();
-            center_Renamed_Field = new PVector(x, y);
-            radius_a_Renamed_Field = a;
-            radius_b_Renamed_Field = b;
-            angle_Renamed_Field = Angle;
+            _center = new PVector(x, y);
+            _radiusA = a;
+            _radiusB = b;
+            _angle = Angle;
             // exis_A is the unit major-axis direction at Angle radians, and exis_B is it turned
             // +90 degrees, so the two always form an orthonormal pair.
-            exis_A = new PVector(Math.Cos(angle_Renamed_Field), Math.Sin(angle_Renamed_Field));
+            exis_A = new PVector(Math.Cos(_angle), Math.Sin(_angle));
             exis_B = new PVector(- exis_A.y, exis_A.x);
             // A_x, A_y, B_x and B_y are the axis vectors scaled by the semi-axes, so a point on
             // the curve is center + (A_x, A_y)*cos t + (B_x, B_y)*sin t.
-            A_x = exis_A.x * radius_a_Renamed_Field;
-            A_y = exis_A.y * radius_a_Renamed_Field;
-            B_x = exis_B.x * radius_b_Renamed_Field;
-            B_y = exis_B.y * radius_b_Renamed_Field;
+            A_x = exis_A.x * _radiusA;
+            A_y = exis_A.y * _radiusA;
+            B_x = exis_B.x * _radiusB;
+            B_y = exis_B.y * _radiusB;
             // A is the symmetric matrix of the implicit form (p - c)^T A (p - c) = 1. For an
             // unrotated ellipse with a = 2 and b = 1, A = [[0.25, 0], [0, 1]].
-            A[0][0] = exis_A.x * exis_A.x / (radius_a_Renamed_Field * radius_a_Renamed_Field) + exis_B.x * exis_B.x / (radius_b_Renamed_Field * radius_b_Renamed_Field);
-            A[0][1] = exis_A.x * exis_A.y / (radius_a_Renamed_Field * radius_a_Renamed_Field) + exis_B.x * exis_B.y / (radius_b_Renamed_Field * radius_b_Renamed_Field);
-            A[1][0] = exis_A.x * exis_A.y / (radius_a_Renamed_Field * radius_a_Renamed_Field) + exis_B.x * exis_B.y / (radius_b_Renamed_Field * radius_b_Renamed_Field);
-            A[1][1] = exis_A.y * exis_A.y / (radius_a_Renamed_Field * radius_a_Renamed_Field) + exis_B.y * exis_B.y / (radius_b_Renamed_Field * radius_b_Renamed_Field);
+            A[0][0] = exis_A.x * exis_A.x / (_radiusA * _radiusA) + exis_B.x * exis_B.x / (_radiusB * _radiusB);
+            A[0][1] = exis_A.x * exis_A.y / (_radiusA * _radiusA) + exis_B.x * exis_B.y / (_radiusB * _radiusB);
+            A[1][0] = exis_A.x * exis_A.y / (_radiusA * _radiusA) + exis_B.x * exis_B.y / (_radiusB * _radiusB);
+            A[1][1] = exis_A.y * exis_A.y / (_radiusA * _radiusA) + exis_B.y * exis_B.y / (_radiusB * _radiusB);
             // B and C come from expanding (p - c)^T A (p - c) - 1 into x^T A x + B·x + C, so Funct
             // is zero on the curve, negative inside and positive outside.
-            B = new PVector(- 2.0 * (center_Renamed_Field.x * A[0][0] + center_Renamed_Field.y * A[1][0]), - 2.0 * (center_Renamed_Field.x * A[0][1] + center_Renamed_Field.y * A[1][1]));
-            C = A[0][0] * (center_Renamed_Field.x * center_Renamed_Field.x) + 2.0 * A[1][0] * (center_Renamed_Field.y * center_Renamed_Field.x) + A[1][1] * (center_Renamed_Field.y * center_Renamed_Field.y) - 1.0;
+            B = new PVector(- 2.0 * (_center.x * A[0][0] + _center.y * A[1][0]), - 2.0 * (_center.x * A[0][1] + _center.y * A[1][1]));
+            C = A[0][0] * (_center.x * _center.x) + 2.0 * A[1][0] * (_center.y * _center.x) + A[1][1] * (_center.y * _center.y) - 1.0;
         }
         
         /// <summary>  Конструктор, создающий эллипс центром center, полуосями a, b и углом наклона Angle</summary>
@@ -47,25 +47,25 @@ namespace drarebex.geom.g2D {
         
         public virtual PVector center {
             get {
-                return center_Renamed_Field;
+                return _center;
             }
             
         }
         public virtual double radius_a {
             get {
-                return radius_a_Renamed_Field;
+                return _radiusA;
             }
             
         }
         public virtual double radius_b {
             get {
-                return radius_b_Renamed_Field;
+                return _radiusB;
             }
             
         }
         public virtual double angle {
             get {
-                return angle_Renamed_Field;
+                return _angle;
             }
             
         }
@@ -81,8 +81,8 @@ namespace drarebex.geom.g2D {
             double x, y, n0_x, n0_y, n_x;
             double cos_t = Math.Cos(t);
             double sin_t = Math.Sin(t);
-            x = A_x * cos_t + B_x * sin_t + center_Renamed_Field.x;
-            y = A_y * cos_t + B_y * sin_t + center_Renamed_Field.y;
+            x = A_x * cos_t + B_x * sin_t + _center.x;
+            y = A_y * cos_t + B_y * sin_t + _center.y;
             double temp = - A_x * sin_t + B_x * cos_t;
             n0_x = - A_y * sin_t + B_y * cos_t;
             n0_y = - temp;
@@ -113,7 +113,7 @@ namespace drarebex.geom.g2D {
             // t0 is the derivative of the tangent length with respect to t, (a^2 - b^2) sin t cos
             // t / |tangent|. It is needed to differentiate the unit normal and not just the raw
             // normal.
-            t0 = (radius_a_Renamed_Field * radius_a_Renamed_Field - radius_b_Renamed_Field * radius_b_Renamed_Field) * sin_t * cos_t / n_x;
+            t0 = (_radiusA * _radiusA - _radiusB * _radiusB) * sin_t * cos_t / n_x;
             tn0_x = n0_x / n_x * t0;
             tn0_y = n0_y / n_x * t0;
             // The result is the derivative of the point plus H times the derivative of the unit
@@ -126,10 +126,10 @@ namespace drarebex.geom.g2D {
         /// offset.
         /// </summary>
         internal virtual double x_prim0(double t) {
-            return A_x * Math.Cos(t) + B_x * Math.Sin(t) + center_Renamed_Field.x;
+            return A_x * Math.Cos(t) + B_x * Math.Sin(t) + _center.x;
         }
         internal virtual double y_prim0(double t) {
-            return A_y * Math.Cos(t) + B_y * Math.Sin(t) + center_Renamed_Field.y;
+            return A_y * Math.Cos(t) + B_y * Math.Sin(t) + _center.y;
         }
         internal virtual double x_prim1(double t) {
             return - A_x * Math.Sin(t) + B_x * Math.Cos(t);
@@ -238,7 +238,7 @@ namespace drarebex.geom.g2D {
             // The search starts at the midpoint between pntA and the centre. If it does not
             // converge, the nearest of 80 sampled points on the ellipse is taken and the search
             // is repeated from there.
-            pntNearest.ReInit((pntA.x + center_Renamed_Field.x) / 2.0, (pntA.y + center_Renamed_Field.y) / 2.0);
+            pntNearest.ReInit((pntA.x + _center.x) / 2.0, (pntA.y + _center.y) / 2.0);
             if (Perpendicular(pntA, pntNearest))
                 return Util.Distance(pntA, pntNearest);
             int n = 80;
@@ -418,7 +418,7 @@ namespace drarebex.geom.g2D {
         /// -1 when pntA is within 1e-4 of the centre.
         /// </summary>
         public virtual double ParamIntersectionWithAxisOA(PVector pntA) {
-            PVector nE = new PVector(pntA.x - center_Renamed_Field.x, pntA.y - center_Renamed_Field.y);
+            PVector nE = new PVector(pntA.x - _center.x, pntA.y - _center.y);
             double LngE = Math.Sqrt(nE.x * nE.x + nE.y * nE.y);
             
             if (LngE < 0.0001)
@@ -426,11 +426,11 @@ namespace drarebex.geom.g2D {
             
             // a + b is at least as long as either semi-axis, so a ray of that length from the
             // centre always reaches beyond the curve.
-            double r = radius_a_Renamed_Field + radius_b_Renamed_Field;
-            nE.x = nE.x * r / LngE + center_Renamed_Field.x;
-            nE.y = nE.y * r / LngE + center_Renamed_Field.y;
+            double r = _radiusA + _radiusB;
+            nE.x = nE.x * r / LngE + _center.x;
+            nE.y = nE.y * r / LngE + _center.y;
             
-            PLine Ln = new PLine(center_Renamed_Field.x, center_Renamed_Field.y, nE.x, nE.y);
+            PLine Ln = new PLine(_center.x, _center.y, nE.x, nE.y);
             
             double t1 = 0.0;
             double h = Math.PI / 3.0;
@@ -472,11 +472,11 @@ namespace drarebex.geom.g2D {
             // pntA is moved into the ellipse's local frame and its x is scaled by b/a. This turns
             // the ellipse into a circle of radius b, so the tangent construction for a circle can
             // be used.
-            PVector n = new PVector(pntA.x - center_Renamed_Field.x, pntA.y - center_Renamed_Field.y);
+            PVector n = new PVector(pntA.x - _center.x, pntA.y - _center.y);
             double nx = exis_A.x * n.x + exis_A.y * n.y;
             double ny = exis_B.x * n.x + exis_B.y * n.y;
-            double k = radius_b_Renamed_Field / radius_a_Renamed_Field;
-            double R = radius_b_Renamed_Field;
+            double k = _radiusB / _radiusA;
+            double R = _radiusB;
             PVector Center = new PVector(nx * k, ny);
             PVector P1 = new PVector(0.0, 0.0);
             PVector P2 = new PVector(0.0, 0.0);
@@ -485,10 +485,10 @@ namespace drarebex.geom.g2D {
             // The scaling is undone and the points are rotated back into world coordinates. An
             // affine map keeps tangency, so the points stay tangent points.
             P1.x /= k; P2.x /= k;
-            pntRes[0].x = P1.x * exis_A.x + P1.y * exis_B.x + center_Renamed_Field.x;
-            pntRes[0].y = P1.x * exis_A.y + P1.y * exis_B.y + center_Renamed_Field.y;
-            pntRes[1].x = P2.x * exis_A.x + P2.y * exis_B.x + center_Renamed_Field.x;
-            pntRes[1].y = P2.x * exis_A.y + P2.y * exis_B.y + center_Renamed_Field.y;
+            pntRes[0].x = P1.x * exis_A.x + P1.y * exis_B.x + _center.x;
+            pntRes[0].y = P1.x * exis_A.y + P1.y * exis_B.y + _center.y;
+            pntRes[1].x = P2.x * exis_A.x + P2.y * exis_B.x + _center.x;
+            pntRes[1].y = P2.x * exis_A.y + P2.y * exis_B.y + _center.y;
             return 2;
         }
         
@@ -520,10 +520,10 @@ namespace drarebex.geom.g2D {
 
         }
         
-        private PVector center_Renamed_Field;
-        private double radius_a_Renamed_Field;
-        private double radius_b_Renamed_Field;
-        private double angle_Renamed_Field;
+        private PVector _center;
+        private double _radiusA;
+        private double _radiusB;
+        private double _angle;
         private PVector exis_A;
         private PVector exis_B;
         private double A_x, A_y, B_x, B_y;

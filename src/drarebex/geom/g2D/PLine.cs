@@ -7,16 +7,16 @@ namespace drarebex.geom.g2D {
     /// length, so A and B are NaN.
     /// </summary>
     public class PLine :PObject{
-        private PVector start_Renamed_Field;
-        private PVector end_Renamed_Field;
+        private PVector _start;
+        private PVector _end;
         private double A,B,C;
 
         public PLine(PVector P1, PVector P2) : base(1) {
-            start_Renamed_Field = new PVector(P1.xarg, P1.yarg);
-            end_Renamed_Field = new PVector(P2.xarg, P2.yarg);
+            _start = new PVector(P1.xarg, P1.yarg);
+            _end = new PVector(P2.xarg, P2.yarg);
 
             PVector vec1 =  new PVector();
-            end_Renamed_Field.Subtract(start_Renamed_Field , vec1);
+            _end.Subtract(_start , vec1);
 
             double len =  vec1.Length();
             vec1.MultL(1.0 / len);
@@ -24,24 +24,24 @@ namespace drarebex.geom.g2D {
             B = vec1.xarg;
             // C makes the start point satisfy the equation. Every ReInit must recompute A, B and
             // C, or Distance and Intersection will use the old line.
-            C = -(start_Renamed_Field.xarg * A + start_Renamed_Field.yarg * B);
+            C = -(_start.xarg * A + _start.yarg * B);
         }
         public PLine(double x1, double y1, double x2, double y2):base(1) {
-            start_Renamed_Field = new PVector(x1, y1);
-            end_Renamed_Field = new PVector(x2, y2);
+            _start = new PVector(x1, y1);
+            _end = new PVector(x2, y2);
 
             PVector vec1 = new PVector();
-            end_Renamed_Field.Subtract(start_Renamed_Field, vec1);
+            _end.Subtract(_start, vec1);
 
             double len =  vec1.Length();
             vec1.MultL( (double)1.0 / len);
             A = -vec1.yarg;
             B = vec1.xarg;
-            C = -(start_Renamed_Field.xarg * A + start_Renamed_Field.yarg * B);
+            C = -(_start.xarg * A + _start.yarg * B);
         }
         
-        public virtual PVector start() { return start_Renamed_Field; }
-        public virtual PVector end() { return end_Renamed_Field; }
+        public virtual PVector start() { return _start; }
+        public virtual PVector end() { return _end; }
 
         public virtual double Funct(double X, double Y) { return A * X + B * Y + C; }
         public virtual double Distance(PVector pnt) { return System.Math.Abs(A * pnt.x + B * pnt.y + C); }
@@ -56,38 +56,38 @@ namespace drarebex.geom.g2D {
         public virtual double tangent_y() { return -A; }
         public virtual void Tangent(PVector tangent) { tangent.ReInit(B, -A); }
         public virtual void ReInit(double x1, double y1, double x2, double y2) {
-            start_Renamed_Field.ReInit(x1, y1);
-            end_Renamed_Field.ReInit(x2, y2);
+            _start.ReInit(x1, y1);
+            _end.ReInit(x2, y2);
             PVector Vec = new PVector();
-            end_Renamed_Field.Subtract(start_Renamed_Field, Vec);
+            _end.Subtract(_start, Vec);
             Double Len =  Vec.Length();
             Vec.MultL(1 / Len);
             A = -Vec.yarg;
             B = Vec.xarg;
-            C = -(start_Renamed_Field.xarg * A + start_Renamed_Field.yarg * B);
+            C = -(_start.xarg * A + _start.yarg * B);
 
         }
         public virtual void ReInit(PLine Line) {
-            start_Renamed_Field.ReInit(Line.start());
-            end_Renamed_Field.ReInit(Line.end());
+            _start.ReInit(Line.start());
+            _end.ReInit(Line.end());
             PVector Vec = new PVector();
-            end_Renamed_Field.Subtract(start_Renamed_Field, Vec);
+            _end.Subtract(_start, Vec);
             Double Len =  Vec.Length();
             Vec.MultL(1 / Len);
             A = -Vec.yarg;
             B = Vec.xarg;
-            C = -(start_Renamed_Field.xarg * A + start_Renamed_Field.yarg * B);
+            C = -(_start.xarg * A + _start.yarg * B);
         }
         public virtual void ReInit(PVector P1, PVector P2) {
-            start_Renamed_Field.ReInit(P1.x, P1.y);
-            end_Renamed_Field.ReInit(P2.x, P2.y);
+            _start.ReInit(P1.x, P1.y);
+            _end.ReInit(P2.x, P2.y);
             PVector Vec = new PVector();
-            end_Renamed_Field.Subtract(start_Renamed_Field, Vec);
+            _end.Subtract(_start, Vec);
             Double Len =  Vec.Length();
             Vec.MultL(1 / Len);
             A = -Vec.yarg;
             B = Vec.xarg;
-            C = -(start_Renamed_Field.xarg * A + start_Renamed_Field.yarg * B);
+            C = -(_start.xarg * A + _start.yarg * B);
         }
 
         /// <summary>
@@ -110,8 +110,8 @@ namespace drarebex.geom.g2D {
         }
         public virtual void Perpendicular(PVector pntA, PLine lineRes) { lineRes.ReInit(pntA.x, pntA.y, pntA.x + A, pntA.y + B); }
         public virtual void Parallel(PVector pntA, PLine lineRes) { lineRes.ReInit(pntA.x, pntA.y, pntA.x + B, pntA.y - A); }
-        public virtual void Middle(PVector pntRes) { pntRes.ReInit((start_Renamed_Field.x + end_Renamed_Field.x) / 2, (start_Renamed_Field.y + end_Renamed_Field.y) / 2); }
-        public virtual void PointOn(double T, PVector pnt) { pnt.ReInit(start_Renamed_Field.x * (1 - T) + end_Renamed_Field.x * T, start_Renamed_Field.y * (1 - T) + end_Renamed_Field.y * T); }
+        public virtual void Middle(PVector pntRes) { pntRes.ReInit((_start.x + _end.x) / 2, (_start.y + _end.y) / 2); }
+        public virtual void PointOn(double T, PVector pnt) { pnt.ReInit(_start.x * (1 - T) + _end.x * T, _start.y * (1 - T) + _end.y * T); }
 
         /// <summary>
         /// Classifies a point lying within 1e-4 of the line by its projection parameter t. It
@@ -120,10 +120,10 @@ namespace drarebex.geom.g2D {
         /// </summary>
         public virtual int IsPointOn(PVector pntA) {
             if(Distance(pntA) < 0.0001) {
-                double ax = pntA.x - start_Renamed_Field.x;
-                double ay = pntA.y - start_Renamed_Field.y;
-                double bx = end_Renamed_Field.x - start_Renamed_Field.x;
-                double by = end_Renamed_Field.y - start_Renamed_Field.y;
+                double ax = pntA.x - _start.x;
+                double ay = pntA.y - _start.y;
+                double bx = _end.x - _start.x;
+                double by = _end.y - _start.y;
                 double t = (ax * bx + ay * by) / (bx * bx + by * by);
 
                 if(t < 0) return 1;
@@ -139,7 +139,7 @@ namespace drarebex.geom.g2D {
         /// perpendicular foot in res. The return value is the IsPointOn code of the foot.
         /// </summary>
         public virtual int Distance(PVector pntA, DoubleMy distance, PVector res) {
-            PVector pntB = new PVector(pntA.x + (end_Renamed_Field.y - start_Renamed_Field.y), pntA.y + (start_Renamed_Field.x - end_Renamed_Field.x));
+            PVector pntB = new PVector(pntA.x + (_end.y - _start.y), pntA.y + (_start.x - _end.x));
             PGeoSnap.Intersection(start(), end(), pntA, pntB, res);
 
             distance.ReInit(Math.Sqrt((res.x - pntA.x) * (res.x - pntA.x) + (res.y - pntA.y) * (res.y - pntA.y)));
