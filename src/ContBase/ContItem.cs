@@ -91,15 +91,15 @@ namespace ContBase
 
 		// transformation
 		public abstract void transform(Tform tf);
-		public abstract void scale(double[] base_Renamed, double scale);
-		public abstract void mirrorX(double[] base_Renamed);
+		public abstract void scale(double[] basePoint, double scale);
+		public abstract void mirrorX(double[] basePoint);
 
-		protected internal virtual void mirrorPointX(double[] point, double[] base_Renamed)
+		protected internal virtual void mirrorPointX(double[] point, double[] basePoint)
 		{
-			point[0] = (2 * base_Renamed[0] - point[0]);
+			point[0] = (2 * basePoint[0] - point[0]);
 		}
 
-		protected internal virtual void mirrorBodyX(double[] base_Renamed)
+		protected internal virtual void mirrorBodyX(double[] basePoint)
 		{
 			if (m_body == null)
 				return;
@@ -110,32 +110,32 @@ namespace ContBase
 			for (int j = 0; j < qty; j++)
 			{
 				Vectmatr.vectCopy(vert, m_body, 0, j * 3);
-				mirrorPointX(vert, base_Renamed);
+				mirrorPointX(vert, basePoint);
 				Vectmatr.vectCopy(m_body, vert, j * 3, 0);
 			}
 
 			// First and last points are separate arrays from the body, so they are mirrored on
 			// their own.
 			if (m_first != null)
-				mirrorPointX(m_first, base_Renamed);
+				mirrorPointX(m_first, basePoint);
 			if (m_last != null)
-				mirrorPointX(m_last, base_Renamed);
+				mirrorPointX(m_last, basePoint);
 		}
 
 		/// <summary>
 		/// scale object relative to the given point
 		/// </summary>
-		protected internal virtual void scalePoint(double[] point, double[] base_Renamed, double scale)
+		protected internal virtual void scalePoint(double[] point, double[] basePoint, double scale)
 		{
 			// Moves the point along its line from base: base + (point - base) * scale. With base
 			// (1,0,0), point (3,0,0) and scale 2, the result is (5,0,0).
-			double[] vect = Vectmatr.Vsub(point, base_Renamed);
+			double[] vect = Vectmatr.Vsub(point, basePoint);
 			Vectmatr.vectMulconst(vect, scale);
-			vect = Vectmatr.Vsum(vect, base_Renamed);
+			vect = Vectmatr.Vsum(vect, basePoint);
 			Vectmatr.vectCopy(point, vect);
 		}
 
-		protected internal virtual void scaleBody(double[] base_Renamed, double scale)
+		protected internal virtual void scaleBody(double[] basePoint, double scale)
 		{
 			if (m_body == null)
 				return;
@@ -145,14 +145,14 @@ namespace ContBase
 			for (int j = 0; j < qty; j++)
 			{
 				Vectmatr.vectCopy(vert, m_body, 0, j * 3);
-				scalePoint(vert, base_Renamed, scale);
+				scalePoint(vert, basePoint, scale);
 				Vectmatr.vectCopy(m_body, vert, j * 3, 0);
 			}
 
 			if (m_first != null)
-				scalePoint(m_first, base_Renamed, scale);
+				scalePoint(m_first, basePoint, scale);
 			if (m_last != null)
-				scalePoint(m_last, base_Renamed, scale);
+				scalePoint(m_last, basePoint, scale);
 		}
 
 		//

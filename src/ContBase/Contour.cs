@@ -648,35 +648,35 @@ namespace ContBase
 		/// <summary>
 		/// масштабирование контура
 		/// </summary>
-		/// <param name="base_Renamed"></param>
+		/// <param name="basePoint"></param>
 		/// <param name="scale"></param>
-		public virtual void scale(double[] base_Renamed, double scale)
+		public virtual void scale(double[] basePoint, double scale)
 		{
 			if (m_mainContour != null)
-				m_mainContour.scale(base_Renamed, scale);
+				m_mainContour.scale(basePoint, scale);
 			if (m_holeContour != null && m_holeContour.Length > 0)
 			{
 				for (int i = 0; i < m_holeContour.Length; ++i)
 				{
 					if (m_holeContour[i] != null)
-						m_holeContour[i].scale(base_Renamed, scale);
+						m_holeContour[i].scale(basePoint, scale);
 				}
 			}
 		}
 		/// <summary>
 		/// зеркалирование контура
 		/// </summary>
-		/// <param name="base_Renamed"></param>
-		public virtual void mirrorX(double[] base_Renamed)
+		/// <param name="basePoint"></param>
+		public virtual void mirrorX(double[] basePoint)
 		{
 			if (m_mainContour != null)
-				m_mainContour.mirrorX(base_Renamed);
+				m_mainContour.mirrorX(basePoint);
 			if (m_holeContour != null && m_holeContour.Length > 0)
 			{
 				for (int i = 0; i < m_holeContour.Length; ++i)
 				{
 					if (m_holeContour[i] != null)
-						m_holeContour[i].mirrorX(base_Renamed);
+						m_holeContour[i].mirrorX(basePoint);
 				}
 			}
 		}

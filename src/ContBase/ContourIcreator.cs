@@ -25,20 +25,20 @@ namespace ContBase
         /// <summary>
         /// нужно ли инвертировать маршрут
         /// </summary>
-        /// <param name="base_Renamed"></param>
+        /// <param name="basePoint"></param>
         /// <returns></returns>
-        bool needReversePath(double[] base_Renamed)
+        bool needReversePath(double[] basePoint)
         {
             // With no base point given, the begin point is its own base, so db is 0 and only
             // MirrorY decides the result.
-            if (base_Renamed == null)
-                base_Renamed = m_path.BeginPoint;
+            if (basePoint == null)
+                basePoint = m_path.BeginPoint;
 
             double[] pb = m_path.BeginPoint;
             double[] pe = m_path.EndPoint;
 
-            double db = Vectmatr.vectDist3(base_Renamed, pb);
-            double de = Vectmatr.vectDist3(base_Renamed, pe);
+            double db = Vectmatr.vectDist3(basePoint, pb);
+            double de = Vectmatr.vectDist3(basePoint, pe);
 
             // Returns true when the end point is nearer the base than the begin point. MirrorY
             // flips that answer, so a mirrored section takes the path in the other direction.

@@ -8,7 +8,7 @@ namespace ContBase
 		/// <summary>
 		/// Message-only constructor for a contour that cannot be built.
 		/// </summary>
-		public IllegalContourException(System.String string_Renamed) : base(string_Renamed)
+		public IllegalContourException(System.String message) : base(message)
         {
         }
 		public IllegalContourException() :base()

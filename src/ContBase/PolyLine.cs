@@ -832,11 +832,11 @@ namespace ContBase
         /// <summary>
         /// Масштабирует контур при отображении
         /// </summary>
-        /// <param name="base_Renamed">Базовая точка</param>
+        /// <param name="basePoint">Базовая точка</param>
         /// <param name="scale">Множитель</param>
-        public override void scale(double[] base_Renamed, double scale)
+        public override void scale(double[] basePoint, double scale)
         {
-            scaleBody(base_Renamed, scale);
+            scaleBody(basePoint, scale);
         }
 
 
@@ -869,10 +869,10 @@ namespace ContBase
         /// <summary>
         /// Зеркально отражает по Х (использует только для отображения трансформации)
         /// </summary>                
-        /// <param name="base_Renamed">Базовая точка</param>
-        public override void mirrorX(double[] base_Renamed)
+        /// <param name="basePoint">Базовая точка</param>
+        public override void mirrorX(double[] basePoint)
         {
-            mirrorBodyX(base_Renamed);
+            mirrorBodyX(basePoint);
         }
 
 
