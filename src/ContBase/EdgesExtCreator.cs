@@ -813,15 +813,15 @@ namespace ContBase
                 double yb1 = e2.EndVertPtr.y;
                 // Denominator of the two-line intersection; near zero means the segments are
                 // parallel in XY, which is rejected.
-                double werw = (yb1 - yb0) * (xa1 - xa0) - (xb1 - xb0) * (ya1 - ya0);
-                if (Math.Abs(werw) < 0.0001)
+                double denominator = (yb1 - yb0) * (xa1 - xa0) - (xb1 - xb0) * (ya1 - ya0);
+                if (Math.Abs(denominator) < 0.0001)
 					return false;
 
                 double ua = ((xb1 - xb0) * (ya0 - yb0) - (yb1 - yb0) * (xa0 - xb0));
                 double ub = ((xa1 - xa0) * (ya0 - yb0) - (ya1 - ya0) * (xa0 - xb0));
 
-                double rub = (ua / werw);
-                double rvb = (ub / werw);
+                double rub = (ua / denominator);
+                double rvb = (ub / denominator);
 
                 if (isPointInsideSegment(rub) && isPointInsideSegment(rvb))
                 {
