@@ -290,8 +290,8 @@ namespace CyteRel.WinApp.Tables
                     {
                         // The configured label gaps are multiplied by 10 and divided by 2.54. For
                         // example, a gap of 2.54 gives 10 units.
-                        float m = (float)(Properties.Settings.Default.LabelGapHorisontal * 10f / 2.54);
-                        float mm = (float)(Properties.Settings.Default.LabelGapVertical * 10f / 2.54);
+                        float gapHorizontal = (float)(Properties.Settings.Default.LabelGapHorisontal * 10f / 2.54);
+                        float gapVertical = (float)(Properties.Settings.Default.LabelGapVertical * 10f / 2.54);
                         // A label wider than the page but shorter than it takes a full row. The
                         // page position then moves down by its height plus the vertical gap, and
                         // placement of this page stops.
@@ -301,20 +301,20 @@ namespace CyteRel.WinApp.Tables
                             block.DocPosition = pagePos;
                             block.PageNumber = pageNumber;
                             pagePos.X = 0;
-                            pagePos.Y += mm + heg;
+                            pagePos.Y += gapVertical + heg;
                             return true;
                         }
                         else if (heg > pageRect.Height && pagePos.Y == 0)
                         {
                             block.DocPosition = pagePos;
                             block.PageNumber = pageNumber;
-                            pagePos.X += m + wdH;
+                            pagePos.X += gapHorizontal + wdH;
                             // This checks whether a second label of the same width would still
                             // fit. If not, the position wraps to a new label row.
                             if ((pagePos.X + wdH) > pageRect.Width)
                             {
                                 pagePos.X = 0;
-                                pagePos.Y += mm + heg;
+                                pagePos.Y += gapVertical + heg;
                             }
                             return true;
                         }
@@ -322,11 +322,11 @@ namespace CyteRel.WinApp.Tables
                             return false;
                         block.DocPosition = pagePos;
                         block.PageNumber = pageNumber;
-                        pagePos.X += m + wdH;
+                        pagePos.X += gapHorizontal + wdH;
                         if ((pagePos.X + wdH) > pageRect.Width)
                         {
                             pagePos.X = 0;
-                            pagePos.Y += mm + heg;
+                            pagePos.Y += gapVertical + heg;
                         }
                     }
                     else
