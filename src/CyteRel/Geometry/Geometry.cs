@@ -86,8 +86,7 @@ namespace CyteRel.Geometry
         {
           // src and dst must be different arrays. Working in place would overwrite values that
           // have not been read yet.
-          double d = src[j * 4 + i];
-          dst[i * 4 + j] = d;
+          dst[i * 4 + j] = src[j * 4 + i];
         }
     }
 

@@ -45,8 +45,7 @@ namespace CyteRel.Geometry
     /// </summary>
     public bool IsNear (Vector2 v)
     {
-      double dist = this.Distance(v);
-      return (dist < 0.001);
+      return (this.Distance(v) < 0.001);
     }
 
     public double Abs ()
@@ -61,14 +60,12 @@ namespace CyteRel.Geometry
 
     public double ScalarProduct (Vector2 v)
     {
-      double p = _x * v._x + _y * v._y;
-      return p;
+      return _x * v._x + _y * v._y;
     }
 
     public double ScalarProduct (double x, double y)
     {
-      double p = _x * x + _y * y;
-      return p;
+      return _x * x + _y * y;
     }
     #region Unary operation
     public static Vector2 operator- (Vector2 v)

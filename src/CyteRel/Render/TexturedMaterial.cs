@@ -165,9 +165,8 @@ namespace CyteRel.Render
         public void Resolve(IReferenceResolver resolver, Guid typeID)
         {
             GuidPtr ptr = new GuidPtr(this._textureID, typeID);
-            IUnique obj = resolver.GetObject(ptr);
             // The cast throws when the resolver returns an object that is not an ITexture.
-            this._texture = (ITexture)obj;
+            this._texture = (ITexture)resolver.GetObject(ptr);
         }
     }
 }

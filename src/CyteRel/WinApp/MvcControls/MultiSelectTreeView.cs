@@ -306,10 +306,9 @@ namespace CyteRel.WinApp.MvcControls
 				// gives "a" and "b".
 				if(index < 0) { alist.Add(line); break; }
 				while(index+1 < line.Length && line[index + 1] == ' ') index++;
-				string word = line.Substring(0, index+1), tmp;
+				string word = line.Substring(0, index+1);
 				int len = line.Length-index-1;
-				tmp = line.Substring(index+1, len);
-				line = tmp;
+				line = line.Substring(index+1, len);
 				alist.Add(word.Trim());
 			}
 			return alist;
