@@ -24,11 +24,11 @@ namespace ContBase
 				// call throws, and the catch returns null.
 				switch (ms.ReadInt())
 				{
-					case 10000:
+					case IContConst_Fields.ARC_TAG:
 						item = new Arc();
 						break;
 
-					case 20000:
+					case IContConst_Fields.PLINE_TAG:
 						item = new PolyLine();
 						break;
 				}

@@ -625,7 +625,7 @@ namespace ContBase
 
 			// Tag 30000 opens a path block. On any other value the stream is rewound so the caller
 			// can try another reader.
-			if (ms.ReadInt() != 30000)
+			if (ms.ReadInt() != IContConst_Fields.CONTPATH_TAG)
 			{
 				//не наше
 				ms.SetPosition(pos);
@@ -642,15 +642,15 @@ namespace ContBase
 			{
 				switch (id)
 				{					
-					case 30001:
+					case IContConst_Fields.CONTPATH_TAG_TYPE:
 						//read object type
 						path.m_type = ms.ReadInt();
 						break;					
-					case 30002:
+					case IContConst_Fields.CONTPATH_TAG_COMPLETE:
 						//read closed/not
 						path.m_complete = ms.ReadBoolean();
 						break;					
-					case 30003:
+					case IContConst_Fields.CONTPATH_TAG_ITEM_COUNT:
 						//read list of items
 						int count = ms.ReadInt();
 						// readItem does not use the item it is called on; pathItem is only a
@@ -687,13 +687,13 @@ namespace ContBase
 			{
 				drarebex.util.SupportClass.MemoryStream ms1 = new drarebex.util.SupportClass.MemoryStream();
 				//write type
-				SimpleData.writeSimpleData(ms1, 30001, m_type);
+				SimpleData.writeSimpleData(ms1, IContConst_Fields.CONTPATH_TAG_TYPE, m_type);
 
                 //write closed/no
-                SimpleData.writeSimpleData(ms1, 30002, m_complete);
+                SimpleData.writeSimpleData(ms1, IContConst_Fields.CONTPATH_TAG_COMPLETE, m_complete);
 
 				//write count of items
-				SimpleData.writeSimpleData(ms1, 30003, Count);
+				SimpleData.writeSimpleData(ms1, IContConst_Fields.CONTPATH_TAG_ITEM_COUNT, Count);
 
 				bool[] items = new bool[Count];
 
@@ -704,14 +704,14 @@ namespace ContBase
 				
 				// Tag 30004 carries an all-false array with one entry per item; read has no case
 				// for it and skips from there to the end tag.
-				SimpleData.writeSimpleData(ms1, 30004, items);
+				SimpleData.writeSimpleData(ms1, IContConst_Fields.CONTPATH_TAG_BEG_FIRST, items);
 
 				//write end tag
 				ms1.WriteInt(-30000);
 				
 				ms1.Position = 0;
 
-				ms.WriteInt(30000);
+				ms.WriteInt(IContConst_Fields.CONTPATH_TAG);
 
 				//2 тэга (int - тэг, long - размер блока)
 				ms.WriteLong(ms1.Length + 4 + 8);

@@ -425,7 +425,7 @@ namespace ContBase
 			// tagged fields, then the int -40000. If the header does not match, the stream is
 			// rewound and null is returned.
 			long pos = ms.GetPosition();
-			if (ms.ReadInt() != 40000)
+			if (ms.ReadInt() != IContConst_Fields.CONTOUR_TAG)
 			{
 				ms.SetPosition(pos);
 				return null;
@@ -537,7 +537,7 @@ namespace ContBase
 				//
 				mem.WriteInt(-40000);
 				mem.Position = 0;
-				ms.WriteInt(40000);
+				ms.WriteInt(IContConst_Fields.CONTOUR_TAG);
 				// The length covers the body plus the 4-byte marker and the 8-byte length field
 				// itself, so pos + offs points just past the record.
 				ms.WriteLong(mem.Length + 4 + 8);
@@ -584,7 +584,7 @@ namespace ContBase
 				mem.WriteInt(-40000);
 				mem.Position = 0;
 				DataStream fileStream = file;
-				fileStream.WriteInt(40000);
+				fileStream.WriteInt(IContConst_Fields.CONTOUR_TAG);
 				fileStream.WriteLong(mem.Length + 4 + 8);
 				fileStream.WriteBytes(mem.ReadBytes((int)mem.Length));
 				ret = true;

@@ -186,7 +186,7 @@ namespace ContBase
             long pos = ms.GetPosition();
             long objLen;
             // Tag 20000 opens a polyline record and -20000 closes it.
-            if (ms.ReadInt() != 20000)
+            if (ms.ReadInt() != IContConst_Fields.PLINE_TAG)
             {
                 ms.SetPosition(pos);
                 return false;
@@ -201,10 +201,10 @@ namespace ContBase
             {
                 switch (objCode)
                 {
-                    case 20001:
+                    case IContConst_Fields.PLINE_TAG_TYPE:
                         m_type = ms.ReadInt();
                         break;
-                    case 20002:
+                    case IContConst_Fields.PLINE_TAG_LEN:
                         int len = ms.ReadInt();
                         m_body = ms.ReadDoubles(len);
                         break;
@@ -236,12 +236,12 @@ namespace ContBase
             // doubles) it is 24+8+48+4 = 84.
             long len = 6 * 4 + 2 * 4 + m_body.Length*8 + 4;
 
-            ms.WriteInt(20000);
+            ms.WriteInt(IContConst_Fields.PLINE_TAG);
             ms.WriteLong(len);
 
-            SimpleData.writeSimpleData(ms, 20001, m_type);
+            SimpleData.writeSimpleData(ms, IContConst_Fields.PLINE_TAG_TYPE, m_type);
 
-            SimpleData.writeSimpleData(ms, 20002, m_body.Length);
+            SimpleData.writeSimpleData(ms, IContConst_Fields.PLINE_TAG_LEN, m_body.Length);
             ms.WriteDoubles(m_body);
 
             ms.WriteInt(-20000);
