@@ -87,15 +87,15 @@ namespace ContBase
             // is added later by init().
             if (Math.Abs(m_startAngle - m_endAngle) < 1e-7)
             {
-                m_type = 2;
+                m_type = IContConst_Fields.COMPLETE;
             }
             else if (Math.Abs(ae - ab - Math.PI * 2) < 1e-7)
             {
-                m_type = 2;
+                m_type = IContConst_Fields.COMPLETE;
             }
             else if (ae - ab - Math.PI * 2 > 1e-7)
             {
-                m_type = 2;
+                m_type = IContConst_Fields.COMPLETE;
             }
             // The step requested here is only a starting value. adjustAngle() can change it before
             // any points are built.
@@ -121,7 +121,7 @@ namespace ContBase
             if (Math.Abs(m_radA - m_radB) < 0.01)
             {
                 m_radB = m_radA;
-                m_type |= 1;
+                m_type |= IContConst_Fields.CIRCLE;
             }
             else
             {
@@ -129,7 +129,7 @@ namespace ContBase
                 // radA=5 and radB=3 give 1-9/25 = 0.64. The value is only computed for ellipses;
                 // for a circle it keeps its earlier value and is never read.
                 m_epsilon_2 = 1 - m_radB * m_radB / m_radA / m_radA;
-                m_type &= ~1;
+                m_type &= ~IContConst_Fields.CIRCLE;
             }
 
             getTform();
@@ -508,7 +508,7 @@ namespace ContBase
         {
             get
             {
-                return (m_type & 1) > 0;
+                return (m_type & IContConst_Fields.CIRCLE) > 0;
             }
         }
 
@@ -516,7 +516,7 @@ namespace ContBase
         {
             get
             {
-                return (m_type & 2) > 0;
+                return (m_type & IContConst_Fields.COMPLETE) > 0;
             }
         }
         #endregion property
@@ -615,7 +615,7 @@ namespace ContBase
             double[] tmpAngles = ret.ToArray();
             // The steps below for m_type bit 1 thin the list. Any angle whose arc length from the
             // last kept angle is 1e-3 or less is dropped.
-            if ((m_type & 1) == 0) return tmpAngles;
+            if ((m_type & IContConst_Fields.CIRCLE) == 0) return tmpAngles;
             ret.Clear();
             param = tmpAngles[0];
             ret.Add(param);
@@ -1281,7 +1281,7 @@ namespace ContBase
             m.inv[10] = 1.0;
 
             double[] tp1 = new double[3], tp2 = new double[3];
-            if ((m_type & 2) == 0)
+            if ((m_type & IContConst_Fields.COMPLETE) == 0)
             {
                 mod_ell_top(m_radA, m_radB, 0.0, 0.0, m_startAngle, tp1);
                 mod_ell_top(m_radA, m_radB, 0.0, 0.0, m_endAngle, tp2);
@@ -1355,7 +1355,7 @@ namespace ContBase
                 ContUtil.vect_matrix(m_X_axis, m_X_axis, matr);
                 ContUtil.vect_matrix(m_Y_axis, m_Y_axis, matr);
             }
-            if ((m_type & 2) == 0)
+            if ((m_type & IContConst_Fields.COMPLETE) == 0)
             {
                 m_startAngle = ContUtil.mth_angle_DP(ContUtil.BASE, m_X_axis, tp1);
                 m_endAngle = ContUtil.mth_angle_DP(ContUtil.BASE, m_X_axis, tp2);
@@ -1370,11 +1370,11 @@ namespace ContBase
             // used in init().
             if (Math.Abs(ksi - ry) < 0.01)
             {
-                m_type |= 1;
+                m_type |= IContConst_Fields.CIRCLE;
             }
             else
             {
-                m_type &= ~1;
+                m_type &= ~IContConst_Fields.CIRCLE;
             }
             m_low_bound = null;
             m_high_bound = null;
@@ -1434,7 +1434,7 @@ namespace ContBase
                     return ret;
                 }
 
-                if ((m_type & 2) > 0)
+                if ((m_type & IContConst_Fields.COMPLETE) > 0)
                 {
                     return Equals;
                 }

@@ -103,7 +103,7 @@ namespace ContBase
 
 
             // Type bit 2 marks a closed line; an open line has type 0.
-            this.m_type = (byte)(c ? 2 : 0);
+            this.m_type = (byte)(c ? IContConst_Fields.COMPLETE : 0);
 
             //Необходимо два поинта +тип 
             if ((this.m_body.Length < 9) & c)
@@ -113,7 +113,7 @@ namespace ContBase
             minPoints = 6; //Начальная и конечная точка
 
             //Если замкнутый +1 повтор последней точки
-            if ((this.m_type & 2) > 0)
+            if ((this.m_type & IContConst_Fields.COMPLETE) > 0)
                 minPoints += 3;
             // Only lines longer than the minimum are checked; a bare two-point segment skips
             // duplicate and intersection checks.
