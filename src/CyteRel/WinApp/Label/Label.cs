@@ -980,9 +980,9 @@ namespace CyteRel.WinApp.Label
 				return string.Empty;
 			}
 
-			var plant = Settings.Default;
+			var settings = Settings.Default;
 			// The front code gets LabelFaceEnding appended before Code128 encoding.
-			return Code128.MakeBarcodeString(codeValue + plant.LabelFaceEnding);
+			return Code128.MakeBarcodeString(codeValue + settings.LabelFaceEnding);
 		}
 
 		private string EncodeForBarcode128_B(string codeValue)
@@ -991,18 +991,18 @@ namespace CyteRel.WinApp.Label
 			{
 				return string.Empty;
 			}
-			var plant = Settings.Default;
+			var settings = Settings.Default;
 			// The rear code separator depends on LabelBackCode: 0 gives "-B", 1 gives "_B", and
 			// any other value gives plain "B". LabelBackEnding is appended after it. For code
 			// "123" with setting 0 this encodes "123-B" followed by the ending.
-			string value = codeValue + 'B' + plant.LabelBackEnding;
-			if( plant.LabelBackCode == 0 )
+			string value = codeValue + 'B' + settings.LabelBackEnding;
+			if( settings.LabelBackCode == 0 )
 			{
-				value = codeValue + "-B" + plant.LabelBackEnding;
+				value = codeValue + "-B" + settings.LabelBackEnding;
 			}
-			else if( plant.LabelBackCode == 1 )
+			else if( settings.LabelBackCode == 1 )
 			{
-				value = codeValue + "_B" + plant.LabelBackEnding;
+				value = codeValue + "_B" + settings.LabelBackEnding;
 			}
 			return Code128.MakeBarcodeString(value);
 		}
@@ -1013,15 +1013,15 @@ namespace CyteRel.WinApp.Label
 			{
 				return string.Empty;
 			}
-			var plant = Settings.Default;
+			var settings = Settings.Default;
 			// Uses the same separator rule as the rear barcode but without LabelBackEnding and
 			// without Code128 encoding, because QR text is used raw.
 			string value = codeValue + 'B';
-			if( plant.LabelBackCode == 0 )
+			if( settings.LabelBackCode == 0 )
 			{
 				value = codeValue + "-B";
 			}
-			else if( plant.LabelBackCode == 1 )
+			else if( settings.LabelBackCode == 1 )
 			{
 				value = codeValue + "_B";
 			}

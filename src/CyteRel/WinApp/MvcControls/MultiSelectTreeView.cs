@@ -322,7 +322,7 @@ namespace CyteRel.WinApp.MvcControls
 			string text = root.Text;
 			if(lower) text = text.ToLower();
 
-			TreeNode t1;
+			TreeNode child;
 			if(wordOnly)
 			{
 				List<string> wlist = Disassemble(text);
@@ -339,12 +339,12 @@ namespace CyteRel.WinApp.MvcControls
 
 			// Search is depth-first in display order, so results follow the tree top to bottom.
 			if(root.GetNodeCount(false) == 0) return;
-			t1 = root.FirstNode;
+			child = root.FirstNode;
 			do
 			{
-				findInNode(t1, nodeList, original, lower, wordOnly);
-				t1 = t1.NextNode;
-			} while(t1 != null);
+				findInNode(child, nodeList, original, lower, wordOnly);
+				child = child.NextNode;
+			} while(child != null);
         }
 		private bool containPartly(string test, string original)
 		{
