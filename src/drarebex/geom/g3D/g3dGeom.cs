@@ -415,18 +415,18 @@ namespace drarebex.geom.g3D
                 Cnt = Count;
                 if (Cnt < 1)
                     return null;
-                double[] outAAA;
+                double[] setTriplets;
                 // Each set's triplets are appended in list order, so the result holds three values
                 // per point with sets following one another.
-                double[] outAA = new double[0];
+                double[] triplets = new double[0];
                 for (int i = 0; i < Cnt; i++)
                 {
-                    outAAA = this[i].ToTriplet();
+                    setTriplets = this[i].ToTriplet();
                     // Concat with ToArray copies the whole buffer on every set, so cost grows with
                     // the square of the total point count.
-                    outAA = outAA.Concat<double>(outAAA).ToArray();
+                    triplets = triplets.Concat<double>(setTriplets).ToArray();
                 }
-                return (outAA);
+                return (triplets);
             }
 
             return (ToTriplet(this.m_LocalCS, false));
@@ -436,14 +436,14 @@ namespace drarebex.geom.g3D
             int Cnt = Count;
             if (Cnt < 1)
                 return null;
-            double[] outAAA;
-            double[] outAA = new double[0];
+            double[] setTriplets;
+            double[] triplets = new double[0];
             for (int i = 0; i < Cnt; i++)
             {
-                outAAA = this[i].ToTriplet(tf, invers);
-                outAA = outAA.Concat<double>(outAAA).ToArray();
+                setTriplets = this[i].ToTriplet(tf, invers);
+                triplets = triplets.Concat<double>(setTriplets).ToArray();
             }
-            return (outAA);
+            return (triplets);
         }
         public virtual void LoadData(double[] triplet)      // массив - набор точек: 
         {           // 1 набор в ЛСК абсолютной ГСК  // 1x + 1y + 1z, 2x + 2y + 2z, ...
@@ -801,25 +801,25 @@ namespace drarebex.geom.g3D
             int Cnt = Count;
             if (Cnt < 1)
                 return null;
-            double[] outAA = new double[Cnt * 3];
+            double[] triplets = new double[Cnt * 3];
             Point pt;
             int j = 0;
             for (int i = 0; i < Cnt; i++)
             {
                 pt = this[i];
-                outAA[j++] = pt.X;
-                outAA[j++] = pt.Y;
-                outAA[j++] = pt.Z;
+                triplets[j++] = pt.X;
+                triplets[j++] = pt.Y;
+                triplets[j++] = pt.Z;
             }
 
-            return (outAA);
+            return (triplets);
         }
         public virtual double[] ToTriplet(Tform tf, bool invers)
         {
             int Cnt = Count;
             if (Cnt < 1)
                 return null;
-            double[] outAA = new double[Cnt * 3];
+            double[] triplets = new double[Cnt * 3];
             double[] tri = new double[3];
             Point pt;
             int j = 0;
@@ -830,12 +830,12 @@ namespace drarebex.geom.g3D
                 tri[1] = pt.Y;
                 tri[2] = pt.Z;
                 tf.tformVector(tri, tri, invers);
-                outAA[j++] = tri[0];
-                outAA[j++] = tri[1];
-                outAA[j++] = tri[2];
+                triplets[j++] = tri[0];
+                triplets[j++] = tri[1];
+                triplets[j++] = tri[2];
             }
 
-            return (outAA);
+            return (triplets);
         }
         public virtual void LoadDataCopy(double[] triplets)
         {
