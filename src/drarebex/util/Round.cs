@@ -62,27 +62,27 @@ namespace drarebex.util
             {
                 // Вычисляем дробную часть результата
                 String intr = String.Empty;
-                double var = Math.Abs(valueRounded - integ);
+                double fraction = Math.Abs(valueRounded - integ);
                 for(int i = 0; i < precission; i++)
                 {
                     // Digits are taken by truncation after each multiply by ten, so the bias added
                     // above decides the last digit.
-                    int digit = (int)(var = var * 10);
+                    int digit = (int)(fraction = fraction * 10);
                     intr += digit.ToString();
-                    var = var - digit;
+                    fraction = fraction - digit;
                 }
 
                 if(suppressZero)
                 {
                     // Trailing zeros are dropped; if every digit is zero the separator is left off
                     // too, so 2.0 prints as "2".
-                    int l = intr.Length;
-                    for(int i = l - 1; i > -1; i--)
+                    int digitCount = intr.Length;
+                    for(int i = digitCount - 1; i > -1; i--)
                     {
                         if(intr[i] != '0') break;
-                        l--;
+                        digitCount--;
                     }
-                    if(l != 0) strRested = strRested + delim + intr.Substring(0, l);
+                    if(digitCount != 0) strRested = strRested + delim + intr.Substring(0, digitCount);
                 }
                 else
                 {
