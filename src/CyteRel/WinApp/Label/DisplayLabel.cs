@@ -57,11 +57,11 @@ namespace CyteRel.WinApp.Label
             // they are rebuilt for a new size.
             if (_labelLengthTitle == null || _labelWidthTitle == null)
             {
-                MeasuredValue mvl = new MeasuredValue(dimension.Width, CyteRel.WinApp.Properties.Settings.DefaultLengthUnit);
-                _labelWidthTitle = new StringRect(mvl.ToString("T"));
+                MeasuredValue widthValue = new MeasuredValue(dimension.Width, CyteRel.WinApp.Properties.Settings.DefaultLengthUnit);
+                _labelWidthTitle = new StringRect(widthValue.ToString("T"));
 
-                MeasuredValue mvlt = new MeasuredValue(dimension.Length, CyteRel.WinApp.Properties.Settings.DefaultLengthUnit);
-                _labelLengthTitle = new StringRect(mvlt.ToString("T"));
+                MeasuredValue lengthValue = new MeasuredValue(dimension.Length, CyteRel.WinApp.Properties.Settings.DefaultLengthUnit);
+                _labelLengthTitle = new StringRect(lengthValue.ToString("T"));
                 _labelLengthTitle.RecalcSize(context.Graphics, font);
                 _labelWidthTitle.RecalcSize(context.Graphics, font);
             }
