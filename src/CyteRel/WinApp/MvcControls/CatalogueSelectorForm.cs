@@ -348,8 +348,8 @@ namespace CyteRel.WinApp.MvcControls
     private void SelectStringChanged(object sender, EventArgs e)
     {
       // Whitespace-only text keeps search disabled.
-      string s = edtSearchString.Text.Trim();
-      btnSearchMaterial.Enabled = !string.IsNullOrEmpty(s);
+      string searchText = edtSearchString.Text.Trim();
+      btnSearchMaterial.Enabled = !string.IsNullOrEmpty(searchText);
     }
 
     private void OnCancelSearch(object sender, EventArgs e)
@@ -391,10 +391,10 @@ namespace CyteRel.WinApp.MvcControls
     {
       TreeNode node = catalogueView.SelectedNode;
       SearchMaterial sr = new SearchMaterial();
-      string s = edtSearchString.Text.Trim();
+      string searchText = edtSearchString.Text.Trim();
       // The register box means case-sensitive, so its negation is passed as the ignore-case flag.
       // The search starts at the selected node.
-      List<TreeNode> list = sr.tryFind(node, s, !chkRegister.Checked, chkWordOnly.Checked);
+      List<TreeNode> list = sr.tryFind(node, searchText, !chkRegister.Checked, chkWordOnly.Checked);
 
       // Old marks are cleared only when the new search finds something. With no hits the previous
       // highlighting stays.
