@@ -329,8 +329,8 @@ namespace ContBase
         {
             private Vertex m_p1;
             private Vertex m_p2;
-            protected internal double[] l;
-            protected internal double[] h;
+            protected internal double[] m_low;
+            protected internal double[] m_high;
 
             public Edge2Vert(Column col, Row row, Vertex p1, Vertex p2):base(col, row)
             {
@@ -362,8 +362,8 @@ namespace ContBase
 
             private void initBound()
             {
-                l = new double[3];
-                h = new double[3];
+                m_low = new double[3];
+                m_high = new double[3];
                 updateBound();
                 return ;
             }
@@ -372,33 +372,33 @@ namespace ContBase
             {
                 if (m_p1.x > m_p2.x)
                 {
-                    l[0] = m_p2.x;
-                    h[0] = m_p1.x;
+                    m_low[0] = m_p2.x;
+                    m_high[0] = m_p1.x;
                 }
                 else
                 {
-                    l[0] = m_p1.x;
-                    h[0] = m_p2.x;
+                    m_low[0] = m_p1.x;
+                    m_high[0] = m_p2.x;
                 }
                 if (m_p1.y > m_p2.y)
                 {
-                    l[1] = m_p2.y;
-                    h[1] = m_p1.y;
+                    m_low[1] = m_p2.y;
+                    m_high[1] = m_p1.y;
                 }
                 else
                 {
-                    l[1] = m_p1.y;
-                    h[1] = m_p2.y;
+                    m_low[1] = m_p1.y;
+                    m_high[1] = m_p2.y;
                 }
                 if (m_p1.z > m_p2.z)
                 {
-                    l[2] = m_p2.z;
-                    h[2] = m_p1.z;
+                    m_low[2] = m_p2.z;
+                    m_high[2] = m_p1.z;
                 }
                 else
                 {
-                    l[2] = m_p1.z;
-                    h[2] = m_p2.z;
+                    m_low[2] = m_p1.z;
+                    m_high[2] = m_p2.z;
                 }
             }
             
@@ -800,7 +800,7 @@ namespace ContBase
 			
 			private bool intersectEdges(Edge2Vert e1, Edge2Vert e2)
 			{
-				if (!ContUtil.isRectIntersect(e1.l, e1.h, e2.l, e2.h, true))
+				if (!ContUtil.isRectIntersect(e1.m_low, e1.m_high, e2.m_low, e2.m_high, true))
 					return false;
 
                 double xa0 = e1.StartVertPtr.x;
@@ -914,7 +914,7 @@ namespace ContBase
 
                 Vertex V = new Vertex(x / f, y / f, e1.VertPtr.z, 0, 0);
                 double[] v = new double[]{V.x, V.y, V.z};
-                if (e1.isSameDirection(V) && ContUtil.isRectIntersect(e2.l, e2.h, v, v, true))
+                if (e1.isSameDirection(V) && ContUtil.isRectIntersect(e2.m_low, e2.m_high, v, v, true))
                 {
                     setTextureCoordinates(e1, V);
                     e1.VertPtr.reInitGeom(V.x, V.y, V.z);
