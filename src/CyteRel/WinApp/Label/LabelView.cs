@@ -44,8 +44,7 @@ namespace CyteRel.WinApp.Label
 
 			BilletRect = new RectangleF(clientRect.Location, clientRect.Size);
 
-			RectangleF rc = clientRect;
-			TicketRect = rc;
+			TicketRect = clientRect;
 		}
 
 

@@ -284,8 +284,7 @@ namespace CyteRel.WinApp.Tables {
 
 			internal void SetCellWidth(int cellIndex, float width)
 			{
-				SizeF s = new SizeF(width, _cells[cellIndex].Size.Height);
-				_cells[cellIndex].Size = s;
+				_cells[cellIndex].Size = new SizeF(width, _cells[cellIndex].Size.Height);
 			}
 
 			public Font Font

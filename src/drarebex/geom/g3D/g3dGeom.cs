@@ -1270,16 +1270,14 @@ namespace drarebex.geom.g3D
             Vectmatr.vectNormal(vect, vect);
             // Unit vector dotted with the Y unit vector gives the cosine of the angle, in the
             // range -1 to 1.
-            double cos = Vectmatr.Vdot(vect, Vectmatr.vect_Ydir);
-            return cos;
+            return Vectmatr.Vdot(vect, Vectmatr.vect_Ydir);
         }
         // вычислить угол вектора от ориджина до конца OZ до вектора оси OZ
         public virtual double AngleOZCos()
         {
             double[] vect = Vectmatr.Vsub(m_OZ.m_triplet, m_Origin.m_triplet);
             Vectmatr.vectNormal(vect, vect);
-            double cos = Vectmatr.Vdot(vect, Vectmatr.vect_Zdir);
-            return cos;
+            return Vectmatr.Vdot(vect, Vectmatr.vect_Zdir);
         }
 
         // вычисляет новую ГСК общую для исходных OX, OX, заданных точками
