@@ -1157,8 +1157,7 @@ namespace ContBase
             if (isCircle)
             {
                 double ang = fromBeg / m_radA;
-                double[] tmp = getArcPoint(m_startAngle + ang);
-                Vectmatr.vectCopy(res, tmp);
+                Vectmatr.vectCopy(res, getArcPoint(m_startAngle + ang));
             }
         }
 

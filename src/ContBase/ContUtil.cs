@@ -621,8 +621,7 @@ namespace ContBase
 					// Reading src[j*4+i] into dst[i*4+j] allows src and dst to be the same array
 					// only if the loop is not in place; with separate arrays the result is the
 					// transpose.
-					double tmp = src[j * 4 + i];
-					dst[i * 4 + j] = tmp;
+					dst[i * 4 + j] = src[j * 4 + i];
 				}
 		}
 

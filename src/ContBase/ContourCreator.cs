@@ -498,8 +498,7 @@ namespace ContBase
                         double[] shape = item.m_item.getVisibleShape();
                         ContUtil.changeVertDir(shape);
 
-                        ContItem ci = item.m_item.createItem(shape);
-                        item.m_item = ci;
+                        item.m_item = item.m_item.createItem(shape);
                         res.Insert(0, item);
                         beginP = res.BeginPoint;
                         path.Remove(item);

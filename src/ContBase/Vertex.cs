@@ -97,8 +97,7 @@ namespace ContBase
             {
                 for (int index = 0; index < triplets.Length; index += 3)
                 {
-                    Vertex temp = new Vertex(triplets, index);
-                    this.addElement(temp);
+                    this.addElement(new Vertex(triplets, index));
                 }
             }
         }
