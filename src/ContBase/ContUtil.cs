@@ -719,22 +719,22 @@ namespace ContBase
                 top[2]
             };
 
-			double tmp = mth_angle_1DP(top, top2, top1);
+			double angle = mth_angle_1DP(top, top2, top1);
 			// The unsigned angle is mirrored when top1 lies below top, giving a full turn in
 			// [0,2π).
 			if (top1[1] >= top[1])
-				return tmp;
-            return 2*Math.PI - tmp;
+				return angle;
+            return 2*Math.PI - angle;
         }
 
 		public static double mth_angle_DP(double[] top, double[] top1, double[] top2)
 		{
-            double tmp = mth_angle_0DP(top, top1);
-			double tmp1 = mth_angle_0DP(top, top2);
-			if (tmp < tmp1)
-				return tmp1 - tmp;
+            double angle1 = mth_angle_0DP(top, top1);
+			double angle2 = mth_angle_0DP(top, top2);
+			if (angle1 < angle2)
+				return angle2 - angle1;
 			// Counter-clockwise sweep from top1 to top2; equal directions give 2π, not 0.
-			return 2*Math.PI - tmp + tmp1;
+			return 2*Math.PI - angle1 + angle2;
 		}
 
 		public static int findLR(double[] vert)
