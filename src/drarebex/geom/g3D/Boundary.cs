@@ -491,7 +491,7 @@ namespace drarebex.geom.g3D
 			// never exceeds zero keeps the caller's value.
 			bool isBound = false;
 			Point maxAbs = new Point();
-			Point temp = new Point();
+			Point indent = new Point();
 			Point p = new Point();
 			
 			foreach( Point pt in pSet)
@@ -501,24 +501,24 @@ namespace drarebex.geom.g3D
 				if (LocateInInclusive(p))
 				{
 					isBound = true;
-					temp.X = IndentX(p);
-					temp.Y = IndentY(p);
-					temp.Z = IndentZ(p);
-					if (Math.Abs(temp.X) > maxAbs.X)
+					indent.X = IndentX(p);
+					indent.Y = IndentY(p);
+					indent.Z = IndentZ(p);
+					if (Math.Abs(indent.X) > maxAbs.X)
 					{
-						offs.X = temp.X;
+						offs.X = indent.X;
 						maxAbs.X = Math.Abs(offs.X);
 					}
 					
-					if (Math.Abs(temp.Y) > maxAbs.Y)
+					if (Math.Abs(indent.Y) > maxAbs.Y)
 					{
-						offs.Y = temp.Y;
+						offs.Y = indent.Y;
 						maxAbs.Y = Math.Abs(offs.Y);
 					}
 					
-					if (Math.Abs(temp.Z) > maxAbs.Z)
+					if (Math.Abs(indent.Z) > maxAbs.Z)
 					{
-						offs.Z = temp.Z;
+						offs.Z = indent.Z;
 						maxAbs.Z = Math.Abs(offs.Z);
 					}
 				}
@@ -679,7 +679,7 @@ namespace drarebex.geom.g3D
 			bool isBound = false;
 			Point lowOffs = new Point();
 			Point highOffs = new Point();
-			Point temp = new Point();
+			Point indent = new Point();
 			Point p = new Point();
 			foreach (Point pt in pSet)
 			{
@@ -689,38 +689,38 @@ namespace drarebex.geom.g3D
 				if (LocateInInclusive(p))
 				{
 					isBound = true;
-					temp.X = IndentX(p);
-					temp.Y = IndentY(p);
-					temp.Z = IndentZ(p);
+					indent.X = IndentX(p);
+					indent.Y = IndentY(p);
+					indent.Z = IndentZ(p);
 
-					if (Math.Abs(temp.X) > highOffs.X)
+					if (Math.Abs(indent.X) > highOffs.X)
 					{
-						highOffs.X = temp.X;
+						highOffs.X = indent.X;
 					}
 					
-					if (Math.Abs(temp.Y) > highOffs.Y)
+					if (Math.Abs(indent.Y) > highOffs.Y)
 					{
-						highOffs.Y = temp.Y;
+						highOffs.Y = indent.Y;
 					}
 					
-					if (Math.Abs(temp.Z) > highOffs.Z)
+					if (Math.Abs(indent.Z) > highOffs.Z)
 					{
-						highOffs.Z = temp.Z;
+						highOffs.Z = indent.Z;
 					}
 
-					if (Math.Abs(temp.X) < lowOffs.X)
+					if (Math.Abs(indent.X) < lowOffs.X)
 					{
-						lowOffs.X = temp.X;
+						lowOffs.X = indent.X;
 					}
 					
-					if (Math.Abs(temp.Y) < lowOffs.Y)
+					if (Math.Abs(indent.Y) < lowOffs.Y)
 					{
-						lowOffs.Y = temp.Y;
+						lowOffs.Y = indent.Y;
 					}
 					
-					if (Math.Abs(temp.Z) < lowOffs.Z)
+					if (Math.Abs(indent.Z) < lowOffs.Z)
 					{
-						lowOffs.Z = temp.Z;
+						lowOffs.Z = indent.Z;
 					}
 				}
 
