@@ -103,7 +103,7 @@ namespace ContBase
 
 
             // Type bit 2 marks a closed line; an open line has type 0.
-            this.m_type = (byte)(c ? 2 : 0);
+            this.m_type = (byte)(c ? IContConst_Fields.COMPLETE : 0);
 
             //Необходимо два поинта +тип 
             if ((this.m_body.Length < 9) & c)
@@ -113,7 +113,7 @@ namespace ContBase
             minPoints = 6; //Начальная и конечная точка
 
             //Если замкнутый +1 повтор последней точки
-            if ((this.m_type & (int)2) > 0)
+            if ((this.m_type & IContConst_Fields.COMPLETE) > 0)
                 minPoints += 3;
             // Only lines longer than the minimum are checked; a bare two-point segment skips
             // duplicate and intersection checks.
@@ -186,7 +186,7 @@ namespace ContBase
             long pos = ms.GetPosition();
             long objLen;
             // Tag 20000 opens a polyline record and -20000 closes it.
-            if (ms.ReadInt() != 20000)
+            if (ms.ReadInt() != IContConst_Fields.PLINE_TAG)
             {
                 ms.SetPosition(pos);
                 return false;
@@ -201,10 +201,10 @@ namespace ContBase
             {
                 switch (objCode)
                 {
-                    case 20001:
+                    case IContConst_Fields.PLINE_TAG_TYPE:
                         m_type = ms.ReadInt();
                         break;
-                    case 20002:
+                    case IContConst_Fields.PLINE_TAG_LEN:
                         int len = ms.ReadInt();
                         m_body = ms.ReadDoubles(len);
                         break;
@@ -236,12 +236,12 @@ namespace ContBase
             // doubles) it is 24+8+48+4 = 84.
             long len = 6 * 4 + 2 * 4 + m_body.Length*8 + 4;
 
-            ms.WriteInt(20000);
+            ms.WriteInt(IContConst_Fields.PLINE_TAG);
             ms.WriteLong(len);
 
-            SimpleData.writeSimpleData(ms, 20001, m_type);
+            SimpleData.writeSimpleData(ms, IContConst_Fields.PLINE_TAG_TYPE, m_type);
 
-            SimpleData.writeSimpleData(ms, 20002, m_body.Length);
+            SimpleData.writeSimpleData(ms, IContConst_Fields.PLINE_TAG_LEN, m_body.Length);
             ms.WriteDoubles(m_body);
 
             ms.WriteInt(-20000);
@@ -832,11 +832,11 @@ namespace ContBase
         /// <summary>
         /// Масштабирует контур при отображении
         /// </summary>
-        /// <param name="base_Renamed">Базовая точка</param>
+        /// <param name="basePoint">Базовая точка</param>
         /// <param name="scale">Множитель</param>
-        public override void scale(double[] base_Renamed, double scale)
+        public override void scale(double[] basePoint, double scale)
         {
-            scaleBody(base_Renamed, scale);
+            scaleBody(basePoint, scale);
         }
 
 
@@ -869,10 +869,10 @@ namespace ContBase
         /// <summary>
         /// Зеркально отражает по Х (использует только для отображения трансформации)
         /// </summary>                
-        /// <param name="base_Renamed">Базовая точка</param>
-        public override void mirrorX(double[] base_Renamed)
+        /// <param name="basePoint">Базовая точка</param>
+        public override void mirrorX(double[] basePoint)
         {
-            mirrorBodyX(base_Renamed);
+            mirrorBodyX(basePoint);
         }
 
 

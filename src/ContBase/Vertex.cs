@@ -97,8 +97,7 @@ namespace ContBase
             {
                 for (int index = 0; index < triplets.Length; index += 3)
                 {
-                    Vertex temp = new Vertex(triplets, index);
-                    this.addElement(temp);
+                    this.addElement(new Vertex(triplets, index));
                 }
             }
         }
@@ -154,7 +153,7 @@ namespace ContBase
         {
             for (int n = Count; --n >= 0; )
             {
-                if (vtx.equals((Vertex)vertexAt(n)))
+                if (vtx.equals(vertexAt(n)))
                 {
                     return true;
                 }

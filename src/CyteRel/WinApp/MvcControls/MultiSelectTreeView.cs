@@ -306,10 +306,9 @@ namespace CyteRel.WinApp.MvcControls
 				// gives "a" and "b".
 				if(index < 0) { alist.Add(line); break; }
 				while(index+1 < line.Length && line[index + 1] == ' ') index++;
-				string word = line.Substring(0, index+1), tmp;
+				string word = line.Substring(0, index+1);
 				int len = line.Length-index-1;
-				tmp = line.Substring(index+1, len);
-				line = tmp;
+				line = line.Substring(index+1, len);
 				alist.Add(word.Trim());
 			}
 			return alist;
@@ -323,7 +322,7 @@ namespace CyteRel.WinApp.MvcControls
 			string text = root.Text;
 			if(lower) text = text.ToLower();
 
-			TreeNode t1;
+			TreeNode child;
 			if(wordOnly)
 			{
 				List<string> wlist = Disassemble(text);
@@ -340,12 +339,12 @@ namespace CyteRel.WinApp.MvcControls
 
 			// Search is depth-first in display order, so results follow the tree top to bottom.
 			if(root.GetNodeCount(false) == 0) return;
-			t1 = root.FirstNode;
+			child = root.FirstNode;
 			do
 			{
-				findInNode(t1, nodeList, original, lower, wordOnly);
-				t1 = t1.NextNode;
-			} while(t1 != null);
+				findInNode(child, nodeList, original, lower, wordOnly);
+				child = child.NextNode;
+			} while(child != null);
         }
 		private bool containPartly(string test, string original)
 		{
