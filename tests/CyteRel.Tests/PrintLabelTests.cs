@@ -8,7 +8,7 @@ using Xunit;
 
 namespace CyteRel.Tests
 {
-    /// <summary>printlabel (018): reads a labels XML and picks the images of the numbers asked.</summary>
+    /// <summary>printlabel: reads a labels XML and picks the images of the numbers asked.</summary>
     [Collection("printlabel")]
     public class PrintLabelTests : IDisposable
     {

@@ -8,7 +8,7 @@ namespace CyteRel.PDM
 		Create,
 		Modify,
 		Delete,
-		// The names the actions (002) and the storage (009) use for the same three.
+		// The names the actions (Works/Core) and the storage (PDM) use for the same three.
 		Save = Create, AddDocument = Create, ModifyDocument = Modify, DeleteDocument = Delete, DeleteEntity = Delete,
 	}
 }

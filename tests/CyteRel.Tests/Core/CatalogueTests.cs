@@ -11,7 +11,7 @@ using Xunit;
 
 namespace CyteRel.Tests
 {
-    /// <summary>Catalogues (014): built from their schema XML, they file a model's objects by folder and group.</summary>
+    /// <summary>Catalogues (Works/Core/Catalogue): built from their schema XML, they file a model's objects by folder and group.</summary>
     public class CatalogueTests
     {
         [Guid("5B2C1A7E-0D6F-4C9A-9E51-2F7A3C4D8E11")]

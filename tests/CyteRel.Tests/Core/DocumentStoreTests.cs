@@ -8,7 +8,7 @@ using Xunit;
 
 namespace CyteRel.Tests
 {
-    /// <summary>PDM document store (009): a working folder, change lists that stage and fix documents, and reload after a restart.</summary>
+    /// <summary>PDM document store (src/CyteRel/PDM): a working folder, change lists that stage and fix documents, and reload after a restart.</summary>
     public class DocumentStoreTests : IDisposable
     {
         private static readonly Guid CuttingTicket = new Guid("7E31AF23-24D0-4cd0-B739-7ADEFC56A8AC");

@@ -6,7 +6,7 @@ using Xunit;
 
 namespace CyteRel.Tests
 {
-    /// <summary>Measures (014): values convert between units, combine into derived measures and format with their sign.</summary>
+    /// <summary>Measures (Works/Core/Measures): values convert between units, combine into derived measures and format with their sign.</summary>
     public class MeasureTests
     {
         private static MeasuredValue Mm(double v) => new MeasuredValue(v, MeasureSystem.Millimeter);

@@ -5,7 +5,7 @@ using Xunit;
 
 namespace CyteRel.Tests
 {
-    /// <summary>Geometry parts 006/007: detail outlines of lines and arcs, transforms, ellipse approximation.</summary>
+    /// <summary>Geometry (drarebex.geom, ContBase): detail outlines of lines and arcs, transforms, ellipse approximation.</summary>
     public class GeometryTests
     {
         private static PolyLine Line(double x1, double y1, double x2, double y2)
