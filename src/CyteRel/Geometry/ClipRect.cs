@@ -170,8 +170,8 @@ namespace CyteRel.Geometry
 
     /// <summary>
     /// Each axis is handled on its own. A shift no larger than the origin only moves the rectangle.
-    /// One beyond the far edge empties it. Otherwise the origin goes to 0 and the size drops by the
-    /// whole shift, e.g. X = 5, W = 10, dx = 7 gives X = 0, W = 3.
+    /// One beyond the far edge empties it. Otherwise the origin goes to 0 and the size keeps the
+    /// part past the shift, e.g. X = 5, W = 10, dx = 7 gives X = 0, W = 8.
     /// </summary>
     public void cutRect(double dx, double dy)
     {
@@ -186,7 +186,7 @@ namespace CyteRel.Geometry
 			}	
 			else
 			{
-				W -= dx;
+				W -= dx - X;
 				X = 0;
 			}
 			if (dy <= Y)
@@ -200,7 +200,7 @@ namespace CyteRel.Geometry
 			}
 			else
 			{
-				H -= dy;
+				H -= dy - Y;
 				Y = 0;
 			}
     }

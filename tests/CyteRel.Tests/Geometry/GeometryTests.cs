@@ -98,6 +98,15 @@ namespace CyteRel.Tests
             Assert.True(ContUtil.clockWise(cw));
         }
 
+        [Fact]
+        public void ClipRectCut_KeepsTheOverlapPastTheWane()
+        {
+            // A defect at 5..8 on a sheet whose wane of 7 is cut off keeps 0..1.
+            var defect = new CyteRel.Geometry.ClipRect(5, 5, 3, 3);
+            defect.cutRect(7, 7);
+            Assert.Equal(new[] { 0.0, 0, 1, 1 }, new[] { defect.X, defect.Y, defect.W, defect.H });
+        }
+
         private class Tol : System.Collections.Generic.IEqualityComparer<double>
         {
             private readonly double _eps;
