@@ -107,6 +107,16 @@ namespace CyteRel.Tests
             Assert.Equal(new[] { 0.0, 0, 1, 1 }, new[] { defect.X, defect.Y, defect.W, defect.H });
         }
 
+        [Fact]
+        public void PointsSetTform_TakesTheInverseWhenAsked()
+        {
+            var set = new drarebex.geom.g3D.PointsSetLCS(new drarebex.geom.g3D.Point(1, 2, 3));
+            var tf = new Tform();
+            tf.shift(10, 0, 0);
+            set.SetTform(tf, true);
+            Assert.Equal(new[] { -9.0, 2, 3 }, set.PointWCS(0).ToTriplet(), new Tol(1e-9));
+        }
+
         private class Tol : System.Collections.Generic.IEqualityComparer<double>
         {
             private readonly double _eps;

@@ -1039,9 +1039,9 @@ namespace drarebex.geom.g3D
         public virtual void SetTform(Tform tf, bool invers)
         {
             // The coordinate system is reset before the transform is applied, so the result does
-            // not depend on earlier transforms; the invers flag is not used.
+            // not depend on earlier transforms; with invers set the inverse transform is applied.
             this.m_LocalCS.Identity();
-            this.m_LocalCS.ApplyTform(tf, false);
+            this.m_LocalCS.ApplyTform(tf, invers);
         }
         public override void ApplyTform(Tform tf, bool invers)
         {
