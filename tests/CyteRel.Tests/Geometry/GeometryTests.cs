@@ -99,6 +99,16 @@ namespace CyteRel.Tests
         }
 
         [Fact]
+        public void PointComparer_OrdersByTheTransformedCoordinate()
+        {
+            var tf = new Tform();
+            tf.rotate(new double[] { 0, 0, 0 }, new double[] { 0, 0, 1 }, Math.PI / 2);
+            var byX = new drarebex.geom.g3D.ComarePointsByCoord { CoordIndex = 0, CompareTform = tf };
+            // Equal in X before the turn; after it (0, 5) lies at X = -5.
+            Assert.Equal(1, byX.Compare(new drarebex.geom.g3D.Point(0, 0, 0), new drarebex.geom.g3D.Point(0, 5, 0)));
+        }
+
+        [Fact]
         public void ClipRectCut_KeepsTheOverlapPastTheWane()
         {
             // A defect at 5..8 on a sheet whose wane of 7 is cut off keeps 0..1.

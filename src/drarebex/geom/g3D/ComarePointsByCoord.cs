@@ -36,10 +36,9 @@ namespace drarebex.geom.g3D
 		#region IComparer Members
 
 		/// <summary>
-		/// Two points whose coordinate differs by at most 0.001 compare equal. Otherwise the order
-		/// is taken after the optional transform, yet the equality test is done before it. This
-		/// tolerance makes the ordering non-transitive: 0, 0.0008 and 0.0016 compare equal
-		/// pairwise, but not end to end.
+		/// Two points whose coordinate, taken after the optional transform, differs by at most
+		/// 0.001 compare equal. This tolerance makes the ordering non-transitive: 0, 0.0008 and
+		/// 0.0016 compare equal pairwise, but not end to end.
 		/// </summary>
 		public int Compare(Point pt1, Point pt2)
 		{
@@ -48,15 +47,15 @@ namespace drarebex.geom.g3D
 			double[] p1c = pt1.ToTriplet();
 			double[] p2c = pt2.ToTriplet();
 
+            if ((object)m_CompareTform != null)
+            {
+                // Transforms the triplet copies, so the points themselves are not changed.
+                m_CompareTform.tformVector(p1c, p1c, m_inverseTform);
+                m_CompareTform.tformVector(p2c, p2c, m_inverseTform);
+            }
+
             if (!(System.Math.Abs(p1c[m_idx] - p2c[m_idx]) <= 0.001))
             {
-                if ((object)m_CompareTform != null)
-                {
-                    // Transforms the triplet copies, so the points themselves are not changed.
-                    m_CompareTform.tformVector(p1c, p1c, m_inverseTform);
-                    m_CompareTform.tformVector(p2c, p2c, m_inverseTform);
-                }
-
                 if (p1c[m_idx] > p2c[m_idx])
                     ret = 1;
                 else
