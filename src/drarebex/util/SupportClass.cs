@@ -446,10 +446,11 @@ namespace drarebex.util
 
 			public override void Flush()
 			{
+				long position = Position;
 				long s = 0;
 				while(s++ < Length)
 					ReadByte();
-				Position = 0;
+				Position = position;
 			}
 
 			/// <summary>

@@ -109,6 +109,17 @@ namespace CyteRel.Tests
         }
 
         [Fact]
+        public void BufferFlush_KeepsTheWrittenData()
+        {
+            var ms = new drarebex.util.SupportClass.MemoryStream();
+            ms.WriteInt(1);
+            ms.Flush();
+            ms.WriteInt(2);
+            ms.Position = 0;
+            Assert.Equal(new[] { 1, 2 }, ms.ReadInts(2));
+        }
+
+        [Fact]
         public void ClipRectCut_KeepsTheOverlapPastTheWane()
         {
             // A defect at 5..8 on a sheet whose wane of 7 is cut off keeps 0..1.
