@@ -112,15 +112,18 @@ namespace drarebex.ui
 
         public void CheckBounds(ref string strError)
         {
-            // The text is read as an arithmetic expression and checked inclusively against both
-            // bounds, whatever CheckMode is. With bounds 0 and 100, 100 passes.
+            // The text is read as an arithmetic expression and checked inclusively against the
+            // lower bound, and against the upper bound too unless CheckMode is EVINF_GT or
+            // EVINF_GE, which have none. With bounds 0 and 100, 100 passes.
             ArithmeticParser parser = new ArithmeticParser();
             
 
             double value = parser.Parse<double>(edtValue.Text);
+            bool upper = _value.CheckMode != EV_MODE.EVINF_GT && _value.CheckMode != EV_MODE.EVINF_GE;
             
-            if (value < _value.LowerBound || value > _value.UpperBound)
-                strError = string.Format(Strings.EVI_L0R01, _value.LowerBound, _value.UpperBound);
+            if (value < _value.LowerBound || (upper && value > _value.UpperBound))
+                strError = upper ? string.Format(Strings.EVI_L0R01, _value.LowerBound, _value.UpperBound)
+                    : string.Format(Strings.EVINF_GE, _value.LowerBound);
 
         }
 

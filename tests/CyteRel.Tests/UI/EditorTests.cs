@@ -111,6 +111,22 @@ namespace CyteRel.Tests
         }
 
         [Fact]
+        public void UnNamedValueEditorChecksOnlyTheLowerBoundWhereTheModeHasNoUpper()
+        {
+            using (var editor = new UnNamedValueEditor())
+            {
+                var edit = editor.Controls.OfType<CtrlEdit>().Single();
+                string error = null;
+                edit.Text = "25";
+                editor.CheckBounds(ref error);
+                Assert.Null(error);
+                edit.Text = "-1";
+                editor.CheckBounds(ref error);
+                Assert.NotNull(error);
+            }
+        }
+
+        [Fact]
         public void TdvKeepsTheLastAcceptedValueAndTheRejectedAttempt()
         {
             var value = new TDV<int>();
