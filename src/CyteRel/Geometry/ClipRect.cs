@@ -133,9 +133,15 @@ namespace CyteRel.Geometry
         return;
 
       if (r.X < this.X)
+      {
+        r.W -= this.X - r.X;
         r.X = this.X;
+      }
       if (r.Y < this.Y)
+      {
+        r.H -= this.Y - r.Y;
         r.Y = this.Y;
+      }
       if (r.X + r.W > this.X + this.W)
         r.W = this.X + this.W - r.X;
       if (r.Y + r.H > this.Y + this.H)

@@ -129,6 +129,16 @@ namespace CyteRel.Tests
         }
 
         [Fact]
+        public void ClipRectClip_TrimsTheSizeWithTheOrigin()
+        {
+            // A defect at -5..3 on a scrap at 0..10 keeps 0..3.
+            var scrap = new CyteRel.Geometry.ClipRect(0, 0, 10, 10);
+            var defect = new CyteRel.Geometry.ClipRect(-5, -5, 8, 8);
+            scrap.clipRect(ref defect);
+            Assert.Equal(new[] { 0.0, 0, 3, 3 }, new[] { defect.X, defect.Y, defect.W, defect.H });
+        }
+
+        [Fact]
         public void PointsSetTform_TakesTheInverseWhenAsked()
         {
             var set = new drarebex.geom.g3D.PointsSetLCS(new drarebex.geom.g3D.Point(1, 2, 3));
