@@ -98,6 +98,56 @@ namespace CyteRel.Tests
             Assert.True(ContUtil.clockWise(cw));
         }
 
+        [Fact]
+        public void PointComparer_OrdersByTheTransformedCoordinate()
+        {
+            var tf = new Tform();
+            tf.rotate(new double[] { 0, 0, 0 }, new double[] { 0, 0, 1 }, Math.PI / 2);
+            var byX = new drarebex.geom.g3D.ComarePointsByCoord { CoordIndex = 0, CompareTform = tf };
+            // Equal in X before the turn; after it (0, 5) lies at X = -5.
+            Assert.Equal(1, byX.Compare(new drarebex.geom.g3D.Point(0, 0, 0), new drarebex.geom.g3D.Point(0, 5, 0)));
+        }
+
+        [Fact]
+        public void BufferFlush_KeepsTheWrittenData()
+        {
+            var ms = new drarebex.util.SupportClass.MemoryStream();
+            ms.WriteInt(1);
+            ms.Flush();
+            ms.WriteInt(2);
+            ms.Position = 0;
+            Assert.Equal(new[] { 1, 2 }, ms.ReadInts(2));
+        }
+
+        [Fact]
+        public void ClipRectCut_KeepsTheOverlapPastTheWane()
+        {
+            // A defect at 5..8 on a sheet whose wane of 7 is cut off keeps 0..1.
+            var defect = new CyteRel.Geometry.ClipRect(5, 5, 3, 3);
+            defect.cutRect(7, 7);
+            Assert.Equal(new[] { 0.0, 0, 1, 1 }, new[] { defect.X, defect.Y, defect.W, defect.H });
+        }
+
+        [Fact]
+        public void ClipRectClip_TrimsTheSizeWithTheOrigin()
+        {
+            // A defect at -5..3 on a scrap at 0..10 keeps 0..3.
+            var scrap = new CyteRel.Geometry.ClipRect(0, 0, 10, 10);
+            var defect = new CyteRel.Geometry.ClipRect(-5, -5, 8, 8);
+            scrap.clipRect(ref defect);
+            Assert.Equal(new[] { 0.0, 0, 3, 3 }, new[] { defect.X, defect.Y, defect.W, defect.H });
+        }
+
+        [Fact]
+        public void PointsSetTform_TakesTheInverseWhenAsked()
+        {
+            var set = new drarebex.geom.g3D.PointsSetLCS(new drarebex.geom.g3D.Point(1, 2, 3));
+            var tf = new Tform();
+            tf.shift(10, 0, 0);
+            set.SetTform(tf, true);
+            Assert.Equal(new[] { -9.0, 2, 3 }, set.PointWCS(0).ToTriplet(), new Tol(1e-9));
+        }
+
         private class Tol : System.Collections.Generic.IEqualityComparer<double>
         {
             private readonly double _eps;
