@@ -68,8 +68,8 @@ namespace CyteRel.bCUT
 
         /// <summary>
         /// Sheet row n becomes line n; the columns run to the last one that the material letters
-        /// (A = first) or the detail digits (1 = first) name. Without an upper row the sheet is
-        /// read to its first empty row after the first detail row.
+        /// (A = first) or the detail column numbers (1 = first) name. Without an upper row the
+        /// sheet is read to its first empty row after the first detail row.
         /// </summary>
         private static void WriteSheet(Office.Excel excel, ImportTextForm form, string textFile)
         {
@@ -81,7 +81,7 @@ namespace CyteRel.bCUT
             }
             foreach (char c in form.DetailColumns)
             {
-                if (c > '0' && c <= '9')
+                if (c > '0')
                     columns = Math.Max(columns, c - '0');
             }
             uint firstRow = form.RawFromValue;

@@ -307,9 +307,10 @@ namespace CyteRel.bCUT
     {
       get
       {
-        // As a side effect this rewrites each grid cell to its upper-cased first char, so "15"
-        // becomes "1". A null cell is set to 0 and contributes a space. The result is always nine
-        // chars long.
+        // One char per grid column: a column number n goes as the char n places past '0', so "3"
+        // gives '3' and "15" gives '?', as TextImporter.ParseColumns reads it back. Any other cell
+        // contributes a space and, as a side effect, is rewritten to its upper-cased first char.
+        // A null cell is set to 0 and contributes a space. The result is always nine chars long.
         string detail = string.Empty;
         for (int i = 0; i < _defaultTextColumns.Length; i++)
         {
@@ -317,12 +318,18 @@ namespace CyteRel.bCUT
           if (detailsTextGrid[i, 0].Value != null)
           {
             _grid = detailsTextGrid[i, 0].Value.ToString();
+            int column;
+            if (int.TryParse(_grid, out column) && column > 0)
+            {
+              detail += (char)('0' + column);
+              continue;
+            }
             char space = ' ';
             if (_grid != null && _grid != string.Empty)
               space = _grid[0];
             space = char.ToUpper(space);
             detailsTextGrid[i, 0].Value = space;
-            detail += space.ToString();
+            detail += " ";
           }
           else
           {

@@ -115,7 +115,7 @@ namespace CyteRel.bCUT
 			_getMaterials = fm.ReadMaterial;
 
 			// Material columns are given as letters ('A' is index 0); detail columns below are
-			// given as digits.
+			// given as column numbers (see ImportTextForm.DetailColumns).
 			_textMaterialMap = ParseColumns( fm.MaterialColumns, out _firstMaterialColumn, out _lastMaterialColumn, false );
 
 			_lowerDetailRow = fm.RawFromValue - 1u;
@@ -447,9 +447,10 @@ namespace CyteRel.bCUT
 
 				if ( numbers )
                 {
-					// Digits '1'..'9' map to indexes 0..8. '0' and any other character give -1,
-					// meaning the field is not imported.
-					if ( column > '0' && column <= '9' )
+					// Column n comes as the char n places past '0' ('1' gives index 0, '?' for
+					// column 15 gives 14). '0', a space and any char below '0' give -1, meaning
+					// the field is not imported.
+					if ( column > '0' )
                     {
                         if ( first > column )
                             first = column;

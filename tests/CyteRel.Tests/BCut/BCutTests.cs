@@ -264,6 +264,41 @@ namespace CyteRel.Tests
             typeof(Importer).GetField("_fileName", BindingFlags.NonPublic | BindingFlags.Instance).SetValue(importer, file);
             Assert.False(importer.DoImport());
         }
+
+        /// <summary>The CAD text preset takes the count from the fifteenth column of the file.</summary>
+        [Fact]
+        public void Text_import_with_the_cad_preset_reads_a_two_digit_column()
+        {
+            CyteRel.bCUT.Properties.Settings settings = CyteRel.bCUT.Properties.Settings.Default;
+            string columns = settings.ImportTextString;
+            int preset = settings.ImportTextDefaults;
+            CreateAssets(Start());
+            string file = Path.Combine(_folder, "cad.txt");
+            File.WriteAllText(file, "Kitchen\n7;B;Door;;;600;400;;;;;;;;3\n");
+            _modal.Then(form =>
+            {
+                Modal.Find<ComboBox>(form, "cmbDefaults").SelectedIndex = 1;
+                Modal.Find<ComboBox>(form, "cmbSeparator").SelectedIndex = 1;
+                Modal.Find<NumericUpDown>(form, "udRowFrom").Value = 2;
+                Modal.Find<Button>(form, "btnOK").PerformClick();
+            });
+            Importer importer = new TextImporter(Importer.ImportMode.Create);
+            typeof(Importer).GetField("_fileName", BindingFlags.NonPublic | BindingFlags.Instance).SetValue(importer, file);
+            try
+            {
+                Assert.True(importer.DoImport());
+                object[] row = Assert.Single(Assert.Single(importer.ImportedList)._detailsInfo);
+                Assert.Equal("600", row[(int)DetailHeaders.H_LENGTH]);
+                Assert.Equal(3.0, row[(int)DetailHeaders.H_AMOUNT]);
+            }
+            finally
+            {
+                settings.ImportTextString = columns;
+                settings.ImportTextDefaults = preset;
+                settings.Save();
+            }
+        }
+
             [Fact]
         public void Spreadsheet_import_reads_the_detail_rows_of_the_first_sheet()
         {
