@@ -79,7 +79,9 @@ namespace printlabel
 								reader.MoveToContent();
 								reader.ReadElementContentAsBinHex(byteArray, 0, byteArray.Length);
 
-								using (MemoryStream ms = new MemoryStream(byteArray))
+								// A Bitmap reads from its stream for as long as it lives, so the
+								// stream is left open for the image.
+								MemoryStream ms = new MemoryStream(byteArray);
 								{
 									if (lab == 2)
 									{
