@@ -234,6 +234,13 @@ namespace CyteRel.Works.Manager
       foreach (IAsset asset in AssetCategory)
         assetSubtypesList.Items.Add(asset);
 
+      // An edited manufacturer shows the subtypes it produces in this category checked, so
+      // ApplyChanges keeps them.
+      if (IsEditing)
+        for (int i = 0; i < assetSubtypesList.Items.Count; i++)
+          if (FindInProduceAssets(i, AssetCategory))
+            assetSubtypesList.SetItemChecked(i, true);
+
       // A category with a single subtype gets it checked and the list disabled, so it is always
       // produced. For example, 1 item means checked and disabled, 3 items means enabled and left
       // to the user.

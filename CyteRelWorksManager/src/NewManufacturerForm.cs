@@ -130,6 +130,19 @@ namespace CyteRel.Works.Manager
 			{
 				lstAssets.Items.Add(asset);
 			}
+			// An edited manufacturer shows the assets it produces in this category checked, so
+			// UpdateManufacturer keeps them.
+			if (_manufacturer != null)
+			{
+				foreach (IAsset production in _manufacturer.GetProductions(AssetCategory))
+				{
+					int index = lstAssets.Items.IndexOf(production);
+					if (index != -1)
+					{
+						lstAssets.SetItemChecked(index, true);
+					}
+				}
+			}
 			// A single asset is checked and the list locked, since there is nothing to choose.
 			if(lstAssets.Items.Count==1)
 			{

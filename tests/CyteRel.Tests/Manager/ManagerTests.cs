@@ -372,6 +372,24 @@ namespace CyteRel.Tests
         }
 
         [Fact]
+        public void A_manufacturer_of_two_categories_keeps_both_when_each_is_shown_and_saved()
+        {
+            Open();
+            New("Manufacturers", page => Produces(page, "Makers", "Machines"));
+            Produces(Select("Makers"), "Makers", "Materials");
+            Click("btnSave");
+            Tree.SelectedNode = Node(Tree, "Manufacturers");
+            Choose(Modal.Find<ComboBox>(Select("Makers"), "cmbAssets"), "Materials");
+            Click("btnSave");
+            Guid makers = Id("Makers");
+
+            IManufacturer made = Reopen().GetObject<IManufacturer>(makers);
+            Assert.True(made.Produce(SawMachineType.Instanse));
+            Assert.True(made.Produce(SheetMaterialType.Instanse));
+            Assert.Empty(_modal.Unexpected);
+        }
+
+        [Fact]
         public void Saw_machine_keeps_its_sawing_regime_and_edge_banding_machine_is_made()
         {
             Open();
