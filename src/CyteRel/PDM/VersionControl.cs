@@ -112,6 +112,12 @@ namespace CyteRel.PDM
 				throw new ErrorException("Unregistered change list.");
 
 			var cl = _changeLists[list.ID];
+			if (_currentTransactionID == cl.ID)
+			{
+				// The list was executed but not fixed: revert its storage changes and end its transaction.
+				_storage.Database.RejectChanges();
+				_currentTransactionID = Guid.Empty;
+			}
 			cl.Drop();
 			RemoveChangeList(cl);
 		}

@@ -16,9 +16,10 @@ namespace CyteRel.Tests
         private class Ticket : Document, IPersistent
         {
             public string Text;
+            public Guid Class = CuttingTicket;
             public Ticket(Guid id, string text) : base("ticket", id) { Text = text; }
             public override IPersistent Holder => this;
-            public override Guid DocumentClass => CuttingTicket;
+            public override Guid DocumentClass => Class;
             public void Save(Stream stream) { StreamWriter w = new StreamWriter(stream); w.Write(Text); w.Flush(); }
             public void Load(Stream stream) { Text = new StreamReader(stream).ReadToEnd(); }
             public void ResolveReferences(IReferenceResolver resolver) { }
@@ -128,6 +129,24 @@ namespace CyteRel.Tests
             store.DropChangeList(second);
             Assert.Throws<ErrorException>(() => store.ExecuteChangeList(second));
             Assert.True(File.Exists(Depot(sawing.Docs[0].ID)));
+        }
+
+        [Fact]
+        public void DroppedList_WhoseExecutionFailed_EndsItsTransactionAndLeavesNoRows()
+        {
+            IDocumentStorage store = Start();
+            Sawing failed = new Sawing(Guid.NewGuid());
+            failed.Docs.Add(new Ticket(Guid.NewGuid(), "x") { Class = Guid.NewGuid() });
+            IChangeList list = store.CreateChangeList();
+            store.EnlistDocumentAction(list, failed, EnlistAction.Create);
+            Assert.Throws<ErrorException>(() => store.ExecuteChangeList(list));
+            store.DropChangeList(list);
+
+            Sawing next = Store(store, "ticket 2");
+            Assert.Equal("ticket 2", File.ReadAllText(Depot(next.Docs[0].ID)));
+            Sawing reloaded = new Sawing(failed.ID);
+            Assert.True(store.LoadEntityDocuments(reloaded));
+            Assert.Empty(reloaded.Docs);
         }
     }
 }
