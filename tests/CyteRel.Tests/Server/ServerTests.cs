@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using System.Drawing;
 using System.IO;
 using System.Linq;
+using System.Xml;
 using System.Xml.XPath;
 using Communicator;
 using CyteRel.Render;
@@ -184,6 +185,29 @@ namespace CyteRel.Tests
             Assert.Equal(billet, operation.Billet.ID);
             Assert.Equal(saw, operation.Machine.ID);
             Assert.Contains(AllItems(communicator.TaskCatalogue.GetFolder(typeof(ManufacturingTask).GUID)), e => e.Object.ID == task.ID);
+        }
+
+        [Fact]
+        public void A_sheet_material_sent_as_xml_keeps_its_mapping_name_and_appearances()
+        {
+            IUserContext context = Connect();
+            CreateAssets(context, out Guid material, out Guid billet, out Guid saw);
+            IAppearance oak = Assert.Single(context.AppearanceList());
+            SheetMaterialModifier modifier = new SheetMaterialModifier(context, material);
+            modifier.mappingName = "OAK16";
+            modifier.BackAppearance = modifier.EdgeAppearance = oak;
+            Assert.True(context.ModifyEntity(material, modifier));
+
+            context = Connect();
+            MemoryStream stream = context.GetXmlStream(material, EntitiesGuid.SheetMaterial);
+            Assert.Equal(string.Empty, context.TestEntity(material, EntitiesGuid.SheetMaterial, stream));
+            SheetMaterial sent = new SheetMaterial(Guid.NewGuid());
+            stream.Seek(0, SeekOrigin.Begin);
+            sent.ReadXml(XmlReader.Create(stream));
+            sent.Resolve(context.AssetManager());
+            Assert.Equal("OAK16", sent.mappingName);
+            Assert.Equal(oak.ID, sent.BackAppearance.ID);
+            Assert.Equal(oak.ID, sent.EdgeAppearance.ID);
         }
 
         [Fact]

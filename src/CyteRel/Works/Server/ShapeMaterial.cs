@@ -95,6 +95,7 @@ namespace CyteRel.Works.Server
             writer.WriteAttributeString("scrapLength", _scrapLength.ToString());
             writer.WriteAttributeString("width", _width.ToMillimeter.ToString());
             writer.WriteAttributeString("flexible", _flexible.ToString());
+            writer.WriteAttributeString("mappingname", _mappingName);
 
             base.WriteXml(writer);
 
@@ -156,6 +157,11 @@ namespace CyteRel.Works.Server
                         throw new XmlException("ShapeMaterial flexible is undefined in source xml.");
 
                     _flexible = bool.Parse(reader.Value);
+
+                    if (!reader.MoveToAttribute("mappingname"))
+                        throw new XmlException("ShapeMaterial mappingname is undefined in source xml.");
+
+                    _mappingName = reader.Value;
 
                     // Must be last
                     base.ReadXml(reader);

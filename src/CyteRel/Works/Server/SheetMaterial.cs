@@ -97,6 +97,8 @@ namespace CyteRel.Works.Server
 
         IAppearance _backAppearance;
         IAppearance _edgeAppearance;
+        Guid _backAppearanceID;
+        Guid _edgeAppearanceID;
 
         public static string Node
         {
@@ -105,7 +107,8 @@ namespace CyteRel.Works.Server
 
         /// <summary>
         /// The sheet element wraps the base "manufacturing" element as a child, and ReadXml depends
-        /// on this nesting. All lengths are written in millimetres.
+        /// on this nesting. All lengths are written in millimetres; a missing appearance is written
+        /// as Guid.Empty.
         /// </summary>
         public override void WriteXml(XmlWriter writer)
         {
@@ -114,6 +117,9 @@ namespace CyteRel.Works.Server
             writer.WriteAttributeString("ignorethickness", _ignoreThickness.ToString());
             writer.WriteAttributeString("scrapLength", _scrapSize.Length.ToMillimeter.ToString());
             writer.WriteAttributeString("scrapWidth", _scrapSize.Width.ToMillimeter.ToString());
+            writer.WriteAttributeString("mappingname", _mappingName);
+            writer.WriteAttributeString("backappearance_guid", (_backAppearance != null ? _backAppearance.ID : Guid.Empty).ToString());
+            writer.WriteAttributeString("edgeappearance_guid", (_edgeAppearance != null ? _edgeAppearance.ID : Guid.Empty).ToString());
             base.WriteXml(writer);
             writer.WriteEndElement();
         }
@@ -181,6 +187,24 @@ namespace CyteRel.Works.Server
                     // Scrap length and width are taken as millimetres, matching the writer.
                     _scrapSize = new SquareDimension(length, width, fraction);
 
+                    if (!reader.MoveToAttribute("mappingname"))
+                    {
+                        throw new XmlException("SheetMaterial mappingname is undefined in source xml.");
+                    }
+                    _mappingName = reader.Value;
+
+                    if (!reader.MoveToAttribute("backappearance_guid"))
+                    {
+                        throw new XmlException("SheetMaterial backappearance_guid is undefined in source xml.");
+                    }
+                    // Only the IDs are stored here; Resolve looks the appearances up.
+                    _backAppearanceID = new Guid(reader.Value);
+
+                    if (!reader.MoveToAttribute("edgeappearance_guid"))
+                    {
+                        throw new XmlException("SheetMaterial edgeappearance_guid is undefined in source xml.");
+                    }
+                    _edgeAppearanceID = new Guid(reader.Value);
 
                     base.ReadXml(reader);
                 }
@@ -190,6 +214,14 @@ namespace CyteRel.Works.Server
         public override void Resolve(IReferenceResolver resolver)
         {
             base.Resolve(resolver);
+            if (_backAppearanceID != Guid.Empty)
+            {
+                _backAppearance = (IAppearance)resolver.GetObject(new GuidPtr(_backAppearanceID, EntitiesGuid.Appearance));
+            }
+            if (_edgeAppearanceID != Guid.Empty)
+            {
+                _edgeAppearance = (IAppearance)resolver.GetObject(new GuidPtr(_edgeAppearanceID, EntitiesGuid.Appearance));
+            }
         }
 
         public override object Clone()
