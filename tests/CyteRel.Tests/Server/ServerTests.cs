@@ -211,6 +211,16 @@ namespace CyteRel.Tests
         }
 
         [Fact]
+        public void Copying_a_task_leaves_the_source_operation_name_as_it_was()
+        {
+            Connect();
+            ManufacturingTask task = new ManufacturingTask();
+            ISawing sawing = (ISawing)task.ScheduleOperation<ISawing>().Operation;
+            task.Copy();
+            Assert.Equal("Sawing", sawing.Name);
+        }
+
+        [Fact]
         public void Tasks_are_cleared_and_the_database_is_backed_up_and_restored()
         {
             ICommunicator communicator = Start();

@@ -58,14 +58,17 @@ namespace CyteRel.Works.Server
 		{
 			_task = task;
 			_workplacePtr = new WC.GuidPtr<Workplace>(copy._workplacePtr);
-			// Renames the source operation and overwrites its description with the task's values
-			// before cloning, so the copy source changes too.
+			// The source operation takes the task's name and description only while it is cloned,
+			// so the clone is made with them and the source keeps its own.
 			TechnologicalOperation op = ((TechnologicalOperation)copy.Operation);
+			string name = op.Name, description = op._description;
 			op.SetName(task.Name);
 			op._description = task.Description;
 
 			// The clone, not the source operation, becomes owned by this operation.
 			ITechnologicalOperation operationNative = (ITechnologicalOperation)op.Clone();
+			op.SetName(name);
+			op._description = description;
 			_operationPtr = new WC.GuidPtr<ITechnologicalOperation>(Guid.Empty, copy._operationPtr.TypeID) { Object = operationNative };
 	   }
 
