@@ -328,8 +328,7 @@ namespace CyteRel.Works.Server
 
 
         /// <summary>
-        /// Swaps rather than copies, so `other` ends up holding this object's old content. Article
-        /// is not swapped.
+        /// Swaps rather than copies, so `other` ends up holding this object's old content.
         /// </summary>
         public virtual void ReplaceContent(IModifiable other)
         {
@@ -342,6 +341,7 @@ namespace CyteRel.Works.Server
             Swap.swap(ref _description, ref material._description);
             Swap.swap(ref _compositeDensity, ref material._compositeDensity);
             Swap.swap(ref _name, ref material._name);
+            Swap.swap(ref _article, ref material._article);
         }
 
 
