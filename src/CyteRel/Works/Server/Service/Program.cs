@@ -224,7 +224,8 @@ namespace CyteRel.Works.Server.Service
 
 		/// <summary>
 		/// The folder name comes from the current local time in day, month name, year,
-		/// hour-minute-second form. Any exception is swallowed, so a failed backup is silent.
+		/// hour-minute-second form. Any exception reaches the caller, so a failed backup is not
+		/// taken for a made one.
 		/// </summary>
 		public void CreateBackUp ( DirectoryInfo BackUpFolder )
 		{
@@ -247,7 +248,7 @@ namespace CyteRel.Works.Server.Service
 				FolderUtil.CopyDirectory ( WorkingFolder.FullName, newFolder.FullName );
 
 			}
-			catch ( Exception ) { }
+			catch ( Exception ) { throw; }
 		}
 
 		/// <summary>
