@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using System.Drawing;
 using System.IO;
 using System.Linq;
+using System.Xml;
 using System.Xml.XPath;
 using Communicator;
 using CyteRel.Render;
@@ -187,6 +188,39 @@ namespace CyteRel.Tests
         }
 
         [Fact]
+        public void A_sheet_material_sent_as_xml_keeps_its_mapping_name_and_appearances()
+        {
+            IUserContext context = Connect();
+            CreateAssets(context, out Guid material, out Guid billet, out Guid saw);
+            IAppearance oak = Assert.Single(context.AppearanceList());
+            SheetMaterialModifier modifier = new SheetMaterialModifier(context, material);
+            modifier.mappingName = "OAK16";
+            modifier.BackAppearance = modifier.EdgeAppearance = oak;
+            Assert.True(context.ModifyEntity(material, modifier));
+
+            context = Connect();
+            MemoryStream stream = context.GetXmlStream(material, EntitiesGuid.SheetMaterial);
+            Assert.Equal(string.Empty, context.TestEntity(material, EntitiesGuid.SheetMaterial, stream));
+            SheetMaterial sent = new SheetMaterial(Guid.NewGuid());
+            stream.Seek(0, SeekOrigin.Begin);
+            sent.ReadXml(XmlReader.Create(stream));
+            sent.Resolve(context.AssetManager());
+            Assert.Equal("OAK16", sent.mappingName);
+            Assert.Equal(oak.ID, sent.BackAppearance.ID);
+            Assert.Equal(oak.ID, sent.EdgeAppearance.ID);
+        }
+
+        [Fact]
+        public void Copying_a_task_leaves_the_source_operation_name_as_it_was()
+        {
+            Connect();
+            ManufacturingTask task = new ManufacturingTask();
+            ISawing sawing = (ISawing)task.ScheduleOperation<ISawing>().Operation;
+            task.Copy();
+            Assert.Equal("Sawing", sawing.Name);
+        }
+
+        [Fact]
         public void Tasks_are_cleared_and_the_database_is_backed_up_and_restored()
         {
             ICommunicator communicator = Start();
@@ -208,6 +242,22 @@ namespace CyteRel.Tests
             context = Connect();
             Assert.NotNull(context.GetManufacturingTask(task.ID));
             backups.Delete(true);
+        }
+
+        [Fact]
+        public void A_backup_whose_folder_cannot_be_made_fails()
+        {
+            IUserContext context = Connect();
+            string backups = _folder + "-backups";
+            File.WriteAllText(backups, string.Empty);
+            try
+            {
+                Assert.ThrowsAny<IOException>(() => context.ServerAdministrator.CreateBackUp(new DirectoryInfo(backups)));
+            }
+            finally
+            {
+                File.Delete(backups);
+            }
         }
 
         [Fact]
