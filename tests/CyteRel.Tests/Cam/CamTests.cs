@@ -399,5 +399,16 @@ namespace CyteRel.Tests
             Run(LaidOutTask(nc));
             Assert.Contains(_dialogs, d => d.Contains(CyteRel.Works.Server.Properties.Strings.MillingToolNotFind));
         }
+
+        [Fact]
+        public void ArtCam_without_size_captions_starts_each_outline_right_after_its_entity_code()
+        {
+            ServerSettings.Default.ArtCamSheetSize = ServerSettings.Default.ArtCamDetailSize = false;
+            Run(LaidOutTask(new Guid("63F6AA8F-4D38-4EF9-B1E9-497195005F59")));
+
+            string program = Written("*.dxf").Replace("\r\n", "\n");
+            Assert.Contains("ENTITIES\n  0\nPOLYLINE", program);
+            Assert.DoesNotContain("STANDARD", program);
+        }
     }
 }

@@ -415,8 +415,7 @@ namespace CyteRel.Works.Manufacturing.CAM
 
         /// <summary>
         /// Opens the ENTITIES section and draws the sheet as a closed four-vertex polyline on layer
-        /// "Plate". It can first add an optional size caption, which is shared with the text
-        /// entity's tail lines.
+        /// "Plate". It can first add an optional size caption as a TEXT entity.
         /// </summary>
         private void TicketToStream(StreamWriter stream, CuttingTicket ticket, bool rotateMap)
         {
@@ -440,9 +439,8 @@ namespace CyteRel.Works.Manufacturing.CAM
             stream.WriteLine("ENTITIES");
             stream.WriteLine("  0");
 
-            // The TEXT entity type and its fields up to group 7 are written only when the setting
-            // is on. Line 420 writes the value for group 7 in either case. When the setting is
-            // off, "STANDARD" follows the "  0" directly.
+            // The TEXT entity and all its fields are written only when the setting is on; when it
+            // is off, the "  0" above opens the POLYLINE directly.
             if (ServerSettings.Default.ArtCamSheetSize)
             {
                 stream.WriteLine("TEXT");
@@ -472,22 +470,22 @@ namespace CyteRel.Works.Manufacturing.CAM
                 stream.WriteLine(" 41");
                 stream.WriteLine("1.0");
                 stream.WriteLine("  7");
+                stream.WriteLine("STANDARD");
+                stream.WriteLine(" 71");
+                stream.WriteLine("0");
+                stream.WriteLine(" 72");
+                stream.WriteLine("0");
+                stream.WriteLine(" 11");
+                stream.WriteLine("0.0");
+                stream.WriteLine(" 21");
+                stream.WriteLine("0.0");
+                stream.WriteLine(" 31");
+                stream.WriteLine("0.0");
+                stream.WriteLine(" 73");
+                stream.WriteLine("0");
+                stream.WriteLine("  0");
             }
 
-            stream.WriteLine("STANDARD");
-            stream.WriteLine(" 71");
-            stream.WriteLine("0");
-            stream.WriteLine(" 72");
-            stream.WriteLine("0");
-            stream.WriteLine(" 11");
-            stream.WriteLine("0.0");
-            stream.WriteLine(" 21");
-            stream.WriteLine("0.0");
-            stream.WriteLine(" 31");
-            stream.WriteLine("0.0");
-            stream.WriteLine(" 73");
-            stream.WriteLine("0");
-            stream.WriteLine("  0");
             stream.WriteLine("POLYLINE");
             // Group 70 with value 1 marks the polyline as closed, so the outline needs only four
             // vertices and no repeated first point.
@@ -638,22 +636,22 @@ namespace CyteRel.Works.Manufacturing.CAM
                 stream.WriteLine(" 41");
                 stream.WriteLine("1.0");
                 stream.WriteLine("  7");
+                stream.WriteLine("STANDARD");
+                stream.WriteLine(" 71");
+                stream.WriteLine("0");
+                stream.WriteLine(" 72");
+                stream.WriteLine("0");
+                stream.WriteLine(" 11");
+                stream.WriteLine("0.0");
+                stream.WriteLine(" 21");
+                stream.WriteLine("0.0");
+                stream.WriteLine(" 31");
+                stream.WriteLine("0.0");
+                stream.WriteLine(" 73");
+                stream.WriteLine("0");
+                stream.WriteLine("  0");
             }
 
-            stream.WriteLine("STANDARD");
-            stream.WriteLine(" 71");
-            stream.WriteLine("0");
-            stream.WriteLine(" 72");
-            stream.WriteLine("0");
-            stream.WriteLine(" 11");
-            stream.WriteLine("0.0");
-            stream.WriteLine(" 21");
-            stream.WriteLine("0.0");
-            stream.WriteLine(" 31");
-            stream.WriteLine("0.0");
-            stream.WriteLine(" 73");
-            stream.WriteLine("0");
-            stream.WriteLine("  0");
             stream.WriteLine("POLYLINE");
             stream.WriteLine(" 70");
             stream.WriteLine("1");
