@@ -410,5 +410,17 @@ namespace CyteRel.Tests
             Assert.Contains("ENTITIES\n  0\nPOLYLINE", program);
             Assert.DoesNotContain("STANDARD", program);
         }
+
+        [Fact]
+        public void PhiliCam_plunges_into_the_scrap_cut_at_the_working_feed()
+        {
+            Configure(4);
+            ServerSettings.Default.PhiliCamCutScrap = true;
+            Run(LaidOutTask(new Guid("A58C7572-60B5-4C24-BEC0-274F804666CF")));
+
+            string program = Written("*.tap");
+            Assert.Contains("G1 Z-0.500 F3000", program);
+            Assert.DoesNotContain("F18000", program);
+        }
     }
 }

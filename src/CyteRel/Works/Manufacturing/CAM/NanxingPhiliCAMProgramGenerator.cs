@@ -677,7 +677,7 @@ namespace CyteRel.Works.Manufacturing.CAM
         z1 -= this._thickness;
       string strL = string.Format("G0 X{0:F3} Y{1:F3}", (object)val1.X, (object)val1.Y);
       CommonGcode.newString(stream, strL);
-      string strL1 = string.Format("G1 Z{0:F3} F{1}", (object)z1, (object)tool._rotationSpeed);
+      string strL1 = string.Format("G1 Z{0:F3} F{1}", (object)z1, (object)tool._workingFeed);
       CommonGcode.newString(stream, strL1);
       string strL2 = string.Format("G1 X{0:F3} Y{1:F3}", (object)val2.X, (object)val2.Y);
       CommonGcode.newString(stream, strL2);
