@@ -13,6 +13,7 @@ using CyteRel.Works.Core.Measures;
 using CyteRel.Works.Manager;
 using CyteRel.Works.Manufacturing;
 using CyteRel.Works.Manufacturing.CAM;
+using CyteRel.Works.Manufacturing.Manufacturing.Model;
 using CyteRel.Works.Server;
 using CyteRel.Works.Server.Properties;
 using Xunit;
@@ -421,6 +422,50 @@ namespace CyteRel.Tests
             string program = Written("*.tap");
             Assert.Contains("G1 Z-0.500 F3000", program);
             Assert.DoesNotContain("F18000", program);
+        }
+
+        /// <summary>
+        /// Gives detail 1 at the origin machining as an import gives it: its contour and the
+        /// section read (still empty) that the caller then fills.
+        /// </summary>
+        private static DetailPreprocessing Preprocess(ManufacturingTask task, string section, Action<DetailPreprocessing, System.Xml.XmlReader> read)
+        {
+            ISawing sawing = (ISawing)task.GetOperation<ISawing>(0).Operation;
+            CuttingDetail detail = sawing.TicketGroups()[0][0].BlockList[0].GetDetail(0, 0).Detail;
+            DetailPreprocessing preprocessing = detail.Preprocessing = new DetailPreprocessing();
+            using (System.Xml.XmlReader reader = System.Xml.XmlReader.Create(new StringReader(section)))
+            {
+                reader.MoveToContent();
+                read(preprocessing, reader);
+            }
+            preprocessing.ContourAllowance(detail, sawing.EdgeCovering);
+            return preprocessing;
+        }
+
+        [Fact]
+        public void PhiliCam_changes_to_the_drilling_mill_for_a_hole_after_one_it_skipped()
+        {
+            Configure(4);
+            string tools = Path.Combine(_folder, "NanxingTools.xml");
+            string drill = "<Tool><Name>Drill {0}</Name><SpindleNumber>{0}</SpindleNumber><Diameter>{0}</Diameter><Step>5</Step><RotationSpeed>6000</RotationSpeed>" +
+                "<WorkingFeed>2000</WorkingFeed><MillingTool>false</MillingTool><Guid>{1}</Guid></Tool>";
+            File.WriteAllText(tools, File.ReadAllText(tools).Replace("</Tools>", (string.Format(drill, 3, Guid.NewGuid()) + string.Format(drill, 5, Guid.NewGuid())).Replace("><", ">\n<") + "\n</Tools>"));
+            ManufacturingTask task = LaidOutTask(new Guid("A58C7572-60B5-4C24-BEC0-274F804666CF"));
+            // a 3 mm hole, which the 4 mm drilling mill skips, then a 5 mm one; drilling only
+            Drilling drilling = new Drilling();
+            foreach (double diameter in new[] { 3d, 5d })
+            {
+                Holes holes = new Holes { _startDiam = Mm(diameter), _startDiamPartLen = Mm(0), _length = Mm(10) };
+                holes.holes.Add(new Hole { _base = new Point3(Mm(diameter * 50), Mm(100), Mm(16)), _dir = new PointD3(0, 0, -1) });
+                drilling.listHoles.Add(holes);
+            }
+            Preprocess(task, "<DRILLING/>", (p, r) => p.ReadDetailDrilling(r)).FaceDrilling.Add(drilling);
+            ServerSettings.Default.OnMilling = false;
+
+            Run(task);
+
+            Assert.Contains(_dialogs, d => d.Contains(CyteRel.Works.Server.Properties.Strings.DrillingSkipped));
+            Assert.Contains("T2 M6", Written("*.tap"));
         }
     }
 }

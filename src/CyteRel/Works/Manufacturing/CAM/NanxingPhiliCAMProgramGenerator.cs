@@ -866,16 +866,9 @@ namespace CyteRel.Works.Manufacturing.CAM
 
         else
         {
-          bool find = false;
-          // find marks that the spindle already holds this tool, so no tool change is written.
-          if (currTool == null || currTool._guid != drillingTool._guid)
-            currTool = drillingTool;
-          else
-            find = true;
-
           // A tool more than 0.1 mm wider than the hole skips the hole. The warning is shown only
           // once per diameter within one call.
-          if (currTool._diameter > hole._diam && Math.Abs(currTool._diameter - hole._diam) > 0.1)
+          if (drillingTool._diameter > hole._diam && Math.Abs(drillingTool._diameter - hole._diam) > 0.1)
           {
             if (!ignoreDiameter_list.Contains(hole._diam))
             {
@@ -884,6 +877,13 @@ namespace CyteRel.Works.Manufacturing.CAM
             }
             continue;
           }
+
+          bool find = false;
+          // find marks that the spindle already holds this tool, so no tool change is written.
+          if (currTool == null || currTool._guid != drillingTool._guid)
+            currTool = drillingTool;
+          else
+            find = true;
 
           if (!find)
             CommonGcode.newString(stream, String.Format("T{0} M6", drillingTool._spindleNumber));
