@@ -467,5 +467,23 @@ namespace CyteRel.Tests
             Assert.Contains(_dialogs, d => d.Contains(CyteRel.Works.Server.Properties.Strings.DrillingSkipped));
             Assert.Contains("T2 M6", Written("*.tap"));
         }
+
+        [Fact]
+        public void Baoyuan_gives_every_sheet_its_own_program_when_groups_and_copies_reach_two_digits()
+        {
+            Configure(4);
+            ManufacturingTask task = LaidOutTask(new Guid("E0DF84AA-4E01-4922-84F7-FB752AA2FE21"));
+            ISawing sawing = (ISawing)task.GetOperation<ISawing>(0).Operation;
+            CuttingTicket ticket = sawing.TicketGroups()[0][0];
+            // twelve groups, the second one of eleven sheets: group 1 sheet 11 and group 11 sheet 1
+            for (int group = 1; group < 12; group++)
+                sawing.AddTicket(ticket, sawing.BeginTicketGroup());
+            for (int sheet = 1; sheet < 11; sheet++)
+                sawing.AddTicket(ticket, 1);
+
+            Run(task);
+
+            Assert.Equal(22, Images("*.cnc"));
+        }
     }
 }

@@ -277,12 +277,12 @@ namespace CyteRel.Works.Manufacturing.CAM
                         if (_settings.BaoyuanEndToEndNumeration)
                             fileName += saveDir + "\\" + folderName + "_" + tnumber + ".cnc";
                         else
-                            fileName += saveDir + "\\" + folderName + operationNumber.ToString() + i.ToString() + (j + 1).ToString() + ".cnc";
+                            fileName += saveDir + "\\" + folderName + "_" + operationNumber.ToString() + "_" + i.ToString() + "_" + (j + 1).ToString() + ".cnc";
                     }
                     else if (_settings.BaoyuanEndToEndNumeration)
                         fileName = saveDir + "\\" + tnumber + ".cnc";
                     else
-                        fileName = saveDir + "\\" + operationNumber.ToString() + i.ToString() + (j + 1).ToString() + ".cnc";
+                        fileName = saveDir + "\\" + operationNumber.ToString() + "_" + i.ToString() + "_" + (j + 1).ToString() + ".cnc";
 
                     if (File.Exists(fileName))
                         File.Delete(fileName);
