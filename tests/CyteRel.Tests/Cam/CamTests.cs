@@ -485,5 +485,18 @@ namespace CyteRel.Tests
 
             Assert.Equal(22, Images("*.cnc"));
         }
+
+        [Fact]
+        public void Saw_xml_programs_report_a_program_file_they_cannot_write()
+        {
+            Configure(4);
+            ManufacturingTask task = LaidOutTask(new Guid("AA85188B-599A-41DA-97D1-2D8A93FA89BC"));
+            Run(task);
+            string file = Assert.Single(Directory.GetFiles(Path.Combine(_folder, "programs"), "*.xml", SearchOption.AllDirectories));
+            File.Delete(file);
+            Directory.CreateDirectory(file);
+
+            Assert.Throws<UnauthorizedAccessException>(() => Run(task));
+        }
     }
 }

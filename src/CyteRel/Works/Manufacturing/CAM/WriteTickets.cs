@@ -35,8 +35,8 @@ namespace CyteRel.Works.Manufacturing.CAM
         }
 
         /// <summary>
-        /// Any exception, from File.Create or while writing, is swallowed, so a failure leaves no
-        /// file or a partial one and reports nothing.
+        /// Any exception, from File.Create or while writing, reaches the caller, so a failure that
+        /// leaves no file or a partial one is not taken for a written file.
         /// </summary>
         public void WriteTicketsFile()
         {
@@ -114,6 +114,7 @@ namespace CyteRel.Works.Manufacturing.CAM
             }
             catch (Exception )
             {
+                throw;
             }
         }
 
