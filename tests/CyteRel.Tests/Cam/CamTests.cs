@@ -468,6 +468,19 @@ namespace CyteRel.Tests
             Assert.Contains("T2 M6", Written("*.tap"));
         }
 
+        [Theory]
+        [InlineData("A58C7572-60B5-4C24-BEC0-274F804666CF", "*.tap")]
+        [InlineData("E0DF84AA-4E01-4922-84F7-FB752AA2FE21", "*.cnc")]
+        public void Scrap_cuts_run_past_the_parts_on_the_mirrored_map(string generator, string pattern)
+        {
+            Configure(4);
+            ServerSettings.Default.PhiliCamCutScrap = ServerSettings.Default.BaoyuanCutScrap = true;
+            Run(LaidOutTask(new Guid(generator)));
+
+            // the parts reach 1004.4 of the 2070 width, mirrored to 1065.6; the cut clears them by the tool and 2 mm
+            Assert.Contains("X0.000 Y1059.600", Written(pattern));
+        }
+
         [Fact]
         public void Baoyuan_gives_every_sheet_its_own_program_when_groups_and_copies_reach_two_digits()
         {

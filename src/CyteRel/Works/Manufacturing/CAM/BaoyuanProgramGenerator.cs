@@ -705,9 +705,8 @@ namespace CyteRel.Works.Manufacturing.CAM
             // sheet.
             CM.Point2D p = vert ? new CM.Point2D(X, -wbottom) : new CM.Point2D(-wleft, Y);
             CM.Point2D pend = vert ? new CM.Point2D(X, len) : new CM.Point2D(len, Y);
-            // This overload is called without _style, unlike WriteScrap2Cut.
-            CM.DetailPreprocessing.TicketTurn(ref p, _ticket, _ticketRotated);
-            CM.DetailPreprocessing.TicketTurn(ref pend, _ticket, _ticketRotated);
+            CM.DetailPreprocessing.TicketTurn(ref p, _ticket, _ticketRotated, _style);
+            CM.DetailPreprocessing.TicketTurn(ref pend, _ticket, _ticketRotated, _style);
             double stepZ = -_settings.BaoyuanAdditionalDepth;
             if (!_tableZero) stepZ -= _thickness;
             string str = string.Format("G00 X{0:F3} Y{1:F3}", p.X, p.Y);

@@ -670,8 +670,8 @@ namespace CyteRel.Works.Manufacturing.CAM
       CommonGcode.newString(stream, string.Format("G0 Z{0:F3}", (object)z));
       Point2D val1 = vert ? new Point2D(X, 0.0) : new Point2D(0.0, Y);
       Point2D val2 = vert ? new Point2D(X, len) : new Point2D(len, Y);
-      DetailPreprocessing.TicketTurn(ref val1, this._ticket, this._ticketRotated);
-      DetailPreprocessing.TicketTurn(ref val2, this._ticket, this._ticketRotated);
+      DetailPreprocessing.TicketTurn(ref val1, this._ticket, this._ticketRotated, this._style);
+      DetailPreprocessing.TicketTurn(ref val2, this._ticket, this._ticketRotated, this._style);
       double z1 = -ServerSettings.Default.PhiliCamAddDpth;
       if (!this._tableZero)
         z1 -= this._thickness;
