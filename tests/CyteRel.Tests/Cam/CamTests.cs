@@ -468,6 +468,20 @@ namespace CyteRel.Tests
             Assert.Contains("T2 M6", Written("*.tap"));
         }
 
+        [Fact]
+        public void PhiliCam_changes_to_the_mill_before_it_cuts_a_groove()
+        {
+            Configure(4);
+            ManufacturingTask task = LaidOutTask(new Guid("A58C7572-60B5-4C24-BEC0-274F804666CF"));
+            Preprocess(task, "<MILLING/>", (p, r) => p.ReadDetailMilling(r)).Milling._listMilling.Add(
+                new Milling { _side = "front", _contour = new DetailContour(Mm(200), Mm(20)), dy = 8 });
+
+            Run(task);
+
+            string program = Written("*.tap");
+            Assert.InRange(program.IndexOf("T2 M6"), 0, program.IndexOf("G01 Z8.000 F3000.0"));
+        }
+
         [Theory]
         [InlineData("A58C7572-60B5-4C24-BEC0-274F804666CF", "*.tap")]
         [InlineData("E0DF84AA-4E01-4922-84F7-FB752AA2FE21", "*.cnc")]

@@ -1079,6 +1079,12 @@ namespace CyteRel.Works.Manufacturing.CAM
       {
         if (curr.Detail.Preprocessing.Milling != null && curr.Detail.Preprocessing.Milling._listMilling.Count > 0)
         {
+          if (currTool == null || currTool._guid != milling_tool._guid)
+          {
+            currTool = milling_tool;
+            CommonGcode.newString(stream, string.Format("T{0} M6", milling_tool._spindleNumber));
+            CommonGcode.newString(stream, string.Format("S{0} M3", milling_tool._rotationSpeed));
+          }
           for (int i = 0; i < curr.Detail.Preprocessing.Milling._listMilling.Count; i++)
           {
             // Each milling runs only from the side it lies on: visible ones when working from the
