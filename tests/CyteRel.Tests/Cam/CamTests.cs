@@ -483,16 +483,17 @@ namespace CyteRel.Tests
         }
 
         [Theory]
-        [InlineData("A58C7572-60B5-4C24-BEC0-274F804666CF", "*.tap")]
-        [InlineData("E0DF84AA-4E01-4922-84F7-FB752AA2FE21", "*.cnc")]
-        public void Scrap_cuts_run_past_the_parts_on_the_mirrored_map(string generator, string pattern)
+        [InlineData("A58C7572-60B5-4C24-BEC0-274F804666CF", "*.tap", "X0.000 Y1059.600")]
+        [InlineData("E0DF84AA-4E01-4922-84F7-FB752AA2FE21", "*.cnc", "X0.000 Y1059.600")]
+        [InlineData("15802271-A010-4793-AB02-FA3FB3F3B22B", "*.nc", "X0.0 Y1059.6")]
+        public void Scrap_cuts_run_past_the_parts_on_the_mirrored_map(string generator, string pattern, string start)
         {
             Configure(4);
-            ServerSettings.Default.PhiliCamCutScrap = ServerSettings.Default.BaoyuanCutScrap = true;
+            ServerSettings.Default.PhiliCamCutScrap = ServerSettings.Default.BaoyuanCutScrap = ServerSettings.Default.BeaverCutScrap = true;
             Run(LaidOutTask(new Guid(generator)));
 
             // the parts reach 1004.4 of the 2070 width, mirrored to 1065.6; the cut clears them by the tool and 2 mm
-            Assert.Contains("X0.000 Y1059.600", Written(pattern));
+            Assert.Contains(start, Written(pattern));
         }
 
         [Fact]

@@ -1032,8 +1032,8 @@ namespace CyteRel.Works.Manufacturing.CAM
 			Point2D bstart = vert ? new Point2D(X, 0) : new Point2D(0, Y);
 			Point2D bend = vert ? new Point2D(X, len) : new Point2D(len, Y);
 
-			DetailPreprocessing.TicketTurn(ref bstart, _ticket, _ticketRotated);
-			DetailPreprocessing.TicketTurn(ref bend, _ticket, _ticketRotated);
+			DetailPreprocessing.TicketTurn(ref bstart, _ticket, _ticketRotated, _style);
+			DetailPreprocessing.TicketTurn(ref bend, _ticket, _ticketRotated, _style);
 
 			double thickness = -_settings.BeaverAdditionalDepth;
 			if (!_tableZero)
