@@ -468,18 +468,20 @@ namespace CyteRel.Tests
             Assert.Contains("T2 M6", Written("*.tap"));
         }
 
-        [Fact]
-        public void PhiliCam_changes_to_the_mill_before_it_cuts_a_groove()
+        [Theory]
+        [InlineData("A58C7572-60B5-4C24-BEC0-274F804666CF", "*.tap", "T2 M6", "G01 Z8.000 F3000.0")]
+        [InlineData("0FB0BA14-6A40-4A26-84B3-C78DA3504EC2", "*.nc", "M06 T2", "G01 Z8.000 F3000.0")]
+        public void Mills_change_to_the_mill_before_they_cut_a_groove(string generator, string pattern, string change, string plunge)
         {
             Configure(4);
-            ManufacturingTask task = LaidOutTask(new Guid("A58C7572-60B5-4C24-BEC0-274F804666CF"));
+            ManufacturingTask task = LaidOutTask(new Guid(generator));
             Preprocess(task, "<MILLING/>", (p, r) => p.ReadDetailMilling(r)).Milling._listMilling.Add(
                 new Milling { _side = "front", _contour = new DetailContour(Mm(200), Mm(20)), dy = 8 });
 
             Run(task);
 
-            string program = Written("*.tap");
-            Assert.InRange(program.IndexOf("T2 M6"), 0, program.IndexOf("G01 Z8.000 F3000.0"));
+            string program = Written(pattern);
+            Assert.InRange(program.IndexOf(change), 0, program.IndexOf(plunge));
         }
 
         [Theory]

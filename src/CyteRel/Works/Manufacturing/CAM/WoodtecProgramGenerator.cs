@@ -784,6 +784,13 @@ namespace CyteRel.Works.Manufacturing.CAM
 			{
 				if (curr.Detail.Preprocessing.Milling != null && curr.Detail.Preprocessing.Milling._listMilling.Count > 0)
 				{
+					if (currTool == null || currTool._guid != spindle._guid)
+					{
+						currTool = spindle;
+						newString(stream, ref strNum, "M06 T" + spindle._spindleNumber.ToString());
+						newString(stream, ref strNum, "M03 S" + spindle._rotationSpeed.ToString());
+						newString(stream, ref strNum, "G43 H" + spindle._spindleNumber.ToString());
+					}
 					for (int i = 0; i < curr.Detail.Preprocessing.Milling._listMilling.Count; ++i)
 					{
 						if (!curr.Detail.Preprocessing.Milling._listMilling[i].Hidden)
