@@ -13,6 +13,7 @@ using CyteRel.Works.Core.Measures;
 using CyteRel.Works.Manager;
 using CyteRel.Works.Manufacturing;
 using CyteRel.Works.Manufacturing.CAM;
+using CyteRel.Works.Manufacturing.Manufacturing.Model;
 using CyteRel.Works.Server;
 using CyteRel.Works.Server.Properties;
 using Xunit;
@@ -398,6 +399,134 @@ namespace CyteRel.Tests
             ServerSettings.Default.NC_OutsideMilling = Guid.NewGuid().ToString();
             Run(LaidOutTask(nc));
             Assert.Contains(_dialogs, d => d.Contains(CyteRel.Works.Server.Properties.Strings.MillingToolNotFind));
+        }
+
+        [Fact]
+        public void ArtCam_without_size_captions_starts_each_outline_right_after_its_entity_code()
+        {
+            ServerSettings.Default.ArtCamSheetSize = ServerSettings.Default.ArtCamDetailSize = false;
+            Run(LaidOutTask(new Guid("63F6AA8F-4D38-4EF9-B1E9-497195005F59")));
+
+            string program = Written("*.dxf").Replace("\r\n", "\n");
+            Assert.Contains("ENTITIES\n  0\nPOLYLINE", program);
+            Assert.DoesNotContain("STANDARD", program);
+        }
+
+        [Fact]
+        public void PhiliCam_plunges_into_the_scrap_cut_at_the_working_feed()
+        {
+            Configure(4);
+            ServerSettings.Default.PhiliCamCutScrap = true;
+            Run(LaidOutTask(new Guid("A58C7572-60B5-4C24-BEC0-274F804666CF")));
+
+            string program = Written("*.tap");
+            Assert.Contains("G1 Z-0.500 F3000", program);
+            Assert.DoesNotContain("F18000", program);
+        }
+
+        /// <summary>
+        /// Gives detail 1 at the origin machining as an import gives it: its contour and the
+        /// section read (still empty) that the caller then fills.
+        /// </summary>
+        private static DetailPreprocessing Preprocess(ManufacturingTask task, string section, Action<DetailPreprocessing, System.Xml.XmlReader> read)
+        {
+            ISawing sawing = (ISawing)task.GetOperation<ISawing>(0).Operation;
+            CuttingDetail detail = sawing.TicketGroups()[0][0].BlockList[0].GetDetail(0, 0).Detail;
+            DetailPreprocessing preprocessing = detail.Preprocessing = new DetailPreprocessing();
+            using (System.Xml.XmlReader reader = System.Xml.XmlReader.Create(new StringReader(section)))
+            {
+                reader.MoveToContent();
+                read(preprocessing, reader);
+            }
+            preprocessing.ContourAllowance(detail, sawing.EdgeCovering);
+            return preprocessing;
+        }
+
+        [Fact]
+        public void PhiliCam_changes_to_the_drilling_mill_for_a_hole_after_one_it_skipped()
+        {
+            Configure(4);
+            string tools = Path.Combine(_folder, "NanxingTools.xml");
+            string drill = "<Tool><Name>Drill {0}</Name><SpindleNumber>{0}</SpindleNumber><Diameter>{0}</Diameter><Step>5</Step><RotationSpeed>6000</RotationSpeed>" +
+                "<WorkingFeed>2000</WorkingFeed><MillingTool>false</MillingTool><Guid>{1}</Guid></Tool>";
+            File.WriteAllText(tools, File.ReadAllText(tools).Replace("</Tools>", (string.Format(drill, 3, Guid.NewGuid()) + string.Format(drill, 5, Guid.NewGuid())).Replace("><", ">\n<") + "\n</Tools>"));
+            ManufacturingTask task = LaidOutTask(new Guid("A58C7572-60B5-4C24-BEC0-274F804666CF"));
+            // a 3 mm hole, which the 4 mm drilling mill skips, then a 5 mm one; drilling only
+            Drilling drilling = new Drilling();
+            foreach (double diameter in new[] { 3d, 5d })
+            {
+                Holes holes = new Holes { _startDiam = Mm(diameter), _startDiamPartLen = Mm(0), _length = Mm(10) };
+                holes.holes.Add(new Hole { _base = new Point3(Mm(diameter * 50), Mm(100), Mm(16)), _dir = new PointD3(0, 0, -1) });
+                drilling.listHoles.Add(holes);
+            }
+            Preprocess(task, "<DRILLING/>", (p, r) => p.ReadDetailDrilling(r)).FaceDrilling.Add(drilling);
+            ServerSettings.Default.OnMilling = false;
+
+            Run(task);
+
+            Assert.Contains(_dialogs, d => d.Contains(CyteRel.Works.Server.Properties.Strings.DrillingSkipped));
+            Assert.Contains("T2 M6", Written("*.tap"));
+        }
+
+        [Theory]
+        [InlineData("A58C7572-60B5-4C24-BEC0-274F804666CF", "*.tap", "T2 M6", "G01 Z8.000 F3000.0")]
+        [InlineData("0FB0BA14-6A40-4A26-84B3-C78DA3504EC2", "*.nc", "M06 T2", "G01 Z8.000 F3000.0")]
+        public void Mills_change_to_the_mill_before_they_cut_a_groove(string generator, string pattern, string change, string plunge)
+        {
+            Configure(4);
+            ManufacturingTask task = LaidOutTask(new Guid(generator));
+            Preprocess(task, "<MILLING/>", (p, r) => p.ReadDetailMilling(r)).Milling._listMilling.Add(
+                new Milling { _side = "front", _contour = new DetailContour(Mm(200), Mm(20)), dy = 8 });
+
+            Run(task);
+
+            string program = Written(pattern);
+            Assert.InRange(program.IndexOf(change), 0, program.IndexOf(plunge));
+        }
+
+        [Theory]
+        [InlineData("A58C7572-60B5-4C24-BEC0-274F804666CF", "*.tap", "X0.000 Y1059.600")]
+        [InlineData("E0DF84AA-4E01-4922-84F7-FB752AA2FE21", "*.cnc", "X0.000 Y1059.600")]
+        [InlineData("15802271-A010-4793-AB02-FA3FB3F3B22B", "*.nc", "X0.0 Y1059.6")]
+        public void Scrap_cuts_run_past_the_parts_on_the_mirrored_map(string generator, string pattern, string start)
+        {
+            Configure(4);
+            ServerSettings.Default.PhiliCamCutScrap = ServerSettings.Default.BaoyuanCutScrap = ServerSettings.Default.BeaverCutScrap = true;
+            Run(LaidOutTask(new Guid(generator)));
+
+            // the parts reach 1004.4 of the 2070 width, mirrored to 1065.6; the cut clears them by the tool and 2 mm
+            Assert.Contains(start, Written(pattern));
+        }
+
+        [Fact]
+        public void Baoyuan_gives_every_sheet_its_own_program_when_groups_and_copies_reach_two_digits()
+        {
+            Configure(4);
+            ManufacturingTask task = LaidOutTask(new Guid("E0DF84AA-4E01-4922-84F7-FB752AA2FE21"));
+            ISawing sawing = (ISawing)task.GetOperation<ISawing>(0).Operation;
+            CuttingTicket ticket = sawing.TicketGroups()[0][0];
+            // twelve groups, the second one of eleven sheets: group 1 sheet 11 and group 11 sheet 1
+            for (int group = 1; group < 12; group++)
+                sawing.AddTicket(ticket, sawing.BeginTicketGroup());
+            for (int sheet = 1; sheet < 11; sheet++)
+                sawing.AddTicket(ticket, 1);
+
+            Run(task);
+
+            Assert.Equal(22, Images("*.cnc"));
+        }
+
+        [Fact]
+        public void Saw_xml_programs_report_a_program_file_they_cannot_write()
+        {
+            Configure(4);
+            ManufacturingTask task = LaidOutTask(new Guid("AA85188B-599A-41DA-97D1-2D8A93FA89BC"));
+            Run(task);
+            string file = Assert.Single(Directory.GetFiles(Path.Combine(_folder, "programs"), "*.xml", SearchOption.AllDirectories));
+            File.Delete(file);
+            Directory.CreateDirectory(file);
+
+            Assert.Throws<UnauthorizedAccessException>(() => Run(task));
         }
     }
 }

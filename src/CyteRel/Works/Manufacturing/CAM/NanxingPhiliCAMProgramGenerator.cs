@@ -670,14 +670,14 @@ namespace CyteRel.Works.Manufacturing.CAM
       CommonGcode.newString(stream, string.Format("G0 Z{0:F3}", (object)z));
       Point2D val1 = vert ? new Point2D(X, 0.0) : new Point2D(0.0, Y);
       Point2D val2 = vert ? new Point2D(X, len) : new Point2D(len, Y);
-      DetailPreprocessing.TicketTurn(ref val1, this._ticket, this._ticketRotated);
-      DetailPreprocessing.TicketTurn(ref val2, this._ticket, this._ticketRotated);
+      DetailPreprocessing.TicketTurn(ref val1, this._ticket, this._ticketRotated, this._style);
+      DetailPreprocessing.TicketTurn(ref val2, this._ticket, this._ticketRotated, this._style);
       double z1 = -ServerSettings.Default.PhiliCamAddDpth;
       if (!this._tableZero)
         z1 -= this._thickness;
       string strL = string.Format("G0 X{0:F3} Y{1:F3}", (object)val1.X, (object)val1.Y);
       CommonGcode.newString(stream, strL);
-      string strL1 = string.Format("G1 Z{0:F3} F{1}", (object)z1, (object)tool._rotationSpeed);
+      string strL1 = string.Format("G1 Z{0:F3} F{1}", (object)z1, (object)tool._workingFeed);
       CommonGcode.newString(stream, strL1);
       string strL2 = string.Format("G1 X{0:F3} Y{1:F3}", (object)val2.X, (object)val2.Y);
       CommonGcode.newString(stream, strL2);
@@ -866,16 +866,9 @@ namespace CyteRel.Works.Manufacturing.CAM
 
         else
         {
-          bool find = false;
-          // find marks that the spindle already holds this tool, so no tool change is written.
-          if (currTool == null || currTool._guid != drillingTool._guid)
-            currTool = drillingTool;
-          else
-            find = true;
-
           // A tool more than 0.1 mm wider than the hole skips the hole. The warning is shown only
           // once per diameter within one call.
-          if (currTool._diameter > hole._diam && Math.Abs(currTool._diameter - hole._diam) > 0.1)
+          if (drillingTool._diameter > hole._diam && Math.Abs(drillingTool._diameter - hole._diam) > 0.1)
           {
             if (!ignoreDiameter_list.Contains(hole._diam))
             {
@@ -884,6 +877,13 @@ namespace CyteRel.Works.Manufacturing.CAM
             }
             continue;
           }
+
+          bool find = false;
+          // find marks that the spindle already holds this tool, so no tool change is written.
+          if (currTool == null || currTool._guid != drillingTool._guid)
+            currTool = drillingTool;
+          else
+            find = true;
 
           if (!find)
             CommonGcode.newString(stream, String.Format("T{0} M6", drillingTool._spindleNumber));
@@ -1079,6 +1079,12 @@ namespace CyteRel.Works.Manufacturing.CAM
       {
         if (curr.Detail.Preprocessing.Milling != null && curr.Detail.Preprocessing.Milling._listMilling.Count > 0)
         {
+          if (currTool == null || currTool._guid != milling_tool._guid)
+          {
+            currTool = milling_tool;
+            CommonGcode.newString(stream, string.Format("T{0} M6", milling_tool._spindleNumber));
+            CommonGcode.newString(stream, string.Format("S{0} M3", milling_tool._rotationSpeed));
+          }
           for (int i = 0; i < curr.Detail.Preprocessing.Milling._listMilling.Count; i++)
           {
             // Each milling runs only from the side it lies on: visible ones when working from the
