@@ -529,7 +529,15 @@ namespace CyteRel.Works.Manager
                 return;
             }
 
-            Program.Context.ServerAdministrator.CreateBackUp(directory);
+            try
+            {
+                Program.Context.ServerAdministrator.CreateBackUp(directory);
+            }
+            catch (Exception exception)
+            {
+                Report.Exception(exception);
+                return;
+            }
             MessageBox.Show(Strings.BackUpSucceeded, string.Empty, MessageBoxButtons.OK, MessageBoxIcon.Information);
         }
 

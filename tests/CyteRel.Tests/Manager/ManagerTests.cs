@@ -513,6 +513,12 @@ namespace CyteRel.Tests
                 _modal.Press("OK");
                 Click("btnCreateBackup");
                 Assert.True(File.Exists(Path.Combine(Directory.GetDirectories(backups).Single(), "assets.data")));
+                // /proc exists but takes no new folder: the error box shows, not the success box without a caption
+                ManagerSettings.Default.BackUpFolder = "/proc";
+                string caption = null;
+                _modal.Then(box => { caption = box.Text; Modal.Button(box, "OK").PerformClick(); });
+                Click("btnCreateBackup");
+                Assert.NotEqual(string.Empty, caption);
 
                 Click("btnScrapsRepair");
                 Click("btnClearTask");

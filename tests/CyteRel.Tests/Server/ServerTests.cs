@@ -245,22 +245,6 @@ namespace CyteRel.Tests
         }
 
         [Fact]
-        public void A_backup_whose_folder_cannot_be_made_fails()
-        {
-            IUserContext context = Connect();
-            string backups = _folder + "-backups";
-            File.WriteAllText(backups, string.Empty);
-            try
-            {
-                Assert.ThrowsAny<IOException>(() => context.ServerAdministrator.CreateBackUp(new DirectoryInfo(backups)));
-            }
-            finally
-            {
-                File.Delete(backups);
-            }
-        }
-
-        [Fact]
         public void Only_database_version_2_is_accepted()
         {
             XPathNavigator config = new XPathDocument(new StringReader("<database version=\"3\"><file assets=\"a\" workflow=\"w\"/></database>")).CreateNavigator();
