@@ -208,6 +208,12 @@ namespace CyteRel.Tests
             Assert.Equal("OAK16", sent.mappingName);
             Assert.Equal(oak.ID, sent.BackAppearance.ID);
             Assert.Equal(oak.ID, sent.EdgeAppearance.ID);
+
+            // the same xml with another mapping name, taken as an update of the stored material, keeps its appearances
+            string update = System.Text.Encoding.UTF8.GetString(stream.ToArray()).Replace("OAK16", "OAK17");
+            Assert.True(context.EntityComplete(material, EntitiesGuid.SheetMaterial, new MemoryStream(System.Text.Encoding.UTF8.GetBytes(update))));
+            Assert.Equal("OAK17", context.GetObject<SheetMaterial>(material).mappingName);
+            Assert.Equal(oak.ID, context.GetObject<ISheetMaterial>(material).BackAppearance.ID);
         }
 
         [Fact]

@@ -51,8 +51,6 @@ namespace CyteRel.Works.Server
             sheetMaterial.IgnoreThickness = this.IgnoreThickness;
             sheetMaterial._scrapSize = this.ScrapSize;
             sheetMaterial.mappingName = this.mappingName;
-            // Back and edge appearances are written here but not read back in ReadProperties, so
-            // they come only from what the caller set.
             sheetMaterial.BackAppearance = BackAppearance;
             sheetMaterial.EdgeAppearance = EdgeAppearance;
         }
@@ -67,6 +65,8 @@ namespace CyteRel.Works.Server
             this.IgnoreThickness = sheetMaterial.IgnoreThickness;
             this.ScrapSize = sheetMaterial._scrapSize;
             this.mappingName = sheetMaterial.mappingName;
+            this.BackAppearance = sheetMaterial.BackAppearance;
+            this.EdgeAppearance = sheetMaterial.EdgeAppearance;
         } // ReadProperties()
 
         public MeasuredValue Thickness
