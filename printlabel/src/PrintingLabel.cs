@@ -156,6 +156,8 @@ namespace printlabel
 
         private Font printFont;
         public List<string> str = new List<string>();
+        // The first line of str that the next page prints.
+        private int textLine;
 
 
         void pd_PrintText(object sender, PrintPageEventArgs ev)
@@ -175,7 +177,7 @@ namespace printlabel
             
 
             // Print each line. 
-            int j = 0;
+            int j = textLine;
             while (count < linesPerPage && j < str.Count)
             {
                 line = str[j];
@@ -187,11 +189,13 @@ namespace printlabel
                 j++;
             }
 
-            // Lines that do not fit are not carried to the next page, because j restarts at zero
-            // on each call.
+            // Lines that do not fit are carried to the next page; after the last page the next
+            // print starts again at the first line.
+            textLine = j;
             if(j == str.Count)
 		{
 			line = null;
+			textLine = 0;
 		}
             // If more lines exist, print another page.
             if (line != null)

@@ -90,5 +90,30 @@ namespace CyteRel.Tests
             Main("/N=5,1");
             Assert.Throws<XmlException>(() => new printlabel.PrintingLabel().ReadXml(Path.Combine(_folder, "bad.xml")));
         }
+
+        [Fact]
+        public void A_text_list_longer_than_a_page_goes_on_over_the_next_pages_and_ends()
+        {
+            printlabel.PrintingLabel label = new printlabel.PrintingLabel();
+            label.str.AddRange(new[] { "one", "two", "three", "four", "five" });
+            Font font = new Font("Arial", 10);
+            Program.GetField("printFont", BindingFlags.NonPublic | BindingFlags.Instance).SetValue(label, font);
+            MethodInfo print = Program.GetMethod("pd_PrintText", BindingFlags.NonPublic | BindingFlags.Instance);
+            using (Bitmap page = new Bitmap(200, 200))
+            using (Graphics graphics = Graphics.FromImage(page))
+            {
+                // two lines fit on a page, so five lines take three pages
+                Rectangle margins = new Rectangle(0, 0, 200, (int)(font.GetHeight(graphics) * 2));
+                int pages = 0;
+                System.Drawing.Printing.PrintPageEventArgs args;
+                do
+                {
+                    args = new System.Drawing.Printing.PrintPageEventArgs(graphics, margins, margins, null);
+                    print.Invoke(label, new object[] { null, args });
+                    pages++;
+                } while (args.HasMorePages && pages < 10);
+                Assert.Equal(3, pages);
+            }
+        }
     }
 }
