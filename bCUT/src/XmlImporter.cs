@@ -753,6 +753,8 @@ namespace CyteRel.bCUT
                 }
                 c._base1._x = new MeasuredValue(c._base1._x.ToMillimeter - left, MeasureSystem.Millimeter);
                 c._base1._y = new MeasuredValue(c._base1._y.ToMillimeter - bot, MeasureSystem.Millimeter);
+                c._base._x = new MeasuredValue(c._base._x.ToMillimeter - left, MeasureSystem.Millimeter);
+                c._base._y = new MeasuredValue(c._base._y.ToMillimeter - bot, MeasureSystem.Millimeter);
                 c._start._x = new MeasuredValue(c._start._x.ToMillimeter - left, MeasureSystem.Millimeter);
                 c._start._y = new MeasuredValue(c._start._y.ToMillimeter - bot, MeasureSystem.Millimeter);
                 c._end._x = new MeasuredValue(c._end._x.ToMillimeter - left, MeasureSystem.Millimeter);

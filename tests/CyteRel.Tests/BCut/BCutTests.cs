@@ -327,6 +327,32 @@ namespace CyteRel.Tests
             Assert.Equal(4.0, row[(int)DetailHeaders.H_AMOUNT]);
         }
 
+        /// <summary>A project board's cut from a start to an end point is moved by its left edge, base and all.</summary>
+        [Fact]
+        public void Project_import_moves_a_second_type_saw_cut_by_the_left_edge()
+        {
+            string point = "<X>{0}</X><Y>50</Y><Z>0</Z>";
+            string xml = "<PROJECT><MATERIALROOTNODE><COREBOARDMAT><MATERIALCORE><NAME>Oak</NAME><THICKNESS>18</THICKNESS></MATERIALCORE></COREBOARDMAT></MATERIALROOTNODE>"
+                + "<BOARDROOTNODE><SMPBOARDS><BOARDSMP><QTY>1</QTY><SIZEX>800</SIZEX><BLANKSIZEX>800</BLANKSIZEX><BLANKSIZEY>400</BLANKSIZEY>"
+                + "<EDGELEFT><MATERIAL><NAME>PVC</NAME><THICKNESS>2</THICKNESS></MATERIAL></EDGELEFT>"
+                + "<SAWCUT_1><STRAIGHTSAWCUT_1><BOARDSIDE>face</BOARDSIDE><BASE>" + String.Format(point, 100) + "</BASE>"
+                + "<START>" + String.Format(point, 100) + "</START><END>" + String.Format(point, 300) + "</END></STRAIGHTSAWCUT_1></SAWCUT_1>"
+                + "<BOARDMATERIALCORE><NAME>Oak</NAME><THICKNESS>18</THICKNESS></BOARDMATERIALCORE></BOARDSMP></SMPBOARDS></BOARDROOTNODE></PROJECT>";
+            XmlImporter importer = new XmlImporter(null);
+            using (System.Xml.XmlReader reader = System.Xml.XmlReader.Create(new StringReader(xml.Replace("><", ">\n<"))))
+            {
+                reader.MoveToContent();
+                typeof(XmlImporter).GetMethod("ReadProject", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(importer, new object[] { reader });
+            }
+
+            object[] row = Assert.Single(Assert.Single(importer.ImportedList)._detailsInfo);
+            var cut = Assert.Single(((CyteRel.Works.Manufacturing.Manufacturing.Model.DetailPreprocessing)row[CuttingDetailsGridIndex.Preprocessing]).Sawcut1._listStraigtSawCut1);
+            Assert.Equal(98, cut._start._x.ToMillimeter, 6);
+            Assert.Equal(298, cut._end._x.ToMillimeter, 6);
+            Assert.Equal(98, cut._base._x.ToMillimeter, 6);
+            Assert.Equal(98, cut._base1._x.ToMillimeter, 6);
+        }
+
         [Fact]
         public void Tasks_are_found_filtered_shown_again_and_merged_and_the_database_has_no_lost_files()
         {
