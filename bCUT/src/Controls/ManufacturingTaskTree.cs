@@ -40,7 +40,8 @@ namespace CyteRel.bCUT.Controls
 
         protected override IComparer GetNodeComparer()
         {
-            return new TaskSorter();
+            // Net mode tags the nodes with FolderNode and CatalogNode, which only TaskSorterNet orders.
+            return Program.Communicator.Net ? (IComparer)new TaskSorterNet() : new TaskSorter();
         }
 
         public override string GetLocaleName(string refName)
