@@ -1099,15 +1099,16 @@ namespace CyteRel.bCUT.Controls {
         }
 
         /// <summary>
-        /// Marks the node's catalogue observer hidden before detaching the node. The Tag must be a
-        /// CatalogueObserver.
+        /// Marks the node's catalogue observer hidden before detaching the node. In net mode the Tag
+        /// is a FolderNode or CatalogNode record, which has no hidden flag.
         /// </summary>
         public void removeParentNode(TreeNode node) {
             SaveParentNode(node);
 
             CatalogueObserver obs = 
                 node.Tag as CatalogueObserver;
-            obs._hidden = true;
+            if (obs != null)
+                obs._hidden = true;
             node.Remove();
         }
 
@@ -1223,15 +1224,16 @@ namespace CyteRel.bCUT.Controls {
 
         /// <summary>
         /// Re-adds a saved node under its resolved parent unless the parent already holds a child
-        /// whose key equals the node's text. The hidden flag is cleared before the node goes back.
-        /// The Tag must be a CatalogueObserver.
+        /// whose key equals the node's text. The hidden flag of a catalogue observer is cleared
+        /// before the node goes back; net mode's FolderNode and CatalogNode tags have none.
         /// </summary>
         private void TryAddNode(SaveNode added) {
             TreeNode parent = GetParent(added._path);
             if (parent != null && !parent.Nodes.ContainsKey(added._node.Text)) {
                 CatalogueObserver obs = 
                     added._node.Tag as CatalogueObserver;
-                obs._hidden = false;
+                if (obs != null)
+                    obs._hidden = false;
                 parent.Nodes.Add(added._node);
             }
         }

@@ -392,6 +392,50 @@ namespace CyteRel.Tests
         }
 
         /// <summary>
+        /// The task tree of the net mode, with the folders and tasks the server lists, is built,
+        /// filtered to the marked task and shown whole again.
+        /// </summary>
+        [Fact]
+        public void The_task_tree_of_the_net_mode_is_built_filtered_and_shown_again()
+        {
+            Start();
+            ICommunicator local = BCutProgram._communicator;
+            _modal.Then(form => form.Close());
+            ICommunicator net = CommunicatorManager.CreateCommunicator(true);
+            List<FolderNode> folders = (List<FolderNode>)net.GetType().GetField("_listFolder", BindingFlags.NonPublic | BindingFlags.Static).GetValue(null);
+            List<CatalogNode> tasks = (List<CatalogNode>)net.GetType().GetField("_listNode", BindingFlags.NonPublic | BindingFlags.Static).GetValue(null);
+            foreach (string name in new[] { "Open", "Closed" })
+            {
+                folders.Add(new FolderNode { _name = name, _number = folders.Count });
+                tasks.Add(new CatalogNode { _id = Guid.NewGuid(), _name = name + " task", _state = tasks.Count, date = DateTime.Now });
+            }
+            BCutProgram._communicator = net;
+            try
+            {
+                using (ManufacturingTaskControl browser = new ManufacturingTaskControl())
+                {
+                    browser.MvcAttach();
+                    ManufacturingTaskTree tree = (ManufacturingTaskTree)Modal.Find<TreeView>(browser, "manufacturingTaskTree");
+                    Assert.Equal(new[] { "Open", "Closed" }, tree.Nodes[0].Nodes.Cast<TreeNode>().Select(n => n.Text));
+                    Action<string> click = handler => typeof(ManufacturingTaskControl).GetMethod(handler, BindingFlags.NonPublic | BindingFlags.Instance).Invoke(browser, new object[] { null, EventArgs.Empty });
+
+                    tree.markNode(tree.Nodes[0].Nodes[0].Nodes[0].Nodes[0], true);
+                    click("OnFilterTasks");
+                    Assert.Equal("Open", Assert.Single(tree.Nodes[0].Nodes.Cast<TreeNode>()).Text);
+                    click("OnRestoreTasks");
+                    Assert.Equal(new[] { "Open", "Closed" }, tree.Nodes[0].Nodes.Cast<TreeNode>().Select(n => n.Text));
+                    Assert.Equal("Closed task", tree.Nodes[0].Nodes[1].Nodes[0].Nodes[0].Text);
+                }
+            }
+            finally
+            {
+                BCutProgram._communicator = local;
+                folders.Clear();
+                tasks.Clear();
+            }
+        }
+
+        /// <summary>
         /// Offcuts checked in the material selector are locked for the user; unchecked in the
         /// offcut picker they are unlocked again.
         /// </summary>
