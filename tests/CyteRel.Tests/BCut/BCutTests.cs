@@ -327,6 +327,32 @@ namespace CyteRel.Tests
             Assert.Equal(4.0, row[(int)DetailHeaders.H_AMOUNT]);
         }
 
+        /// <summary>A project board's cut from a start to an end point is moved by its left edge, base and all.</summary>
+        [Fact]
+        public void Project_import_moves_a_second_type_saw_cut_by_the_left_edge()
+        {
+            string point = "<X>{0}</X><Y>50</Y><Z>0</Z>";
+            string xml = "<PROJECT><MATERIALROOTNODE><COREBOARDMAT><MATERIALCORE><NAME>Oak</NAME><THICKNESS>18</THICKNESS></MATERIALCORE></COREBOARDMAT></MATERIALROOTNODE>"
+                + "<BOARDROOTNODE><SMPBOARDS><BOARDSMP><QTY>1</QTY><SIZEX>800</SIZEX><BLANKSIZEX>800</BLANKSIZEX><BLANKSIZEY>400</BLANKSIZEY>"
+                + "<EDGELEFT><MATERIAL><NAME>PVC</NAME><THICKNESS>2</THICKNESS></MATERIAL></EDGELEFT>"
+                + "<SAWCUT_1><STRAIGHTSAWCUT_1><BOARDSIDE>face</BOARDSIDE><BASE>" + String.Format(point, 100) + "</BASE>"
+                + "<START>" + String.Format(point, 100) + "</START><END>" + String.Format(point, 300) + "</END></STRAIGHTSAWCUT_1></SAWCUT_1>"
+                + "<BOARDMATERIALCORE><NAME>Oak</NAME><THICKNESS>18</THICKNESS></BOARDMATERIALCORE></BOARDSMP></SMPBOARDS></BOARDROOTNODE></PROJECT>";
+            XmlImporter importer = new XmlImporter(null);
+            using (System.Xml.XmlReader reader = System.Xml.XmlReader.Create(new StringReader(xml.Replace("><", ">\n<"))))
+            {
+                reader.MoveToContent();
+                typeof(XmlImporter).GetMethod("ReadProject", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(importer, new object[] { reader });
+            }
+
+            object[] row = Assert.Single(Assert.Single(importer.ImportedList)._detailsInfo);
+            var cut = Assert.Single(((CyteRel.Works.Manufacturing.Manufacturing.Model.DetailPreprocessing)row[CuttingDetailsGridIndex.Preprocessing]).Sawcut1._listStraigtSawCut1);
+            Assert.Equal(98, cut._start._x.ToMillimeter, 6);
+            Assert.Equal(298, cut._end._x.ToMillimeter, 6);
+            Assert.Equal(98, cut._base._x.ToMillimeter, 6);
+            Assert.Equal(98, cut._base1._x.ToMillimeter, 6);
+        }
+
         [Fact]
         public void Tasks_are_found_filtered_shown_again_and_merged_and_the_database_has_no_lost_files()
         {
@@ -363,6 +389,50 @@ namespace CyteRel.Tests
 
             _modal.Press("OK");
             Browser.btnTestOperationFiles.PerformClick();
+        }
+
+        /// <summary>
+        /// The task tree of the net mode, with the folders and tasks the server lists, is built,
+        /// filtered to the marked task and shown whole again.
+        /// </summary>
+        [Fact]
+        public void The_task_tree_of_the_net_mode_is_built_filtered_and_shown_again()
+        {
+            Start();
+            ICommunicator local = BCutProgram._communicator;
+            _modal.Then(form => form.Close());
+            ICommunicator net = CommunicatorManager.CreateCommunicator(true);
+            List<FolderNode> folders = (List<FolderNode>)net.GetType().GetField("_listFolder", BindingFlags.NonPublic | BindingFlags.Static).GetValue(null);
+            List<CatalogNode> tasks = (List<CatalogNode>)net.GetType().GetField("_listNode", BindingFlags.NonPublic | BindingFlags.Static).GetValue(null);
+            foreach (string name in new[] { "Open", "Closed" })
+            {
+                folders.Add(new FolderNode { _name = name, _number = folders.Count });
+                tasks.Add(new CatalogNode { _id = Guid.NewGuid(), _name = name + " task", _state = tasks.Count, date = DateTime.Now });
+            }
+            BCutProgram._communicator = net;
+            try
+            {
+                using (ManufacturingTaskControl browser = new ManufacturingTaskControl())
+                {
+                    browser.MvcAttach();
+                    ManufacturingTaskTree tree = (ManufacturingTaskTree)Modal.Find<TreeView>(browser, "manufacturingTaskTree");
+                    Assert.Equal(new[] { "Open", "Closed" }, tree.Nodes[0].Nodes.Cast<TreeNode>().Select(n => n.Text));
+                    Action<string> click = handler => typeof(ManufacturingTaskControl).GetMethod(handler, BindingFlags.NonPublic | BindingFlags.Instance).Invoke(browser, new object[] { null, EventArgs.Empty });
+
+                    tree.markNode(tree.Nodes[0].Nodes[0].Nodes[0].Nodes[0], true);
+                    click("OnFilterTasks");
+                    Assert.Equal("Open", Assert.Single(tree.Nodes[0].Nodes.Cast<TreeNode>()).Text);
+                    click("OnRestoreTasks");
+                    Assert.Equal(new[] { "Open", "Closed" }, tree.Nodes[0].Nodes.Cast<TreeNode>().Select(n => n.Text));
+                    Assert.Equal("Closed task", tree.Nodes[0].Nodes[1].Nodes[0].Nodes[0].Text);
+                }
+            }
+            finally
+            {
+                BCutProgram._communicator = local;
+                folders.Clear();
+                tasks.Clear();
+            }
         }
 
         /// <summary>
