@@ -83,13 +83,12 @@ namespace Office
         }
 
         /// <summary>
-        /// An existing file is saved in place, while a new path goes through SaveAs. If the path
-        /// exists but the current workbook was never saved, Save writes to the workbook's own
-        /// location, not to the given path.
+        /// The workbook's own file is saved in place, while any other path, an existing file
+        /// included, goes through SaveAs.
         /// </summary>
         public void SaveDocument(string name)
         {
-            if (System.IO.File.Exists(name))
+            if (System.IO.File.Exists(name) && String.Equals(System.IO.Path.GetFullPath(name), Convert.ToString(_book.GetType().InvokeMember("FullName", BindingFlags.GetProperty, null, _book, null)), StringComparison.OrdinalIgnoreCase))
                 _book.GetType().InvokeMember("Save", BindingFlags.InvokeMethod, null, _book, null);
             else
                 _book.GetType().InvokeMember("SaveAs", BindingFlags.InvokeMethod, null, _book, new object[] { name });

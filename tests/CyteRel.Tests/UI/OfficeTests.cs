@@ -51,5 +51,32 @@ namespace CyteRel.Tests
             Assert.Equal(new[] { "Edges" }, excel.GetSheets());
             excel.Close();
         }
+
+        [Fact]
+        public void SavingOverAnExistingFileWritesTheWorkbookToThatFile()
+        {
+            string path = Path.Combine(Path.GetTempPath(), Guid.NewGuid() + ".xlsx");
+            try
+            {
+                foreach (string value in new[] { "first", "second" })
+                {
+                    var excel = new Excel();
+                    excel.NewDocument();
+                    excel.SetValue("A1", value);
+                    excel.SaveDocument(path);
+                    excel.Close();
+                }
+
+                var back = new Excel();
+                back.OpenDocument(path);
+                Assert.Equal("second", back.GetValue("A1"));
+                back.Close();
+            }
+            finally
+            {
+                File.Delete(path);
+            }
+        }
+
     }
 }
