@@ -517,8 +517,8 @@ namespace Office
         public string GetValue(string range)
         {
             _range = _sheet.GetType().InvokeMember("Range", BindingFlags.GetProperty, null, _sheet, new object[] { range });
-            // Reading an empty cell gives null for Value, so ToString throws in that case.
-            return _range.GetType().InvokeMember("Value", BindingFlags.GetProperty, null, _range, null).ToString();
+            // Reading an empty cell gives null for Value, which Convert.ToString turns into an empty string.
+            return Convert.ToString(_range.GetType().InvokeMember("Value", BindingFlags.GetProperty, null, _range, null));
         }
 
         public void SetValue(string range, string value)

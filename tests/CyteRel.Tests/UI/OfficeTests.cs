@@ -48,6 +48,7 @@ namespace CyteRel.Tests
             Assert.Equal(4, excel.ArrayToWorksheet(2, 1, rows, "Edges"));
             Assert.Equal("Count", excel.GetValue("C3"));
             Assert.Equal("1250", excel.GetValue("B4"));
+            Assert.Equal(string.Empty, excel.GetValue("C4"));
             Assert.Equal(new[] { "Edges" }, excel.GetSheets());
             excel.Close();
         }
