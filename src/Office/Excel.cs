@@ -262,10 +262,11 @@ namespace Office
                 pRange.Value = sCheckedData;
                 string format = "0";
                 // Whole numbers get the format "0", and anything with a fractional part gets two
-                // decimals. For example, 3 becomes "0" and 3.25 becomes "0.00" with the '.'
-                // separator. A value outside the int range makes the cast meaningless.
+                // decimals. For example, 3 becomes "0" and 3.25 becomes "0.00". NumberFormat takes
+                // English format codes, where '.' is the decimal point whatever the separator and
+                // ',' groups thousands. A value outside the int range makes the cast meaningless.
                 if (tryNum != (int)tryNum)
-                    format += DecimalSeparator + "00";
+                    format += ".00";
                 pRange.NumberFormat = format;
 
             }
@@ -365,7 +366,7 @@ namespace Office
                         pRange.Value = sCheckedData;
                         string format = "0"; //num с точностью 0
                         if (tryNum != (int)tryNum)
-                            format += DecimalSeparator + "00";
+                            format += ".00";
                         pRange.NumberFormat = format;
 
                     }
@@ -433,7 +434,7 @@ namespace Office
                         pRange.Value = sCheckedData;
                         string format = "0"; //num с точностью 0
                         if (tryNum != (int)tryNum)
-                            format += DecimalSeparator + "00";
+                            format += ".00";
                         pRange.NumberFormat = format;
 
                     }

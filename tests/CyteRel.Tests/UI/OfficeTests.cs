@@ -79,5 +79,27 @@ namespace CyteRel.Tests
             }
         }
 
+        [Fact]
+        public void FractionsWrittenWithACommaSeparatorKeepTwoDecimals()
+        {
+            string path = Path.Combine(Path.GetTempPath(), Guid.NewGuid() + ".xlsx");
+            try
+            {
+                var excel = new Excel { DecimalSeparator = ',' };
+                excel.NewDocument();
+                excel.ArrayToWorksheet(1, new[] { new[] { "2.5" } }, "Sizes");
+                excel.ArrayToWorksheet(1, 1, new List<List<string>> { new List<string> { "2.5" } }, "Sizes");
+                excel.SaveDocument(path);
+                excel.Close();
+
+                using (var book = new ClosedXML.Excel.XLWorkbook(path))
+                    foreach (int row in new[] { 1, 2 })
+                        Assert.Equal("0.00", book.Worksheet(1).Cell(row, 1).Style.NumberFormat.Format);
+            }
+            finally
+            {
+                File.Delete(path);
+            }
+        }
     }
 }
