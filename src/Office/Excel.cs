@@ -253,11 +253,11 @@ namespace Office
                 sData = String.Empty;
 
             double tryNum;
-            // A comma is turned into DecimalSeparator before parsing. TryParse uses the thread
-            // culture, which is en-US after construction, so a text such as "1,5" is only read as
-            // a number when DecimalSeparator is '.'.
+            // A comma is turned into DecimalSeparator for the cell. TryParse uses the thread
+            // culture, which is en-US after construction, so it reads the text with the comma
+            // turned into '.': "1,5" is 1.5 whatever DecimalSeparator is.
             string sCheckedData = sData.Replace(',', DecimalSeparator);
-            if (Double.TryParse(sCheckedData, out tryNum))
+            if (Double.TryParse(sData.Replace(',', '.'), out tryNum))
             {
                 pRange.Value = sCheckedData;
                 string format = "0";

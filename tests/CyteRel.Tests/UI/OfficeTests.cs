@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.IO;
+using CyteRel.WinApp.Tables;
 using Office;
 using Xunit;
 
@@ -89,11 +90,12 @@ namespace CyteRel.Tests
                 excel.NewDocument();
                 excel.ArrayToWorksheet(1, new[] { new[] { "2.5" } }, "Sizes");
                 excel.ArrayToWorksheet(1, 1, new List<List<string>> { new List<string> { "2.5" } }, "Sizes");
+                excel.CellToWorksheet(2, 0, new TableCell(null, "1,5"));
                 excel.SaveDocument(path);
                 excel.Close();
 
                 using (var book = new ClosedXML.Excel.XLWorkbook(path))
-                    foreach (int row in new[] { 1, 2 })
+                    foreach (int row in new[] { 1, 2, 3 })
                         Assert.Equal("0.00", book.Worksheet(1).Cell(row, 1).Style.NumberFormat.Format);
             }
             finally
