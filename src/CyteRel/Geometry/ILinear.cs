@@ -9,8 +9,8 @@ namespace CyteRel.Geometry
 		/// Read-only shape description together with the length of the curve.
 		/// </summary>
 		bool IsSegment			{ get; }
-		bool PointCount			{ get; }
-		bool SegmentCount		{ get; }
+		int PointCount			{ get; }
+		int SegmentCount		{ get; }
 		MeasuredValue Length	{ get; }
 	}
 }
