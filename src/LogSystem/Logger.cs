@@ -495,7 +495,7 @@ namespace LogSystem {
 					//отсутствующий элемент кромкооблицовки детали добавляем в задание
 					if (!miss) {
 						//производим добавление в список КО еще один элемент, которого нет
-						if (mainSchema.AliasCount + 1 >= EdgeUtils.EdgeAliases.Length)
+						if (mainSchema.AliasCount >= EdgeUtils.EdgeAliases.Length)
 							return;
 						int index = mainSchema.AliasCount;
 						string sourceName = alias1.Name;

@@ -776,8 +776,8 @@ namespace CyteRel.bCUT.Controls {
                     if (!match) {
                         // No free alias name is left, so the method returns before any detail is
                         // copied. With 5 names in EdgeAliases, a new alias is added only while
-                        // fewer than 4 exist.
-                        if (edges.AliasCount + 1 >= EdgeUtils.EdgeAliases.Length)
+                        // fewer than 5 exist.
+                        if (edges.AliasCount >= EdgeUtils.EdgeAliases.Length)
                             return;
 
                         int index = edges.AliasCount;

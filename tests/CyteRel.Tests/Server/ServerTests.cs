@@ -227,6 +227,48 @@ namespace CyteRel.Tests
         }
 
         [Fact]
+        public void Merging_a_task_with_a_new_edge_material_into_one_with_25_aliases_merges_its_details()
+        {
+            ICommunicator communicator = Start();
+            CreateAssets(communicator.Context, out Guid material, out Guid billet, out Guid saw);
+            ISheetBillet sheet = communicator.Context.GetObject<ISheetBillet>(billet);
+            ManufacturingTask main = new ManufacturingTask(), other = new ManufacturingTask(), added = new ManufacturingTask();
+            foreach (ManufacturingTask task in new[] { main, other, added })
+            {
+                ISawing sawing = (ISawing)task.ScheduleOperation<ISawing>().Operation;
+                sawing.Billet = sheet;
+                sawing.Machine = communicator.Context.GetObject<ISawMachine>(saw);
+                foreach (string alias in task != added ? EdgeUtils.EdgeAliases.Take(25) : new[] { "A" })
+                    sawing.EdgeCovering.AddAlias(alias);
+                if (task == added)
+                {
+                    sawing.EdgeCovering.GetAlias(0).Material = new CustomShapeMaterial("PVC 22", Mm(22), Mm(2));
+                    CuttingDetail detail = new CuttingDetail(new GuidPtr<ISheetBillet>(sheet));
+                    detail.Length = Mm(600);
+                    detail.Width = Mm(400);
+                    detail.LengthAllowance = detail.WidthAllowance = Mm(0);
+                    detail.EdgeLen = "AA";
+                    sawing.DetailSchedule.AddDetail(detail, 4, false);
+                }
+                communicator.CreateNewTask(task, "Task");
+            }
+
+            // merged by the server's logger, and by the task itself as the local communicator does
+            LogSystem.Logger.Context = communicator.Context;
+            Assert.True(LogSystem.Logger.MergeTasks(main.ID, new List<Guid> { added.ID }, false, false, false));
+            other.AddTask(added, false, false);
+            foreach (ManufacturingTask task in new[] { (ManufacturingTask)communicator.Context.GetManufacturingTask(main.ID), other })
+            {
+                ISawing merged = (ISawing)task.GetOperation<ISawing>(0).Operation;
+                Assert.Equal(26, merged.EdgeCovering.AliasCount);
+                Assert.Equal("PVC 22", merged.EdgeCovering.GetAlias(25).Material.Name);
+                IEnumerator<DetailSet<ISawing, CuttingDetail>> sets = merged.DetailSchedule.Details;
+                Assert.True(sets.MoveNext());
+                Assert.Equal("ZZ", sets.Current.Template.EdgeLen);
+            }
+        }
+
+        [Fact]
         public void Tasks_are_cleared_and_the_database_is_backed_up_and_restored()
         {
             ICommunicator communicator = Start();

@@ -830,7 +830,7 @@ namespace CyteRel.Works.Server
                             // table has no room left, the method returns before adding any details
                             // of this operation. Aliases already added stay, and so does a sawing
                             // newly made here.
-                            if (scheme.AliasCount + 1 < EdgeUtils.EdgeAliases.Length)
+                            if (scheme.AliasCount < EdgeUtils.EdgeAliases.Length)
                             {
                                 int index = scheme.AliasCount;
 
