@@ -83,13 +83,12 @@ namespace Office
         }
 
         /// <summary>
-        /// An existing file is saved in place, while a new path goes through SaveAs. If the path
-        /// exists but the current workbook was never saved, Save writes to the workbook's own
-        /// location, not to the given path.
+        /// The workbook's own file is saved in place, while any other path, an existing file
+        /// included, goes through SaveAs.
         /// </summary>
         public void SaveDocument(string name)
         {
-            if (System.IO.File.Exists(name))
+            if (System.IO.File.Exists(name) && String.Equals(System.IO.Path.GetFullPath(name), Convert.ToString(_book.GetType().InvokeMember("FullName", BindingFlags.GetProperty, null, _book, null)), StringComparison.OrdinalIgnoreCase))
                 _book.GetType().InvokeMember("Save", BindingFlags.InvokeMethod, null, _book, null);
             else
                 _book.GetType().InvokeMember("SaveAs", BindingFlags.InvokeMethod, null, _book, new object[] { name });
@@ -254,19 +253,20 @@ namespace Office
                 sData = String.Empty;
 
             double tryNum;
-            // A comma is turned into DecimalSeparator before parsing. TryParse uses the thread
-            // culture, which is en-US after construction, so a text such as "1,5" is only read as
-            // a number when DecimalSeparator is '.'.
+            // A comma is turned into DecimalSeparator for the cell. TryParse uses the thread
+            // culture, which is en-US after construction, so it reads the text with the comma
+            // turned into '.': "1,5" is 1.5 whatever DecimalSeparator is.
             string sCheckedData = sData.Replace(',', DecimalSeparator);
-            if (Double.TryParse(sCheckedData, out tryNum))
+            if (Double.TryParse(sData.Replace(',', '.'), out tryNum))
             {
                 pRange.Value = sCheckedData;
                 string format = "0";
                 // Whole numbers get the format "0", and anything with a fractional part gets two
-                // decimals. For example, 3 becomes "0" and 3.25 becomes "0.00" with the '.'
-                // separator. A value outside the int range makes the cast meaningless.
+                // decimals. For example, 3 becomes "0" and 3.25 becomes "0.00". NumberFormat takes
+                // English format codes, where '.' is the decimal point whatever the separator and
+                // ',' groups thousands. A value outside the int range makes the cast meaningless.
                 if (tryNum != (int)tryNum)
-                    format += DecimalSeparator + "00";
+                    format += ".00";
                 pRange.NumberFormat = format;
 
             }
@@ -366,7 +366,7 @@ namespace Office
                         pRange.Value = sCheckedData;
                         string format = "0"; //num с точностью 0
                         if (tryNum != (int)tryNum)
-                            format += DecimalSeparator + "00";
+                            format += ".00";
                         pRange.NumberFormat = format;
 
                     }
@@ -434,7 +434,7 @@ namespace Office
                         pRange.Value = sCheckedData;
                         string format = "0"; //num с точностью 0
                         if (tryNum != (int)tryNum)
-                            format += DecimalSeparator + "00";
+                            format += ".00";
                         pRange.NumberFormat = format;
 
                     }
@@ -518,8 +518,8 @@ namespace Office
         public string GetValue(string range)
         {
             _range = _sheet.GetType().InvokeMember("Range", BindingFlags.GetProperty, null, _sheet, new object[] { range });
-            // Reading an empty cell gives null for Value, so ToString throws in that case.
-            return _range.GetType().InvokeMember("Value", BindingFlags.GetProperty, null, _range, null).ToString();
+            // Reading an empty cell gives null for Value, which Convert.ToString turns into an empty string.
+            return Convert.ToString(_range.GetType().InvokeMember("Value", BindingFlags.GetProperty, null, _range, null));
         }
 
         public void SetValue(string range, string value)
