@@ -468,6 +468,40 @@ namespace CyteRel.Tests
             Assert.Contains("T2 M6", Written("*.tap"));
         }
 
+        /// <summary>Holes of detail 1 as an import gives them from the face, one per diameter and depth.</summary>
+        private static void Drill(ManufacturingTask task, params double[][] holes)
+        {
+            Drilling drilling = new Drilling();
+            foreach (double[] hole in holes)
+            {
+                Holes list = new Holes { _startDiam = Mm(hole[0]), _startDiamPartLen = Mm(0), _length = Mm(hole[1]) };
+                list.holes.Add(new Hole { _base = new Point3(Mm(100 + drilling.listHoles.Count * 100), Mm(100), Mm(16)), _dir = new PointD3(0, 0, -1) });
+                drilling.listHoles.Add(list);
+            }
+            Preprocess(task, "<DRILLING/>", (p, r) => p.ReadDetailDrilling(r)).FaceDrilling.Add(drilling);
+        }
+
+        [Fact]
+        public void PhiliCam_pecks_a_hole_deeper_step_by_step_down_to_its_depth()
+        {
+            Configure(4);
+            ServerSettings.Default.PhiliCamThroughDrillingBySteps = true;
+            ServerSettings.Default.PhiliCamDrillingStep = 3;
+            ServerSettings.Default.OnMilling = false;
+            ManufacturingTask task = LaidOutTask(new Guid("A58C7572-60B5-4C24-BEC0-274F804666CF"));
+            // a drill of the mill's size, for which the drilling mill is taken
+            string tools = Path.Combine(_folder, "NanxingTools.xml");
+            File.WriteAllText(tools, File.ReadAllText(tools).Replace("</Tools>", "<Tool>\n<Name>Drill 4</Name>\n<SpindleNumber>4</SpindleNumber>\n<Diameter>4</Diameter>\n" +
+                "<MillingTool>false</MillingTool>\n<Guid>" + Guid.NewGuid() + "</Guid>\n</Tool>\n</Tools>"));
+            // on the 16 mm board a hole 10 deep, with the table as zero down to Z 6, and one 2 deep
+            Drill(task, new[] { 4d, 10 }, new[] { 4d, 2 });
+
+            Run(task);
+
+            Assert.Equal(new[] { "G1 Z13.000 F3000", "G1 Z10.000 F3000", "G1 Z7.000 F3000", "G1 Z6.000 F3000", "G1 Z14.000 F3000" },
+                Written("*.tap").Split('\n').Select(l => l.Trim()).Where(l => l.StartsWith("G1 Z")));
+        }
+
         [Theory]
         [InlineData("A58C7572-60B5-4C24-BEC0-274F804666CF", "*.tap", "T2 M6", "G01 Z8.000 F3000.0")]
         [InlineData("0FB0BA14-6A40-4A26-84B3-C78DA3504EC2", "*.nc", "M06 T2", "G01 Z8.000 F3000.0")]

@@ -725,8 +725,9 @@ namespace CyteRel.Works.Manufacturing.CAM
         if (CyteRel.Works.Server.Properties.ServerSettings.Default.PhiliCamThroughDrillingBySteps)
         {
           // The number of pecks is truncated, so a 20 mm depth with a 6 mm step gives 3 pecks, and
-          // the final plunge below covers the remainder.
-          int stepCount = (int)(len / step);
+          // the final plunge below covers the remainder. With table zero, len is the Z of the hole
+          // bottom, so the depth is the thickness less it.
+          int stepCount = (int)((this._tableZero ? this._thickness - len : len) / step);
           double szLz = this._thickness - step;
           if (!CyteRel.Works.Server.Properties.ServerSettings.Default.TableZero)
             szLz -= this._thickness;
@@ -738,7 +739,7 @@ namespace CyteRel.Works.Manufacturing.CAM
               string strL1 = string.Format("G1 Z{0:F3} F{1}", (object)szLz, (object)feed);
               CommonGcode.newString(stream, strL1);
               CommonGcode.newString(stream, strL);
-              szLz += this._tableZero ? step : -step;
+              szLz -= step;
             }
           }
         }
