@@ -503,6 +503,27 @@ namespace CyteRel.Tests
         }
 
         [Theory]
+        [InlineData(true, "G3 X324.000 Y1728.431 Z7.750 R48.000", "G2 X252.000 Y1770.000 Z-0.500 R48.000")]
+        public void PhiliCam_ramps_into_a_round_cutout_along_its_arc(bool tableZero, params string[] ramp)
+        {
+            Configure(4);
+            ServerSettings.Default.PhiliCamInZigzag = true;
+            ServerSettings.Default.TableZero = tableZero;
+            ManufacturingTask task = LaidOutTask(new Guid("A58C7572-60B5-4C24-BEC0-274F804666CF"));
+            // a circle of radius 50 round (300, 300) of detail 1, on the mirrored sheet round (300, 1770)
+            DetailContour circle = new DetailContour();
+            circle._listContour.Add(new Arc(new Point2D(300, 300), 50, new Point2D(350, 300), new Point2D(250, 300)));
+            circle._listContour.Add(new Arc(new Point2D(300, 300), 50, new Point2D(250, 300), new Point2D(350, 300)));
+            Preprocess(task, "<NOTCHES/>", (p, r) => p.ReadDetailNotch(r)).Notch._listNotch.Add(new Notch { _contour = circle });
+
+            Run(task);
+
+            string program = Written("*.tap");
+            foreach (string line in ramp)
+                Assert.Contains(line, program);
+        }
+
+        [Theory]
         [InlineData("A58C7572-60B5-4C24-BEC0-274F804666CF", "*.tap", "T2 M6", "G01 Z8.000 F3000.0")]
         [InlineData("0FB0BA14-6A40-4A26-84B3-C78DA3504EC2", "*.nc", "M06 T2", "G01 Z8.000 F3000.0")]
         public void Mills_change_to_the_mill_before_they_cut_a_groove(string generator, string pattern, string change, string plunge)

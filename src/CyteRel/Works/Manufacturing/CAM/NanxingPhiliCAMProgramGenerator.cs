@@ -1658,30 +1658,28 @@ namespace CyteRel.Works.Manufacturing.CAM
         {
           if (!isClockwise)
           {
-            // In this arc output X is written from the turned Y coordinate and Y from the turned X
-            // coordinate.
-            strL = string.Format("G3 X{0:F3} Y{1:F3} Z{2:F3} R{3:F3}", endPoint.Y, endPoint.X, szLz - xL0, Rf);
+            strL = string.Format("G3 X{0:F3} Y{1:F3} Z{2:F3} R{3:F3}", endPoint.X, endPoint.Y, szLz - xL0, Rf);
             CommonGcode.newString(stream, ref strNum, strL);
             szLz = Math.Round(szLz - curr_step, 3);
             if (szLz < onestep_end_z)
               szLz = onestep_end_z;
             if (complete)
-              strL = string.Format("G3 X{0:F3} Y{1:F3} Z{2:F3} R{3:F3}", startPoint.Y, startPoint.X, szLz - xL0, Rf);
+              strL = string.Format("G3 X{0:F3} Y{1:F3} Z{2:F3} R{3:F3}", startPoint.X, startPoint.Y, szLz - xL0, Rf);
             else
-              strL = string.Format("G2 X{0:F3} Y{1:F3} Z{2:F3} R{3:F3}", startPoint.Y, startPoint.X, szLz - xL0, Rf);
+              strL = string.Format("G2 X{0:F3} Y{1:F3} Z{2:F3} R{3:F3}", startPoint.X, startPoint.Y, szLz - xL0, Rf);
             CommonGcode.newString(stream, ref strNum, strL);
           }
           else
           {
-            strL = string.Format("G2 X{0:F3} Y{1:F3} Z{2:F3} R{3:F3}", endPoint.Y, endPoint.X, szLz - xL0, Rf);
+            strL = string.Format("G2 X{0:F3} Y{1:F3} Z{2:F3} R{3:F3}", endPoint.X, endPoint.Y, szLz - xL0, Rf);
             CommonGcode.newString(stream, ref strNum, strL);
             szLz = Math.Round(szLz - curr_step, 3);
             if (szLz < onestep_end_z)
               szLz = onestep_end_z;
             if (complete)
-              strL = string.Format("G2 X{0:F3} Y{1:F3} Z{2:F3} R{3:F3}", startPoint.Y, startPoint.X, szLz - xL0, Rf);
+              strL = string.Format("G2 X{0:F3} Y{1:F3} Z{2:F3} R{3:F3}", startPoint.X, startPoint.Y, szLz - xL0, Rf);
             else
-              strL = string.Format("G3 X{0:F3} Y{1:F3} Z{2:F3} R{3:F3}", startPoint.Y, startPoint.X, szLz - xL0, Rf);
+              strL = string.Format("G3 X{0:F3} Y{1:F3} Z{2:F3} R{3:F3}", startPoint.X, startPoint.Y, szLz - xL0, Rf);
             CommonGcode.newString(stream, ref strNum, strL);
           }
           szLz = Math.Round(szLz - curr_step, 3);
