@@ -504,6 +504,7 @@ namespace CyteRel.Tests
 
         [Theory]
         [InlineData(true, "G3 X324.000 Y1728.431 Z7.750 R48.000", "G2 X252.000 Y1770.000 Z-0.500 R48.000")]
+        [InlineData(false, "G3 X324.000 Y1728.431 Z-8.250 R48.000", "G2 X252.000 Y1770.000 Z-16.500 R48.000")]
         public void PhiliCam_ramps_into_a_round_cutout_along_its_arc(bool tableZero, params string[] ramp)
         {
             Configure(4);

@@ -1579,7 +1579,6 @@ namespace CyteRel.Works.Manufacturing.CAM
     {
       string strL = string.Empty;
       bool tableZero = CyteRel.Works.Server.Properties.ServerSettings.Default.TableZero;
-      double xL0 = tableZero ? 0 : thickness;
       ContourItem firstContourItem = MillingContour._listContour[0];
 
       // The depth, plus the extra below the sheet, is split evenly between passes. With a final
@@ -1658,28 +1657,28 @@ namespace CyteRel.Works.Manufacturing.CAM
         {
           if (!isClockwise)
           {
-            strL = string.Format("G3 X{0:F3} Y{1:F3} Z{2:F3} R{3:F3}", endPoint.X, endPoint.Y, szLz - xL0, Rf);
+            strL = string.Format("G3 X{0:F3} Y{1:F3} Z{2:F3} R{3:F3}", endPoint.X, endPoint.Y, szLz, Rf);
             CommonGcode.newString(stream, ref strNum, strL);
             szLz = Math.Round(szLz - curr_step, 3);
             if (szLz < onestep_end_z)
               szLz = onestep_end_z;
             if (complete)
-              strL = string.Format("G3 X{0:F3} Y{1:F3} Z{2:F3} R{3:F3}", startPoint.X, startPoint.Y, szLz - xL0, Rf);
+              strL = string.Format("G3 X{0:F3} Y{1:F3} Z{2:F3} R{3:F3}", startPoint.X, startPoint.Y, szLz, Rf);
             else
-              strL = string.Format("G2 X{0:F3} Y{1:F3} Z{2:F3} R{3:F3}", startPoint.X, startPoint.Y, szLz - xL0, Rf);
+              strL = string.Format("G2 X{0:F3} Y{1:F3} Z{2:F3} R{3:F3}", startPoint.X, startPoint.Y, szLz, Rf);
             CommonGcode.newString(stream, ref strNum, strL);
           }
           else
           {
-            strL = string.Format("G2 X{0:F3} Y{1:F3} Z{2:F3} R{3:F3}", endPoint.X, endPoint.Y, szLz - xL0, Rf);
+            strL = string.Format("G2 X{0:F3} Y{1:F3} Z{2:F3} R{3:F3}", endPoint.X, endPoint.Y, szLz, Rf);
             CommonGcode.newString(stream, ref strNum, strL);
             szLz = Math.Round(szLz - curr_step, 3);
             if (szLz < onestep_end_z)
               szLz = onestep_end_z;
             if (complete)
-              strL = string.Format("G2 X{0:F3} Y{1:F3} Z{2:F3} R{3:F3}", startPoint.X, startPoint.Y, szLz - xL0, Rf);
+              strL = string.Format("G2 X{0:F3} Y{1:F3} Z{2:F3} R{3:F3}", startPoint.X, startPoint.Y, szLz, Rf);
             else
-              strL = string.Format("G3 X{0:F3} Y{1:F3} Z{2:F3} R{3:F3}", startPoint.X, startPoint.Y, szLz - xL0, Rf);
+              strL = string.Format("G3 X{0:F3} Y{1:F3} Z{2:F3} R{3:F3}", startPoint.X, startPoint.Y, szLz, Rf);
             CommonGcode.newString(stream, ref strNum, strL);
           }
           szLz = Math.Round(szLz - curr_step, 3);
