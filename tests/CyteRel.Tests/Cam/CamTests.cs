@@ -413,10 +413,12 @@ namespace CyteRel.Tests
         }
 
         [Fact]
-        public void PhiliCam_plunges_into_the_scrap_cut_at_the_working_feed()
+        public void PhiliCam_plunges_into_the_scrap_cut_at_the_working_feed_to_the_milling_depth()
         {
             Configure(4);
             ServerSettings.Default.PhiliCamCutScrap = true;
+            // the extra depth of drilling, not of milling
+            ServerSettings.Default.PhiliCamAddDpth = 3;
             Run(LaidOutTask(new Guid("A58C7572-60B5-4C24-BEC0-274F804666CF")));
 
             string program = Written("*.tap");

@@ -672,7 +672,7 @@ namespace CyteRel.Works.Manufacturing.CAM
       Point2D val2 = vert ? new Point2D(X, len) : new Point2D(len, Y);
       DetailPreprocessing.TicketTurn(ref val1, this._ticket, this._ticketRotated, this._style);
       DetailPreprocessing.TicketTurn(ref val2, this._ticket, this._ticketRotated, this._style);
-      double z1 = -ServerSettings.Default.PhiliCamAddDpth;
+      double z1 = -ServerSettings.Default.PhiliCamAdditionalDepth;
       if (!this._tableZero)
         z1 -= this._thickness;
       string strL = string.Format("G0 X{0:F3} Y{1:F3}", (object)val1.X, (object)val1.Y);
