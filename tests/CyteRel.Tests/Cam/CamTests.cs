@@ -289,6 +289,20 @@ namespace CyteRel.Tests
                 Assert.Contains(detail, program);
         }
 
+        [Fact]
+        public void Nanxing_points_part_and_offcut_labels_at_the_same_folder_on_the_machine()
+        {
+            Configure(4);
+            ServerSettings.Default.NanxingPathOnMachine = @"D:\Saw";
+            Run(LaidOutTask(new Guid("02CD944F-06FE-4AAC-90BE-A0141DA77257")));
+
+            // three parts and two offcuts, their label bitmaps all in the labels folder of the program's folder
+            string[] labels = System.Text.RegularExpressions.Regex.Matches(Written("*.cut"), @"F1=""(.*)\\labels\\")
+                .Cast<System.Text.RegularExpressions.Match>().Select(m => m.Groups[1].Value).ToArray();
+            Assert.Equal(5, labels.Length);
+            Assert.StartsWith(@"D:\Saw\Task", Assert.Single(labels.Distinct()));
+        }
+
         [Theory]
         [InlineData("D6F641E9-5065-420a-A085-D8F85652431C", "*.cnc", 3, "G01 X2006.800 Y2070.000", "G02 X2008.800 Y2072.000 R2.000")]
         [InlineData("0FB0BA14-6A40-4A26-84B3-C78DA3504EC2", "*.nc", 3, "G01 X2006.800 Y1470.000", "G03 X2006.800 Y2070.000 R2.000")]

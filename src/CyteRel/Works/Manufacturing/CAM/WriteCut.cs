@@ -247,9 +247,9 @@ namespace CyteRel.Works.Manufacturing.CAM {
                 if (ServerSettings.Default.NanxingPrintScrapLabels) {
                     string dir = string.Empty;
                     // The path is relative ("labels\scrap3.bmp") unless the full-path setting
-                    // prefixes the machine path and the task name.
+                    // prefixes the program folder on the machine, as for the parts.
                     if (ServerSettings.Default.NanxingFullPathToLabels) {
-                        dir = ServerSettings.Default.NanxingPathOnMachine + "\\" + _taskName + "\\";                                                    
+                        dir = _taskName + "\\";
                     }
                     dir += string.Format(@"labels\scrap{0}.bmp", i);
                     writer.WriteAttributeString("F1", dir);
@@ -478,8 +478,8 @@ namespace CyteRel.Works.Manufacturing.CAM {
 
                 string dir=string.Empty;
                 if (ServerSettings.Default.NanxingFullPathToLabels) {
-                    // With the full-path setting only the task name is prefixed. The offcut paths
-                    // also add the machine path.
+                    // With the full-path setting the program folder on the machine (its path on
+                    // the machine and the folder name) is prefixed, as for the offcuts.
                     dir = _taskName + "\\";
                 }
                 dir += string.Format(@"labels\label{0}.bmp", detail.Number);
