@@ -519,6 +519,33 @@ namespace CyteRel.Tests
         }
 
         [Theory]
+        [InlineData(false, 6, 4, "Z-10.000 R", "G1 Z-16.500 F3000")]
+        [InlineData(true, 5, 5, "G1 Z-10.000 F2000", "G1 Z-16.500 F2000")]
+        public void PhiliCam_drills_holes_down_to_their_depth_with_the_sheet_top_as_zero(bool byDrill, double blind, double through, params string[] plunges)
+        {
+            Configure(4);
+            ServerSettings.Default.TableZero = false;
+            ServerSettings.Default.OnMilling = false;
+            string tools = Path.Combine(_folder, "NanxingTools.xml");
+            string drill = "<Tool><Name>Drill {0}</Name><SpindleNumber>{0}</SpindleNumber><Diameter>{0}</Diameter><Step>5</Step><RotationSpeed>6000</RotationSpeed>" +
+                "<WorkingFeed>2000</WorkingFeed><MillingTool>false</MillingTool><Guid>{1}</Guid></Tool>";
+            Guid drill5 = Guid.NewGuid();
+            File.WriteAllText(tools, File.ReadAllText(tools).Replace("</Tools>", (string.Format(drill, 4, Guid.NewGuid()) + string.Format(drill, 5, drill5) +
+                string.Format(drill, 6, Guid.NewGuid())).Replace("><", ">\n<") + "\n</Tools>"));
+            if (byDrill)
+                ServerSettings.Default.PhiliCamDrillingMilling = drill5.ToString();
+            ManufacturingTask task = LaidOutTask(new Guid("A58C7572-60B5-4C24-BEC0-274F804666CF"));
+            // on the 16 mm board a hole 10 deep and one through, past the bottom by the extra depth
+            Drill(task, new[] { blind, 10 }, new[] { through, 16 });
+
+            Run(task);
+
+            string program = Written("*.tap");
+            foreach (string plunge in plunges)
+                Assert.Contains(plunge, program);
+        }
+
+        [Theory]
         [InlineData(true, "G3 X324.000 Y1728.431 Z7.750 R48.000", "G2 X252.000 Y1770.000 Z-0.500 R48.000")]
         [InlineData(false, "G3 X324.000 Y1728.431 Z-8.250 R48.000", "G2 X252.000 Y1770.000 Z-16.500 R48.000")]
         public void PhiliCam_ramps_into_a_round_cutout_along_its_arc(bool tableZero, params string[] ramp)

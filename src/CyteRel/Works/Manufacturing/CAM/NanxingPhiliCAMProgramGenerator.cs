@@ -725,9 +725,9 @@ namespace CyteRel.Works.Manufacturing.CAM
         if (CyteRel.Works.Server.Properties.ServerSettings.Default.PhiliCamThroughDrillingBySteps)
         {
           // The number of pecks is truncated, so a 20 mm depth with a 6 mm step gives 3 pecks, and
-          // the final plunge below covers the remainder. With table zero, len is the Z of the hole
-          // bottom, so the depth is the thickness less it.
-          int stepCount = (int)((this._tableZero ? this._thickness - len : len) / step);
+          // the final plunge below covers the remainder. len is the Z of the hole bottom above the
+          // table, so the depth is the thickness less it.
+          int stepCount = (int)((this._thickness - len) / step);
           double szLz = this._thickness - step;
           if (!CyteRel.Works.Server.Properties.ServerSettings.Default.TableZero)
             szLz -= this._thickness;
@@ -744,7 +744,7 @@ namespace CyteRel.Works.Manufacturing.CAM
           }
         }
         if (!this._tableZero)
-          len = -len;
+          len -= this._thickness;
         string strL1_1 = string.Format("G1 Z{0:F3} F{1}", (object)len, (object)feed);
         CommonGcode.newString(stream, strL1_1);
       }
@@ -890,15 +890,15 @@ namespace CyteRel.Works.Manufacturing.CAM
             CommonGcode.newString(stream, String.Format("T{0} M6", drillingTool._spindleNumber));
           CommonGcode.newString(stream, string.Format("G0 Z{0:F3}", hh));
           CommonGcode.newString(stream, String.Format("G0 X{0:F3} Y{1:F3} S{2:F5} M3", hole._x, hole._y, currTool._rotationSpeed));
-          // With table zero, depth becomes the Z of the hole bottom above the table. When that is
-          // zero, the hole reaches the table and is drilled past it by the extra depth.
-          double str_depth = ((_tableZero) ? (_thickness - hole._len) : hole._len);
+          // The depth becomes the Z of the hole bottom above the table. When that is zero, the hole
+          // reaches the table and is drilled past it by the extra depth.
+          double str_depth = _thickness - hole._len;
           if (Math.Abs(str_depth) < 0.01)
             str_depth -= CyteRel.Works.Server.Properties.ServerSettings.Default.PhiliCamAddDpth;
 
           if (this._settings.PhiliCamDrillingByDrill && !drillingTool._millingTool)
           {
-            String st = String.Format("G1 Z{0:F3} F{1}", str_depth, drillingTool._workingFeed);
+            String st = String.Format("G1 Z{0:F3} F{1}", _tableZero ? str_depth : str_depth - _thickness, drillingTool._workingFeed);
             CommonGcode.newString(stream, st);
           }
           else
