@@ -289,6 +289,20 @@ namespace CyteRel.Tests
                 Assert.Contains(detail, program);
         }
 
+        [Fact]
+        public void Nanxing_points_part_and_offcut_labels_at_the_same_folder_on_the_machine()
+        {
+            Configure(4);
+            ServerSettings.Default.NanxingPathOnMachine = @"D:\Saw";
+            Run(LaidOutTask(new Guid("02CD944F-06FE-4AAC-90BE-A0141DA77257")));
+
+            // three parts and two offcuts, their label bitmaps all in the labels folder of the program's folder
+            string[] labels = System.Text.RegularExpressions.Regex.Matches(Written("*.cut"), @"F1=""(.*)\\labels\\")
+                .Cast<System.Text.RegularExpressions.Match>().Select(m => m.Groups[1].Value).ToArray();
+            Assert.Equal(5, labels.Length);
+            Assert.StartsWith(@"D:\Saw\Task", Assert.Single(labels.Distinct()));
+        }
+
         [Theory]
         [InlineData("D6F641E9-5065-420a-A085-D8F85652431C", "*.cnc", 3, "G01 X2006.800 Y2070.000", "G02 X2008.800 Y2072.000 R2.000")]
         [InlineData("0FB0BA14-6A40-4A26-84B3-C78DA3504EC2", "*.nc", 3, "G01 X2006.800 Y1470.000", "G03 X2006.800 Y2070.000 R2.000")]
@@ -413,10 +427,12 @@ namespace CyteRel.Tests
         }
 
         [Fact]
-        public void PhiliCam_plunges_into_the_scrap_cut_at_the_working_feed()
+        public void PhiliCam_plunges_into_the_scrap_cut_at_the_working_feed_to_the_milling_depth()
         {
             Configure(4);
             ServerSettings.Default.PhiliCamCutScrap = true;
+            // the extra depth of drilling, not of milling
+            ServerSettings.Default.PhiliCamAddDpth = 3;
             Run(LaidOutTask(new Guid("A58C7572-60B5-4C24-BEC0-274F804666CF")));
 
             string program = Written("*.tap");
@@ -466,6 +482,89 @@ namespace CyteRel.Tests
 
             Assert.Contains(_dialogs, d => d.Contains(CyteRel.Works.Server.Properties.Strings.DrillingSkipped));
             Assert.Contains("T2 M6", Written("*.tap"));
+        }
+
+        /// <summary>Holes of detail 1 as an import gives them from the face, one per diameter and depth.</summary>
+        private static void Drill(ManufacturingTask task, params double[][] holes)
+        {
+            Drilling drilling = new Drilling();
+            foreach (double[] hole in holes)
+            {
+                Holes list = new Holes { _startDiam = Mm(hole[0]), _startDiamPartLen = Mm(0), _length = Mm(hole[1]) };
+                list.holes.Add(new Hole { _base = new Point3(Mm(100 + drilling.listHoles.Count * 100), Mm(100), Mm(16)), _dir = new PointD3(0, 0, -1) });
+                drilling.listHoles.Add(list);
+            }
+            Preprocess(task, "<DRILLING/>", (p, r) => p.ReadDetailDrilling(r)).FaceDrilling.Add(drilling);
+        }
+
+        [Fact]
+        public void PhiliCam_pecks_a_hole_deeper_step_by_step_down_to_its_depth()
+        {
+            Configure(4);
+            ServerSettings.Default.PhiliCamThroughDrillingBySteps = true;
+            ServerSettings.Default.PhiliCamDrillingStep = 3;
+            ServerSettings.Default.OnMilling = false;
+            ManufacturingTask task = LaidOutTask(new Guid("A58C7572-60B5-4C24-BEC0-274F804666CF"));
+            // a drill of the mill's size, for which the drilling mill is taken
+            string tools = Path.Combine(_folder, "NanxingTools.xml");
+            File.WriteAllText(tools, File.ReadAllText(tools).Replace("</Tools>", "<Tool>\n<Name>Drill 4</Name>\n<SpindleNumber>4</SpindleNumber>\n<Diameter>4</Diameter>\n" +
+                "<MillingTool>false</MillingTool>\n<Guid>" + Guid.NewGuid() + "</Guid>\n</Tool>\n</Tools>"));
+            // on the 16 mm board a hole 10 deep, with the table as zero down to Z 6, and one 2 deep
+            Drill(task, new[] { 4d, 10 }, new[] { 4d, 2 });
+
+            Run(task);
+
+            Assert.Equal(new[] { "G1 Z13.000 F3000", "G1 Z10.000 F3000", "G1 Z7.000 F3000", "G1 Z6.000 F3000", "G1 Z14.000 F3000" },
+                Written("*.tap").Split('\n').Select(l => l.Trim()).Where(l => l.StartsWith("G1 Z")));
+        }
+
+        [Theory]
+        [InlineData(false, 6, 4, "Z-10.000 R", "G1 Z-16.500 F3000")]
+        [InlineData(true, 5, 5, "G1 Z-10.000 F2000", "G1 Z-16.500 F2000")]
+        public void PhiliCam_drills_holes_down_to_their_depth_with_the_sheet_top_as_zero(bool byDrill, double blind, double through, params string[] plunges)
+        {
+            Configure(4);
+            ServerSettings.Default.TableZero = false;
+            ServerSettings.Default.OnMilling = false;
+            string tools = Path.Combine(_folder, "NanxingTools.xml");
+            string drill = "<Tool><Name>Drill {0}</Name><SpindleNumber>{0}</SpindleNumber><Diameter>{0}</Diameter><Step>5</Step><RotationSpeed>6000</RotationSpeed>" +
+                "<WorkingFeed>2000</WorkingFeed><MillingTool>false</MillingTool><Guid>{1}</Guid></Tool>";
+            Guid drill5 = Guid.NewGuid();
+            File.WriteAllText(tools, File.ReadAllText(tools).Replace("</Tools>", (string.Format(drill, 4, Guid.NewGuid()) + string.Format(drill, 5, drill5) +
+                string.Format(drill, 6, Guid.NewGuid())).Replace("><", ">\n<") + "\n</Tools>"));
+            if (byDrill)
+                ServerSettings.Default.PhiliCamDrillingMilling = drill5.ToString();
+            ManufacturingTask task = LaidOutTask(new Guid("A58C7572-60B5-4C24-BEC0-274F804666CF"));
+            // on the 16 mm board a hole 10 deep and one through, past the bottom by the extra depth
+            Drill(task, new[] { blind, 10 }, new[] { through, 16 });
+
+            Run(task);
+
+            string program = Written("*.tap");
+            foreach (string plunge in plunges)
+                Assert.Contains(plunge, program);
+        }
+
+        [Theory]
+        [InlineData(true, "G3 X324.000 Y1728.431 Z7.750 R48.000", "G2 X252.000 Y1770.000 Z-0.500 R48.000")]
+        [InlineData(false, "G3 X324.000 Y1728.431 Z-8.250 R48.000", "G2 X252.000 Y1770.000 Z-16.500 R48.000")]
+        public void PhiliCam_ramps_into_a_round_cutout_along_its_arc(bool tableZero, params string[] ramp)
+        {
+            Configure(4);
+            ServerSettings.Default.PhiliCamInZigzag = true;
+            ServerSettings.Default.TableZero = tableZero;
+            ManufacturingTask task = LaidOutTask(new Guid("A58C7572-60B5-4C24-BEC0-274F804666CF"));
+            // a circle of radius 50 round (300, 300) of detail 1, on the mirrored sheet round (300, 1770)
+            DetailContour circle = new DetailContour();
+            circle._listContour.Add(new Arc(new Point2D(300, 300), 50, new Point2D(350, 300), new Point2D(250, 300)));
+            circle._listContour.Add(new Arc(new Point2D(300, 300), 50, new Point2D(250, 300), new Point2D(350, 300)));
+            Preprocess(task, "<NOTCHES/>", (p, r) => p.ReadDetailNotch(r)).Notch._listNotch.Add(new Notch { _contour = circle });
+
+            Run(task);
+
+            string program = Written("*.tap");
+            foreach (string line in ramp)
+                Assert.Contains(line, program);
         }
 
         [Theory]

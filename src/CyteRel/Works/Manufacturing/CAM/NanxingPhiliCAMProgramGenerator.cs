@@ -672,7 +672,7 @@ namespace CyteRel.Works.Manufacturing.CAM
       Point2D val2 = vert ? new Point2D(X, len) : new Point2D(len, Y);
       DetailPreprocessing.TicketTurn(ref val1, this._ticket, this._ticketRotated, this._style);
       DetailPreprocessing.TicketTurn(ref val2, this._ticket, this._ticketRotated, this._style);
-      double z1 = -ServerSettings.Default.PhiliCamAddDpth;
+      double z1 = -ServerSettings.Default.PhiliCamAdditionalDepth;
       if (!this._tableZero)
         z1 -= this._thickness;
       string strL = string.Format("G0 X{0:F3} Y{1:F3}", (object)val1.X, (object)val1.Y);
@@ -725,8 +725,9 @@ namespace CyteRel.Works.Manufacturing.CAM
         if (CyteRel.Works.Server.Properties.ServerSettings.Default.PhiliCamThroughDrillingBySteps)
         {
           // The number of pecks is truncated, so a 20 mm depth with a 6 mm step gives 3 pecks, and
-          // the final plunge below covers the remainder.
-          int stepCount = (int)(len / step);
+          // the final plunge below covers the remainder. len is the Z of the hole bottom above the
+          // table, so the depth is the thickness less it.
+          int stepCount = (int)((this._thickness - len) / step);
           double szLz = this._thickness - step;
           if (!CyteRel.Works.Server.Properties.ServerSettings.Default.TableZero)
             szLz -= this._thickness;
@@ -738,12 +739,12 @@ namespace CyteRel.Works.Manufacturing.CAM
               string strL1 = string.Format("G1 Z{0:F3} F{1}", (object)szLz, (object)feed);
               CommonGcode.newString(stream, strL1);
               CommonGcode.newString(stream, strL);
-              szLz += this._tableZero ? step : -step;
+              szLz -= step;
             }
           }
         }
         if (!this._tableZero)
-          len = -len;
+          len -= this._thickness;
         string strL1_1 = string.Format("G1 Z{0:F3} F{1}", (object)len, (object)feed);
         CommonGcode.newString(stream, strL1_1);
       }
@@ -889,15 +890,15 @@ namespace CyteRel.Works.Manufacturing.CAM
             CommonGcode.newString(stream, String.Format("T{0} M6", drillingTool._spindleNumber));
           CommonGcode.newString(stream, string.Format("G0 Z{0:F3}", hh));
           CommonGcode.newString(stream, String.Format("G0 X{0:F3} Y{1:F3} S{2:F5} M3", hole._x, hole._y, currTool._rotationSpeed));
-          // With table zero, depth becomes the Z of the hole bottom above the table. When that is
-          // zero, the hole reaches the table and is drilled past it by the extra depth.
-          double str_depth = ((_tableZero) ? (_thickness - hole._len) : hole._len);
+          // The depth becomes the Z of the hole bottom above the table. When that is zero, the hole
+          // reaches the table and is drilled past it by the extra depth.
+          double str_depth = _thickness - hole._len;
           if (Math.Abs(str_depth) < 0.01)
             str_depth -= CyteRel.Works.Server.Properties.ServerSettings.Default.PhiliCamAddDpth;
 
           if (this._settings.PhiliCamDrillingByDrill && !drillingTool._millingTool)
           {
-            String st = String.Format("G1 Z{0:F3} F{1}", str_depth, drillingTool._workingFeed);
+            String st = String.Format("G1 Z{0:F3} F{1}", _tableZero ? str_depth : str_depth - _thickness, drillingTool._workingFeed);
             CommonGcode.newString(stream, st);
           }
           else
@@ -1578,7 +1579,6 @@ namespace CyteRel.Works.Manufacturing.CAM
     {
       string strL = string.Empty;
       bool tableZero = CyteRel.Works.Server.Properties.ServerSettings.Default.TableZero;
-      double xL0 = tableZero ? 0 : thickness;
       ContourItem firstContourItem = MillingContour._listContour[0];
 
       // The depth, plus the extra below the sheet, is split evenly between passes. With a final
@@ -1657,30 +1657,28 @@ namespace CyteRel.Works.Manufacturing.CAM
         {
           if (!isClockwise)
           {
-            // In this arc output X is written from the turned Y coordinate and Y from the turned X
-            // coordinate.
-            strL = string.Format("G3 X{0:F3} Y{1:F3} Z{2:F3} R{3:F3}", endPoint.Y, endPoint.X, szLz - xL0, Rf);
+            strL = string.Format("G3 X{0:F3} Y{1:F3} Z{2:F3} R{3:F3}", endPoint.X, endPoint.Y, szLz, Rf);
             CommonGcode.newString(stream, ref strNum, strL);
             szLz = Math.Round(szLz - curr_step, 3);
             if (szLz < onestep_end_z)
               szLz = onestep_end_z;
             if (complete)
-              strL = string.Format("G3 X{0:F3} Y{1:F3} Z{2:F3} R{3:F3}", startPoint.Y, startPoint.X, szLz - xL0, Rf);
+              strL = string.Format("G3 X{0:F3} Y{1:F3} Z{2:F3} R{3:F3}", startPoint.X, startPoint.Y, szLz, Rf);
             else
-              strL = string.Format("G2 X{0:F3} Y{1:F3} Z{2:F3} R{3:F3}", startPoint.Y, startPoint.X, szLz - xL0, Rf);
+              strL = string.Format("G2 X{0:F3} Y{1:F3} Z{2:F3} R{3:F3}", startPoint.X, startPoint.Y, szLz, Rf);
             CommonGcode.newString(stream, ref strNum, strL);
           }
           else
           {
-            strL = string.Format("G2 X{0:F3} Y{1:F3} Z{2:F3} R{3:F3}", endPoint.Y, endPoint.X, szLz - xL0, Rf);
+            strL = string.Format("G2 X{0:F3} Y{1:F3} Z{2:F3} R{3:F3}", endPoint.X, endPoint.Y, szLz, Rf);
             CommonGcode.newString(stream, ref strNum, strL);
             szLz = Math.Round(szLz - curr_step, 3);
             if (szLz < onestep_end_z)
               szLz = onestep_end_z;
             if (complete)
-              strL = string.Format("G2 X{0:F3} Y{1:F3} Z{2:F3} R{3:F3}", startPoint.Y, startPoint.X, szLz - xL0, Rf);
+              strL = string.Format("G2 X{0:F3} Y{1:F3} Z{2:F3} R{3:F3}", startPoint.X, startPoint.Y, szLz, Rf);
             else
-              strL = string.Format("G3 X{0:F3} Y{1:F3} Z{2:F3} R{3:F3}", startPoint.Y, startPoint.X, szLz - xL0, Rf);
+              strL = string.Format("G3 X{0:F3} Y{1:F3} Z{2:F3} R{3:F3}", startPoint.X, startPoint.Y, szLz, Rf);
             CommonGcode.newString(stream, ref strNum, strL);
           }
           szLz = Math.Round(szLz - curr_step, 3);
