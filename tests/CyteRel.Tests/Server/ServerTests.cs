@@ -174,6 +174,7 @@ namespace CyteRel.Tests
             ISawing sawing = (ISawing)task.ScheduleOperation<ISawing>().Operation;
             sawing.Billet = communicator.Context.GetObject<ISheetBillet>(billet);
             sawing.Machine = communicator.Context.GetObject<ISawMachine>(saw);
+            sawing.TaskComment = "Edges first";
             communicator.CreateNewTask(task, "Task");
             Assert.True(File.Exists(Path.Combine(_folder, "works.data")));
 
@@ -184,6 +185,7 @@ namespace CyteRel.Tests
             ISawing operation = (ISawing)loaded.GetOperation<ISawing>(0).Operation;
             Assert.Equal(billet, operation.Billet.ID);
             Assert.Equal(saw, operation.Machine.ID);
+            Assert.Equal("Edges first", operation.TaskComment);
             Assert.Contains(AllItems(communicator.TaskCatalogue.GetFolder(typeof(ManufacturingTask).GUID)), e => e.Object.ID == task.ID);
         }
 

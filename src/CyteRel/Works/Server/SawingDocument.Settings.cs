@@ -35,6 +35,7 @@ namespace CyteRel.Works.Server
             public const string Date = "date";
             public const string Name = "name";
             public const string Number = "number";
+            public const string Comment = "comment";
             public const string Complect = "complect";
             
             public const string Settings = "settings";
@@ -307,6 +308,7 @@ namespace CyteRel.Works.Server
             writer.WriteAttributeString(XML.Date, _taskDate);
             writer.WriteAttributeString(XML.Name, _taskName);
             writer.WriteAttributeString(XML.Number, _taskNumber.ToString());
+            writer.WriteAttributeString(XML.Comment, _taskComment);
             writer.WriteEndElement();
 
             // Complect is element content rather than an attribute, so ReadXml reads it with
@@ -375,6 +377,10 @@ namespace CyteRel.Works.Server
                     if (reader.MoveToAttribute(XML.Number))
                     {
                         this._taskNumber = UInt32.Parse(reader.Value);
+                    }
+                    if (reader.MoveToAttribute(XML.Comment))
+                    {
+                        this._taskComment = reader.Value;
                     }
                 }
 
