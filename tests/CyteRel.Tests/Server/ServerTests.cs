@@ -190,6 +190,38 @@ namespace CyteRel.Tests
         }
 
         [Fact]
+        public void A_shape_material_keeps_its_mapping_name_and_thickness_flags_after_restart_and_as_xml()
+        {
+            IUserContext context = Connect();
+            CreateAssets(context, out Guid material, out Guid billet, out Guid saw);
+            IManufacturer maker = (IManufacturer)Create(context, new ManufacturerBuilder(), b =>
+            {
+                b.Name = "Edges Ltd";
+                b.AddProductType(ShapeMaterialType.Instanse);
+            });
+            IUnique edge = Create(context, new ShapeMaterialBuilder(), b =>
+            {
+                b.BodyMaterial = context.GetObject<ISheetMaterial>(material).PhysicalMaterial;
+                b.Manufacturer = maker;
+                b.Thickness = b.Width = Mm(2);
+                b.MappingName = "EDGE2";
+                b.ThicknessInName = false;
+                b.IgnoreThickness = true;
+            });
+
+            context = Connect();
+            ShapeMaterial stored = context.GetObject<ShapeMaterial>(edge.ID);
+            Assert.Equal("EDGE2", stored.mappingName);
+            Assert.False(stored.ThicknessInName);
+            Assert.True(stored.IgnoreThickness);
+
+            ShapeMaterial sent = new ShapeMaterial(Guid.NewGuid());
+            sent.ReadXml(XmlReader.Create(context.GetXmlStream(edge.ID, EntitiesGuid.ShapeMaterial)));
+            Assert.Equal("EDGE2", sent.mappingName);
+            Assert.False(sent.ThicknessInName);
+        }
+
+        [Fact]
         public void A_sheet_material_sent_as_xml_keeps_its_mapping_name_and_appearances()
         {
             IUserContext context = Connect();

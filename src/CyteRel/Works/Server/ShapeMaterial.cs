@@ -96,6 +96,7 @@ namespace CyteRel.Works.Server
             writer.WriteAttributeString("width", _width.ToMillimeter.ToString());
             writer.WriteAttributeString("flexible", _flexible.ToString());
             writer.WriteAttributeString("mappingname", _mappingName);
+            writer.WriteAttributeString("thicknessinname", _thicknessInName.ToString());
 
             base.WriteXml(writer);
 
@@ -162,6 +163,11 @@ namespace CyteRel.Works.Server
                         throw new XmlException("ShapeMaterial mappingname is undefined in source xml.");
 
                     _mappingName = reader.Value;
+
+                    if (!reader.MoveToAttribute("thicknessinname"))
+                        throw new XmlException("ShapeMaterial thicknessinname is undefined in source xml.");
+
+                    _thicknessInName = bool.Parse(reader.Value);
 
                     // Must be last
                     base.ReadXml(reader);

@@ -1645,6 +1645,7 @@ namespace CyteRel.Works.Server.Data
             else
                 materialRow.SetShapeIDNull();
             materialRow.bcadPath = material.mappingName;
+            materialRow.ThicknessInName = material.ThicknessInName;
         }
 
         private void LoadShapeMaterials()
@@ -1664,11 +1665,15 @@ namespace CyteRel.Works.Server.Data
                     if (!materialRow.IsCoverageIDNull() && materialRow.CoverageID != Guid.Empty)
                         shapeMaterial.SurfaceAppearance = ((SimpleRegistrar)Registrar).GetObject<Render.IAppearance>(materialRow.CoverageID);
                     shapeMaterial.Coverable = materialRow.Coverable;
+                    shapeMaterial.IgnoreThickness = materialRow.IgnoreThickness;
                     shapeMaterial.Thickness = Core.Measures.MeasureSystem.Length.CreateDefault(materialRow.Thickness);
                     shapeMaterial.ScrapLength = new CyteRel.Works.Core.Measures.LinearDimension(Core.Measures.MeasureSystem.Length.CreateDefault(materialRow.ScrapLength));
                     shapeMaterial.Width = Core.Measures.MeasureSystem.Length.CreateDefault(materialRow.Width);
                     shapeMaterial.Flexible = materialRow.Flexible;
                     shapeMaterial.mappingName = materialRow.bcadPath;
+                    // Files written before the flag was stored have no value and keep the default.
+                    if (!materialRow.IsThicknessInNameNull())
+                        shapeMaterial.ThicknessInName = materialRow.ThicknessInName;
                     Registrar.RegisterEntity(shapeMaterial);
                 }
                 catch (ErrorException e)

@@ -6709,6 +6709,8 @@ namespace CyteRel.Works.Server.Data {
             
             private System.Data.DataColumn columnbcadPath;
             
+            private System.Data.DataColumn columnThicknessInName;
+            
             internal ShapeMaterialDataTable() : 
                     base("ShapeMaterial") {
                 this.InitClass();
@@ -6802,6 +6804,12 @@ namespace CyteRel.Works.Server.Data {
                 }
             }
             
+            internal System.Data.DataColumn ThicknessInNameColumn {
+                get {
+                    return this.columnThicknessInName;
+                }
+            }
+            
             public ShapeMaterialRow this[int index] {
                 get {
                     return ((ShapeMaterialRow)(this.Rows[index]));
@@ -6820,7 +6828,7 @@ namespace CyteRel.Works.Server.Data {
                 this.Rows.Add(row);
             }
             
-            public ShapeMaterialRow AddShapeMaterialRow(System.Guid ID, bool Coverable, bool IgnoreThickness, double ScrapLength, double Width, double Thickness, System.Guid CoverageID, bool Flexible, System.Guid ShapeID, string bcadPath) {
+            public ShapeMaterialRow AddShapeMaterialRow(System.Guid ID, bool Coverable, bool IgnoreThickness, double ScrapLength, double Width, double Thickness, System.Guid CoverageID, bool Flexible, System.Guid ShapeID, string bcadPath, bool ThicknessInName) {
                 ShapeMaterialRow rowShapeMaterialRow = ((ShapeMaterialRow)(this.NewRow()));
                 rowShapeMaterialRow.ItemArray = new object[] {
                         ID,
@@ -6832,7 +6840,8 @@ namespace CyteRel.Works.Server.Data {
                         CoverageID,
                         Flexible,
                         ShapeID,
-                        bcadPath};
+                        bcadPath,
+                        ThicknessInName};
                 this.Rows.Add(rowShapeMaterialRow);
                 return rowShapeMaterialRow;
             }
@@ -6867,6 +6876,7 @@ namespace CyteRel.Works.Server.Data {
                 this.columnFlexible = this.Columns["Flexible"];
                 this.columnShapeID = this.Columns["ShapeID"];
                 this.columnbcadPath = this.Columns["bcadPath"];
+                this.columnThicknessInName = this.Columns["ThicknessInName"];
             }
             
             private void InitClass() {
@@ -6890,6 +6900,8 @@ namespace CyteRel.Works.Server.Data {
                 this.Columns.Add(this.columnShapeID);
                 this.columnbcadPath = new System.Data.DataColumn("bcadPath", typeof(string), null, System.Data.MappingType.Element);
                 this.Columns.Add(this.columnbcadPath);
+                this.columnThicknessInName = new System.Data.DataColumn("ThicknessInName", typeof(bool), null, System.Data.MappingType.Element);
+                this.Columns.Add(this.columnThicknessInName);
                 this.Constraints.Add(new System.Data.UniqueConstraint("ShapeMaterial_Key", new System.Data.DataColumn[] {
                                 this.columnID}, true));
                 this.columnID.AllowDBNull = false;
@@ -7062,6 +7074,20 @@ namespace CyteRel.Works.Server.Data {
                 }
             }
             
+            public bool ThicknessInName {
+                get {
+                    try {
+                        return ((bool)(this[this.tableShapeMaterial.ThicknessInNameColumn]));
+                    }
+                    catch (System.InvalidCastException e) {
+                        throw new System.Data.StrongTypingException("StrongTyping_CananotAccessDBNull", e);
+                    }
+                }
+                set {
+                    this[this.tableShapeMaterial.ThicknessInNameColumn] = value;
+                }
+            }
+            
             public bool IsCoverageIDNull() {
                 return this.IsNull(this.tableShapeMaterial.CoverageIDColumn);
             }
@@ -7084,6 +7110,14 @@ namespace CyteRel.Works.Server.Data {
             
             public void SetbcadPathNull() {
                 this[this.tableShapeMaterial.bcadPathColumn] = System.Convert.DBNull;
+            }
+            
+            public bool IsThicknessInNameNull() {
+                return this.IsNull(this.tableShapeMaterial.ThicknessInNameColumn);
+            }
+            
+            public void SetThicknessInNameNull() {
+                this[this.tableShapeMaterial.ThicknessInNameColumn] = System.Convert.DBNull;
             }
         }
         
