@@ -190,6 +190,17 @@ namespace CyteRel.Tests
         }
 
         [Fact]
+        public void A_billet_of_material_and_size_alone_is_used_and_written_whole()
+        {
+            SheetBillet sheet = new SheetBillet(Guid.NewGuid(), new SheetMaterial(Guid.NewGuid()), new SquareDimension(2800, 2070, MeasureSystem.Millimeter));
+            Assert.Equal(2070, sheet.EffectiveDimension.Width.ToMillimeter, 3);
+            StringWriter text = new StringWriter();
+            using (XmlWriter writer = XmlWriter.Create(text))
+                sheet.WriteXml(writer);
+            Assert.Contains("leftWane=\"0\"", text.ToString());
+        }
+
+        [Fact]
         public void A_shape_material_keeps_its_mapping_name_and_thickness_flags_after_restart_and_as_xml()
         {
             IUserContext context = Connect();

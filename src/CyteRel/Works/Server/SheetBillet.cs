@@ -71,7 +71,7 @@ namespace CyteRel.Works.Server
             _billetID = Guid.NewGuid();
             _material = material;
             _dimension = dimension;
-
+            _wane = new SheetWane(MeasureSystem.Length.CreateDefault(0));
         }
 
         public SheetBillet
