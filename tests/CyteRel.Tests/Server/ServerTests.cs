@@ -190,6 +190,24 @@ namespace CyteRel.Tests
         }
 
         [Fact]
+        public void A_stored_operation_gives_and_makes_its_documents_before_it_is_read()
+        {
+            ICommunicator communicator = Start();
+            CreateAssets(communicator.Context, out Guid material, out Guid billet, out Guid saw);
+            ManufacturingTask task = new ManufacturingTask();
+            ISawing sawing = (ISawing)task.ScheduleOperation<ISawing>().Operation;
+            sawing.Billet = communicator.Context.GetObject<ISheetBillet>(billet);
+            sawing.Machine = communicator.Context.GetObject<ISawMachine>(saw);
+            communicator.CreateNewTask(task, "Task");
+
+            CyteRel.PDM.IPdmRef stored = (CyteRel.PDM.IPdmRef)Start().Context.GetManufacturingTask(task.ID).GetOperation<ISawing>(0);
+            CyteRel.PDM.IDocument document = Assert.Single(stored.Documents);
+
+            stored = (CyteRel.PDM.IPdmRef)Start().Context.GetManufacturingTask(task.ID).GetOperation<ISawing>(0);
+            Assert.NotNull(stored.CreateDocument(Guid.NewGuid(), document.DocumentClass, 0));
+        }
+
+        [Fact]
         public void A_billet_of_material_and_size_alone_is_used_and_written_whole()
         {
             SheetBillet sheet = new SheetBillet(Guid.NewGuid(), new SheetMaterial(Guid.NewGuid()), new SquareDimension(2800, 2070, MeasureSystem.Millimeter));

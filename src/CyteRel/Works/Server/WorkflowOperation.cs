@@ -190,8 +190,7 @@ namespace CyteRel.Works.Server
 
 		public IEnumerable<IDocument> Documents
 		{
-			// Throws NullReferenceException if the operation has not been created yet.
-			get { return _operationPtr.Object.Documents; }
+			get { return Operation.Documents; }
 		}
 
 		public IPersistent CreateDocument(Guid docId, Guid docClassId, UInt32 number)
@@ -200,7 +199,7 @@ namespace CyteRel.Works.Server
 			if (number > 0) {
 				throw new ArgumentException ("Workflow operation contans only one document.");
 			}
-			return _operationPtr.Object.CreateDocument (docId, docClassId).Holder;
+			return Operation.CreateDocument (docId, docClassId).Holder;
 		}
 		#endregion
 
