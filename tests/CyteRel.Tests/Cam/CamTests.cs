@@ -443,6 +443,20 @@ namespace CyteRel.Tests
         }
 
         [Fact]
+        public void A_part_without_machining_is_laid_against_another_by_its_plain_outline()
+        {
+            Func<double, double, CuttingDetail> part = (length, width) => new CuttingDetail { Length = Mm(length), Width = Mm(width), LengthAllowance = Mm(0), WidthAllowance = Mm(0) };
+            CuttingDetail shaped = part(600, 400), plain = part(300, 200);
+            DetailPreprocessing preprocessing = shaped.Preprocessing = new DetailPreprocessing();
+            preprocessing.CalcAllowanceContourOutside(0, shaped, null);
+            preprocessing.CalcContourMirror(false, false, shaped);
+
+            Assert.True(preprocessing.CrossingContour(plain, 100, 100, 0, 0, shaped, 0, false, false, null));
+            Assert.False(preprocessing.CrossingContour(plain, 700, 0, 0, 0, shaped, 0, false, false, null));
+            Assert.Null(plain.Preprocessing);
+        }
+
+        [Fact]
         public void PhiliCam_changes_to_the_drilling_mill_for_a_hole_after_one_it_skipped()
         {
             Configure(4);

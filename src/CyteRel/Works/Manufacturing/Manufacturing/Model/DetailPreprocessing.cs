@@ -1424,23 +1424,26 @@ namespace CyteRel.Works.Manufacturing.Manufacturing.Model
                                 double d, bool mirrorX, bool mirrorY, IEdgeCoveringSchema schema)
         {
             DetailContour mirThis = null;
+            // A part without preprocessing is taken by its plain outline, worked out in a scratch
+            // object so that the part itself stays without preprocessing.
+            DetailPreprocessing other = detail.Preprocessing ?? new DetailPreprocessing();
 
-            if (detail.Preprocessing == null || detail.Preprocessing._contour == null)
+            if (other._contour == null)
             {
-                detail.Preprocessing.CreateContour(detail, schema, detail.EdgeLen, detail.EdgeHig);
-                detail.Preprocessing.CalcAllowanceContourOutside(d, detail, schema);
-                detail.Preprocessing.CalcContourMirror(mirrorX, mirrorY, detail);
+                other.CreateContour(detail, schema, detail.EdgeLen, detail.EdgeHig);
+                other.CalcAllowanceContourOutside(d, detail, schema);
+                other.CalcContourMirror(mirrorX, mirrorY, detail);
             }
-            if (detail.Preprocessing._contourOutside == null)
+            if (other._contourOutside == null)
             {
-                detail.Preprocessing.CalcAllowanceContourOutside(d, detail, schema);
-                detail.Preprocessing.CalcContourMirror(mirrorX, mirrorY, detail);
+                other.CalcAllowanceContourOutside(d, detail, schema);
+                other.CalcContourMirror(mirrorX, mirrorY, detail);
             }
-            if (detail.Preprocessing._contourMirror == null)
+            if (other._contourMirror == null)
             {
-                detail.Preprocessing.CalcContourMirror(mirrorX, mirrorY, detail);
+                other.CalcContourMirror(mirrorX, mirrorY, detail);
             }
-            mirThis = detail.Preprocessing._contourMirror;
+            mirThis = other._contourMirror;
 
             // _contourMirror of this part must already be calculated, because no fallback is built
             // for it here.
