@@ -174,6 +174,7 @@ namespace CyteRel.Tests
             ISawing sawing = (ISawing)task.ScheduleOperation<ISawing>().Operation;
             sawing.Billet = communicator.Context.GetObject<ISheetBillet>(billet);
             sawing.Machine = communicator.Context.GetObject<ISawMachine>(saw);
+            sawing.TaskComment = "Edges first";
             communicator.CreateNewTask(task, "Task");
             Assert.True(File.Exists(Path.Combine(_folder, "works.data")));
 
@@ -184,7 +185,69 @@ namespace CyteRel.Tests
             ISawing operation = (ISawing)loaded.GetOperation<ISawing>(0).Operation;
             Assert.Equal(billet, operation.Billet.ID);
             Assert.Equal(saw, operation.Machine.ID);
+            Assert.Equal("Edges first", operation.TaskComment);
             Assert.Contains(AllItems(communicator.TaskCatalogue.GetFolder(typeof(ManufacturingTask).GUID)), e => e.Object.ID == task.ID);
+        }
+
+        [Fact]
+        public void A_stored_operation_gives_and_makes_its_documents_before_it_is_read()
+        {
+            ICommunicator communicator = Start();
+            CreateAssets(communicator.Context, out Guid material, out Guid billet, out Guid saw);
+            ManufacturingTask task = new ManufacturingTask();
+            ISawing sawing = (ISawing)task.ScheduleOperation<ISawing>().Operation;
+            sawing.Billet = communicator.Context.GetObject<ISheetBillet>(billet);
+            sawing.Machine = communicator.Context.GetObject<ISawMachine>(saw);
+            communicator.CreateNewTask(task, "Task");
+
+            CyteRel.PDM.IPdmRef stored = (CyteRel.PDM.IPdmRef)Start().Context.GetManufacturingTask(task.ID).GetOperation<ISawing>(0);
+            CyteRel.PDM.IDocument document = Assert.Single(stored.Documents);
+
+            stored = (CyteRel.PDM.IPdmRef)Start().Context.GetManufacturingTask(task.ID).GetOperation<ISawing>(0);
+            Assert.NotNull(stored.CreateDocument(Guid.NewGuid(), document.DocumentClass, 0));
+        }
+
+        [Fact]
+        public void A_billet_of_material_and_size_alone_is_used_and_written_whole()
+        {
+            SheetBillet sheet = new SheetBillet(Guid.NewGuid(), new SheetMaterial(Guid.NewGuid()), new SquareDimension(2800, 2070, MeasureSystem.Millimeter));
+            Assert.Equal(2070, sheet.EffectiveDimension.Width.ToMillimeter, 3);
+            StringWriter text = new StringWriter();
+            using (XmlWriter writer = XmlWriter.Create(text))
+                sheet.WriteXml(writer);
+            Assert.Contains("leftWane=\"0\"", text.ToString());
+        }
+
+        [Fact]
+        public void A_shape_material_keeps_its_mapping_name_and_thickness_flags_after_restart_and_as_xml()
+        {
+            IUserContext context = Connect();
+            CreateAssets(context, out Guid material, out Guid billet, out Guid saw);
+            IManufacturer maker = (IManufacturer)Create(context, new ManufacturerBuilder(), b =>
+            {
+                b.Name = "Edges Ltd";
+                b.AddProductType(ShapeMaterialType.Instanse);
+            });
+            IUnique edge = Create(context, new ShapeMaterialBuilder(), b =>
+            {
+                b.BodyMaterial = context.GetObject<ISheetMaterial>(material).PhysicalMaterial;
+                b.Manufacturer = maker;
+                b.Thickness = b.Width = Mm(2);
+                b.MappingName = "EDGE2";
+                b.ThicknessInName = false;
+                b.IgnoreThickness = true;
+            });
+
+            context = Connect();
+            ShapeMaterial stored = context.GetObject<ShapeMaterial>(edge.ID);
+            Assert.Equal("EDGE2", stored.mappingName);
+            Assert.False(stored.ThicknessInName);
+            Assert.True(stored.IgnoreThickness);
+
+            ShapeMaterial sent = new ShapeMaterial(Guid.NewGuid());
+            sent.ReadXml(XmlReader.Create(context.GetXmlStream(edge.ID, EntitiesGuid.ShapeMaterial)));
+            Assert.Equal("EDGE2", sent.mappingName);
+            Assert.False(sent.ThicknessInName);
         }
 
         [Fact]
